@@ -1,0 +1,6 @@
+namespace SLedConfigurator.DeviceProperties
+{
+    partial class DevicePropertiesControl : System.Windows.Forms.UserControl
+    {
+    }
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Security.Permissions;
+using System.Threading;
+
+namespace evneRo
+{
+    /// <summary>
+    /// Ensures a single instance of the application. All additional
+    /// instances will activate the first instance.
+    /// </summary>
+    public class SingleProgramInstance : IDisposable
+    {
+        #region Consts
+
+        private const int SW_RESTORE = 9;
+
+        #endregion
+
+        #region Data
+
+        private Mutex _processSync;
+
+        private bool _owned;
+
+        #endregion
+
+        #region Interop
+
+        [DllImport("user32.dll")]
+        private static extern bool SetForegroundWindow(IntPtr hWnd);
+ 
+        [DllImport("user32.dll")]
+        private static extern bool ShowWindowAsync(IntPtr hWnd, int nCmdShow);
+
+        [DllImport("user32.dll")]
+        private static extern bool IsIconic(IntPtr hWnd);
+
+        #endregion
+
+        #region Construction and destruction
+
+        public SingleProgramInstance()
+        {
+            // The mutex is named after the assembly and requested with initial ownership. _owned
+            // is true only if this call created it, meaning no other instance holds the name. A
+            // name without a Global\ prefix is per session.
+            _processSync = new Mutex(true, Assembly.GetExecutingAssembly().GetName().Name, out _owned);
+        }
+        public SingleProgramInstance(String identifier)
+        {
+            // The suffix gives separate single-instance scopes within one assembly.
+            _processSync = new Mutex(true, Assembly.GetExecutingAssembly().GetName().Name + identifier, out _owned);
+        }
+
+        /// <summary>
+        /// The mutex is held until Dispose or finalization, so keep this object reachable for the
+        /// whole run.
+        /// </summary>
+        ~SingleProgramInstance()
+        {
+            Release();
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// Gets a value indicating whether this instance is the only instance. 
+        /// </summary>
+        public bool IsSingleInstance
+        {
+            get { return _owned; }
+        }
+
+        /// <summary>
+        /// Raises the other process.
+        /// </summary>
+        public void RaiseOtherProcess()
+        {
+            Process current = Process.GetCurrentProcess();
+            // Process names are matched against the assembly name, and only the first other
+            // instance found is raised.
+            foreach (Process process in Process.GetProcessesByName(Assembly.GetExecutingAssembly().GetName().Name))
+            {
+                // Ignore the current process
+                if (current.Id != process.Id)
+                {
+                    // Get the window handle
+                    IntPtr hWnd = process.MainWindowHandle;
+
+                    // Restore it if it's iconic.  Seems to also work if the window
+                    // is maximized.
+                    if (IsIconic(hWnd))
+                    {
+                        // Restore before SetForegroundWindow, or a minimized window would stay
+                        // minimized.
+                        ShowWindowAsync(hWnd, SW_RESTORE);
+                    }
+
+                    // Bring it to the forground
+                    SetForegroundWindow(hWnd);
+                    return;
+                }
+            }
+        }
+        private void Release()
+        {
+            // The guard keeps ReleaseMutex to one call, since both Dispose and the finalizer come
+            // here.
+            if (_owned)
+            {
+                this._processSync.ReleaseMutex();
+                _owned = false;
+            }
+        }
+
+        #region IDisposable Members
+
+        public void Dispose()
+        {
+            Release();
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion
+
+        #endregion
+    }
+}
