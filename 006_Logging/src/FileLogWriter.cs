@@ -324,10 +324,10 @@ namespace Logging
             {
                 switch (this.RotationPolicy.Style)
                 {
-                    case LogRotationPolicy.Styles.Day:
-                    case LogRotationPolicy.Styles.Hour:
-                    case LogRotationPolicy.Styles.Minute:
-                    case LogRotationPolicy.Styles.Second:
+                    case LogRotationPolicy.Styles.Hourly:
+                    case LogRotationPolicy.Styles.Daily:
+                    case LogRotationPolicy.Styles.Weekly:
+                    case LogRotationPolicy.Styles.Monthly:
                         // Compared in UTC, the same clock the schedule was computed from.
                         if (DateTime.UtcNow >= this.nextLogRotation)
                         {
