@@ -36,7 +36,7 @@ namespace GMap.Net.Extensions.Markers
         public virtual void ReadXml(XmlReader reader)
         {
             XmlSerializer keySerializer = new XmlSerializer(typeof(string));
-            XmlSerializer valueSerializer = new XmlSerializer(typeof(iLightMarkerIcon));
+            XmlSerializer valueSerializer = new XmlSerializer(typeof(iLightMarkerIconSerializeWrapper));
 
             // Capture IsEmptyElement before Read() moves past the start tag; a self-closing
             // element has no end tag, so returning here skips the final ReadEndElement.
@@ -47,12 +47,11 @@ namespace GMap.Net.Extensions.Markers
 
             while (reader.NodeType != XmlNodeType.EndElement)
             {
-                reader.ReadStartElement("item");
-
                 string key = reader.GetAttribute("name");
 
-                iLightMarkerIcon value = (iLightMarkerIcon)valueSerializer.Deserialize(reader);
-                reader.ReadEndElement();
+                reader.ReadStartElement("item");
+
+                iLightMarkerIcon value = (iLightMarkerIcon)(iLightMarkerIconSerializeWrapper)valueSerializer.Deserialize(reader);
 
                 // Dictionary.Add throws on a repeated or null name, so such a document fails to
                 // load.
@@ -68,7 +67,7 @@ namespace GMap.Net.Extensions.Markers
         public virtual void WriteXml(XmlWriter writer)
         {
             XmlSerializer keySerializer = new XmlSerializer(typeof(string));
-            XmlSerializer valueSerializer = new XmlSerializer(typeof(iLightMarkerIcon));
+            XmlSerializer valueSerializer = new XmlSerializer(typeof(iLightMarkerIconSerializeWrapper));
 
             // Only item children are written; the caller writes the enclosing element.
             foreach (string key in Items.Keys)
@@ -77,7 +76,7 @@ namespace GMap.Net.Extensions.Markers
                 writer.WriteAttributeString("name", key);
 
                 iLightMarkerIcon value = Items[key];
-                valueSerializer.Serialize(writer, value);
+                valueSerializer.Serialize(writer, (iLightMarkerIconSerializeWrapper)value);
 
                 writer.WriteEndElement();
             }

@@ -313,13 +313,15 @@ namespace GMap.Net.Extensions.Markers
                     // Set after the constructor, replacing its centred default with the stored
                     // offset.
                     Instance.OffsetAsString = offset;
-                    reader.ReadEndElement();
+                    // No ReadEndElement: the reader moves past the end tag itself on its next read.
                 }
             }
             else
             {
                 // Instance is null if no resource matches the id.
                 Instance = iLightMarkerIcon.GetById(id);
+                // Moves past the element, as the caller reads on after it.
+                reader.Skip();
             }
         }
 

@@ -1,0 +1,71 @@
+using System.IO;
+using System.Xml.Serialization;
+using GMap.Net.Extensions.Markers;
+using Xunit;
+
+public class MarkerTests
+{
+    // The choices SettingsDialog offers for the map markers.
+    static iLightMarkerIcon[] LocalPositionChoices()
+    {
+        return new[]
+        {
+            iLightMarkerIcon.Person(MarkerSizes.Small), iLightMarkerIcon.Person(MarkerSizes.Large),
+            iLightMarkerIcon.CrossHair(MarkerSizes.Small), iLightMarkerIcon.CrossHair(MarkerSizes.Small, MarkerColors.Red),
+            iLightMarkerIcon.CrossHair(MarkerSizes.Medium), iLightMarkerIcon.CrossHair(MarkerSizes.Medium, MarkerColors.Red),
+            iLightMarkerIcon.USBStick(MarkerSizes.Small),
+        };
+    }
+
+    static iLightMapDeviceMarkerCollection[] DeviceChoices()
+    {
+        return new[] { iLightMapDeviceMarkerCollection.BubbleDefault, iLightMapDeviceMarkerCollection.Circle, iLightMapDeviceMarkerCollection.CircleSmall };
+    }
+
+    [Fact]
+    public void EveryMarkerTheSettingsOfferHasAnImageAndOffset()
+    {
+        foreach (var icon in LocalPositionChoices())
+        {
+            Assert.NotNull(icon);
+            Assert.NotNull(icon.Image);
+        }
+        // "person_small_blue" takes the offset of "person_small" (15,28), stored negated.
+        Assert.Equal(new System.Drawing.Point(-15, -28), iLightMarkerIcon.Person(MarkerSizes.Small).Offset);
+
+        foreach (var collection in DeviceChoices())
+        {
+            Assert.False(string.IsNullOrEmpty(collection.Name));
+            Assert.NotEmpty(collection.Items);
+            foreach (var icon in collection.Items.Values)
+            {
+                Assert.NotNull(icon);
+                Assert.NotNull(icon.Image);
+            }
+        }
+    }
+
+    static T RoundTrip<T>(T value)
+    {
+        // As the application settings store a value of a custom type: XmlSerializer into a string.
+        var serializer = new XmlSerializer(typeof(T));
+        var writer = new StringWriter();
+        serializer.Serialize(writer, value);
+        return (T)serializer.Deserialize(new StringReader(writer.ToString()));
+    }
+
+    [Fact]
+    public void StoredMarkersReadBackAsTheSameChoice()
+    {
+        foreach (var collection in DeviceChoices())
+        {
+            var read = (iLightMarkerCollection)RoundTrip<iLightMarkerCollectionSerializeWrapper>(collection);
+            Assert.IsType<iLightMapDeviceMarkerCollection>(read);
+            Assert.Equal(collection, read);
+        }
+        foreach (var icon in LocalPositionChoices())
+        {
+            Assert.Same(icon, (iLightMarkerIcon)RoundTrip<iLightMarkerIconSerializeWrapper>(icon));
+        }
+    }
+}
