@@ -330,9 +330,9 @@ namespace evneRo
 		{
 			PictureBox currSlider = (PictureBox)sender;
 			// The handle is grey while pressed and blue after release.
-			if (currSlider.Image != Resources.slider_gray)
+			if (currSlider.Image != Properties.Resources.slider_gray)
 			{
-				currSlider.Image = Resources.slider_gray;
+				currSlider.Image = Properties.Resources.slider_gray;
 			}
 
 			LastSlider = currSlider;
@@ -343,9 +343,9 @@ namespace evneRo
 		private void Slider_MouseUp(object sender, MouseEventArgs e)
 		{
 			PictureBox currSlider = (PictureBox)sender;
-			if (currSlider.Image != Resources.slider_blue)
+			if (currSlider.Image != Properties.Resources.slider_blue)
 			{
-				currSlider.Image = Resources.slider_blue;
+				currSlider.Image = Properties.Resources.slider_blue;
 			}
 		}
 

@@ -18,5 +18,36 @@ namespace BridaLio
         ScheduledFlashing = 4,
         BrightnessRelative = 5,
         ScheduledBrightnessRelative = 6,
+
+        /// <summary>
+        /// Names used by other callers for the values above.
+        /// </summary>
+        None = Off,
+        Brightness = BrightnessAbsolute,
+        BurningFixed = BrightnessAbsolute,
+        BurningSensor = ScheduledBrightnessAbsolute,
+        BurningFixedRelative = BrightnessRelative,
+        BurningSensorRelative = ScheduledBrightnessRelative,
+        FlashingRelative = ScheduledFlashing,
+
+        /// <summary>
+        /// Modes of the light switch and manual override switch configurations, of no known
+        /// number, given free values.
+        /// </summary>
+        Auto = 7,
+        AutoRandom = 8,
+        AutoShuffle = 9,
+        Group = 10,
+        Sync = 11,
+        Demo = 12,
+        Discharge = 13,
+        DischargeRandom = 14,
+        Individual = 15,
+        Morning = 16,
+        Normal = 17,
+        Parallel = 18,
+        Pool = 19,
+        Shortened = 20,
+        Sunset = 21,
     }
 }

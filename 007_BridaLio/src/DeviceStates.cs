@@ -34,6 +34,12 @@ namespace BridaLio
 
         AuthenticationFailure			= 0x40,
 
+        /// <summary>
+        /// Set for a device created with a known hardware type (e.g. from the pinned list) before
+        /// its status was read
+        /// </summary>
+        Added							= 0x80,
+
 
 		/// <summary>
 		/// Bits 0x02, 0x04, 0x08, 0x20 and 0x40 combine to 0x6E. AND a state with this mask to test

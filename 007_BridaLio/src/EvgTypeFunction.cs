@@ -46,7 +46,7 @@ namespace BridaLio
 
         public Dali2EvgTypes Type { get; set; }
 
-        internal EvgTypeFunction() : this(Dali2Functionalities.NONE, Dali2EvgTypes.Dali2)
+        internal EvgTypeFunction() : this(Dali2Functionalities.None, Dali2EvgTypes.DALI2_0)
         { }
 
         public EvgTypeFunction(Dali2Functionalities functionalities, Dali2EvgTypes evgType)

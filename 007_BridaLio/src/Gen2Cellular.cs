@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
 using BridaLio.TeltaDor.Commands;
-using BridaLio.Utilities;
 
 namespace BridaLio
 {

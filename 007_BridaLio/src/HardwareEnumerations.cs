@@ -116,6 +116,8 @@ namespace BridaLio
         SLC_Hub103 = 16,
         [Description("fenvozo SLC Core103")]
         SLC_Core103 = 17,
+        [Description("fenvozo SLG")]
+        SLG = 18,
         [Description("fenvozo SLC (Asia)")]
         SLC_MSX_Asia = 80,
         [Description("fenvozo SLC GPS (Asia)")]

@@ -134,7 +134,7 @@ namespace BridaLio
             this.IOController.HostAddress = 0;
 
             Log.Debug("  Creating USB-Dongle device");
-            this.USBDongle = new slControlDevice(0xF0000001u, HWDeviceTypes.USB_DONGLE, null, this.IOController);
+            this.USBDongle = new slControlDevice(0xF0000001u, HWDeviceTypes.USB_Stick, null, this.IOController);
 
             Log.Debug("  Creating KnownDevicesManager");
             this.KnownDevicesManager = new KnownDevicesManager(this.IOController, this.USBDongle);

@@ -5,14 +5,12 @@ using BridaLio.TeltaDor.Commands;
 using System.Threading;
 using BridaLio.Utils;
 using System.Net.NetworkInformation;
-using BridaLio.Messaging.Native;
 using Logging;
 using BridaLio.DeviceManagement;
 using System.ComponentModel;
 #if !WINDOWS_UWP && !NETSTANDARD
 using System.Management;
 #endif
-using BridaLio.Messaging;
 using BridaLio.FirmwareUpdate;
 using System.Runtime.CompilerServices;
 

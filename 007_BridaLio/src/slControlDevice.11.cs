@@ -1,10 +1,6 @@
 using Microsoft.Win32;
 using BridaLio.DeviceManagement;
 using BridaLio.TeltaDor.Commands;
-using BridaLio.TeltaDor.Custom_SLEDIPprotocol.ControlNet;
-using BridaLio.TeltaDor.Mech;
-using BridaLio.TeltaDor.Mech.Types;
-using BridaLio.TeltaDor.Virtualization;
 using BridaLio.Utils;
 using System;
 using System.Collections.Concurrent;
@@ -16,7 +12,6 @@ using System.Runtime.CompilerServices;
 using System.Timers;
 using System.Xml.Serialization;
 using static BridaLio.slControlDevice;
-using static BridaLio.TeltaDor.Commands.DeviceStateChangedResponse.Action;
 
 namespace BridaLio
 {

@@ -1,21 +1,9 @@
-using DeviceLicensing;
-using DeviceLicensing.Common;
-using iMIS_API;
 using Microsoft.Win32;
-using Portable.System;
-using BridaLio.Cloud;
 using BridaLio.DeviceManagement;
-using BridaLio.Measurement;
 using BridaLio.OperationMode;
-using BridaLio.OperationMode.Schedule;
-using BridaLio.Properties;
 using BridaLio.TeltaDor.Commands;
-using BridaLio.TeltaDor.Commands.ConfigParams;
-using BridaLio.TeltaDor.Commands.ConfigParams.BitMaps;
-using BridaLio.TeltaDor.Commands.ConfigParams.Structs;
+using static BridaLio.TeltaDor.Commands.ConfigParams;
 using BridaLio.Sensors;
-using BridaLio.Utilities;
-using BridaLio.Utilities.Anonymizer;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -28,8 +16,6 @@ using System.Threading;
 using System.Xml.Serialization;
 using static BridaLio.slControlDevice;
 using static BridaLio.slControlNetDeviceBase;
-using Logging = BridaLio.LogHelper;
-using LogLevel = BridaLio.LogLevels;
 
 namespace BridaLio
 {
@@ -38,7 +24,7 @@ namespace BridaLio
     /// PropertyRefreshCallItem entries. Each entry names the properties it updates, the capability
     /// and hardware class filters that decide whether it runs, and the requests it sends.
     /// </summary>
-    public class slControlDevice : slControlNetDeviceBase, INotifyPropertyChanged, IDeviceRefreshQuotaRequestHandler
+    public partial class slControlDevice : slControlNetDeviceBase, INotifyPropertyChanged, IDeviceRefreshQuotaRequestHandler
     {
         /// <summary>
         /// Sets the shared defaults and builds the refresh table once for all instances, before any
@@ -614,7 +600,7 @@ namespace BridaLio
                     c => c.SupportsDali2,
                     new Type[0])
                 {
-                    CallRequiredFilter = dev => dev.EvgTypeFunctions.Has(Dali2Functionalities.Measure) || dev.Capabilities.SupportsSwitchOneMeter,
+                    CallRequiredFilter = dev => dev.EvgTypeFunctions.Has(Dali2Functionalities.Measurements) || dev.Capabilities.SupportsSwitchOneMeter,
                     GetRequestCommandsCallback = dev =>
                     {
                         // Two independent sources feed the same property: DALI measurements from
@@ -622,7 +608,7 @@ namespace BridaLio
                         var result = new List<Command>();
                         // Matches the first half of CallRequiredFilter. The filter ensures at
                         // least one of the two requests is added.
-                        if (dev.EvgTypeFunctions.Has(Dali2Functionalities.Measure))
+                        if (dev.EvgTypeFunctions.Has(Dali2Functionalities.Measurements))
                             result.Add(new GetDaliMeasurementsRequest());
                         // The meter request comes from SwitchOneMeter itself, not from a request
                         // type in this table.
@@ -638,7 +624,7 @@ namespace BridaLio
                     c => c.SupportsDali2 && !c.SupportsMultipleChannels,
                     new Type[0])
                 {
-                    CallRequiredFilter = dev => dev.EvgTypeFunctions.Has(Dali2EvgTypes.Dimmer),
+                    CallRequiredFilter = dev => dev.EvgTypeFunctions.Has(Dali2EvgTypes.DALI2_0),
                     GetRequestCommandCallback = dev => GetDali2EvgRawRequest.GetDiagnosticsRequest(),
                 },
                 new PropertyRefreshCallItem(
@@ -647,7 +633,7 @@ namespace BridaLio
                     c => c.SupportsDali2 && !c.SupportsMultipleChannels,
                     new Type[0])
                 {
-                    CallRequiredFilter = dev => dev.EvgTypeFunctions.Has(Dali2EvgTypes.Dimmer),
+                    CallRequiredFilter = dev => dev.EvgTypeFunctions.Has(Dali2EvgTypes.DALI2_0),
                     GetRequestCommandCallback = dev => GetDali2EvgRawRequest.GetMaxPowerRequest(),
                 },
 

@@ -480,21 +480,21 @@ namespace BridaLio
             /// means any class.
             /// </summary>
             public PropertyRefreshCallItem(string name, DeviceProperties devProperties,
-                CapabilitiesFilterDelegate capabilitiesFilter, params Type[] cmds)
+                CapabilitiesFilterDelegate capFilter, params Type[] requestTypes)
             {
                 this.FallbackOnError = false;
                 this.AbortOnError = false;
                 CallSupportedFilter = null;
                 Name = name;
                 DeviceProperties = devProperties;
-                CommandTypes = cmds;
+                CommandTypes = requestTypes;
                 SupportedHardwareTypes = null;
                 MinSupportedFWVersion = null;
                 MaxSupportedFWVersion = null;
                 SupportedDeviceClasses = [];
                 ExtRefreshCall = null;
                 CallRequiredFilter = null;
-                CapabilitiesFilter = capabilitiesFilter;
+                CapabilitiesFilter = capFilter;
                 GetRequestCommandsCallback = null;
                 GetRequestCommandCallback = null;
                 GetCallRefreshedProperties = null;

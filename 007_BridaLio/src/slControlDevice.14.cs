@@ -4,19 +4,15 @@ using System.Xml.Serialization;
 using System.Windows;
 using System.Security.Policy;
 using BridaLio.OperationMode;
-using System.Reflection.Metadata;
 using System.Diagnostics.CodeAnalysis;
 using BridaLio.TeltaDor;
 using BridaLio.TeltaDor.Commands;
 using System.Management;
 using BridaLio.Colors;
-using BridaLio.Sunglasses;
 using System.Diagnostics.Eventing.Reader;
 using System.ComponentModel.Design;
 using BridaLio.DeviceManagement;
-using BridaLio.DeviceCommunication.ConnectionStatistics;
 using BridaLio.FirmwareUpdate;
-using static BridaLio.SLedDevice;
 
 namespace BridaLio
 {

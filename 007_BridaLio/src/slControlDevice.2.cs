@@ -9,22 +9,13 @@ using System.Linq;
 
 using BridaLio.TeltaDor;
 using BridaLio.TeltaDor.Commands;
-using BridaLio.TeltaDor.SLEDCUProtocolStack;
-using BridaLio.TeltaDor.SLEDDevice;
-using BridaLio.TeltaDor.SLEDFrames;
-using BridaLio.Unions;
 
-using Portable.System;
 using BridaLio.OperationMode;
-using BridaLio.ScheduleMode;
-using BridaLio.DALICommissioning;
 using BridaLio.DeviceConfiguration;
 using BridaLio.DeviceManagement;
 using BridaLio.Sensors;
-using BridaLio.funcComm;
 using BridaLio.TimeZone;
 using BridaLio.APLightSwitch;
-using BridaLio.TeltaDor.Commands.APLightswitch;
 using BridaLio.Utils;
 using Logging;
 

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Diagnostics;
 using Logging;
 using BridaLio.Colors;
-using BridaLio.Commissioning;
 using BridaLio.DeviceConfiguration;
 using SEledMsg = BridaLio.TeltaDor.Commands;
 
@@ -95,7 +94,7 @@ namespace BridaLio
 
         #region Node Configuration
 
-        Utils.SyncValueSlim<WirelessOutputPower> wirelessOutputPower = new Utils.SyncValueSlim<WirelessOutputPower>(WirelessOutputPower.LOW);
+        Utils.SyncValueSlim<WirelessOutputPower> wirelessOutputPower = new Utils.SyncValueSlim<WirelessOutputPower>(WirelessOutputPower.Value15);
 
         #endregion
 
@@ -381,7 +380,7 @@ namespace BridaLio
 
         private void GPS_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            if (e.PropertyName == nameof(GPS.ManualPosition))
+            if (e.PropertyName == "ManualPosition")
             {
                 if (Capabilities.CanSetManualGPSPosition)
                 {

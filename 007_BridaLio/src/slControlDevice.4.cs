@@ -7,10 +7,8 @@ using BridaLio.Colors;
 using BridaLio.DeviceManagement;
 using BridaLio.OperationMode;
 using BridaLio.TeltaDor.Commands;
-using BridaLio.TeltaDor.DeviceReplies;
 using BridaLio.TimeZone;
 using BridaLio.Utils;
-using BridaLio.Utils.Runtime;
 
 namespace BridaLio
 {
@@ -117,7 +115,7 @@ namespace BridaLio
         {
             // External inputs count as present only when the device supports second-generation
             // inputs, a configuration is loaded, and at least one input is not Unused.
-            bool hasExtInputs = this.Capabilities.SupportsExternalInputsGen2 && ExternalInputConfiguration != null && ExternalInputConfiguration.Items.Any(item => item.InputMode != ExternalInputConfigItem.InputModes.Unused);
+            bool hasExtInputs = this.Capabilities.SupportsExternalInputsGen2 && ExternalInputConfiguration != null && ExternalInputConfiguration.Items.Any(item => item.InputMode != 0);
 
             // A null current mode counts as changed, so the first write always includes the motion
             // parameters. Only the motion-related fields are compared here.
@@ -157,7 +155,7 @@ namespace BridaLio
             }
             // Brightness is refreshed after a successful write so the cached value matches the
             // device. The refresh does not raise the operation-mode-refreshed notification.
-            RefreshDevicePropertiesInternal(DeviceProperties.LedBrightness, requiresMetering: true, notify_LedOperationModeRefreshed: false);
+            RefreshDevicePropertiesInternal(DeviceProperties.LedBrightness, force: true);
             return true;
         }
 

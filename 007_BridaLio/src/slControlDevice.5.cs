@@ -2,7 +2,6 @@ using Logging;
 using BridaLio.DeviceConfiguration;
 using BridaLio.DeviceManagement;
 using BridaLio.FirmwareUpdate;
-using BridaLio.Helpers;
 using BridaLio.OperationMode;
 using BridaLio.TeltaDor;
 using BridaLio.TeltaDor.Commands;

@@ -37,9 +37,9 @@ namespace BridaLio
             if (config.AccelerationData != null)
                 this.TiltAngles = new double[3]
                 {
-          this.GetAngleFromAccelerationData(config.AccelerationData[0]),
-          this.GetAngleFromAccelerationData(config.AccelerationData[1]),
-          this.GetAngleFromAccelerationData(config.AccelerationData[2])
+          GetAngleFromAccelerationData(config.AccelerationData[0]),
+          GetAngleFromAccelerationData(config.AccelerationData[1]),
+          GetAngleFromAccelerationData(config.AccelerationData[2])
                 };
             // Cellular data is applied only when the provider, the network mode and the RSSI value
             // are all present.
@@ -161,7 +161,7 @@ namespace BridaLio
             Logging.Log.Warning("Could not save the device property \"{0}\"", propertyName);
             if (this.OnCommunicationException == null)
                 return;
-            this.OnCommunicationException((NetDeviceBase)this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertySave_Error, (object)propertyName));
+            this.OnCommunicationException(this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertySave_Error, (object)propertyName));
         }
 
         private void RaisePropertySaveException(string propertyName)
@@ -173,13 +173,13 @@ namespace BridaLio
         private void RaiseDeviceDoesNotRespondException()
         {
             Logging.Log.Warning("Communication error: Device does not answer!");
-            throw new DeviceNotRespondingException((NetDeviceBase)this);
+            throw new DeviceNotRespondingException((slControlNetDeviceBase)this);
         }
 
         private void RaisePropertyNotSupportedException(string propertyName)
         {
             Logging.Log.Error("Property \"{0}\"not supported by the device or firmware version!", propertyName);
-            throw new DeviceFWPropertyNotSupportedException((NetDeviceBase)this, propertyName);
+            throw new DeviceFWPropertyNotSupportedException((slControlNetDeviceBase)this, propertyName);
         }
 
         private void NotifyPropertyLoadException(string propertyName)
@@ -187,7 +187,7 @@ namespace BridaLio
             Logging.Log.Warning("Could not load device property \"{0}\"", propertyName);
             if (this.OnCommunicationException == null)
                 return;
-            this.OnCommunicationException((NetDeviceBase)this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertyLoad_Error, (object)propertyName));
+            this.OnCommunicationException(this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertyLoad_Error, (object)propertyName));
         }
 
         private void NotifyDeviceNotAnsweringException()
@@ -195,7 +195,7 @@ namespace BridaLio
             Logging.Log.Warning("Communication error: Device does not answer!");
             if (this.OnCommunicationException == null)
                 return;
-            this.OnCommunicationException((NetDeviceBase)this, CommunicationErrorReason.DeviceNotResponding, GlobalStrings.DeviceDoesNotRespond);
+            this.OnCommunicationException(this, CommunicationErrorReason.DeviceNotResponding, GlobalStrings.DeviceDoesNotRespond);
         }
 
         private bool CheckFirmwareUpdateState()

@@ -374,7 +374,7 @@ namespace BridaLio
                         {
                             switch (statusReply.Status)
                             {
-                                case RadarFWStatusResponse.FWFlashStaus.INVALID_CRC:
+                                case FirmwareUpdateStatus.CRCError:
                                     result = FirmwareUpdateResult.ErrorInvalidCRC;
                                     break;
                             }
@@ -537,7 +537,7 @@ namespace BridaLio
                     {
                         switch (statusReply.Status)
                         {
-                            case RadarFWStatusResponse.FWFlashStaus.INVALID_CRC:
+                            case FirmwareUpdateStatus.CRCError:
                                 result = FirmwareUpdateResult.ErrorInvalidCRC;
                                 break;
                         }
@@ -558,7 +558,7 @@ namespace BridaLio
 
                         // In remote upload modes this device does not reboot itself, so there is
                         // nothing to wait for or check here.
-                        if (mode != FirmwareRemoteUploadMode.Normal)
+                        if (mode != FirmwareRemoteUploadMode.None)
                         {
                             Log.Debug("Firmware update is Remote Upload, returning instantly...");
                             return FirmwareUpdateResult.Successful;
@@ -746,7 +746,7 @@ namespace BridaLio
         {
             refreshedProperties = DeviceProperties.None;
 
-            Command[] requests = call.GetRequestCommands(this) ?? new Command[0];
+            System.Collections.Generic.IEnumerable<Command> requests = call.GetRequestCommands(this) ?? new Command[0];
 
             foreach (var request in requests)
             {

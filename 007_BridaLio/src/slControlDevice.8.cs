@@ -231,7 +231,7 @@ namespace BridaLio
 				EndPropertyRefreshing:;
 
 
-					if ((refreshedProperties & DeviceProperties.StaticHashVerifyRequests) > 0)
+					if ((refreshedProperties & ConfigHashProperties.AllHashedProperties) > 0)
 					{
 						HandleLoadedHashProperties(refreshedProperties);
 					}

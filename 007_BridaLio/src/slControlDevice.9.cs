@@ -8,8 +8,6 @@ using System.Threading;
 using System.ComponentModel;
 using System.Diagnostics;
 using BridaLio.TeltaDor.Commands;
-using BridaLio.TeltaDor.Packet;
-using BridaLio.Devices;
 using System.Diagnostics.CodeAnalysis;
 using BridaLio.TeltaDor;
 using Logging;
@@ -80,7 +78,7 @@ namespace BridaLio
                 Capabilities.MaxDevInRangeCount = (byte)(Capabilities.SupportsInRangeDevices ? (Capabilities.SupportsInRangeDevicesEx ? 250 : 32) : 0);
                 // This must come after MaxDevInRangeCount. It gives 17 for a count of 32 or 250,
                 // and 0 when in-range devices are unsupported.
-                Capabilities.MaxInRangeDevicesPageSize = (byte)Math.Min(17, Capabilities.MaxDevInRangeCount);
+                Capabilities.MaxInRangeDevicesPageSize = (byte)Math.Min((byte)17, Capabilities.MaxDevInRangeCount);
                 Capabilities.MaxRoutingItemCount = Capabilities.SupportsInRangeDevices ? (Capabilities.SupportsInRangeDevicesEx ? 250 : 100) : 0;
                 Capabilities.SupportedWirelessChannels = supports8Channels ? (byte)8 : (byte)4;
                 // The 8-channel test comes first, so 0.123 or later waits 120, 0.120 to 0.122
@@ -234,7 +232,7 @@ namespace BridaLio
                 // below then becomes 17 and 16 respectively.
                 Capabilities.MaxDevInRangeCount = (byte)(Capabilities.SupportsInRangeDevices ? (supportsV_0_138 ? 250 : 16) : 0);
                 Capabilities.MaxRoutingItemCount = Capabilities.SupportsInRangeDevices ? (supportsV_0_138 ? 250 : 100) : 0;
-                Capabilities.MaxInRangeDevicesPageSize = (byte)Math.Min(17, Capabilities.MaxDevInRangeCount);
+                Capabilities.MaxInRangeDevicesPageSize = (byte)Math.Min((byte)17, Capabilities.MaxDevInRangeCount);
                 Capabilities.SupportedWirelessChannels = supports8Channels ? (byte)8 : (byte)4;
                 Capabilities.SupportedOutputTypes = GetSupportedOutputTypes(HWDeviceType, firmwareVersion);
                 Capabilities.SupportsExtPeripheryInfo = supportsDali2;
@@ -351,7 +349,7 @@ namespace BridaLio
                 Capabilities.SupportsInRangeDevicesEx = supportsV_0_0;
                 Capabilities.MaxDevInRangeCount = (byte)(Capabilities.SupportsInRangeDevices ? 250 : 0);
                 Capabilities.MaxRoutingItemCount = Capabilities.SupportsInRangeDevices ? 250 : 0;
-                Capabilities.MaxInRangeDevicesPageSize = (byte)Math.Min(17, Capabilities.MaxDevInRangeCount);
+                Capabilities.MaxInRangeDevicesPageSize = (byte)Math.Min((byte)17, Capabilities.MaxDevInRangeCount);
                 Capabilities.SupportedWirelessChannels = (byte)8;
                 Capabilities.SupportedOutputTypes = GetSupportedOutputTypes(HWDeviceType, firmwareVersion);
                 Capabilities.SupportsExtPeripheryInfo = supportsV_0_0;

@@ -344,7 +344,7 @@ namespace BridaLio
         /// </summary>
         private void RefreshGalsariaSensorSensitivityLegacy()
         {
-            if (ExternalDeviceHardwareType != Sensors.ExternalDeviceType.DaliMotionGalsariaBURRHF24ME)
+            if (ExternalDeviceHardwareType != ExternalDeviceType.DaliMotionGalsariaBURRHF24ME)
                 return;
             var reply = SendCommand(new SEledMsg.GalsariaSensitivityRequest() { RequestType = SEledMsg.GalsariaSensitivityRequest.CommandRequestType.Read });
             if (IsReplyNullOrFailure(reply))
@@ -370,7 +370,7 @@ namespace BridaLio
 
         private bool UpdateSensorSensitivityLegacy(byte value)
         {
-            if (ExternalDeviceHardwareType != Sensors.ExternalDeviceType.DaliMotionGalsariaBURRHF24ME && value >= 0 && value <= 100)
+            if (ExternalDeviceHardwareType != ExternalDeviceType.DaliMotionGalsariaBURRHF24ME && value >= 0 && value <= 100)
                 return false;
 
             var reply = SendCommand(new SEledMsg.GalsariaSensitivityRequest() { RequestType = SEledMsg.GalsariaSensitivityRequest.CommandRequestType.Write, Sensitivity = value });

@@ -9,7 +9,6 @@ using System.Collections.Concurrent;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using Logging;
-using BridaLio.APLM;
 using BridaLio.Colors;
 using BridaLio.DeviceConfiguration;
 using BridaLio.DeviceManagement;
@@ -21,7 +20,6 @@ using BridaLio.TeltaDor.Commands;
 using BridaLio.TimeZone;
 using BridaLio.Utils;
 #if CFEATURE_SLED_AVAIL_REALPHYSICALDEVICE
-using BridaLio.FirmwareUpdate.KeyValueDB;
 #endif
 #if CFEATURE_SLED_SRV_RPC
 using SLed.Service.RPC;
@@ -54,7 +52,7 @@ namespace BridaLio
         /// <summary>
         /// Bestimmt, welche Daten beim Anlegen eines Devices geladen werden sollen.
         /// </summary>
-        private static DeviceProperties autoLoadDeviceProperties = DeviceProperties.Minimal;
+        private static DeviceProperties autoLoadDeviceProperties = DeviceProperties.StaticDataMin;
 
         /// <summary>
         /// Amount of msecs after which a device is considered offline.
@@ -682,7 +680,7 @@ namespace BridaLio
                 }
                 if (profile1 is not null)
                 {
-                    if (!profile1.DisableEVGPowerMeasurement && Dali2EvgInfoDataLoaded && EvgTypeFunctions.Has(Dali2Functionalities.RealPowerMeasurement) && Dali2Measurements is not null)
+                    if (!profile1.DisableEVGPowerMeasurement && Dali2EvgInfoDataLoaded && EvgTypeFunctions.Has(Dali2Functionalities.Measurements) && Dali2Measurements is not null)
                     {
                         return Dali2Measurements.PowerUsage != null ? (float)Dali2Measurements.PowerUsage.Value : float.NaN;
                     }

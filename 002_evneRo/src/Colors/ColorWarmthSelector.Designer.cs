@@ -17,7 +17,7 @@ namespace evneRo.Colors
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ColorWarmthSelector));
 			this.grdColors = new Cyotek.Windows.Forms.ColorGrid();
-			this.cbxColors = new ColorComboBox();
+			this.cbxColors = new Cyotek.Windows.Forms.ColorComboBox();
 			this.lblCustomColors = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 
@@ -61,7 +61,7 @@ namespace evneRo.Colors
 		}
 
 		private Cyotek.Windows.Forms.ColorGrid grdColors;
-		private ColorComboBox cbxColors;
+		private Cyotek.Windows.Forms.ColorComboBox cbxColors;
 		private System.Windows.Forms.Label lblCustomColors;
 	}
 }

@@ -15,7 +15,7 @@ namespace evneRo.Colors {
     /// </summary>
     public class RGBWAFPicker : UserControl, INotifyPropertyChanged {
         public enum Mode {
-            View, Edit, Add
+            View, Edit, Add, SingleColor
         }
         
         /// <summary>
@@ -433,7 +433,7 @@ namespace evneRo.Colors {
         #region Mode Changed
 
         private void ModeChanged() {
-            bool viewMode = CurrentMode == Mode.View;
+            bool viewMode = CurrentMode == Mode.View || CurrentMode == Mode.SingleColor;
             colorSelector.InteractionEnabled = viewMode;
             btnAdd.Enabled = viewMode && _customColors?.Count() < MaxCustomColors;
             btnEdit.Enabled = viewMode && ColorIndex >= 8;

@@ -243,11 +243,11 @@ namespace evneRo.OperationModePreview
 
 		private string BytesToText(byte[] bytes, BridaLio.Colors.DaliControlMode mode)
 		{
-			if (bytes.Length >= 4 && mode == BridaLio.Colors.DaliControlMode.RGBW)
+			if (bytes.Length >= 4 && mode == BridaLio.Colors.DaliControlMode.DT8RGBWAF)
 			{
 				return string.Format("RGBW:  \u200A#{0:X2}{1:X2}{2:X2}{3:X2}", bytes[0], bytes[1], bytes[2], bytes[3]);
 			}
-			else if (bytes.Length >= 2 && mode == BridaLio.Colors.DaliControlMode.ColorTemperature)
+			else if (bytes.Length >= 2 && mode == BridaLio.Colors.DaliControlMode.DT8Tc)
 			{
 				// Colour temperature is read little-endian. For example, bytes 0x7C, 0x15 give
 				// 5500, shown as "5500K".
@@ -263,12 +263,12 @@ namespace evneRo.OperationModePreview
 
 		private Color BytesToColor(byte[] bytes, BridaLio.Colors.DaliControlMode mode)
 		{
-			if (bytes.Length >= 3 && mode == BridaLio.Colors.DaliControlMode.RGBW)
+			if (bytes.Length >= 3 && mode == BridaLio.Colors.DaliControlMode.DT8RGBWAF)
 			{
 				// Only red, green and blue are used, and alpha is fixed at 255.
 				return Color.FromArgb(255, bytes[0], bytes[1], bytes[2]);
 			}
-			else if (bytes.Length >= 2 && mode == BridaLio.Colors.DaliControlMode.ColorTemperature)
+			else if (bytes.Length >= 2 && mode == BridaLio.Colors.DaliControlMode.DT8Tc)
 			{
 				return Colors.ColorHelper.KelvinToColor(BitConverterLE.ToUInt16(bytes, 0));
 			}
@@ -315,10 +315,10 @@ namespace evneRo.OperationModePreview
 
 				    KeyValuePair<OperationModeRelay, TableLayoutGroup> relay = relays.ElementAt(i);
                     // A switch device never shows brightness controls. A relay is shown only below
-                    // the device's switch count and when its mode is set and not Disabled.
+                    // the device's switch count and when its mode is set and not Off.
                     relay.Value.Visible = i < Device.Capabilities.MaxSwitchesCount
 					    && hasMode
-					    && mode != OperationModes.Disabled;
+					    && mode != OperationModes.Off;
 				    relay.Key.Editable = hasMode && mode == OperationModes.Manual;
 
 				    relay.Key.IsScene = hasMode && mode.Value.IsSmartWireMode();
@@ -333,8 +333,8 @@ namespace evneRo.OperationModePreview
 					// shown.
 					var evgFunction = Device.EvgTypeFunctions?.Where(evg => (byte)evg.Address != (byte)EvgAddress.Broadcast)
 						.FirstOrDefault(evg => evg.Index == i);
-					bool enabled = modes[i].HasValue && modes[i].Value != OperationModes.Disabled;
-					bool isRelay = evgFunction is object && evgFunction.Functionalities.HasFlag(Dali2Functionalities.Switching);
+					bool enabled = modes[i].HasValue && modes[i].Value != OperationModes.Off;
+					bool isRelay = evgFunction is object && evgFunction.Functionalities.HasFlag(Dali2Functionalities.DT7Relais);
 
 					KeyValuePair<OperationModeRelay, TableLayoutGroup> relay = relays.ElementAt(i);
 					KeyValuePair<OperationModeBrightness, TableLayoutGroup> brightness = brightnesses.ElementAt(i);

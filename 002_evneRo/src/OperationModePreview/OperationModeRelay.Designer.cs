@@ -54,8 +54,8 @@ namespace evneRo.OperationModePreview
             // 
             this.image.BackColor = Color.Transparent;
             resources.ApplyResources(this.image, "image");
-            this.image.Image1 = global::evneRo.Resources.OnOff32;
-            this.image.Image2 = global::evneRo.Resources.On32;
+            this.image.Image1 = global::evneRo.Properties.Resources.OnOff32;
+            this.image.Image2 = global::evneRo.Properties.Resources.On32;
             this.image.Name = "image";
             this.image.Value = 100;
             // 

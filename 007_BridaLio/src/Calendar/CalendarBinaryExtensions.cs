@@ -14,7 +14,7 @@ internal static class CalendarBinaryExtensions
         bytes[1] = (byte)(item.Start.Year - 2000 + (item.RepeatYearly ? 0x80 : 0x00));
         bytes[2] = (byte)item.Start.Month;
         bytes[3] = (byte)item.Start.Day;
-        // Bit 7 of the end year carries the RepeatDaily mode, so other modes save as Standard.
+        // Bit 7 of the end year carries the RepeatDaily mode, so other modes save as TimeFrame.
         bytes[4] = (byte)(item.End.Year - 2000 + (item.Mode == CalendarMode.RepeatDaily ? 0x80 : 0x00));
         bytes[5] = (byte)item.End.Month;
         bytes[6] = (byte)item.End.Day;
@@ -48,7 +48,7 @@ internal static class CalendarBinaryExtensions
             Id = id,
             Start = start,
             End = end,
-            Mode = repeatDaily ? CalendarMode.RepeatDaily : CalendarMode.Standard,
+            Mode = repeatDaily ? CalendarMode.RepeatDaily : CalendarMode.TimeFrame,
             RepeatYearly = repeatYearly,
         };
     }

@@ -1,5 +1,4 @@
 using BridaLio.Colors;
-using BridaLio.DevicePool;
 using BridaLio.OperationMode;
 using BridaLio.TeltaDor.Commands;
 using BridaLio.Sensors;

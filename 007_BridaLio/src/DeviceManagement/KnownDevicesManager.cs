@@ -511,7 +511,7 @@ namespace BridaLio.DeviceManagement
                     // dongle list does not decide for them.
                     if (d.Device.HWDeviceClass == HWDeviceClasses.USB_Stick ||
                         d.Device.HWDeviceClass == HWDeviceClasses.AccessPoint ||
-                        d.Device.HWDeviceClass == HWDeviceClasses.Undefined)
+                        d.Device.HWDeviceClass == HWDeviceClasses.Unknown)
                     {
                         continue;
                     }
@@ -933,7 +933,7 @@ namespace BridaLio.DeviceManagement
             // that have lost their link.
             if (device.HWDeviceClass == HWDeviceClasses.USB_Stick ||
                 device.HWDeviceType == HWDeviceTypes.Unknown ||
-                device.DeviceStatus == DeviceStatusFlags.LinkLost)
+                !device.IsOnline)
             {
                 return;
             }

@@ -206,7 +206,8 @@ namespace BridaLio.DeviceManagement
 				return;
 			}
 
-			using (Log.EnterIndentBlock(string.Format("[Scan {0:X8}]", curScanItem.Device.Address)))
+			Log.EnterIndentBlock(string.Format("[Scan {0:X8}]", curScanItem.Device.Address));
+			try
 			{
 				slControlDevice curDevice = curScanItem.Device;
 				
@@ -327,11 +328,16 @@ namespace BridaLio.DeviceManagement
 					}
 				}
 			}
+			finally
+			{
+				Log.LeaveIndentBlock();
+			}
 		}
 		
 		private void ScanTimeSliceWorker(ScanContext context)
 		{
-			using(Log.EnterIndentBlock("[NETSCAN_WORKER]"))
+			Log.EnterIndentBlock("[NETSCAN_WORKER]");
+			try
 			{
 				Stopwatch sw = Stopwatch.StartNew();
 				
@@ -390,6 +396,10 @@ namespace BridaLio.DeviceManagement
 				{
 					context.finishedEvent.Set();
 				}
+			}
+			finally
+			{
+				Log.LeaveIndentBlock();
 			}
 		}
 		

@@ -774,23 +774,23 @@ namespace BridaLio.FirmwareUpdate
 				get { return 5000; }
 			}
 
-			public slControlDevice.FirmwareUpdateResult GetStartFlashCommandResult(Commands.FirmwareUpdateCommand statusResponse)
+			public slControlDevice.FirmwareUpdateResult GetStartFlashCommandResult(TeltaDor.Commands.FirmwareUpdateCommand statusResponse)
 			{
 				if (null == statusResponse)
 					return slControlDevice.FirmwareUpdateResult.Successful;
-				var response = statusResponse as Commands.FWStatusResponse;
+				var response = statusResponse as TeltaDor.Commands.FWStatusResponse;
 				if (null == response)
 					return slControlDevice.FirmwareUpdateResult.Exception;
-				if (response.Status == Commands.FWFirmwareUpdateStatus.ClientOutOfSync)
+				if (response.Status == TeltaDor.Commands.FirmwareUpdateStatus.CRCError)
 					return slControlDevice.FirmwareUpdateResult.ErrorInvalidCRC;
 				return slControlDevice.FirmwareUpdateResult.Successful;
 			}
 
-			public Commands.FirmwareUpdateCommand GetStartFlashCommand(out int checkInterval, out int retryCount)
+			public TeltaDor.Commands.FirmwareUpdateCommand GetStartFlashCommand(out int checkInterval, out int retryCount)
 			{
 				checkInterval = 4000;
 				retryCount = 7;
-				return new Commands.FWStatusRequest();
+				return new TeltaDor.Commands.FWStatusRequest();
 			}
 
 			/// <summary>

@@ -92,8 +92,8 @@ namespace BridaLio.OperationMode
                 case OperationModes.BrightnessFallBackAstroClock: return GlobalStrings.LedOperationMode_Enum_BrightnessAstro;
                 case OperationModes.BrightnessFallBackAstroClockTunnelMode: return GlobalStrings.LedOperationMode_Enum_BrightnessAstroTunnel;
                 case OperationModes.Off: return GlobalStrings.LedOperationMode_Enum_Off;
-                case OperationModes.SitecoSmartWire: return GlobalStrings.LedOperationMode_Enum_SitecoSmartWire;
-                case OperationModes.SitecoSmartWireInverse: return GlobalStrings.LedOperationMode_Enum_SitecoSmartWireInverse;
+                case OperationModes.JaldetiaSmartWire: return GlobalStrings.LedOperationMode_Enum_SitecoSmartWire;
+                case OperationModes.JaldetiaSmartWireInverse: return GlobalStrings.LedOperationMode_Enum_SitecoSmartWireInverse;
                 default: return null;
             }
         }
@@ -483,10 +483,10 @@ namespace BridaLio.OperationMode
                     case OperationModes.Off:
                         return GlobalStrings.LedOperationMode_Off;
 
-                    case OperationModes.SitecoSmartWire:
+                    case OperationModes.JaldetiaSmartWire:
                         return GlobalStrings.LedOperationMode_SitecoSmartWire;
 
-                    case OperationModes.SitecoSmartWireInverse:
+                    case OperationModes.JaldetiaSmartWireInverse:
                         return GlobalStrings.LedOperationMode_Enum_SitecoSmartWireInverse;
                 }
 
@@ -1300,8 +1300,8 @@ namespace BridaLio.OperationMode
                     Mode == OperationModes._24Hour ||
                     Mode == OperationModes.AstroClock ||
                     Mode == OperationModes.AstroClockTunnelMode ||
-                    Mode == OperationModes.SitecoSmartWire ||
-                    Mode == OperationModes.SitecoSmartWireInverse)
+                    Mode == OperationModes.JaldetiaSmartWire ||
+                    Mode == OperationModes.JaldetiaSmartWireInverse)
                     {
                         // Brightness is taken only for the time, astro and other time-driven modes
                         // listed.
@@ -1322,8 +1322,8 @@ namespace BridaLio.OperationMode
                             XtraChannels.Mode[i] == OperationModes._24Hour ||
                             XtraChannels.Mode[i] == OperationModes.AstroClock ||
                             XtraChannels.Mode[i] == OperationModes.AstroClockTunnelMode ||
-                            XtraChannels.Mode[i] == OperationModes.SitecoSmartWire ||
-                            XtraChannels.Mode[i] == OperationModes.SitecoSmartWireInverse)
+                            XtraChannels.Mode[i] == OperationModes.JaldetiaSmartWire ||
+                            XtraChannels.Mode[i] == OperationModes.JaldetiaSmartWireInverse)
                             {
                                 XtraChannels.BaseLedBrightness[i] = cmd.OpModeGlobalOnOff.Brightness[i + 1];
                             }

@@ -49,7 +49,7 @@ namespace BridaLio.RFAddressFix
                 // the next call.
                 Logging.Log.Information("Device affected! Trying to fix...");
                 //uloz do db
-                if (device.ChangeRFAddressEx(newAddr, permanentChange: true))
+                if (device.ChangeRFAddressEx(newAddr, updateInstance: true))
                 {
                     return true;
                 }

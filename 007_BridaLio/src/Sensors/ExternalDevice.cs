@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using BridaLio.TeltaDor.Commands;
-using BridaLio.TeltaDor.Logging;
 
 namespace BridaLio.Sensors
 {

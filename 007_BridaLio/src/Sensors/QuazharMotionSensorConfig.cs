@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using BridaLio.TeltaDor.Commands;
-using BridaLio.TeltaDor.Logging;
 
 namespace BridaLio.Sensors
 {

@@ -47,7 +47,7 @@ namespace BridaLio.Sensors
 			{
 				if (device?.ExternalDevice?.FirmwareVersion != null)
 				{
-					device.RefreshDeviceProperties(DeviceProperties.ExternalDeviceAll & ~AfterUpdateRefreshProperties, refresh: true);
+					device.RefreshDeviceProperties(DeviceProperties.ExternalDeviceAll & ~AfterUpdateRefreshProperties, force: true);
 					if (device.ExternalDevice.FirmwareVersion.Equals(firmware.Version))
 						return slControlDevice.FirmwareUpdateResult.Successful;
 					else

@@ -1,5 +1,4 @@
 using BridaLio.TeltaDor.Commands;
-using BridaLio.TeltaDor.Logging;
 
 namespace BridaLio.Sensors
 {

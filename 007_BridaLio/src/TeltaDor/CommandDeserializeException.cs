@@ -76,6 +76,21 @@ namespace BridaLio.TeltaDor
     }
 
     /// <summary>
+    /// Base class for a command payload with a size out of the expected range
+    /// </summary>
+    public class CommandPayloadSizeOutOfRange : CommandDeserializeException
+    {
+        /// <summary>
+        /// Size of the received data
+        /// </summary>
+        public int DataSize => Data?.Length ?? 0;
+
+        public CommandPayloadSizeOutOfRange(Command cmd, byte[] data, string message) : base(cmd, data, message)
+        {
+        }
+    }
+
+    /// <summary>
     /// Exception class for a too small command payload
     /// </summary>
     public class CommandPayloadTooSmall : CommandPayloadSizeOutOfRange

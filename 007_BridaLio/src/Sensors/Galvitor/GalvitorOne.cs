@@ -1,4 +1,3 @@
-using Portable.System;
 using Logging;
 
 using System;

@@ -42,7 +42,7 @@ namespace BridaLio.Sensors.Galvitor
                 // The device is written first and the cached value changes only on success, so a
                 // failed write leaves the old config in place and throws.
                 WriteExternalDeviceCommandResponse response = Owner.SendCommand(value.GetUpdateCommand()) as WriteExternalDeviceCommandResponse;
-                if (IsReplyNullOrFailure(response) || response.IsInvalidOrFailureResponse)
+                if (slControlNetDeviceBase.IsReplyNullOrFailure(response) || response.IsInvalidOrFailureResponse)
                 {
                     throw new DeviceNotRespondingException(Owner);
                 }
@@ -145,13 +145,13 @@ namespace BridaLio.Sensors.Galvitor
 
             WriteExternalDeviceCommandResponse response = Owner.SendCommand(cmd) as WriteExternalDeviceCommandResponse;
 
-            if (IsReplyNullOrFailure(response) || response.IsInvalidOrFailureResponse)
+            if (slControlNetDeviceBase.IsReplyNullOrFailure(response) || response.IsInvalidOrFailureResponse)
             {
                 throw new DeviceNotRespondingException(Owner);
             }
 
             ReadExternalDeviceCommandResponse resp = Owner.SendCommand(GalvitorPureConfig.GetReadRequestCommand()) as ReadExternalDeviceCommandResponse;
-            if (IsReplyNullOrFailure(resp) || resp.IsInvalidOrFailureResponse)
+            if (slControlNetDeviceBase.IsReplyNullOrFailure(resp) || resp.IsInvalidOrFailureResponse)
             {
                 throw new DeviceNotRespondingException(Owner);
             }

@@ -39,7 +39,7 @@ namespace BridaLio.TeltaDor.Commands
         /// within 90 bytes, otherwise to a new request. A null list is replaced by a local one, so
         /// the caller keeps only the returned request.
         /// </summary>
-        public static SetConfigParamsRequest GetWriteRequest(List<SetConfigParamsRequest> list, SpecificConfigSubCommands command)
+        public static SetConfigParamsRequest GetWriteRequest(this List<SetConfigParamsRequest> list, SpecificConfigSubCommands command)
         {
             if (list == null)
                 list = new List<SetConfigParamsRequest>();

@@ -1,4 +1,3 @@
-using BridaLio.TeltaDor.DeviceCore;
 using BridaLio.Utils;
 using System;
 using System.Collections.Generic;
@@ -292,7 +291,7 @@ namespace BridaLio.TeltaDor.Commands
         /// <summary>
         /// Server setting
         /// </summary>
-        public Gen2Cellular.ServerSettings Server = null;
+        public Gen2Cellular.ServerSettings Server = default;
     }
 
     /// <summary>

@@ -1,5 +1,3 @@
-using BridaLio.Combi;
-using BridaLio.Types;
 using BridaLio.Utils;
 
 namespace BridaLio.TeltaDor.Commands

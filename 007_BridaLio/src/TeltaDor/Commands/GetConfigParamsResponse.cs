@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using BridaLio.Calendar;
+using BridaLio.Colors;
+using BridaLio.OperationMode;
 
 namespace BridaLio.TeltaDor.Commands
 {

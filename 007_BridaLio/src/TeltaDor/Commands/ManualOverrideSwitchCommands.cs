@@ -1,4 +1,3 @@
-using Portable;
 using BridaLio.Utils;
 using System;
 using System.IO;

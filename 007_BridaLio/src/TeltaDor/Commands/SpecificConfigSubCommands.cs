@@ -42,6 +42,65 @@ namespace BridaLio.TeltaDor.Commands
 		OpColorCustomDefinition         = 307,
 		OpCalendar1                     = 308,
         OpCalendar2                     = 309,
-        OpCalendarAssign                = 310
+        OpCalendarAssign                = 310,
+
+		/// <summary>
+		/// Names used by other callers for the same IDs.
+		/// </summary>
+		Evg								= _4C_EvgTypeFunction,
+		EvgTypeFunction					= _4C_EvgTypeFunction,
+		OperationMode					= OpModeId,
+		LedOperationMode				= OpModeId,
+		ProfileMode						= OpModeProfileMode,
+		OpModeAmbient					= OpModeAmbientBrightnessWithoutTimeout,
+		OpModeAmbient2					= OpModeAmbientBrightness,
+		AstroClockOffsets				= AstroClockOffset,
+		/// <summary>
+		/// One ID carries either the motion sensor or the external input configuration.
+		/// </summary>
+		MotionSensorConfiguration		= ExternalInputOrOpMotionSensor,
+		ExternalInputs					= ExternalInputOrOpMotionSensor,
+		ExternalInput					= ExternalInputOrOpMotionSensor,
+		ExternalInputConfig				= ExternalInputOrOpMotionSensor,
+		FourChannelOperationMode		= _4C_OpModeId,
+		FourChannelProfileMode			= _4C_OpModeProfileMode,
+		OpModeAmbientFourChannel		= _4C_OpModeAmbientLight,
+		OpModeGlobalOnOffFourChannel	= _4C_OpModeGlobalOnOff,
+		FourChannelMotionSensorConfiguration = _4C_OpExternalInputConfigOrMotionSensor,
+		OpModeMultiChannelDimmingProfile_Part1 = OpModeDimProfileAdvanced1,
+		OpModeMultiChannelDimmingProfile_Part2 = OpModeDimProfileAdvanced2,
+		OpModeVolume					= OpModeVolumeControlProfile,
+		OpModeMultiChannelDimmingProfile_Channel1 = OpModeDimProfileAdvancedChannel1,
+		OpModeMultiChannelDimmingProfile_Channel2 = OpModeDimProfileAdvancedChannel2,
+		OpModeMultiChannelDimmingProfile_Channel3 = OpModeDimProfileAdvancedChannel3,
+		ChannelDescription				= _4C_OpModeChannelDescription,
+		DimmInterfaceConfig4Channel		= _4C_DimmInterfaceConfigFromC2,
+		OpModeAmbientFourChannel2		= _4C_OpModeAmbientLightExtended,
+		AstroClockFallbackOffsetValues	= AstroClockFallback,
+		ChannelColorConfig_Channel0		= OpColorConfigBaseChannel1,
+		ChannelColorConfig_Channel1		= OpColorConfigBaseChannel2,
+		ChannelColorConfig_Channel2		= OpColorConfigBaseChannel3,
+		ChannelColorConfig_Channel3		= OpColorConfigBaseChannel4,
+		CustomColor						= OpColorCustomDefinition,
+		CalendarItemsPart1				= OpCalendar1,
+		CalendarItemsPart2				= OpCalendar2,
+		CalendarAssignments				= OpCalendarAssign,
+
+		/// <summary>
+		/// IDs of no known number, given free values.
+		/// </summary>
+		ElectricConsumptionChannel		= 273,
+		GroupConfig						= 274,
+		EnergyMeterPowerSumConfig		= 275,
+		LedOpModeOff					= 311,
+		LedOpModeOn						= 312,
+		LedOpModeManual					= 313,
+		LedOpModeManualSetting			= 314,
+		LedOpModeDim1					= 315,
+		LedOpModeDim2					= 316,
+		LedOpModeDim3					= 317,
+		LedOpModeMotion					= 318,
+		LedOpModeMotionExt				= 319,
+		LedOpModeTimeEnv				= 320,
 	}
 }
