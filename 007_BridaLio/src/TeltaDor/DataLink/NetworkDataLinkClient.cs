@@ -52,10 +52,10 @@ namespace BridaLio.TeltaDor.DataLink
                 // Stops the read chain once Close has set isClosing or the socket dropped.
                 if (!IsOpen) return;
                 int readCount = stream.EndRead(ar);
-                // A read of 0 bytes means the peer closed; no further read is issued once the
-                // socket is no longer connected.
-                if (readCount > 0)
-                    ProcessReceivedData(readBuffer, 0, readCount);
+                // A read of 0 bytes means the peer closed: the link closes and no further read is
+                // issued.
+                if (readCount == 0) { Close(); return; }
+                ProcessReceivedData(readBuffer, 0, readCount);
 
                 if (IsOpen)
                     stream.BeginRead(readBuffer, 0, readBuffer.Length, ReadAsyncCallback, null);
