@@ -481,7 +481,7 @@ namespace SLedConfigurator
 					sCtl.AutoDetectWirelessChannel = false;
 					sCtl.KnownDevicesManager.AutoDeepScan = false;
 					sCtl.KnownDevicesManager.AutoScan = false;
-					BridaLio.slControlDevice.AutoLoadDeviceProperties = DeviceProperties.None;
+					BridaLio.slControlDevice.AutoLoadDeviceProperties = BridaLio.DeviceProperties.None;
 				}
 
 				Splash.SetStatus(GlobalStrings.Splash_CheckLicence);

@@ -14,7 +14,13 @@ namespace quaroTec
             [Description("Distributor")]
             Distributor,
             [Description("Customer")]
-            EndCustomer
+            EndCustomer,
+            // Names the configurator uses: FenvozoInternal is the internal owner above, Resale an
+            // owner type of its own.
+            [Description("fenvozo intern (Dev)")]
+            FenvozoInternal = Fenvozo,
+            [Description("Resale")]
+            Resale = 3
         }
 
         #endregion

@@ -69,7 +69,17 @@ namespace quaroTec
             [Description("Full (Normal + Beta)")]
             Full,
             [Description("Full Debug (Normal + Beta + Debug)")]
-            FullDebug
+            FullDebug,
+            // Names the configurator uses. BetaT is the beta licence above; the others are licence
+            // types of their own, distinct from every value above.
+            [Description("Beta")]
+            BetaT = Beta,
+            [Description("Commercial")]
+            Commercial = 5,
+            [Description("Configuration only")]
+            ConfigOnly = 6,
+            [Description("Site")]
+            Site = 7
         }
 
         #endregion

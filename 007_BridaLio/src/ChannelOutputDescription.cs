@@ -32,6 +32,19 @@ namespace BridaLio
         /// DT8Tc and DT8RGBWAF correspond to the DT8 flags in Dali2Functionalities.
         /// </summary>
         DT8Tc = 12,
-        DT8RGBWAF = 13
+        DT8RGBWAF = 13,
+
+        // Smart wire channel functions the operation mode editor offers; none of the values above
+        // is the same function, so they take values of their own.
+        Relay = 100,
+        BlindUp = 101,
+        BlindDown = 102,
+        ColorWhite = 103,
+        RGBW_Red = 104,
+        RGBW_Green = 105,
+        RGBW_Blue = 106,
+        RGBW_White = 107,
+        Dim0_10_Volt = 108,
+        Multi_Dim_Volt = 109
     }
 }

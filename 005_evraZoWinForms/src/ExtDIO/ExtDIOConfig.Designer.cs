@@ -392,7 +392,7 @@ namespace evraZo.WinForms.ExtDIO
             // 
             resources.ApplyResources(this.label2, "label2");
             this.doubleBufferedTableLayoutPanel1.SetColumnSpan(this.label2, 4);
-            this.label2.Image = global::evraZo.Pictures.warning16;
+            this.label2.Image = global::evraZo.WinForms.Pictures.warning16;
             this.label2.Name = "label2";
             // 
             // ExtDIOConfig

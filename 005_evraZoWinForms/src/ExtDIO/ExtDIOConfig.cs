@@ -131,10 +131,10 @@ namespace evraZo.WinForms.ExtDIO
         public ExtDIOConfig()
         {
             InitializeComponent();
-            pinItemControls[0] = new PinItemControls(ExtDIOPin.DIO0, lblPinNameDIO0, cboFunctionDIO0, rbInputDIO0, rbOutputDIO0, rbInitStatusHighDIO0, rbInitStatusLowDIO0);
-            pinItemControls[1] = new PinItemControls(ExtDIOPin.DIO1, lblPinNameDIO1, cboFunctionDIO1, rbInputDIO1, rbOutputDIO1, rbInitStatusHighDIO1, rbInitStatusLowDIO1);
-            pinItemControls[2] = new PinItemControls(ExtDIOPin.DIO2, lblPinNameDIO2, cboFunctionDIO2, rbInputDIO2, rbOutputDIO2, rbInitStatusHighDIO2, rbInitStatusLowDIO2);
-            pinItemControls[3] = new PinItemControls(ExtDIOPin.DIO3, lblPinNameDIO3, cboFunctionDIO3, rbInputDIO3, rbOutputDIO3, rbInitStatusHighDIO3, rbInitStatusLowDIO3);
+            pinItemControls[0] = new PinItemControls(ExtDIOPin.P0_0, lblPinNameDIO0, cboFunctionDIO0, rbInputDIO0, rbOutputDIO0, rbInitStatusHighDIO0, rbInitStatusLowDIO0);
+            pinItemControls[1] = new PinItemControls(ExtDIOPin.CoreDIO1, lblPinNameDIO1, cboFunctionDIO1, rbInputDIO1, rbOutputDIO1, rbInitStatusHighDIO1, rbInitStatusLowDIO1);
+            pinItemControls[2] = new PinItemControls(ExtDIOPin.CoreDIO2, lblPinNameDIO2, cboFunctionDIO2, rbInputDIO2, rbOutputDIO2, rbInitStatusHighDIO2, rbInitStatusLowDIO2);
+            pinItemControls[3] = new PinItemControls(ExtDIOPin.CoreDIO3, lblPinNameDIO3, cboFunctionDIO3, rbInputDIO3, rbOutputDIO3, rbInitStatusHighDIO3, rbInitStatusLowDIO3);
             // Runs after the rows are filled, since it iterates them.
             LoadExtDIOFunctionComboboxes();
         }
@@ -285,8 +285,8 @@ namespace evraZo.WinForms.ExtDIO
             var func = item.GetFunctionAttribute();
             var isOutput = item.OutputRadioButton.Checked;
             // Level choices show for outputs, or for inputs whose function sends a notification.
-            item.InitStatusHighRadioButton.Visible = isOutput || func.NotifcationType != ExtDIONotificationType.None;
-            item.InitStatusLowRadioButton.Visible = isOutput || func.NotifcationType != ExtDIONotificationType.None;
+            item.InitStatusHighRadioButton.Visible = isOutput || func.NotifcationType != ExtDIOFunctionNotificationType.None;
+            item.InitStatusLowRadioButton.Visible = isOutput || func.NotifcationType != ExtDIOFunctionNotificationType.None;
             if (resetStatus)
             {
                 // On a direction switch, outputs start low and inputs start at the function's

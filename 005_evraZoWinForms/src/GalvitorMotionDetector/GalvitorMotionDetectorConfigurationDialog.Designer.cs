@@ -35,7 +35,7 @@ namespace evraZo.WinForms.GalvitorMotionDetector
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnApply = new System.Windows.Forms.Button();
             this.btnRestoreDefaultConfiguration = new System.Windows.Forms.Button();
-            this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+            this.tableLayoutPanel1 = new evneRo.DoubleBufferedTableLayoutPanel(this.components);
             this.doubleBufferedTableLayoutPanel1 = new evneRo.DoubleBufferedTableLayoutPanel(this.components);
             this.mediaSliderSensor1Sensitivity = new MediaSlider.MediaSlider();
             this.label4 = new System.Windows.Forms.Label();
@@ -350,7 +350,7 @@ namespace evraZo.WinForms.GalvitorMotionDetector
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Button btnApply;
         private System.Windows.Forms.Button btnRestoreDefaultConfiguration;
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
+        private evneRo.DoubleBufferedTableLayoutPanel tableLayoutPanel1;
         private evneRo.FlatCheckBox fcbSensor1Activated;
         private MediaSlider.MediaSlider mediaSliderSensor1Sensitivity;
         private System.Windows.Forms.Label label4;

@@ -1,6 +1,7 @@
 using evraZo.WinForms.Progress;
 using BridaLio;
 using BridaLio.Sensors;
+using BridaLio.Sensors.Galvitor;
 using BridaLio.Utils;
 using System;
 using System.Drawing;
@@ -11,7 +12,9 @@ namespace evraZo.WinForms.GalvitorMotionDetector
     public partial class GalvitorMotionDetectorConfigurationDialog : Form
     {
         slControlDevice device;
-        GalvitorMotionSensorConfig sensorConfigWorkingCopy;
+        GalvitorMotionSensor sensor;
+        // The dialog edits the two radar zones of a GalvitorOne; other configs give no working copy.
+        GalvitorOneConfig sensorConfigWorkingCopy;
 
         BindingSource bs;
         float[] heightCollection;
@@ -44,14 +47,19 @@ namespace evraZo.WinForms.GalvitorMotionDetector
             InitializeComponent();
         }
 
-        public GalvitorMotionDetectorConfigurationDialog(slControlDevice device, bool serviceMode = false) : this()
+        public GalvitorMotionDetectorConfigurationDialog(slControlDevice device, bool serviceMode = false)
+            : this(device?.ExternalDevice as GalvitorMotionSensor, serviceMode)
         {
-            this.device = device;
+        }
+
+        public GalvitorMotionDetectorConfigurationDialog(GalvitorMotionSensor sensor, bool serviceMode = false) : this()
+        {
+            this.sensor = sensor;
+            this.device = sensor?.Owner;
             this.ServiceMode = serviceMode;
             // The dialog edits a clone, so the device's config stays untouched until a save. The
-            // clone is null when there is no device or its external device is not an
-            // GalvitorMotionSensor.
-            this.sensorConfigWorkingCopy = (device?.ExternalDevice as GalvitorMotionSensor)?.Config.Clone();
+            // clone is null when there is no sensor or its config has no two radar zones.
+            this.sensorConfigWorkingCopy = sensor?.Config?.Clone() as GalvitorOneConfig;
 
             if (this.sensorConfigWorkingCopy == null)
             {
@@ -145,8 +153,8 @@ namespace evraZo.WinForms.GalvitorMotionDetector
         /// </summary>
         private void BtnRestoreDefaultConfiguration_Click(object sender, EventArgs e)
         {
-            (device.ExternalDevice as GalvitorMotionSensor).RestoreDefaultConfig();
-            this.sensorConfigWorkingCopy = (device.ExternalDevice as GalvitorMotionSensor).Config.Clone();
+            sensor.RestoreDefaultConfig();
+            this.sensorConfigWorkingCopy = sensor.Config.Clone() as GalvitorOneConfig;
 
             FullRefresh();
         }
@@ -351,7 +359,7 @@ namespace evraZo.WinForms.GalvitorMotionDetector
                 // config.
                 if (this.sensorConfigWorkingCopy != null)
                 {
-                    (device?.ExternalDevice as GalvitorMotionSensor).Config = this.sensorConfigWorkingCopy.Clone();
+                    sensor.Config = this.sensorConfigWorkingCopy.Clone();
                 }
             }
             catch (Exception ex)

@@ -68,7 +68,7 @@ namespace evraZo.WinForms.Gen2Cellular
 
       // This must be removed again in FormClosed, or the singleton keeps the closed dialog alive
       // and keeps vetoing removals.
-      Utils.Singleton<SLedApplicationController>.Instance.KnownDevices.BeforeItemRemoved += KnownDevices_BeforeItemRemoved;
+      BridaLio.Utils.Singleton<SLedApplicationController>.Instance.KnownDevices.BeforeItemRemoved += KnownDevices_BeforeItemRemoved;
     }
 
     /// <summary>
@@ -85,7 +85,7 @@ namespace evraZo.WinForms.Gen2Cellular
 
     private void CellularConfigDialog_FormClosed(object sender, FormClosedEventArgs e)
     {
-      Utils.Singleton<SLedApplicationController>.Instance.KnownDevices.BeforeItemRemoved -= KnownDevices_BeforeItemRemoved;
+      BridaLio.Utils.Singleton<SLedApplicationController>.Instance.KnownDevices.BeforeItemRemoved -= KnownDevices_BeforeItemRemoved;
     }
 
     #endregion CONSTRUCTION
@@ -220,12 +220,12 @@ namespace evraZo.WinForms.Gen2Cellular
       // Example: 1.30 gives a publish limit of 1 and a subscribe limit of 20. 1.41 gives 16 and
       // 20.
       tlTopicsPublish.TopicsMax = oldCounting || newCounting ? 1 : 16;
-      this.config.PublishTopics.ForEach(item => sb.Append(item.Name));
+      this.config.PublishTopics.ForEach(item => sb.AppendLine(item.Name));
       this.tlTopicsPublish.Topics = sb.ToString();
 
       sb.Clear();
       tlTopicsSubscribe.TopicsMax = oldCounting ? 1 : 20;
-      this.config.SubscribeTopics.ForEach(item => sb.Append(item.Name));
+      this.config.SubscribeTopics.ForEach(item => sb.AppendLine(item.Name));
       this.tlTopicsSubscribe.Topics = sb.ToString();
     }
 

@@ -16,7 +16,7 @@ namespace evraZo.WinForms.Gen2ExternalInputs {
         /// <summary>
         /// Modes listed here map to ViewMode 1 in the relay controls; all other modes map to 0.
         /// </summary>
-        private static readonly OperationModes[] s_smartWireModes = new[] { OperationModes.Plus_No_Reset, OperationModes.Plus_Color_Mix_No_Reset };
+        private static readonly OperationModes[] s_smartWireModes = new[] { OperationModes.JaldetiaSmartWire, OperationModes.JaldetiaSmartWireInverse };
 
         private static readonly List<Gen2ExternalInputsComboboxItem<ExternalInputInputModes>> s_coboModes =
             new List<Gen2ExternalInputsComboboxItem<ExternalInputInputModes>> {
@@ -201,7 +201,7 @@ namespace evraZo.WinForms.Gen2ExternalInputs {
         public Gen2ExternalInputsDialog(slControlDevice device): this() {
             this.device = device;
             LoadValues();
-            SLedApplicationController.Instance.KnownDevices.BeforeItemRemoved += this.KnownDevices_BeforeItemRemoved;
+            BridaLio.Utils.Singleton<SLedApplicationController>.Instance.KnownDevices.BeforeItemRemoved += this.KnownDevices_BeforeItemRemoved;
         }
 
         private void LoadValues()
@@ -273,7 +273,7 @@ namespace evraZo.WinForms.Gen2ExternalInputs {
             this.relayOutputs2.States = external.Items[1].InputModeDependentConfig;
             this.relayOutputs3.States = external.Items[2].InputModeDependentConfig;
 
-            LedOperationMode ledMode = device.LedOperationMode;
+            BridaLio.OperationMode.LedOperationMode ledMode = device.LedOperationMode;
             foreach (var item in m_outputRelays) {
                 // There is one ViewMode for the main mode plus one per extra channel. It is 1 when
                 // that mode is in s_smartWireModes and 0 otherwise. For example, a main
@@ -385,7 +385,7 @@ namespace evraZo.WinForms.Gen2ExternalInputs {
         private void Gen2ExternalInputsDialog_FormClosed(object sender, FormClosedEventArgs e) {
             // The handler is detached here because the application controller's event would
             // otherwise keep a reference to this dialog.
-            SLedApplicationController.Instance.KnownDevices.BeforeItemRemoved -= this.KnownDevices_BeforeItemRemoved;
+            BridaLio.Utils.Singleton<SLedApplicationController>.Instance.KnownDevices.BeforeItemRemoved -= this.KnownDevices_BeforeItemRemoved;
         }
 
         private void KnownDevices_BeforeItemRemoved(object sender, slControlDeviceListItem item, ref bool cancel) {

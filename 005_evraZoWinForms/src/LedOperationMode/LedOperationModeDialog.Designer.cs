@@ -1,12 +1,11 @@
 using System.Windows.Forms;
 using evraZo.WinForms.LedOperationMode.AstroClock;
 using evraZo.WinForms.LedOperationMode.ColorPicker;
-using evraZo.WinForms.LedOperationMode.RelaysGraph;
+using evraZo.WinForms.LedOperationMode.SwitchesGraph;
 using evraZo.WinForms.LedOperationMode.Calendar;
 using evraZo.WinForms.LedOperationMode.MultiChannel;
 using evraZo.WinForms.LedOperationMode.MotionVolume;
 using evneRo;
-using iLightUIHelpers;
 
 namespace evraZo.WinForms.LedOperationMode;
 
@@ -88,7 +87,7 @@ public partial class LedOperationModeDialog : Form
         pictureBox2 = new PictureBox();
         tpgExtSwitchProfile = new FlatTabPage();
         doubleBufferedTableLayoutPanel11 = new DoubleBufferedTableLayoutPanel(components);
-        extSwitchGraphTabControl = new RelayGraphTabControl();
+        extSwitchGraphTabControl = new SwitchGraphTabControl();
         doubleBufferedTableLayoutPanel10 = new DoubleBufferedTableLayoutPanel(components);
         btnExtOutputOnDefault = new FlatRadioButton();
         btnExtOutputOffDefault = new FlatRadioButton();

@@ -12,15 +12,12 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using evraZo.WinForms.LedOperationMode;
 using evraZo.WinForms.LedOperationMode.LightSwitch;
-using evraZo.WinForms.LedOperationMode.LightSwitch.Controls;
 using evneRo;
-using evneRo.TabControl;
 using BridaLio;
 using BridaLio.DeviceList;
 using BridaLio.OperationMode;
 using BridaLio.TeltaDor.Commands;
 using BridaLio.Utils;
-using BridaLio.DailyClock;
 using static BridaLio.OperationMode.TimeExtensions;
 
 namespace evraZo.WinForms.LedOperationMode
@@ -519,7 +516,7 @@ namespace evraZo.WinForms.LedOperationMode
 					List<int> indices = Enumerable.Range(0, multiChannelControl.ChannelCount)
 						.Where(
 						i => multiChannelControl.Modes.ElementAt(i).IsActiveMode()
-							&& multiChannelControl.DimmProfileModes.ElementAt(i) == OpModeProfileModes.ManualDimm
+							&& multiChannelControl.DimmProfileModes.ElementAt(i) == OpModeProfileModes.VolumeControl
 						).ToList();
 
 					if (indices.Count == 1)
@@ -572,25 +569,25 @@ namespace evraZo.WinForms.LedOperationMode
 				if (extDIOConfig != null)
 				{
 					if (lightSwitchConfig?.LightSwitchItems[1]?.EnableLightSwitch == true
-						&& extDIOConfig[ExtDIOPin.Pin1].Direction != ExtDIODirection.Output)
+						&& extDIOConfig[ExtDIOPin.P0_0].Direction != ExtDIODirection.Output)
 					{
 						ExtDIOInitConfiguration.PinConfiguration[] pins = new ExtDIOInitConfiguration.PinConfiguration[4]
 						{
-							new ExtDIOInitConfiguration.PinConfiguration(ExtDIOFunction.Normal, ExtDIODirection.Output, false),
+							new ExtDIOInitConfiguration.PinConfiguration(ExtDIOFunction.Undefined, ExtDIODirection.Output, false),
 							new ExtDIOInitConfiguration.PinConfiguration(
-								extDIOConfig[ExtDIOPin.Pin2].Function,
-								extDIOConfig[ExtDIOPin.Pin2].Direction,
-								extDIOConfig[ExtDIOPin.Pin2].InitOutStatus)
+								extDIOConfig[ExtDIOPin.CoreDIO1].Function,
+								extDIOConfig[ExtDIOPin.CoreDIO1].Direction,
+								extDIOConfig[ExtDIOPin.CoreDIO1].InitOutStatus)
 							,
 							new ExtDIOInitConfiguration.PinConfiguration(
-								extDIOConfig[ExtDIOPin.Pin3].Function,
-								extDIOConfig[ExtDIOPin.Pin3].Direction,
-								extDIOConfig[ExtDIOPin.Pin3].InitOutStatus)
+								extDIOConfig[ExtDIOPin.CoreDIO2].Function,
+								extDIOConfig[ExtDIOPin.CoreDIO2].Direction,
+								extDIOConfig[ExtDIOPin.CoreDIO2].InitOutStatus)
 							,
 							new ExtDIOInitConfiguration.PinConfiguration(
-								extDIOConfig[ExtDIOPin.Pin4].Function,
-								extDIOConfig[ExtDIOPin.Pin4].Direction,
-								extDIOConfig[ExtDIOPin.Pin4].InitOutStatus)
+								extDIOConfig[ExtDIOPin.CoreDIO3].Function,
+								extDIOConfig[ExtDIOPin.CoreDIO3].Direction,
+								extDIOConfig[ExtDIOPin.CoreDIO3].InitOutStatus)
 						};
 						extDIOConfig = new ExtDIOInitConfiguration(false, pins);
 

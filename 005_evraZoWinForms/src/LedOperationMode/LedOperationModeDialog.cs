@@ -6,10 +6,8 @@ using System.Threading;
 using System.Windows.Forms;
 using BridaLio.OperationMode;
 using BridaLio.Sensors;
-using evraZo.WinForms.LedOperationMode.RelaysGraph;
 using evneRo;
 using BridaLio;
-using BridaLio.OperationMode.RelayData;
 
 namespace evraZo.WinForms.LedOperationMode
 {
@@ -235,14 +233,14 @@ namespace evraZo.WinForms.LedOperationMode
                     // returned sequence in place would not pass through the EnvBrightnessOn
                     // setter.
                     var sensors = multiChannelControl.EnvBrightnessOn.ToArray();
-                    sensors[0] = BrightnessSensor.ValueToLux(cbSwitchBrightness.ValueOn);
+                    sensors[0] = BridaLio.Sensors.BrightnessSensor.ValueToLux(cbSwitchBrightness.ValueOn);
                     multiChannelControl.EnvBrightnessOn = sensors;
                 }
                 else if (e.PropertyName == nameof(OpCheckboxSlider.ValueOff))
                 {
                     ChangedState_ExtSwitch();
                     var sensors = multiChannelControl.EnvBrightnessOff.ToArray();
-                    sensors[0] = BrightnessSensor.ValueToLux(cbSwitchBrightness.ValueOff);
+                    sensors[0] = BridaLio.Sensors.BrightnessSensor.ValueToLux(cbSwitchBrightness.ValueOff);
                     multiChannelControl.EnvBrightnessOff = sensors;
                 }
             }
@@ -424,9 +422,9 @@ namespace evraZo.WinForms.LedOperationMode
         {
             // The change is recorded only when the base state actually differs, so repeated events
             // for the same default do not call ChangedState_ExtSwitch again.
-            if (extSwitchGraphTabControl.BaseStates != RelayBaseMode.On)
+            if (extSwitchGraphTabControl.BaseStates != (byte)RelayBaseMode.On)
             {
-                extSwitchGraphTabControl.BaseStates = RelayBaseMode.On;
+                extSwitchGraphTabControl.BaseStates = (byte)RelayBaseMode.On;
                 ChangedState_ExtSwitch();
             }
         }
@@ -434,9 +432,9 @@ namespace evraZo.WinForms.LedOperationMode
         private void btnExtOutputOffDefault_CheckedChanged(object sender, EventArgs e)
         {
             // Same guard as the On default, so an unchanged Off state records nothing.
-            if (extSwitchGraphTabControl.BaseStates != RelayBaseMode.Off)
+            if (extSwitchGraphTabControl.BaseStates != (byte)RelayBaseMode.Off)
             {
-                extSwitchGraphTabControl.BaseStates = RelayBaseMode.Off;
+                extSwitchGraphTabControl.BaseStates = (byte)RelayBaseMode.Off;
                 ChangedState_ExtSwitch();
             }
         }

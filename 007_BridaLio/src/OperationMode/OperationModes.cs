@@ -21,6 +21,10 @@ namespace BridaLio.OperationMode
         Off = 11,
         JaldetiaSmartWire = 12,
         JaldetiaSmartWireInverse = 13,
+        /// <summary>
+        /// Not a mode of a device: the editor's start value before a mode is loaded.
+        /// </summary>
+        Unknown = 255,
 
 
     }   

@@ -65,14 +65,14 @@ namespace evraZo.WinForms.LedOperationMode.ColorPicker
                                 // A group shows only when both the function's flag and the
                                 // channel's description name the same colour type.
                                 var channel = ChannelDescriptions.ElementAt(i);
-                                if (evgFunc.Functionalities.HasFlag(Dali2Functionalities.RGBWAF) &&
-                                    channel == ChannelOutputDescription.RGBWAF)
+                                if (evgFunc.Functionalities.HasFlag(Dali2Functionalities.DT8RGBWAF) &&
+                                    channel == ChannelOutputDescription.DT8RGBWAF)
                                 {
                                     showRGBWAF = true;
                                 }
 
-                                if (evgFunc.Functionalities.HasFlag(Dali2Functionalities.DT8) &&
-                                    channel == ChannelOutputDescription.DT8)
+                                if (evgFunc.Functionalities.HasFlag(Dali2Functionalities.DT8Tc) &&
+                                    channel == ChannelOutputDescription.DT8Tc)
                                 {
                                     showTc = true;
                                 }
@@ -260,14 +260,14 @@ namespace evraZo.WinForms.LedOperationMode.ColorPicker
                     AFColors   = Array.Empty<ushort>()
                 };
 
-                if (EvgFunctions.Any(evg => evg.Functionalities.HasFlag(Dali2Functionalities.RGBWAF)))
+                if (EvgFunctions.Any(evg => evg.Functionalities.HasFlag(Dali2Functionalities.DT8RGBWAF)))
                 {
                     // We have RGBWAF outputs!
                     //
                     definition.RGBWColors = RGBWAFColor.ToColorDefinitions(RGBWAFColors).RGBWColors;
                 }
 
-                if (EvgFunctions.Any(evg => evg.Functionalities.HasFlag(Dali2Functionalities.DT8)))
+                if (EvgFunctions.Any(evg => evg.Functionalities.HasFlag(Dali2Functionalities.DT8Tc)))
                 {
                     // We have an DT8 output: use it
                     //

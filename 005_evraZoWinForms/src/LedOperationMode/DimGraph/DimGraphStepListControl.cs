@@ -1,16 +1,10 @@
 using System;
 using System.Windows.Forms;
-using iLightUI.LangResources;
-using iLightUI.Helpers;
-using iLightUI.Helpers.Log;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using iLightUI.ClientBackend.Helpers;
-using SLed.Configuration;
-using SLed.Device;
-using SLed.Device.Delegates;
-using SLed.Threading;
-using SLed.Communication.Delegates;
+// A time-window dim step with brightness and motion brightness: the four channel dim step.
+using DimGraphStep = evraZo.WinForms.LedOperationMode.FourChannelDimGraph.FourChannelDimGraphStep;
+using GraphDimStepList = evraZo.WinForms.LedOperationMode.FourChannelDimGraph.FourChannelDimGraphStepList;
 
 
 namespace evraZo.WinForms.LedOperationMode.DimGraph {

@@ -85,7 +85,7 @@ namespace evraZo.WinForms.LedOperationMode.FourChannelDimGraph
             // btnMoveItemUp
             // 
             resources.ApplyResources(this.btnMoveItemUp, "btnMoveItemUp");
-            this.btnMoveItemUp.Image = global::evraZo.Pictures.up;
+            this.btnMoveItemUp.Image = global::evraZo.WinForms.Pictures.up;
             this.btnMoveItemUp.Name = "btnMoveItemUp";
             this.btnMoveItemUp.UseVisualStyleBackColor = true;
             this.btnMoveItemUp.Click += new System.EventHandler(this.btnMoveItemUp_Click);
@@ -93,7 +93,7 @@ namespace evraZo.WinForms.LedOperationMode.FourChannelDimGraph
             // btnMoveItemDown
             // 
             resources.ApplyResources(this.btnMoveItemDown, "btnMoveItemDown");
-            this.btnMoveItemDown.Image = global::evraZo.Pictures.down;
+            this.btnMoveItemDown.Image = global::evraZo.WinForms.Pictures.down;
             this.btnMoveItemDown.Name = "btnMoveItemDown";
             this.btnMoveItemDown.UseVisualStyleBackColor = true;
             this.btnMoveItemDown.Click += new System.EventHandler(this.btnMoveItemDown_Click);
@@ -101,7 +101,7 @@ namespace evraZo.WinForms.LedOperationMode.FourChannelDimGraph
             // btnAddItem
             // 
             resources.ApplyResources(this.btnAddItem, "btnAddItem");
-            this.btnAddItem.Image = global::evraZo.Pictures.add;
+            this.btnAddItem.Image = global::evraZo.WinForms.Pictures.add;
             this.btnAddItem.Name = "btnAddItem";
             this.btnAddItem.UseVisualStyleBackColor = true;
             this.btnAddItem.Click += new System.EventHandler(this.btnAddItem_Click);
@@ -109,7 +109,7 @@ namespace evraZo.WinForms.LedOperationMode.FourChannelDimGraph
             // btnDeleteItem
             // 
             resources.ApplyResources(this.btnDeleteItem, "btnDeleteItem");
-            this.btnDeleteItem.Image = global::evraZo.Pictures.cross;
+            this.btnDeleteItem.Image = global::evraZo.WinForms.Pictures.cross;
             this.btnDeleteItem.Name = "btnDeleteItem";
             this.btnDeleteItem.UseVisualStyleBackColor = true;
             this.btnDeleteItem.Click += new System.EventHandler(this.btnDeleteItem_Click);

@@ -144,7 +144,7 @@ namespace evraZo.WinForms.LedOperationMode.FourChannelDimGraph {
             foreach (SLed48.WeekDays day in Enum.GetValues(typeof(SLed48.WeekDays))) {
                 switch (day) {
                     case SLed48.WeekDays.None:
-                    case SLed48.WeekDays.AllDays:
+                    case SLed48.WeekDays.Everyday:
                         break;
                     default:
                         if ((days & day) > 0) {
@@ -433,7 +433,7 @@ namespace evraZo.WinForms.LedOperationMode.FourChannelDimGraph {
                 AddTabPage(BridaLio.WeekDays.Sunday | BridaLio.WeekDays.Monday | BridaLio.WeekDays.Tuesday | BridaLio.WeekDays.Wednesday | BridaLio.WeekDays.Thursday);
                 AddTabPage(BridaLio.WeekDays.Friday | BridaLio.WeekDays.Saturday);
             } else {
-                AddTabPage(BridaLio.WeekDays.AllDays);
+                AddTabPage(BridaLio.WeekDays.Everyday);
             }
         }
 
@@ -551,7 +551,7 @@ namespace evraZo.WinForms.LedOperationMode.FourChannelDimGraph {
         }
 
         private void HandleMissingDays(FourChannelDimGraphTabPage changePage) {
-            BridaLio.WeekDays missingDays = BridaLio.WeekDays.AllDays;
+            BridaLio.WeekDays missingDays = BridaLio.WeekDays.Everyday;
             foreach (var tabPage in tabPages) {
                 missingDays &= ~tabPage.Days;
             }
@@ -591,7 +591,7 @@ namespace evraZo.WinForms.LedOperationMode.FourChannelDimGraph {
             }
 
             int tabCounter = 0;
-            BridaLio.WeekDays remainingDays = BridaLio.WeekDays.AllDays;
+            BridaLio.WeekDays remainingDays = BridaLio.WeekDays.Everyday;
 
             for (int i = 0; i < expandedDimSteps.Length; i++) {
                 if (expandedDimSteps[i] != null && ((remainingDays & ((DayOfWeek)i).ToWeekDays()) > 0)) {

@@ -1,5 +1,6 @@
 using evraZo.WinForms.LedOperationMode.GenericGraph;
 using BridaLio.TeltaDor.Commands;
+using BridaLio.OperationMode;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -4,9 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
-using evraZo.Classes;
 using evneRo.Colors;
-using evneRo.Extensions;
 
 namespace evraZo.WinForms.LedOperationMode.MotionVolume
 {

@@ -11,6 +11,7 @@ using evneRo.Colors.ColorWarmth;
 using evneRo.Colors.RGBWAF;
 using evraZo.WinForms.LedOperationMode.MotionVolume;
 using evraZo.WinForms.LedOperationMode.MultiChannelView;
+using Strings = evraZo.WinForms.LedOperationMode.MultiChannelView.Strings;
 using evraZo.WinForms.LedOperationMode.Shared;
 using System.Linq;
 using BridaLio;
@@ -18,7 +19,7 @@ using BridaLio.Calendar;
 using BridaLio.Colors;
 using BridaLio.OperationMode;
 using BridaLio.Sensors;
-using BridaLio.slControlDevice;
+using static BridaLio.slControlDevice;
 using BridaLio.TeltaDor.Commands;
 
 namespace evraZo.WinForms.LedOperationMode.MultiChannel
@@ -46,7 +47,7 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 		private static readonly List<ComboboxItem<OperationModes>> s_cbxOpModes =
 			new List<ComboboxItem<OperationModes>>
 			{
-				new ComboboxItem<OperationModes>(OperationModes.Inactive, Strings.OpMode_Off),
+				new ComboboxItem<OperationModes>(OperationModes.Off, Strings.OpMode_Off),
 				new ComboboxItem<OperationModes>(OperationModes._24Hour, Strings.OpMode__24Hour),
 				new ComboboxItem<OperationModes>(OperationModes.Time, Strings.OpMode_Time),
 				new ComboboxItem<OperationModes>(OperationModes.Brightness, Strings.OpMode_Brightness),
@@ -130,7 +131,7 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 							var modeActive = !opMode.IsInactiveMode();
 							var smartWireMode = opMode.IsSmartWireMode();
 							var byAmbientLight = opMode.IsBrightnessMode();
-							var supportsCirDoc = EvgTypes?.FirstOrDefault(evg => evg.Index == channel.ChannelIndex)?.Functionalities.HasFlag(Dali2Functionalities.SupportsCtrlDevice) ?? false;
+							var supportsCirDoc = EvgTypes?.FirstOrDefault(evg => evg.Index == channel.ChannelIndex)?.Functionalities.HasFlag(Dali2Functionalities.DT7Relais) ?? false;
 							var viewMode = MultiChannelSingleTabPage.ViewChannelMode.Inactive;
 							// Precedence: an inactive mode gives Inactive. Otherwise a smart-wire
 							// mode wins, then the State view when the device is an RC switch or
@@ -204,7 +205,7 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 							  (Capabilities?.SupportsAstroClockFallbackOffsetTimeWindow ?? true)) &&
 							(x.Value != OperationModes._24Hour ||
 							  (Capabilities?.Supports24HourMode ?? true)) &&
-							(x.Value != OperationModes.Inactive ||
+							(x.Value != OperationModes.Off ||
 							  (Capabilities?.SupportsInactiveOpMode ?? true)) &&
 							(!x.Value.IsTunnelMode() ||
 							  (Capabilities?.SupportsBrightnessTunnelMode ?? true))));
@@ -264,17 +265,17 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 					{
 						// The light switch can only be turned on while an active output uses
 						// profile Off or LightSwitchDim.
-						cbxLightSwitch.Enabled = DimmProfileModes.Take(ChannelCount).Any(mode => (mode == OpModeProfileModes.Off) || (mode == OpModeProfileModes.LightSwitchDim));
+						cbxLightSwitch.Enabled = DimmProfileModes.Take(ChannelCount).Any(mode => (mode == OpModeProfileModes.DimItems) || (mode == OpModeProfileModes.LightSwitchMode));
 					},
 					[new[] { nameof(DimmProfileModes), nameof(Capabilities)}] = () =>
 					{
 						// LightSwitchDim on any output has priority over Off. With neither,
 						// MaxSteps stays unchanged.
-						if (DimmProfileModes.Any(mode => mode == OpModeProfileModes.LightSwitchDim))
+						if (DimmProfileModes.Any(mode => mode == OpModeProfileModes.LightSwitchMode))
 						{
 							MaxSteps = LightSwitchConfig.MaxDimSteps;
 						}
-						else if (DimmProfileModes.Any(mode => mode == OpModeProfileModes.Off))
+						else if (DimmProfileModes.Any(mode => mode == OpModeProfileModes.DimItems))
 						{
 							if (Capabilities?.SupportsLedOpExtendedDimModes ?? true)
 							{
@@ -470,7 +471,7 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 		{
 			// Output 0 reports LightSwitchDim when the light switch is checked and its own profile
 			// is Off. The stored profile stays Off.
-			get => m_tabPageChannels.Select((c, i) => (i == 0 && EnableLightSwitch && (c.ProfileMode == OpModeProfileModes.Off)) ? OpModeProfileModes.LightSwitchDim : c.ProfileMode);
+			get => m_tabPageChannels.Select((c, i) => (i == 0 && EnableLightSwitch && (c.ProfileMode == OpModeProfileModes.DimItems)) ? OpModeProfileModes.LightSwitchMode : c.ProfileMode);
 			set
 			{
 				var count = value.Count();
@@ -820,14 +821,14 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 			{
 				// RGBWAF takes precedence over colour temperature. A channel with neither keeps
 				// its current drop-down, and all channels share one selector of each kind.
-				if (channel.EvgType?.Functionalities.HasFlag(Dali2Functionalities.SupportsRgbwafColor) ?? false)
+				if (channel.EvgType?.Functionalities.HasFlag(Dali2Functionalities.DT8RGBWAF) ?? false)
 				{
 					channel.ColorDropDown = new RGBWAFColorDropDown
 					{
 						Selector = RGBWAFSelector,
 					};
 				}
-				else if (channel.EvgType?.Functionalities.HasFlag(Dali2Functionalities.SupportsColorTemperature) ?? false)
+				else if (channel.EvgType?.Functionalities.HasFlag(Dali2Functionalities.DT8Tc) ?? false)
 				{
 					channel.ColorDropDown = new ColorWarmthColorDropDown
 					{
@@ -1052,8 +1053,8 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 			ledOperationMode.MotionLedBrightness = BaseMotionBrightnesses.First();
 			
 			ledOperationMode.Mode = Modes.First();
-			ledOperationMode.EnvBrightnessOn = BrightnessSensor.LuxToValue(EnvBrightnessOn.First());
-			ledOperationMode.EnvBrightnessOff = BrightnessSensor.LuxToValue(EnvBrightnessOff.First());
+			ledOperationMode.EnvBrightnessOn = BridaLio.Sensors.BrightnessSensor.LuxToValue(EnvBrightnessOn.First());
+			ledOperationMode.EnvBrightnessOff = BridaLio.Sensors.BrightnessSensor.LuxToValue(EnvBrightnessOff.First());
 			ledOperationMode.ChannelDescription = ChannelDescriptions.First();
 
 			if (ledOperationMode.XtraChannels != null)
@@ -1066,8 +1067,8 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 				ledOperationMode.XtraChannels.MotionLedBrightness = BaseMotionBrightnesses.Skip(1).Take(ledOperationMode.XtraChannels.MotionLedBrightness.Length).ToArray();
 
 				ledOperationMode.XtraChannels.Mode = Modes.Skip(1).Take(ledOperationMode.XtraChannels.Mode.Length).ToArray();
-				ledOperationMode.XtraChannels.EnvBrightnessOn = EnvBrightnessOn.Skip(1).Take(ledOperationMode.XtraChannels.EnvBrightnessOn.Length).Select(BrightnessSensor.LuxToValue).ToArray();
-				ledOperationMode.XtraChannels.EnvBrightnessOff = EnvBrightnessOff.Skip(1).Take(ledOperationMode.XtraChannels.EnvBrightnessOff.Length).Select(BrightnessSensor.LuxToValue).ToArray();
+				ledOperationMode.XtraChannels.EnvBrightnessOn = EnvBrightnessOn.Skip(1).Take(ledOperationMode.XtraChannels.EnvBrightnessOn.Length).Select(BridaLio.Sensors.BrightnessSensor.LuxToValue).ToArray();
+				ledOperationMode.XtraChannels.EnvBrightnessOff = EnvBrightnessOff.Skip(1).Take(ledOperationMode.XtraChannels.EnvBrightnessOff.Length).Select(BridaLio.Sensors.BrightnessSensor.LuxToValue).ToArray();
 				ledOperationMode.XtraChannels.ChannelDescription = ChannelDescriptions.Skip(1).Take(ledOperationMode.XtraChannels.ChannelDescription.Length).ToArray();
 			}
 
@@ -1471,9 +1472,9 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 			this.tabPageChannel0.EvgType = null;
 			resources.ApplyResources(this.tabPageChannel0, "tabPageChannel0");
 			this.tabPageChannel0.MaxSteps = 0;
-			this.tabPageChannel0.Mode = OperationModes.Inactive;
+			this.tabPageChannel0.Mode = OperationModes.Off;
 			this.tabPageChannel0.Name = "tabPageChannel0";
-			this.tabPageChannel0.ProfileMode = OpModeProfileModes.Off;
+			this.tabPageChannel0.ProfileMode = OpModeProfileModes.DimItems;
 			this.tabPageChannel0.ShowByAmbientLight = false;
 			this.tabPageChannel0.ShowMotionSteps = false;
 			this.tabPageChannel0.ViewMode = MultiChannelSingleTabPage.ViewChannelMode.Inactive;
@@ -1503,9 +1504,9 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 			this.tabPageChannel1.EvgType = null;
 			resources.ApplyResources(this.tabPageChannel1, "tabPageChannel1");
 			this.tabPageChannel1.MaxSteps = 0;
-			this.tabPageChannel1.Mode = OperationModes.Inactive;
+			this.tabPageChannel1.Mode = OperationModes.Off;
 			this.tabPageChannel1.Name = "tabPageChannel1";
-			this.tabPageChannel1.ProfileMode = OpModeProfileModes.Off;
+			this.tabPageChannel1.ProfileMode = OpModeProfileModes.DimItems;
 			this.tabPageChannel1.ShowByAmbientLight = false;
 			this.tabPageChannel1.ShowMotionSteps = false;
 			this.tabPageChannel1.ViewMode = MultiChannelSingleTabPage.ViewChannelMode.Inactive;
@@ -1542,9 +1543,9 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 			this.tabPageChannel2.EvgType = null;
 			resources.ApplyResources(this.tabPageChannel2, "tabPageChannel2");
 			this.tabPageChannel2.MaxSteps = 0;
-			this.tabPageChannel2.Mode = OperationModes.Inactive;
+			this.tabPageChannel2.Mode = OperationModes.Off;
 			this.tabPageChannel2.Name = "tabPageChannel2";
-			this.tabPageChannel2.ProfileMode = OpModeProfileModes.Off;
+			this.tabPageChannel2.ProfileMode = OpModeProfileModes.DimItems;
 			this.tabPageChannel2.ShowByAmbientLight = false;
 			this.tabPageChannel2.ShowMotionSteps = false;
 			this.tabPageChannel2.ViewMode = MultiChannelSingleTabPage.ViewChannelMode.Inactive;
@@ -1576,9 +1577,9 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 			this.multiChannelSingleTabPage1.EvgType = null;
 			resources.ApplyResources(this.multiChannelSingleTabPage1, "multiChannelSingleTabPage1");
 			this.multiChannelSingleTabPage1.MaxSteps = 0;
-			this.multiChannelSingleTabPage1.Mode = OperationModes.Inactive;
+			this.multiChannelSingleTabPage1.Mode = OperationModes.Off;
 			this.multiChannelSingleTabPage1.Name = "multiChannelSingleTabPage1";
-			this.multiChannelSingleTabPage1.ProfileMode = OpModeProfileModes.Off;
+			this.multiChannelSingleTabPage1.ProfileMode = OpModeProfileModes.DimItems;
 			this.multiChannelSingleTabPage1.ShowByAmbientLight = false;
 			this.multiChannelSingleTabPage1.ShowMotionSteps = false;
 			this.multiChannelSingleTabPage1.ViewMode = MultiChannelSingleTabPage.ViewChannelMode.Inactive;
@@ -1610,9 +1611,9 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 			this.tabPageChannel3.EvgType = null;
 			resources.ApplyResources(this.tabPageChannel3, "tabPageChannel3");
 			this.tabPageChannel3.MaxSteps = 0;
-			this.tabPageChannel3.Mode = OperationModes.Inactive;
+			this.tabPageChannel3.Mode = OperationModes.Off;
 			this.tabPageChannel3.Name = "tabPageChannel3";
-			this.tabPageChannel3.ProfileMode = OpModeProfileModes.Off;
+			this.tabPageChannel3.ProfileMode = OpModeProfileModes.DimItems;
 			this.tabPageChannel3.ShowByAmbientLight = false;
 			this.tabPageChannel3.ShowMotionSteps = false;
 			this.tabPageChannel3.ViewMode = MultiChannelSingleTabPage.ViewChannelMode.Inactive;
@@ -1644,9 +1645,9 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 			this.multiChannelSingleTabPage2.EvgType = null;
 			resources.ApplyResources(this.multiChannelSingleTabPage2, "multiChannelSingleTabPage2");
 			this.multiChannelSingleTabPage2.MaxSteps = 0;
-			this.multiChannelSingleTabPage2.Mode = OperationModes.Inactive;
+			this.multiChannelSingleTabPage2.Mode = OperationModes.Off;
 			this.multiChannelSingleTabPage2.Name = "multiChannelSingleTabPage2";
-			this.multiChannelSingleTabPage2.ProfileMode = OpModeProfileModes.Off;
+			this.multiChannelSingleTabPage2.ProfileMode = OpModeProfileModes.DimItems;
 			this.multiChannelSingleTabPage2.ShowByAmbientLight = false;
 			this.multiChannelSingleTabPage2.ShowMotionSteps = false;
 			this.multiChannelSingleTabPage2.ViewMode = MultiChannelSingleTabPage.ViewChannelMode.Inactive;
@@ -1777,9 +1778,9 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 								Days = item.Days,
 								CalendarId = item.CalendarId,
 							},
-							Channel1 = new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Inactive), // We have moved most of the settings to channel 0 from channels 1-3. 
-							Channel2 = new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Inactive), // We have moved most of the settings to channel 0 from channels 1-3. 
-							Channel3 = new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Inactive), // We have moved most of the settings to channel 0 from channels 1-3. 
+							Channel1 = new AdditionalBrightnessItem((byte)AdditionalBrightnessItem.SpecialValues.Deactivated), // We have moved most of the settings to channel 0 from channels 1-3. 
+							Channel2 = new AdditionalBrightnessItem((byte)AdditionalBrightnessItem.SpecialValues.Deactivated), // We have moved most of the settings to channel 0 from channels 1-3. 
+							Channel3 = new AdditionalBrightnessItem((byte)AdditionalBrightnessItem.SpecialValues.Deactivated), // We have moved most of the settings to channel 0 from channels 1-3. 
 						});
 						index++;
 					}
@@ -1838,8 +1839,8 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 								CalendarId = item.CalendarId,
 							},
 							Channel1 = new AdditionalBrightnessItem(item.LedBrightness, item.MotionLedBrightness),
-							Channel2 = new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Inactive), // We have moved most of the settings to channel 0 from channels 1-3. 
-							Channel3 = new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Inactive), // We have moved most of the settings to channel 0 from channels 1-3. 
+							Channel2 = new AdditionalBrightnessItem((byte)AdditionalBrightnessItem.SpecialValues.Deactivated), // We have moved most of the settings to channel 0 from channels 1-3. 
+							Channel3 = new AdditionalBrightnessItem((byte)AdditionalBrightnessItem.SpecialValues.Deactivated), // We have moved most of the settings to channel 0 from channels 1-3. 
 						});
 						index++;
 					}
@@ -1898,9 +1899,9 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 								Days = item.Days,
 								CalendarId = item.CalendarId,
 							},
-							Channel1 = new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Inactive), // We have moved most of the settings to channel 0 from channels 1-3. 
+							Channel1 = new AdditionalBrightnessItem((byte)AdditionalBrightnessItem.SpecialValues.Deactivated), // We have moved most of the settings to channel 0 from channels 1-3. 
 							Channel2 = new AdditionalBrightnessItem(item.LedBrightness, item.MotionLedBrightness),
-							Channel3 = new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Inactive), // We have moved most of the settings to channel 0 from channels 1-3. 
+							Channel3 = new AdditionalBrightnessItem((byte)AdditionalBrightnessItem.SpecialValues.Deactivated), // We have moved most of the settings to channel 0 from channels 1-3. 
 						});
 						index++;
 					}
@@ -1955,8 +1956,8 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 								Days = item.Days,
 								CalendarId = item.CalendarId,
 							},
-							Channel1 = new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Inactive), // We have moved most of the settings to channel 0 from channels 1-3. 
-							Channel2 = new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Inactive), // We have moved most of the settings to channel 0 from channels 1-3. 
+							Channel1 = new AdditionalBrightnessItem((byte)AdditionalBrightnessItem.SpecialValues.Deactivated), // We have moved most of the settings to channel 0 from channels 1-3. 
+							Channel2 = new AdditionalBrightnessItem((byte)AdditionalBrightnessItem.SpecialValues.Deactivated), // We have moved most of the settings to channel 0 from channels 1-3. 
 							Channel3 = new AdditionalBrightnessItem(item.LedBrightness, item.MotionLedBrightness),
 						});
 						index++;

@@ -16,7 +16,7 @@ using BridaLio;
 using BridaLio.Calendar;
 using BridaLio.Colors;
 using BridaLio.OperationMode;
-using BridaLio.slControlDevice;
+using static BridaLio.slControlDevice;
 using BridaLio.TeltaDor.Commands;
 
 namespace evraZo.WinForms.LedOperationMode.MultiChannelView
@@ -113,9 +113,9 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
         public static readonly List<ComboboxItem<OpModeProfileModes>> DimProfileModes =
             new()
             {
-                new ComboboxItem<OpModeProfileModes>(Resources.PROFILE_MODE_3_ITEMS, OpModeProfileModes.Mode3Items),
+                new ComboboxItem<OpModeProfileModes>(Resources.PROFILE_MODE_3_ITEMS, OpModeProfileModes.DimItems),
                 new ComboboxItem<OpModeProfileModes>(Resources.PROFILE_MODE_4_ITEMS, OpModeProfileModes.Mode4Items),
-                new ComboboxItem<OpModeProfileModes>(Resources.PROFILE_MODE_LIGHT_SWITCH, OpModeProfileModes.ModeLightSwitch)
+                new ComboboxItem<OpModeProfileModes>(Resources.PROFILE_MODE_LIGHT_SWITCH, OpModeProfileModes.LightSwitchMode)
             };
 
         private SmartWireGraphTabControl smartWireGraphTabControl;
@@ -173,7 +173,7 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
         /// <summary>
         /// Same value the dim profile combo falls back to.
         /// </summary>
-        private OpModeProfileModes m_dimProfile = OpModeProfileModes.Mode3Items;
+        private OpModeProfileModes m_dimProfile = OpModeProfileModes.DimItems;
 
         private Dictionary<string[], Action> m_updateTable;
 
@@ -446,7 +446,7 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
                                                                                           bool showMotion =
                                                                                               ProfileMode !=
                                                                                               OpModeProfileModes
-                                                                                                  .ModeLightSwitch;
+                                                                                                  .LightSwitchMode;
 
                                                                                           m_groupMotionBaseState
                                                                                                   .Visible =
@@ -484,13 +484,13 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
                                                                                                                         item
                                                                                                                             .Value !=
                                                                                                                         OpModeProfileModes
-                                                                                                                            .ModeLightSwitch ||
+                                                                                                                            .LightSwitchMode ||
                                                                                                                         (DeviceCapabilities?.SupportsLedOpMotionVolumeControl ??
                                                                                                                          true)).ToList();
                                                                                           cbxDimProfile.SelectedValue =
                                                                                               value ??
                                                                                               OpModeProfileModes
-                                                                                                  .Mode3Items;
+                                                                                                  .DimItems;
                                                                                       }
                                                                                   },
                                                                                   {
@@ -594,7 +594,7 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
                                                                                                   graphControl.Control;
 
                                                                                               bool isVisible = ProfileMode !=
-                                                                                                               OpModeProfileModes.ModeLightSwitch &&
+                                                                                                               OpModeProfileModes.LightSwitchMode &&
                                                                                                                ViewMode != ViewChannelMode.Inactive &&
                                                                                                                ReferenceEquals(graphControl, CurrentGraphControl) &&
                                                                                                                ReferenceEquals(graphControl, m_viewModeGraphControls[ViewMode]);
@@ -817,7 +817,7 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
                                                                                           // light-switch profile with colours visible. If it
                                                                                           // is already in the panel, this run can only remove
                                                                                           // it.
-                                                                                          bool visible = ProfileMode == OpModeProfileModes.ModeLightSwitch && IsColorVisible;
+                                                                                          bool visible = ProfileMode == OpModeProfileModes.LightSwitchMode && IsColorVisible;
 
                                                                                           if (tableLayoutPanel.Contains((Control)coloringMotionVolumeControl))
                                                                                           {

@@ -7,7 +7,6 @@ using System.ComponentModel.Design.Serialization;
 using BridaLio;
 using BridaLio.OperationMode;
 using System.Security.Cryptography;
-using static evraZo.WinForms.LedOperationMode.SmartWireGraph.SmartWireGraphControl;
 using MediaSlider;
 using evraZo.WinForms.LedOperationMode.Calendar;
 

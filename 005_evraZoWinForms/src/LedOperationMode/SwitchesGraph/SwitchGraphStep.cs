@@ -78,6 +78,10 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
         public event CanAddNewItemChangedDelegate CanAddNewItemChanged;
         public delegate void CanAddNewItemChangedDelegate(SwitchGraphStepList sender);
 
-        public SwitchGraphStepList() { }
+        public SwitchGraphStepList()
+        {
+            // The base raises its own event; listeners of this list hear it through this one.
+            base.CanAddNewItemChanged += sender => CanAddNewItemChanged?.Invoke(this);
+        }
     }
 }

@@ -123,6 +123,24 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
         }
 
         /// <summary>
+        /// Older name of MaxStepsCount.
+        /// </summary>
+        public int MaxRelayItemCount
+        {
+            get { return MaxStepsCount; }
+            set { MaxStepsCount = value; }
+        }
+
+        /// <summary>
+        /// Older name of ShowMotionSteps: the steps' motion check box shows with the motion steps.
+        /// </summary>
+        public bool ShowDisableRelayStepMotionCheckbox
+        {
+            get { return ShowMotionSteps; }
+            set { ShowMotionSteps = value; }
+        }
+
+        /// <summary>
         /// Sum of the steps in all tabs, recounted from every page by UpdateRelayItemCount.
         /// </summary>
         public int DimItemCount
@@ -215,7 +233,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
             else
             {
                 // add one tab page that accepts all days by default
-                this.AddTabPage((WeekDays)WeekDays.All);
+                this.AddTabPage((WeekDays)WeekDays.Everyday);
             }
         }
 
@@ -391,7 +409,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
         /// </summary>
         private void HandleMissingDays(SwitchGraphTabPage changePage)
         {
-            var missingDays = WeekDays.All;
+            var missingDays = WeekDays.Everyday;
             foreach (var page in tabPages)
             {
                 missingDays &= ~page.Days;
@@ -473,7 +491,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
             }
 
             int numUsedPages = 0;
-            var remainingDays = WeekDays.All;
+            var remainingDays = WeekDays.Everyday;
             for (int dayIndex = 0; dayIndex < dimItems.Length; dayIndex++)
             {
                 // Days already merged into an earlier tab are skipped.

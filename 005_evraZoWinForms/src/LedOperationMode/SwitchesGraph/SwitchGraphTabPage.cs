@@ -273,7 +273,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
                 switch (day)
                 {
                     case WeekDays.None:
-                    case WeekDays.All:
+                    case WeekDays.Everyday:
                         continue;
                     default:
                         if ((this.days & day) > 0)
