@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
@@ -24,6 +25,8 @@ namespace evneRo
         private Mutex _processSync;
 
         private bool _owned;
+
+        private FileStream _lockFile;
 
         #endregion
 
@@ -53,6 +56,25 @@ namespace evneRo
         {
             // The suffix gives separate single-instance scopes within one assembly.
             _processSync = new Mutex(true, Assembly.GetExecutingAssembly().GetName().Name + identifier, out _owned);
+            LockAcrossProcesses(Assembly.GetExecutingAssembly().GetName().Name + identifier);
+        }
+
+        /// <summary>
+        /// Mono keeps a named mutex within its own process. There a lock on a file of the same name,
+        /// which the system drops with the process, tells whether another instance runs.
+        /// </summary>
+        private void LockAcrossProcesses(string name)
+        {
+            if (!_owned || Type.GetType("Mono.Runtime") == null) return;
+            _lockFile = new FileStream(Path.Combine(Path.GetTempPath(), name + ".lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            try
+            {
+                _lockFile.Lock(0, 1);
+            }
+            catch (IOException)
+            {
+                Release();
+            }
         }
 
         /// <summary>
@@ -82,9 +104,9 @@ namespace evneRo
         public void RaiseOtherProcess()
         {
             Process current = Process.GetCurrentProcess();
-            // Process names are matched against the assembly name, and only the first other
-            // instance found is raised.
-            foreach (Process process in Process.GetProcessesByName(Assembly.GetExecutingAssembly().GetName().Name))
+            // Process names are matched against the program's assembly name, and only the first
+            // other instance found is raised.
+            foreach (Process process in Process.GetProcessesByName(Assembly.GetEntryAssembly().GetName().Name))
             {
                 // Ignore the current process
                 if (current.Id != process.Id)
@@ -116,6 +138,7 @@ namespace evneRo
                 this._processSync.ReleaseMutex();
                 _owned = false;
             }
+            _lockFile?.Dispose();
         }
 
         #region IDisposable Members
