@@ -12,11 +12,7 @@ namespace evraZo.WinForms.Tests
 {
     public class LedOperationModeDialogTests
     {
-        private const string NoChartOnMono =
-            "Mono's System.Windows.Forms.DataVisualization is not implemented (Chart throws NotImplementedException), " +
-            "and the dialog's output tab holds step graphs with charts.";
-
-        [Fact(Skip = NoChartOnMono)]
+        [Fact]
         public void LoadsAModeFileAndGivesTheChangedModeOnOk()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".iLightOpMode");
@@ -26,6 +22,7 @@ namespace evraZo.WinForms.Tests
             {
                 using (var dialog = new LedOperationModeDialog { ShowOkCancelButton = true, ShowNotSavedWarning = false })
                 {
+                    dialog.Show();
                     // The Load menu asks for the file; its handler loads it like this.
                     typeof(LedOperationModeDialog).GetMethod("LoadFromFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { file });
                     var holdTime = (MediaSlider.MediaSlider)dialog.Controls.Find("tbMotionHoldTime", true).Single();
