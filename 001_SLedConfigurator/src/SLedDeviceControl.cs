@@ -185,14 +185,14 @@ namespace SLedConfigurator
             this.grbDeviceProperties.Visible = this.Device != null;
             // Base stations hide the date and time, sensor and LED groups and the blink button;
             // only the general properties and GPS can show.
-            this.grbDateTime.Visible = (this.Device != null) && (this.Device.HWDeviceClass != HWDeviceClasses.BaseStation);
-            this.grbSensorData.Visible = (this.Device != null) && (this.Device.HWDeviceClass != HWDeviceClasses.BaseStation);
-            this.grbLedControl.Visible = (this.Device != null) && (this.Device.HWDeviceClass != HWDeviceClasses.BaseStation);
+            this.grbDateTime.Visible = (this.Device != null) && (this.Device.HWDeviceClass != HWDeviceClasses.USB_Stick);
+            this.grbSensorData.Visible = (this.Device != null) && (this.Device.HWDeviceClass != HWDeviceClasses.USB_Stick);
+            this.grbLedControl.Visible = (this.Device != null) && (this.Device.HWDeviceClass != HWDeviceClasses.USB_Stick);
 
             // The GPS group depends on the GPS module capability, not on the device class.
             this.grbGPS.Visible = (this.Device != null) && (this.Device.Capabilities.HasGPSModule);
 
-            this.btnBlink.Visible = (this.Device != null) && (this.Device.HWDeviceClass != HWDeviceClasses.BaseStation);
+            this.btnBlink.Visible = (this.Device != null) && (this.Device.HWDeviceClass != HWDeviceClasses.USB_Stick);
         }
 
         private void RefreshBrightness()
@@ -205,7 +205,7 @@ namespace SLedConfigurator
             }
 
             // Show and enable value only when in fixed brightness mode
-            this.tbBrightness.Enabled = this.Device.LedOperationMode.Mode == OperationMode.OperationModes.Fixed;
+            this.tbBrightness.Enabled = this.Device.LedOperationMode.Mode == BridaLio.OperationMode.OperationModes.Manual;
 
             // Only the first brightness entry is shown, so LedBrightnesses must hold at least one
             // entry. The slider is set up for 0 to 100; a value of 40 moves it to 40 and shows "40
@@ -323,7 +323,7 @@ namespace SLedConfigurator
             {
                 // Refresh requests are queued asynchronously with ActionRequested priority; values
                 // arrive later through PropertyChanged and the bindings.
-                this.Device.RefreshDevicePropertiesAsync(DeviceProperties.DeviceProperties_General, DeviceRefreshScheduler.TaskPriority.ActionRequested, updateNow: true);
+                this.Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.StaticCombi | BridaLio.DeviceProperties.UserConfig, DeviceRefreshScheduler.TaskPriority.ActionRequested, force: true);
             }
         }
 
@@ -331,7 +331,7 @@ namespace SLedConfigurator
         {
             if( this.Device != null )
             {
-                this.Device.RefreshDevicePropertiesAsync(DeviceProperties.DeviceProperties_Sensors, DeviceRefreshScheduler.TaskPriority.ActionRequested, updateNow: true);
+                this.Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.SensorData, DeviceRefreshScheduler.TaskPriority.ActionRequested, force: true);
             }
         }
 
@@ -339,7 +339,7 @@ namespace SLedConfigurator
         {
             if( this.Device != null )
             {
-                this.Device.RefreshDevicePropertiesAsync(DeviceProperties.GPSModule, DeviceRefreshScheduler.TaskPriority.ActionRequested, updateNow: true);
+                this.Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.GPS, DeviceRefreshScheduler.TaskPriority.ActionRequested, force: true);
             }
         }
 
@@ -354,7 +354,7 @@ namespace SLedConfigurator
             {
                 // The date and time dialog only opens for the two LED driver classes; other
                 // classes do nothing.
-                if( (this.Device.HWDeviceClass == HWDeviceClasses.LedDriver) || (this.Device.HWDeviceClass == HWDeviceClasses.LedDriverRemoteControl) )
+                if( (this.Device.HWDeviceClass == HWDeviceClasses.LightPoint) || (this.Device.HWDeviceClass == HWDeviceClasses.LightPointGen2) )
                 {
                     DateTimeDialog dialog = new DateTimeDialog(this.Device);
 
@@ -370,7 +370,7 @@ namespace SLedConfigurator
         {
             if( this.Device != null )
             {
-                this.Device.RefreshDevicePropertiesAsync(DeviceProperties.DateTimeSettings, DeviceRefreshScheduler.TaskPriority.ActionRequested, updateNow: true);
+                this.Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.DateTime | BridaLio.DeviceProperties.Timezone, DeviceRefreshScheduler.TaskPriority.ActionRequested, force: true);
             }
         }
 
@@ -389,7 +389,7 @@ namespace SLedConfigurator
             {
                 // The operation mode is re-read after the dialog closes so the brightness controls
                 // follow any change.
-                this.Device.RefreshDevicePropertiesAsync(DeviceProperties.LedOperationMode, DeviceRefreshScheduler.TaskPriority.ActionRequested, updateNow: true);
+                this.Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.LedOperationMode, DeviceRefreshScheduler.TaskPriority.ActionRequested, force: true);
             }
         }
 
@@ -416,7 +416,7 @@ namespace SLedConfigurator
             {
                 // Unlike the post-dialog refresh, this also asks for the operation mode to be read
                 // back from the device.
-                this.Device.RefreshDevicePropertiesAsync(DeviceProperties.LedOperationMode | DeviceProperties.RetreiveOperationModeFromDevice, DeviceRefreshScheduler.TaskPriority.ActionRequested, updateNow: true);
+                this.Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.LedOperationMode | BridaLio.DeviceProperties.LedOperationModePreCheck, DeviceRefreshScheduler.TaskPriority.ActionRequested, force: true);
             }
         }
 
@@ -445,7 +445,7 @@ namespace SLedConfigurator
             {
                 // The neighbour list is re-read after the dialog closes so the count label is
                 // current.
-                this.Device.RefreshDevicePropertiesAsync(DeviceProperties.RefreshNeighborDevices, DeviceRefreshScheduler.TaskPriority.ActionRequested, updateNow: true);
+                this.Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.NeighborDevices, DeviceRefreshScheduler.TaskPriority.ActionRequested, force: true);
             }
         }
 
@@ -469,7 +469,7 @@ namespace SLedConfigurator
                     }
 
                     // Refresh device properties
-                    this.Device.RefreshDevicePropertiesAsync(DeviceProperties.StatisticCounters, DeviceRefreshScheduler.TaskPriority.ActionRequested, updateNow: true);
+                    this.Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.Measurements, DeviceRefreshScheduler.TaskPriority.ActionRequested, force: true);
                 }
                 finally
                 {

@@ -297,7 +297,7 @@ namespace SLedConfigurator
             // 
             resources.ApplyResources(this.ckbDeviceListShowOnlineDevices, "ckbDeviceListShowOnlineDevices");
             this.ckbDeviceListShowOnlineDevices.BackColor = System.Drawing.Color.Transparent;
-            this.ckbDeviceListShowOnlineDevices.CheckedImage = global::SLedConfigurator.Pictures.AvailableChecked24;
+            this.ckbDeviceListShowOnlineDevices.CheckedImage = global::Pictures.AvailableChecked24;
             this.ckbDeviceListShowOnlineDevices.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.ckbDeviceListShowOnlineDevices.DisabledForeColor = System.Drawing.Color.Gray;
             this.ckbDeviceListShowOnlineDevices.MouseDownBorderColor = System.Drawing.Color.DarkGray;
@@ -305,7 +305,7 @@ namespace SLedConfigurator
             this.ckbDeviceListShowOnlineDevices.MouseOverBorderColor = System.Drawing.Color.Gray;
             this.ckbDeviceListShowOnlineDevices.MouseOverForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.ckbDeviceListShowOnlineDevices.Name = "ckbDeviceListShowOnlineDevices";
-            this.ckbDeviceListShowOnlineDevices.UncheckedImage = global::SLedConfigurator.Pictures.AvailableUnchecked24;
+            this.ckbDeviceListShowOnlineDevices.UncheckedImage = global::Pictures.AvailableUnchecked24;
             this.ckbDeviceListShowOnlineDevices.UseVisualStyleBackColor = false;
             this.ckbDeviceListShowOnlineDevices.CheckedChanged += new System.EventHandler(this.ckbDeviceListShowOnlineDevices_CheckedChanged);
             // 
@@ -313,7 +313,7 @@ namespace SLedConfigurator
             // 
             resources.ApplyResources(this.ckbDeviceListShowInRange, "ckbDeviceListShowInRange");
             this.ckbDeviceListShowInRange.BackColor = System.Drawing.Color.Transparent;
-            this.ckbDeviceListShowInRange.CheckedImage = global::SLedConfigurator.Pictures.InRangeChecked24;
+            this.ckbDeviceListShowInRange.CheckedImage = global::Pictures.InRangeChecked24;
             this.ckbDeviceListShowInRange.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.ckbDeviceListShowInRange.DisabledForeColor = System.Drawing.Color.Gray;
             this.ckbDeviceListShowInRange.MouseDownBorderColor = System.Drawing.Color.DarkGray;
@@ -321,7 +321,7 @@ namespace SLedConfigurator
             this.ckbDeviceListShowInRange.MouseOverBorderColor = System.Drawing.Color.Gray;
             this.ckbDeviceListShowInRange.MouseOverForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.ckbDeviceListShowInRange.Name = "ckbDeviceListShowInRange";
-            this.ckbDeviceListShowInRange.UncheckedImage = global::SLedConfigurator.Pictures.InRangeUnchecked24;
+            this.ckbDeviceListShowInRange.UncheckedImage = global::Pictures.InRangeUnchecked24;
             this.ckbDeviceListShowInRange.UseVisualStyleBackColor = false;
             this.ckbDeviceListShowInRange.CheckedChanged += new System.EventHandler(this.ckbDeviceListShowInRange_CheckedChanged);
             // 
@@ -331,7 +331,7 @@ namespace SLedConfigurator
             this.tabPage2.Controls.Add(this.grpChannel);
             this.tabPage2.Controls.Add(this.groupBox2);
             this.tabPage2.Controls.Add(this.ckbAutoConnect);
-            this.tabPage2.Image = global::SLedConfigurator.Pictures.USBStick_Icon_3D;
+            this.tabPage2.Image = global::Pictures.USBStick_Icon_3D;
             resources.ApplyResources(this.tabPage2, "tabPage2");
             this.tabPage2.Name = "tabPage2";
             // 
@@ -384,7 +384,7 @@ namespace SLedConfigurator
             // pictureBox1
             // 
             resources.ApplyResources(this.pictureBox1, "pictureBox1");
-            this.pictureBox1.Image = global::SLedConfigurator.Pictures.warning16;
+            this.pictureBox1.Image = global::Pictures.warning16;
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.TabStop = false;
             // 
@@ -480,7 +480,7 @@ namespace SLedConfigurator
             // 
             // picSystemPasswordState
             // 
-            this.picSystemPasswordState.Image = global::SLedConfigurator.Pictures.LockOpen16;
+            this.picSystemPasswordState.Image = global::Pictures.LockOpen16;
             resources.ApplyResources(this.picSystemPasswordState, "picSystemPasswordState");
             this.picSystemPasswordState.Name = "picSystemPasswordState";
             this.picSystemPasswordState.TabStop = false;

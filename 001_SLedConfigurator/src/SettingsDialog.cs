@@ -10,6 +10,7 @@ using BridaLio;
 using SLedConfigurator.GPS;
 using SLedConfigurator.WirelessChannelMigration;
 using SLedConfigurator.WirelessPasswordMigration;
+using Utils = BridaLio.Utils;
 
 namespace SLedConfigurator
 {
@@ -167,8 +168,9 @@ namespace SLedConfigurator
 
         private void LoadLanguageComboBox()
         {
-            // We wish to support only certain languages
-            var cultures = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.InstalledWin32Cultures);
+            // We wish to support only certain languages. All cultures are listed (the filter below
+            // keeps the supported neutral ones): Mono lists no installed Win32 cultures.
+            var cultures = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.AllCultures);
             var currentCulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
 
             // For simplicity, en-GB is treated as en

@@ -41,6 +41,12 @@ namespace BridaLio
         GalvitorOne = 0x0090,
         [Description("lix.pure SLC Sensor")]
         GalvitorPure = 0x00A1,
+        // Sensors the device view names but this library reads no data of: their numbers are not
+        // known here, so they take free values beside their relatives.
+        [Description("lix.pure IP67 SLC Sensor")]
+        GalvitorPureIP67 = 0x00A2,
+        [Description("TS Z-Motion radar sensor")]
+        TS_ZMotion = 0x0002,
         [Description("Quazhar ERS sensor")]
         [DescriptionEx("Quazhar ERS Sensor", "de")]
         [DescriptionEx("Датчик Quazhar ERS", "ru")]

@@ -72,6 +72,8 @@ namespace BridaLio
             ServiceProviderPersonalizationPukRequired = 45,
             CorporatePersonalizationPinRequired = 46,
             CorporatePersonalizationPukRequired = 47,
+            ServiceOptionNotSupportedByNetwork = 132,
+            ServiceOptionSubscriptionProblem = 133,
             //Message Errors
             MemoryFailure2 = 300,
             SmsMeReserved = 301,

@@ -180,7 +180,17 @@ namespace BridaLio
         LightPoint = 1,
         USB_Stick = 2,
         AccessPoint = 3,
-        LightPointGen2 = 4
+        LightPointGen2 = 4,
+        /// <summary>
+        /// Special and meteo sensors: no device type of this library maps to them (the firmware
+        /// update pages of the program ask for them).
+        /// </summary>
+        SpecialSensor = 5,
+        MeteoSensor = 6,
+        /// <summary>
+        /// SLmini 24V lights (no date and time settings): no device type of this library maps to them.
+        /// </summary>
+        SLmini24V = 7
     };
 
     public enum FirmwareIdentification : ushort

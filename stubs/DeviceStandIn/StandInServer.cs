@@ -13,10 +13,12 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Serialization;
 using BridaLio;
+using BridaLio.FirmwareUpdate;
 using BridaLio.OperationMode;
 using BridaLio.TeltaDor;
 using BridaLio.TeltaDor.Commands;
 using BridaLio.TeltaDor.DataLink;
+using BridaLio.Utils.Compression;
 
 namespace DeviceStandIn
 {
@@ -42,11 +44,20 @@ namespace DeviceStandIn
         [XmlAttribute] public bool Motion { get; set; }
         /// <summary>Signal strength at which the stick sees this light.</summary>
         [XmlAttribute] public sbyte Rssi { get; set; } = -70;
+        /// <summary>Sensitivity of the light's motion sensor (its SensorSensitivity config parameter).</summary>
+        [XmlAttribute] public byte Sensitivity { get; set; }
+
+        /// <summary>The clock of the light: it runs with this computer's clock from the time last set.</summary>
+        [XmlIgnore] public DateTime Clock => DateTime.Now + ClockOffset;
+        internal TimeSpan ClockOffset;
 
         /// <summary>The brightness of each output now (from Brightness, then as the host sets it).</summary>
         [XmlIgnore] public byte[] Brightnesses { get; internal set; }
         internal ushort WirelessPassword;
         internal byte WirelessChannel;
+        /// <summary>A firmware upload in progress: its header and the blocks received so far.</summary>
+        internal SetFWHeaderInfoRequest UploadHeader;
+        internal MemoryStream Upload;
 
         public uint AddressValue => uint.Parse(Address, System.Globalization.NumberStyles.HexNumber);
     }
@@ -221,6 +232,20 @@ namespace DeviceStandIn
                     return new SetWirelessChannelResponse();
                 case LinkOKRequest _:
                     return new LinkOKResponse();
+                // replies leave with the full TTL (no hops): the host counts hops from this value
+                case GetInitReplyTTLRequest _:
+                    return new GetInitReplyTTLResponse { InitReplyTTL = Package.DEFAULT_TTL };
+                // firmware upload: the header starts it, the data blocks follow in order, and the
+                // status request flashes the image: from then on the device reports its version
+                case SetFWHeaderInfoRequest r:
+                    d.UploadHeader = r;
+                    d.Upload = new MemoryStream();
+                    return new SetFWHeaderInfoResponse();
+                case SetFWDataRequest r when d.Upload != null:
+                    d.Upload.Write(r.Data, 0, r.Data.Length);
+                    return new SetFWDataResponse { NumberOfReceivedBlocks = (ushort)((d.Upload.Length + 63) / 64) };
+                case FWStatusRequest _ when d.Upload != null:
+                    return new FWStatusResponse { Status = Flash(d) };
             }
 
             if (d == stick)
@@ -264,8 +289,61 @@ namespace DeviceStandIn
                     return new GetPCBTempResponse { PCBTemperature = d.PcbTemperature };
                 case GetMotionDetectorStateRequest _:
                     return new GetMotionDetectorStateResponse { LocalMotionActivity = d.Motion };
+                case GetDateTimeRequest _:
+                    return new GetDateTimeResponse { DateTime = d.Clock };
+                case SetDateTimeRequest r:
+                    d.ClockOffset = r.DateTime - DateTime.Now;
+                    return new SetDateTimeResponse();
+                // of the config parameters only the sensor sensitivity is known
+                case GetConfigParamsRequest r when r.DataSelect.Contains((ushort)SpecificConfigSubCommands.SensorSensitivity):
+                    return new GetConfigParamsResponse
+                    {
+                        SensorSensitivity = new SensorSensitivityConfiguration { Sensitivity = d.Sensitivity },
+                        CommandsToSend = { SpecificConfigSubCommands.SensorSensitivity },
+                    };
+                case SetConfigParamsRequest r when r.SensorSensitivity != null:
+                    d.Sensitivity = r.SensorSensitivity.Sensitivity;
+                    // the reply carries the number of parameters taken
+                    return new RawReply(r.Id.GetResponseCommandId(), 1);
             }
             return null;
+        }
+
+        /// <summary>
+        /// A reply given by its payload bytes.
+        /// </summary>
+        class RawReply : Command
+        {
+            readonly byte[] data;
+
+            public RawReply(CommandId id, params byte[] data) : base(new CommandDescriptor(id))
+            {
+                this.data = data;
+            }
+
+            public override byte[] GetData() => data;
+
+            protected override void DeserializeData(byte[] data)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Takes the uploaded image if its checksum is the header's: the device then runs the
+        /// version the image carries (read with BridaLio's own firmware reader).
+        /// </summary>
+        static FirmwareUpdateStatus Flash(StandInDevice d)
+        {
+            byte[] image = d.Upload.ToArray();
+            if (d.UploadHeader.CompressedUpload == true)
+                image = TinyCompress.Decompress(image);
+            d.Upload = null;
+            if (Crc16.ComputeChecksum(new MemoryStream(image)) != d.UploadHeader.Checksum)
+                return FirmwareUpdateStatus.CRCError;
+            var firmware = new slControlDeviceFirmware();
+            firmware.CreateFromRawImage(new MemoryStream(image));
+            d.Firmware = firmware.Version.Major + "." + firmware.Version.Minor;
+            return FirmwareUpdateStatus.Successful;
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Threading;
 using evraZo.WinForms.Progress;
+using SLedConfigurator.Properties;
 
 namespace SLedConfigurator.AutoUpdate
 {

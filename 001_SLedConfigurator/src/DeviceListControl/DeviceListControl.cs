@@ -237,10 +237,10 @@ namespace SLedConfigurator.DeviceListControl
 				this.pinDeviceToolStripMenuItem.Visible = (this.AllowPinModifications && !slControlDeviceListItem.IsPinned);
 				// A pinned LedController is never offered for unpinning. Load, save and the
 				// separator appear only for non-LedController devices of a known type.
-				this.unpinDeviceToolStripMenuItem.Visible = (this.AllowPinModifications && slControlDeviceListItem.IsPinned && slControlDeviceListItem.Device.HWDeviceClass != BridaLio.HWDeviceClasses.LedController);
-				this.loadConfigurationToolStripMenuItem.Visible = (slControlDeviceListItem.Device.HWDeviceClass != BridaLio.HWDeviceClasses.LedController && slControlDeviceListItem.Device.HWDeviceType != BridaLio.HWDeviceTypes.Unknown);
-				this.saveConfigurationToolStripMenuItem.Visible = (slControlDeviceListItem.Device.HWDeviceClass != BridaLio.HWDeviceClasses.LedController && slControlDeviceListItem.Device.HWDeviceType != BridaLio.HWDeviceTypes.Unknown);
-				this.toolStripSeparator1.Visible = (slControlDeviceListItem.Device.HWDeviceClass != BridaLio.HWDeviceClasses.LedController && slControlDeviceListItem.Device.HWDeviceType != BridaLio.HWDeviceTypes.Unknown);
+				this.unpinDeviceToolStripMenuItem.Visible = (this.AllowPinModifications && slControlDeviceListItem.IsPinned && slControlDeviceListItem.Device.HWDeviceClass != BridaLio.HWDeviceClasses.USB_Stick);
+				this.loadConfigurationToolStripMenuItem.Visible = (slControlDeviceListItem.Device.HWDeviceClass != BridaLio.HWDeviceClasses.USB_Stick && slControlDeviceListItem.Device.HWDeviceType != BridaLio.HWDeviceTypes.Unknown);
+				this.saveConfigurationToolStripMenuItem.Visible = (slControlDeviceListItem.Device.HWDeviceClass != BridaLio.HWDeviceClasses.USB_Stick && slControlDeviceListItem.Device.HWDeviceType != BridaLio.HWDeviceTypes.Unknown);
+				this.toolStripSeparator1.Visible = (slControlDeviceListItem.Device.HWDeviceClass != BridaLio.HWDeviceClasses.USB_Stick && slControlDeviceListItem.Device.HWDeviceType != BridaLio.HWDeviceTypes.Unknown);
 			}
 		}
 

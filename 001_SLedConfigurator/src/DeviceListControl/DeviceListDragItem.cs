@@ -6,8 +6,6 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 using BridaLio;
-using BridaLio.XmlHelperClass;
-using FenvoZoLibrary.CustomEventArgument;
 
 namespace SLedConfigurator.DeviceListControl
 {

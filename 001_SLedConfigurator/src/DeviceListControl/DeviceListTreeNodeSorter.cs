@@ -21,11 +21,11 @@ namespace SLedConfigurator.DeviceListControl
             {
                 // If both nodes are USB devices, x is always reported first, so two USB sticks
                 // have no consistent order between them.
-                if ((x is DeviceTreeViewNode) && ((DeviceTreeViewNode)x).Device.Device.HWDeviceClass == BridaLio.HWDeviceClasses.USB)
+                if ((x is DeviceTreeViewNode) && ((DeviceTreeViewNode)x).Device.Device.HWDeviceClass == BridaLio.HWDeviceClasses.USB_Stick)
                 {
                     return -1;
                 }
-                if ((y is DeviceTreeViewNode) && ((DeviceTreeViewNode)y).Device.Device.HWDeviceClass == BridaLio.HWDeviceClasses.USB)
+                if ((y is DeviceTreeViewNode) && ((DeviceTreeViewNode)y).Device.Device.HWDeviceClass == BridaLio.HWDeviceClasses.USB_Stick)
                 {
                     return 1;
                 }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using SLedConfigurator.Brandings;
 using BridaLio;
 using BridaLio.Utils;
+using Resources = SLedConfigurator.Properties.Resources;
 
 namespace SLedConfigurator.DeviceListControl
 {
@@ -165,7 +166,7 @@ namespace SLedConfigurator.DeviceListControl
                     // is recalculated only for HWDeviceType.
                     if (propertyName == "HWDeviceType")
                     {
-                        if (Device.Device.HWDeviceClass == HWDeviceClasses.USB && !string.IsNullOrEmpty(Branding.USBStickName))
+                        if (Device.Device.HWDeviceClass == HWDeviceClasses.USB_Stick && !string.IsNullOrEmpty(Branding.USBStickName))
                         {
                             deviceTypeName = Branding.USBStickName;
                         }
@@ -177,8 +178,8 @@ namespace SLedConfigurator.DeviceListControl
                     isOnline = Device.Device.IsOnline;
                     switch (Device.Device.HWDeviceClass)
                     {
-                        case HWDeviceClasses.Amb:
-                        case HWDeviceClasses.Dali:
+                        case HWDeviceClasses.LightPoint:
+                        case HWDeviceClasses.LightPointGen2:
                             if (Device.Device.IsOnline)
                             {
                                 ImageKey = Device.Device.HasWirelessPasswordSet == true ? "LampSecuredOnline" : "LampOnline";
@@ -189,7 +190,7 @@ namespace SLedConfigurator.DeviceListControl
                             }
                             break;
 
-                        case HWDeviceClasses.USB:
+                        case HWDeviceClasses.USB_Stick:
                             // useDeviceTypeDescription is set here but never reset, so once true
                             // it stays true.
                             useDeviceTypeDescription = true;

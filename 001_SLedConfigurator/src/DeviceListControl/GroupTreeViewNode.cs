@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using evneRo;
 using BridaLio;
 using BridaLio.DeviceList;
+using Resources = SLedConfigurator.Properties.Resources;
 
 namespace SLedConfigurator.DeviceListControl
 {

@@ -42,7 +42,10 @@ namespace SLedConfigurator.DeviceListControl
 
         private void Device_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (owner.InvokeRequired)
+            // Without a window handle (not yet created, or the list is gone) there is nothing to
+            // marshal to, so the update runs directly, as in DeviceTreeViewNode; Mono's
+            // InvokeRequired is true there and BeginInvoke would throw.
+            if (owner.IsHandleCreated && owner.InvokeRequired)
             {
                 // Changes may be raised off the UI thread. BeginInvoke moves the update to the
                 // owner's thread without blocking the thread that raised it.
@@ -70,11 +73,11 @@ namespace SLedConfigurator.DeviceListControl
                 // property changes.
                 switch (Device.Device.HWDeviceClass)
                 {
-                    case HWDeviceClasses.HWDC_REMOTE_DEVICE:
-                    case HWDeviceClasses.HWDC_UNKNOWN_DEVICE:
+                    case HWDeviceClasses.LightPoint:
+                    case HWDeviceClasses.Unknown:
                         if (Device.Device.IsOnline) this.ImageKey = "iLightOnline"; else this.ImageKey = "iLightOffline";
                         break;
-                    case HWDeviceClasses.HWDC_USB_DEVICE:
+                    case HWDeviceClasses.USB_Stick:
                         if (Device.Device.IsOnline) this.ImageKey = "USBOnline"; else this.ImageKey = "USBOffline";
                         break;
                     default:

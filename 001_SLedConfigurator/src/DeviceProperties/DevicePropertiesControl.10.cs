@@ -5,19 +5,12 @@ using System.Windows.Forms;
 using evneRo;
 using BridaLio;
 using BridaLio.OperationMode;
-using BridaLio.NonStandardCommands;
 using BridaLio.Colors;
-using evneRo.Validations;
-using SLedConfigurator.DataTypesConversion;
-using SLedConfigurator.Extensions;
-using BridaLio.Validation;
-using BridaLio.DeviceManagement.DeviceRefreshScheduler;
-using SLedConfigurator.Issues;
-using BridaLio.Helper.Registry;
+using static BridaLio.DeviceManagement.DeviceRefreshScheduler;
 using SLedConfigurator.FirmwareUpdate;
 using SLedConfigurator.FirmwareManagement;
 using SLedConfigurator.Licence;
-using quaroTec.iLightConfiguratorLicense;
+using static quaroTec.iLightConfiguratorLicense;
 using BridaLio.Sensors;
 using evraZo.WinForms.AselightMotionDetector;
 using evraZo.WinForms.BrightnessSensor;
@@ -49,13 +42,13 @@ namespace SLedConfigurator.DeviceProperties
 			// These refresh buttons queue a forced refresh at UserActionNeeded priority. A click
 			// without a device is ignored.
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.PhotinusPilg, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDeviceAll, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void btnRadarRefresh_Click(object sender, EventArgs e)
 		{
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.PhotinusPilg, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDeviceAll, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void btnRadarResetCounters_Click(object sender, EventArgs e)
@@ -153,49 +146,49 @@ namespace SLedConfigurator.DeviceProperties
 		private void btnRefreshHolykellWaterLevelSensor_Click(object sender, EventArgs e)
 		{
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalSensor, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.EnvironmentalSensor, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void btnRefreshThebenWeatherStationSensor_Click(object sender, EventArgs e)
 		{
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalSensor, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.EnvironmentalSensor, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void btnRefreshThebenTheRondaSensor_Click(object sender, EventArgs e)
 		{
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalSensor, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.EnvironmentalSensor, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void btnRefreshCarbonDioxidSensor_Click(object sender, EventArgs e)
 		{
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalSensor, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.EnvironmentalSensor, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void btnRefreshNoiseLevelSensor_Click(object sender, EventArgs e)
 		{
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalSensor, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.EnvironmentalSensor, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void RefreshAdnexoSensorStatus_Click(object sender, EventArgs e)
 		{
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.AdnexoSensor, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.VolatileCombiFull, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void btnRefreshPowerMeter_Click(object sender, EventArgs e)
 		{
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalSensor, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.EnvironmentalSensor, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void btnRefreshSwitchOneMeter_Click(object sender, EventArgs e)
 		{
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.SwitchOneMeter, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.Dali2Measurements, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void toolTipPowerMeterAlarmCode_Draw(object sender, DrawToolTipEventArgs e)
@@ -264,7 +257,7 @@ namespace SLedConfigurator.DeviceProperties
 		private void RefreshLightSwitch_Click(object sender, EventArgs e)
 		{
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.LightSwitch, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.LightSwitchStatus, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void btnCellularConfig_Click(object sender, EventArgs e)
@@ -325,7 +318,7 @@ namespace SLedConfigurator.DeviceProperties
 			panDeviceOperation.Height = tlpDeviceOperation.Height + 76;
 		}
 
-		private void StoredFirmware_PropertyChanged(object sender, EventArgs e)
+		private void StoredFirmware_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			var newHeight = storedFirmware.GetPrefferedHeight();
 			// The panel is kept 70 pixels taller than the firmware list. For example, a preferred
@@ -346,7 +339,7 @@ namespace SLedConfigurator.DeviceProperties
 			dateTimeDialog.ShowDialog();
 			// A forced refresh of the Gen2 date and time settings follows every time the dialog
 			// closes, whatever the result.
-			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.DateTimeSettingsGen2, TaskPriority.UserActionNeeded, true);
+			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.Timezone | DeviceProperties.DateTime, TaskPriority.UserActionNeeded, true);
 		}
 
 		/// <summary>
@@ -358,7 +351,7 @@ namespace SLedConfigurator.DeviceProperties
 			dialog.ShowDialog();
 
 			if (Device != null)
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.OperationMode, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.LedOperationMode, true);
 		}
 
 		/// <summary>
@@ -371,12 +364,12 @@ namespace SLedConfigurator.DeviceProperties
 			// below still runs either way.
 			if (!dialog.IsDisposed)
 				dialog.ShowDialog();
-			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.BrightnessSensorSettingsConfiguration, true);
+			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.SensorConfig, true);
 		}
 
 		private void refreshCellular_Click(object sender, EventArgs e)
 		{
-		    Device?.RefreshDevicePropertiesAsync(DeviceProperties.SystemInformation, TaskPriority.UserActionNeeded, true);
+		    Device?.RefreshDevicePropertiesAsync(DeviceProperties.CellularStatus, TaskPriority.UserActionNeeded, true);
 		}
 
 		private void ShowCellularConfigDialog()
@@ -387,7 +380,7 @@ namespace SLedConfigurator.DeviceProperties
 			bool refreshed = false;
 			try
 			{
-				refreshed = Device?.RefreshDeviceProperties(DeviceProperties.CellularNetworkSettings, 
+				refreshed = Device?.RefreshDeviceProperties(DeviceProperties.CellularConfig, 
 				    true)?? false;
 			}
 			catch (DeviceNotRespondingException)
@@ -405,8 +398,8 @@ namespace SLedConfigurator.DeviceProperties
 				
 				// The dialog may change both the system information and the cellular settings, so
 				// both are read again after it closes.
-				Device?.RefreshDevicePropertiesAsync(DeviceProperties.SystemInformation, true);
-				Device?.RefreshDevicePropertiesAsync(DeviceProperties.CellularNetworkSettings, true);
+				Device?.RefreshDevicePropertiesAsync(DeviceProperties.CellularStatus, true);
+				Device?.RefreshDevicePropertiesAsync(DeviceProperties.CellularConfig, true);
 			}
 		}
 
@@ -418,7 +411,7 @@ namespace SLedConfigurator.DeviceProperties
 			var dialog = new QuazharMotionDetectorConfigurationDialog(Device, this.ServiceMode);
 			if (!dialog.IsDisposed)
 				dialog.ShowDialog();
-			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDevice, true);
+			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDeviceAll, true);
 		}
 
 		/// <summary>
@@ -430,11 +423,11 @@ namespace SLedConfigurator.DeviceProperties
 
 			if (Device.ExternalDevice is GalvitorOne lixteOne)
 			{
-				dialog = new GalvitorOneDialog(lixteOne, ServiceMode);
+				dialog = new GalvitorMotionDetectorConfigurationDialog(lixteOne, ServiceMode);
 			}
 			else if (Device.ExternalDevice is GalvitorPure galvitorPure)
 			{
-				dialog = new GalvitorPureDialog(galvitorPure);
+				dialog = new GalvitorMotionDetectorConfigurationDialog(galvitorPure);
 			}
 
 			// An external device that is neither GalvitorOne nor GalvitorPure opens no dialog and
@@ -445,7 +438,7 @@ namespace SLedConfigurator.DeviceProperties
 			dialog.ShowDialog();
 
 			if (Device != null) 
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDevice, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDeviceAll, true);
 		}
 
 		/// <summary>
@@ -456,7 +449,7 @@ namespace SLedConfigurator.DeviceProperties
 			var dialog = new PhotinusPilgConfigurationDialog(Device);
 			if (!dialog.IsDisposed)
 				dialog.ShowDialog();
-			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDevice, true);
+			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDeviceAll, true);
 		}
 
 		private void ShowAselightMotionDetectorConfigDialog()
@@ -464,7 +457,7 @@ namespace SLedConfigurator.DeviceProperties
 			var dialog = new AselightMotionDetectorConfigDialog(Device, this.ServiceMode);
 			if (!dialog.IsDisposed)
 				dialog.ShowDialog();
-			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDevice, true);
+			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDeviceAll, true);
 		}
 
 		private void ShowRgbwLightConfigDialog()
@@ -472,7 +465,7 @@ namespace SLedConfigurator.DeviceProperties
 			var dialog = new RGBWLightControllerConfigurationDialog(Device);
 			if (!dialog.IsDisposed)
 				dialog.ShowDialog();
-			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDevice, true);
+			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDeviceAll, true);
 		}
 
 		/// <summary>
@@ -483,7 +476,7 @@ namespace SLedConfigurator.DeviceProperties
 			var dialog = new RalabMotionDetectorConfigurationDialog(Device, this.ServiceMode);
 			if (!dialog.IsDisposed)
 				dialog.ShowDialog();
-			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDevice, true);
+			if (Device != null) Device.RefreshDevicePropertiesAsync(DeviceProperties.ExternalDeviceAll, true);
 		}
 
 		/// <summary>
@@ -506,7 +499,7 @@ namespace SLedConfigurator.DeviceProperties
 						ProgressDialog.IconTypes.Hourglass,
 						() =>
 						{
-							successful = Device.ResetRadarMotionCounters();
+							successful = (Device.ExternalDevice as RalabMotionSensor)?.ResetCounters() ?? false;
 						}
 					);
 					if (!successful)
@@ -589,7 +582,7 @@ namespace SLedConfigurator.DeviceProperties
 								successful = Device.ResetCounters(true, true, false);
 							else
 								successful = Device.ResetLedEnergyUsage();
-							device.RefreshDevicePropertiesAsync(DeviceProperties.Counters, true);
+							device.RefreshDevicePropertiesAsync(DeviceProperties.Measurements, true);
 						});
 					if (!successful)
 						MessageBox.Show(
@@ -627,7 +620,7 @@ namespace SLedConfigurator.DeviceProperties
 						() =>
 						{
 							successful = Device.ResetMotionDetectionCounter();
-							Device.RefreshDevicePropertiesAsync(DeviceProperties.Counters, true);
+							Device.RefreshDevicePropertiesAsync(DeviceProperties.Measurements, true);
 						}
 					);
 					if (!successful)
@@ -661,7 +654,7 @@ namespace SLedConfigurator.DeviceProperties
 			}
 			if (Device.MinimalizedPowerProfile != null)
 			{
-				var pgd = new PowerProfile.MinimalizedPowerProfileDialog(Device) { ReadOnly = !serviceMode };
+				var pgd = new PowerGraph.MinimalizedPowerProfileDialog(Device) { ReadOnly = !serviceMode };
 				pgd.ShowDialog();
 			}
 		}
@@ -682,7 +675,7 @@ namespace SLedConfigurator.DeviceProperties
 			// checked again because it can be null once the dialog closes.
 			if (neighborDevicesDialog.ShowDialog() == DialogResult.OK && Device != null)
 			{
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.Gen2NeighborDevices, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.NeighborDevices, TaskPriority.UserActionNeeded, true);
 			}
 		}
 
@@ -692,7 +685,7 @@ namespace SLedConfigurator.DeviceProperties
 			// Manual override switch data is reloaded only after OK.
 			if (dialog.ShowDialog() == DialogResult.OK && Device != null)
 			{
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.ManualOverrideSwitch, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.ManualOverrideSwitchGroups, TaskPriority.UserActionNeeded, true);
 			}
 		}
 
@@ -701,12 +694,8 @@ namespace SLedConfigurator.DeviceProperties
 			var dialog = new LightSwitchIgnoreDialog(Device);
 			if (dialog.ShowDialog() == DialogResult.OK && Device != null)
 			{
-				Device.RefreshDevicePropertiesAsync(DeviceProperties.ManualOverrideSwitch, TaskPriority.UserActionNeeded, true);
+				Device.RefreshDevicePropertiesAsync(DeviceProperties.ManualOverrideSwitchGroups, TaskPriority.UserActionNeeded, true);
 			}
-		}
-
-		private void StoredFirmware_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
-		{
 		}
 	}
 }

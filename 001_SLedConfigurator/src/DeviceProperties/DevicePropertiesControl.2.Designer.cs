@@ -26,7 +26,7 @@ namespace SLedConfigurator.DeviceProperties
             this.btnRefreshThebenWeatherStationSensor.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRefreshThebenWeatherStationSensor.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnRefreshThebenWeatherStationSensor.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnRefreshThebenWeatherStationSensor.Image = global::SLedConfigurator.Pictures.refresh;
+            this.btnRefreshThebenWeatherStationSensor.Image = global::Pictures.refresh;
             this.btnRefreshThebenWeatherStationSensor.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnRefreshThebenWeatherStationSensor.MouseDownForeColor = System.Drawing.Color.FromArgb(66, 142, 255);
             this.btnRefreshThebenWeatherStationSensor.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -99,7 +99,7 @@ namespace SLedConfigurator.DeviceProperties
             // ckbItsRainy
             // 
             this.ckbItsRainy.BackColor = System.Drawing.Color.Transparent;
-            this.ckbItsRainy.CheckedImage = global::SLedConfigurator.Pictures.check;
+            this.ckbItsRainy.CheckedImage = global::Pictures.check;
             this.ckbItsRainy.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.environmentalSensorStatusBindingSource, "Rain", true));
             this.ckbItsRainy.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Bold);
             resources.ApplyResources(this.ckbItsRainy, "ckbItsRainy");
@@ -109,7 +109,7 @@ namespace SLedConfigurator.DeviceProperties
             this.ckbItsRainy.MouseOverBorderColor = System.Drawing.Color.Gray;
             this.ckbItsRainy.MouseOverForeColor = System.Drawing.Color.FromArgb(66, 142, 255);
             this.ckbItsRainy.Name = "ckbItsRainy";
-            this.ckbItsRainy.UncheckedImage = global::SLedConfigurator.Pictures.crossGray16;
+            this.ckbItsRainy.UncheckedImage = global::Pictures.crossGray16;
             this.ckbItsRainy.UseVisualStyleBackColor = false;
             // 
             // panSwitchOneMeter
@@ -187,7 +187,7 @@ namespace SLedConfigurator.DeviceProperties
             this.btnRefreshSwitchOneMeter.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRefreshSwitchOneMeter.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnRefreshSwitchOneMeter.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnRefreshSwitchOneMeter.Image = global::SLedConfigurator.Pictures.refresh;
+            this.btnRefreshSwitchOneMeter.Image = global::Pictures.refresh;
             this.btnRefreshSwitchOneMeter.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnRefreshSwitchOneMeter.MouseDownForeColor = System.Drawing.Color.FromArgb(66, 142, 255);
             this.btnRefreshSwitchOneMeter.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -349,7 +349,7 @@ namespace SLedConfigurator.DeviceProperties
             this.btnRefreshPowerMeter.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRefreshPowerMeter.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnRefreshPowerMeter.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnRefreshPowerMeter.Image = global::SLedConfigurator.Pictures.refresh;
+            this.btnRefreshPowerMeter.Image = global::Pictures.refresh;
             this.btnRefreshPowerMeter.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnRefreshPowerMeter.MouseDownForeColor = System.Drawing.Color.FromArgb(66, 142, 255);
             this.btnRefreshPowerMeter.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -559,7 +559,7 @@ namespace SLedConfigurator.DeviceProperties
             // pbPowerMeterAlarmCodeInfo
             // 
             resources.ApplyResources(this.pbPowerMeterAlarmCodeInfo, "pbPowerMeterAlarmCodeInfo");
-            this.pbPowerMeterAlarmCodeInfo.Image = global::SLedConfigurator.Pictures.info16;
+            this.pbPowerMeterAlarmCodeInfo.Image = global::Pictures.info16;
             this.pbPowerMeterAlarmCodeInfo.Name = "pbPowerMeterAlarmCodeInfo";
             this.pbPowerMeterAlarmCodeInfo.TabStop = false;
             // 
@@ -645,7 +645,7 @@ namespace SLedConfigurator.DeviceProperties
             this.btnRefreshCarbonDioxidSensor.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRefreshCarbonDioxidSensor.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnRefreshCarbonDioxidSensor.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnRefreshCarbonDioxidSensor.Image = global::SLedConfigurator.Pictures.refresh;
+            this.btnRefreshCarbonDioxidSensor.Image = global::Pictures.refresh;
             this.btnRefreshCarbonDioxidSensor.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnRefreshCarbonDioxidSensor.MouseDownForeColor = System.Drawing.Color.FromArgb(66, 142, 255);
             this.btnRefreshCarbonDioxidSensor.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -881,7 +881,7 @@ namespace SLedConfigurator.DeviceProperties
             this.btnRefreshNoiseLevelSensor.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRefreshNoiseLevelSensor.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnRefreshNoiseLevelSensor.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnRefreshNoiseLevelSensor.Image = global::SLedConfigurator.Pictures.refresh;
+            this.btnRefreshNoiseLevelSensor.Image = global::Pictures.refresh;
             this.btnRefreshNoiseLevelSensor.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnRefreshNoiseLevelSensor.MouseDownForeColor = System.Drawing.Color.FromArgb(66, 142, 255);
             this.btnRefreshNoiseLevelSensor.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -907,7 +907,7 @@ namespace SLedConfigurator.DeviceProperties
             this.btnNoiseLevelSensorConfiguration.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnNoiseLevelSensorConfiguration.DescriptionIndentation = 8;
             this.btnNoiseLevelSensorConfiguration.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnNoiseLevelSensorConfiguration.Image = global::SLedConfigurator.Pictures.gear32;
+            this.btnNoiseLevelSensorConfiguration.Image = global::Pictures.gear32;
             this.btnNoiseLevelSensorConfiguration.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnNoiseLevelSensorConfiguration.MouseDownForeColor = System.Drawing.Color.FromArgb(66, 142, 255);
             this.btnNoiseLevelSensorConfiguration.MouseOverBorderColor = System.Drawing.Color.Gray;

@@ -2,8 +2,6 @@ using iLightUIHelper;
 using evneRo;
 using SLedConfigurator.SavedFirmware;
 using Wizard.UI;
-using iLightUIHelper.Resources;
-using Res = SLedConfigurator.Resources.Strings;
 using BridaLio;
 using BridaLio.DeviceManagement;
 using System;
@@ -16,16 +14,11 @@ using System.Windows.Forms;
 using SLedConfigurator.GPS;
 
 using SLedConfigurator.Map;
-using GMap.NET.WindowsForms.Markers;
 using GMap.NET;
-using static BridaLio.slStreetlamp;
-using static evneRo.LicenseHandler;
-using AngleSpaceControl;
 using static BridaLio.OperationMode.OperationModeExtensions;
-using static BridaLio.DeviceCapabilities;
+using static BridaLio.slControlDevice;
 using evraZo;
 using UIComponents;
-using SLedConfigurator.Diagnostics;
 using evneRo.OperationModePreview;
 using BridaLio.OperationMode;
 using System.Collections.Concurrent;
@@ -36,24 +29,24 @@ namespace SLedConfigurator.DeviceProperties {
 		public static string GetDeviceStateText(DeviceStates state) {
 			StringBuilder sb = new StringBuilder();
 
-			if ((state & DeviceStates.FailureRTC) > 0) {
+			if ((state & DeviceStates.RTCHardwareFailure) > 0) {
 				sb.AppendLine(Strings.HWFailureText_RTC);
 			}
-			if ((state & DeviceStates.FailureGPS) > 0) {
+			if ((state & DeviceStates.GPSHardwareFailure) > 0) {
 				sb.AppendLine(Strings.HWFailureText_GPS);
 			}
-			if ((state & DeviceStates.FailureSensor) > 0) {
+			if ((state & DeviceStates.TempSensorFailure) > 0) {
 				sb.AppendLine(Strings.HWFailureText_TempSensor);
 			}
-			if ((state & DeviceStates.TemperatureExceeded) > 0) {
+			if ((state & DeviceStates.TempHighWarning) > 0) {
 				sb.AppendLine(Strings.HWFailureText_TempTooHigh);
 			}
-			if ((state & DeviceStates.PeripheryHardwareFailure) > 0) {
+			if ((state & DeviceStates.PeripheralHWFailure) > 0) {
 				sb.AppendLine(Strings.HWFailureText_Peripheral);
 			}
 			// A set state bit that none of the checks above covers still yields a text, so a
 			// non-normal state never shows as blank.
-			if (state != DeviceStates.Normal && sb.Length == 0) {
+			if (state != DeviceStates.OK && sb.Length == 0) {
 				sb.Append(Strings.HWFailureText_Unknown);
 			}
 
@@ -67,13 +60,13 @@ namespace SLedConfigurator.DeviceProperties {
 			}).Select(pair => {
 				var msg = pair.Value;
 
-				if (pair.Key == ExtPeripheryHwStatus.EvgBus) {
+				if (pair.Key == ExtPeripheryHwStatus.EvgCommunicationFailure) {
 					// Get all evg indexes with failures:
-					var usedEvgIndexes = device.EvgTypeFunctions.Where(evg => evg.Status == Dali2EvgStatus.OutOfOperation).Select(evg => evg.Index);
+					var usedEvgIndexes = device.EvgTypeFunctions.Where(evg => evg.Status == Dali2EvgStatus.Failure).Select(evg => (int)evg.Index);
 					// Index 0 is the main LED channel and each extra channel follows in order. An
 					// active channel with no driver function entry at its index is reported as
 					// failed too, because no driver answered for it.
-					var allEvgIndexes = new[] { device?.LedOperationMode?.Mode ?? OperationModes.Invalid }
+					var allEvgIndexes = new[] { device?.LedOperationMode?.Mode ?? OperationModes.Unknown }
 						.Concat(device?.LedOperationMode?.XtraChannels?.Mode ?? Enumerable.Empty<OperationModes>())
 						.Select((mode, i) => new KeyValuePair<OperationModes, int>(mode, i))
 						.Where(modePair => !modePair.Key.IsInactiveMode() && !device.EvgTypeFunctions.Any(evg => evg.Index == modePair.Value))
@@ -165,7 +158,7 @@ namespace SLedConfigurator.DeviceProperties {
 					if (device.IsOnline) {
 						device.RefreshDevicePropertiesAsync(
 							slControlDevice.AutoLoadDeviceProperties
-							| BridaLio.DeviceProperties.DeviceLocationDependentData
+							| BridaLio.DeviceProperties.GPS | BridaLio.DeviceProperties.Timezone
 							);
 					} else {
 						device.CheckOnlineStatusAsync(DeviceRefreshScheduler.TaskPriority.Above);
@@ -190,6 +183,17 @@ namespace SLedConfigurator.DeviceProperties {
 
 		public DevicePropertiesControl() {
 			InitializeComponent();
+
+			// Mono's Binding drops the formattingEnabled argument of its constructor, so the
+			// formatting every binding above asks for is switched on here.
+			void EnableFormatting(Control parent) {
+				foreach (Control control in parent.Controls) {
+					foreach (Binding binding in control.DataBindings)
+						binding.FormattingEnabled = true;
+					EnableFormatting(control);
+				}
+			}
+			EnableFormatting(this);
 
 			// The designer also builds this control, and the static GPS event should only be
 			// hooked at run time.

@@ -1,6 +1,5 @@
 #region Using Directives
 
-using Licensing;
 using BridaLio;
 using System;
 using System.Collections.Generic;
@@ -131,7 +130,7 @@ namespace SLedConfigurator.DeviceProperties
             this.btnPositionCancel.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             resources.ApplyResources(this.btnPositionCancel, "btnPositionCancel");
             this.btnPositionCancel.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnPositionCancel.Image = global::SLedConfigurator.DeviceProperties.Pictures.cross;
+            this.btnPositionCancel.Image = global::Pictures.cross;
             this.btnPositionCancel.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnPositionCancel.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnPositionCancel.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -147,7 +146,7 @@ namespace SLedConfigurator.DeviceProperties
             this.btnPositionAccept.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             resources.ApplyResources(this.btnPositionAccept, "btnPositionAccept");
             this.btnPositionAccept.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnPositionAccept.Image = global::SLedConfigurator.DeviceProperties.Pictures.check;
+            this.btnPositionAccept.Image = global::Pictures.check;
             this.btnPositionAccept.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnPositionAccept.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnPositionAccept.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -215,7 +214,7 @@ namespace SLedConfigurator.DeviceProperties
             resources.ApplyResources(this.btnGPSPositionCoords, "btnGPSPositionCoords");
             this.btnGPSPositionCoords.BackColor = System.Drawing.Color.Transparent;
             this.btnGPSPositionCoords.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.btnGPSPositionCoords.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.gpsModuleBindingSource, "PositionString", true, System.Windows.Forms.DataSourceUpdateMode.OnValidation, global::SLedConfigurator.Strings.PositionNotSet));
+            this.btnGPSPositionCoords.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.gpsModuleBindingSource, "PositionString", true, System.Windows.Forms.DataSourceUpdateMode.OnValidation, global::SLedConfigurator.DeviceProperties.Strings.PositionNotSet));
             this.btnGPSPositionCoords.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnGPSPositionCoords.DisabledForeColor = System.Drawing.SystemColors.ControlText;
             this.btnGPSPositionCoords.MouseDownBorderColor = System.Drawing.Color.DarkGray;
@@ -253,7 +252,7 @@ namespace SLedConfigurator.DeviceProperties
             this.btnRefreshGPS.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRefreshGPS.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnRefreshGPS.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnRefreshGPS.Image = global::SLedConfigurator.DeviceProperties.Pictures.refresh;
+            this.btnRefreshGPS.Image = global::Pictures.refresh;
             this.btnRefreshGPS.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnRefreshGPS.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnRefreshGPS.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -648,7 +647,7 @@ namespace SLedConfigurator.DeviceProperties
             this.RefreshLightSwitch.Cursor = System.Windows.Forms.Cursors.Hand;
             this.RefreshLightSwitch.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.RefreshLightSwitch.DisabledForeColor = System.Drawing.Color.Gray;
-            this.RefreshLightSwitch.Image = global::SLedConfigurator.DeviceProperties.Pictures.refresh;
+            this.RefreshLightSwitch.Image = global::Pictures.refresh;
             this.RefreshLightSwitch.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.RefreshLightSwitch.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.RefreshLightSwitch.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -769,7 +768,7 @@ namespace SLedConfigurator.DeviceProperties
             // lblLightSwitchStatus1Image
             // 
             resources.ApplyResources(this.lblLightSwitchStatus1Image, "lblLightSwitchStatus1Image");
-            this.lblLightSwitchStatus1Image.Image = global::SLedConfigurator.DeviceProperties.Pictures.input_off;
+            this.lblLightSwitchStatus1Image.Image = global::Pictures.input_off;
             this.lblLightSwitchStatus1Image.Name = "lblLightSwitchStatus1Image";
             this.lblLightSwitchStatus1Image.TabStop = false;
             // 
@@ -788,7 +787,7 @@ namespace SLedConfigurator.DeviceProperties
             // lblLightSwitchStatus2Image
             // 
             resources.ApplyResources(this.lblLightSwitchStatus2Image, "lblLightSwitchStatus2Image");
-            this.lblLightSwitchStatus2Image.Image = global::SLedConfigurator.DeviceProperties.Pictures.input_on;
+            this.lblLightSwitchStatus2Image.Image = global::Pictures.input_on;
             this.lblLightSwitchStatus2Image.Name = "lblLightSwitchStatus2Image";
             this.lblLightSwitchStatus2Image.TabStop = false;
             // 
@@ -874,7 +873,7 @@ namespace SLedConfigurator.DeviceProperties
             this.btnRefreshIOExt.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRefreshIOExt.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnRefreshIOExt.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnRefreshIOExt.Image = global::SLedConfigurator.DeviceProperties.Pictures.refresh;
+            this.btnRefreshIOExt.Image = global::Pictures.refresh;
             this.btnRefreshIOExt.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnRefreshIOExt.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnRefreshIOExt.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -947,28 +946,28 @@ namespace SLedConfigurator.DeviceProperties
             // picDIOStatusDIO0
             // 
             resources.ApplyResources(this.picDIOStatusDIO0, "picDIOStatusDIO0");
-            this.picDIOStatusDIO0.Image = global::SLedConfigurator.DeviceProperties.Pictures.warning16;
+            this.picDIOStatusDIO0.Image = global::Pictures.warning16;
             this.picDIOStatusDIO0.Name = "picDIOStatusDIO0";
             this.picDIOStatusDIO0.TabStop = false;
             // 
             // picDIOStatusDIO1
             // 
             resources.ApplyResources(this.picDIOStatusDIO1, "picDIOStatusDIO1");
-            this.picDIOStatusDIO1.Image = global::SLedConfigurator.DeviceProperties.Pictures.warning16;
+            this.picDIOStatusDIO1.Image = global::Pictures.warning16;
             this.picDIOStatusDIO1.Name = "picDIOStatusDIO1";
             this.picDIOStatusDIO1.TabStop = false;
             // 
             // picDIOStatusDIO2
             // 
             resources.ApplyResources(this.picDIOStatusDIO2, "picDIOStatusDIO2");
-            this.picDIOStatusDIO2.Image = global::SLedConfigurator.DeviceProperties.Pictures.warning16;
+            this.picDIOStatusDIO2.Image = global::Pictures.warning16;
             this.picDIOStatusDIO2.Name = "picDIOStatusDIO2";
             this.picDIOStatusDIO2.TabStop = false;
             // 
             // picDIOStatusDIO3
             // 
             resources.ApplyResources(this.picDIOStatusDIO3, "picDIOStatusDIO3");
-            this.picDIOStatusDIO3.Image = global::SLedConfigurator.DeviceProperties.Pictures.warning16;
+            this.picDIOStatusDIO3.Image = global::Pictures.warning16;
             this.picDIOStatusDIO3.Name = "picDIOStatusDIO3";
             this.picDIOStatusDIO3.TabStop = false;
             // 

@@ -5,19 +5,6 @@ using System.Windows.Forms;
 using UIComponents;
 using BridaLio;
 using BridaLio.Sensors;
-using SLedConfigurator.LineDisplay;
-using bridaLio;
-using BridaLio.Base;
-using SLedConfigurator.LineDisplay.Models;
-using LineLamp = SLedConfigurator.LineDisplay.Models.LineLamp;
-using BridaLio.Message;
-using bridaLio.LineDisplay;
-using bridaLio.Base.Devices;
-using BridaLio.Devices;
-using BridaLio.Adnexo;
-using BridaLio.Communication.Adnexo;
-using BridaLio.Communication.Devices;
-using SLedConfigurator.GeoAid;
 using ASELightSensor = BridaLio.Sensors.ASELightMotionSensor;
 
 namespace SLedConfigurator.DeviceProperties {
@@ -151,7 +138,7 @@ namespace SLedConfigurator.DeviceProperties {
             this.btnRefreshNordicFireflyConverter.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRefreshNordicFireflyConverter.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnRefreshNordicFireflyConverter.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnRefreshNordicFireflyConverter.Image = global::SLedConfigurator.Pictures.refresh;
+            this.btnRefreshNordicFireflyConverter.Image = global::Pictures.refresh;
             this.btnRefreshNordicFireflyConverter.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnRefreshNordicFireflyConverter.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnRefreshNordicFireflyConverter.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -336,7 +323,7 @@ namespace SLedConfigurator.DeviceProperties {
             resources.ApplyResources(this.btnConfigureDaliMotionSensor, "btnConfigureDaliMotionSensor");
             this.btnConfigureDaliMotionSensor.DescriptionIndentation = 8;
             this.btnConfigureDaliMotionSensor.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnConfigureDaliMotionSensor.Image = global::SLedConfigurator.Pictures.gear32;
+            this.btnConfigureDaliMotionSensor.Image = global::Pictures.gear32;
             this.btnConfigureDaliMotionSensor.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnConfigureDaliMotionSensor.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnConfigureDaliMotionSensor.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -432,7 +419,7 @@ namespace SLedConfigurator.DeviceProperties {
             this.RefreshAdnexoSensorStatus.Cursor = System.Windows.Forms.Cursors.Hand;
             this.RefreshAdnexoSensorStatus.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.RefreshAdnexoSensorStatus.DisabledForeColor = System.Drawing.Color.Gray;
-            this.RefreshAdnexoSensorStatus.Image = global::SLedConfigurator.Pictures.refresh;
+            this.RefreshAdnexoSensorStatus.Image = global::Pictures.refresh;
             this.RefreshAdnexoSensorStatus.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.RefreshAdnexoSensorStatus.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.RefreshAdnexoSensorStatus.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -504,7 +491,7 @@ namespace SLedConfigurator.DeviceProperties {
             this.btnRefreshHolykellWaterLevelSensor.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRefreshHolykellWaterLevelSensor.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnRefreshHolykellWaterLevelSensor.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnRefreshHolykellWaterLevelSensor.Image = global::SLedConfigurator.Pictures.refresh;
+            this.btnRefreshHolykellWaterLevelSensor.Image = global::Pictures.refresh;
             this.btnRefreshHolykellWaterLevelSensor.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnRefreshHolykellWaterLevelSensor.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnRefreshHolykellWaterLevelSensor.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -580,7 +567,7 @@ namespace SLedConfigurator.DeviceProperties {
             this.btnRefreshThebenTheRondaSensor.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRefreshThebenTheRondaSensor.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnRefreshThebenTheRondaSensor.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnRefreshThebenTheRondaSensor.Image = global::SLedConfigurator.Pictures.refresh;
+            this.btnRefreshThebenTheRondaSensor.Image = global::Pictures.refresh;
             this.btnRefreshThebenTheRondaSensor.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnRefreshThebenTheRondaSensor.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnRefreshThebenTheRondaSensor.MouseOverBorderColor = System.Drawing.Color.Gray;

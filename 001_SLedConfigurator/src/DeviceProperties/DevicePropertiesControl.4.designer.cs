@@ -12,13 +12,7 @@ using DotSpatial.Positioning;
 
 using Microsoft.Win32;
 
-using PelsaVan.Libraries;
-using PelsaVan.Libraries.Localization;
-using PelsaVan.SLedConfigurator.OperationMode;
 
-using SLedConfigurator.OperationMode;
-using SLedConfigurator.OtaReceiver;
-using SLedConfigurator.Exceptions; 
 using UIComponents;
 using evneRo;
 using BridaLio;

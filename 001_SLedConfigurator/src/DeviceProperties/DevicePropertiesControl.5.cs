@@ -4,18 +4,15 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Threading;
+using System.Linq;
 using System.Windows.Forms;
 using SLedConfigurator.FirmwareManagement;
 using SLedConfigurator.GPS;
-using SLedConfigurator.Mapping;
-using SLedConfigurator.Options;
-using SLedConfigurator.SmartControl;
-using SLedConfigurator.Views;
 using BridaLio;
 using BridaLio.Utils;
 using SLedConfigurator.Brandings;
 using BridaLio.DeviceList;
-using SLedConfigurator.Terminals;
+using BridaLio.Sensors;
 
 namespace SLedConfigurator.DeviceProperties
 {
@@ -126,7 +123,7 @@ namespace SLedConfigurator.DeviceProperties
 
             // A hub (USB stick) counts as a device but not as a remote-controlled one, so it gets
             // only the title, name and information panels.
-            bool isDevNoUStick = isDevice && device.HWDeviceClass != HWDeviceClasses.Hub;
+            bool isDevNoUStick = isDevice && device.HWDeviceClass != HWDeviceClasses.USB_Stick;
 
             bool isRcDevice = isDevNoUStick;
 
@@ -170,7 +167,7 @@ namespace SLedConfigurator.DeviceProperties
         {
             if (device != null)
             {
-                bool isUSBStick = device.HWDeviceClass == HWDeviceClasses.Hub;
+                bool isUSBStick = device.HWDeviceClass == HWDeviceClasses.USB_Stick;
                 bool isRcSwitch = device.HWDeviceType.IsRcSwitch();
                 bool hasType = !String.IsNullOrWhiteSpace(device.DeviceTypeName);
 
@@ -265,15 +262,17 @@ namespace SLedConfigurator.DeviceProperties
                 panNoConnectionInfo.Visible = !isOnline;
                 btnDeviceName.Enabled = isOnline;
 
-                bool isBlinkableDevice = isOnline && (device.HWDeviceClass == HWDeviceClasses.Light || device.HWDeviceClass == HWDeviceClasses.CoachTerminal);
+                bool isBlinkableDevice = isOnline && (device.HWDeviceClass == HWDeviceClasses.LightPoint || device.HWDeviceClass == HWDeviceClasses.LightPointGen2);
                 // Identify is offered only for online switch-type devices other than the plain
-                // light switch; every other device keeps the flashing text and picture.
-                bool isIdentifiableDevice = isOnline && device.HWDeviceType.IsRcSwitch() && Device.HWDeviceType != slLampHWTypes.LampLightSwitch;
+                // light switch; every other device keeps the flashing text and picture. The
+                // device types know no light switch or power pack type, so both comparisons are
+                // made against Unknown, which no switch or light-class device has.
+                bool isIdentifiableDevice = isOnline && device.HWDeviceType.IsRcSwitch() && Device.HWDeviceType != HWDeviceTypes.Unknown;
 
                 // The power pack is a light-class device but never gets the flash button. This
                 // overrides the visibility set in RefreshVisibility, so this call must come after
                 // it.
-                btnFlash.Visible = isBlinkableDevice && Device.HWDeviceType != slLampHWTypes.LampPowerPack;
+                btnFlash.Visible = isBlinkableDevice && Device.HWDeviceType != HWDeviceTypes.Unknown;
                 btnFlash.Image = isIdentifiableDevice ? Icons.BlinkingLed32 : Pictures.Blink;
                 btnFlash.Text = isIdentifiableDevice ? Strings.IdentifyDevice : Strings.LightSwitchModeFlashing;
 
@@ -304,12 +303,12 @@ namespace SLedConfigurator.DeviceProperties
 
                 // Hardware errors and warnings take priority: extended digital input notifications
                 // are only checked when no state bit is set at all.
-                if (states != DeviceStates.NoError)
+                if ((states & (DeviceStates.HWFailures | DeviceStates.Warnings)) != 0)
                 {
                     // Any bit in the Errors mask makes the whole message an error, even if warning
                     // bits are also set. Only an error appends the hardware failure text in
                     // brackets.
-                    if ((states & DeviceStates.Errors) > 0)
+                    if ((states & DeviceStates.HWFailures) > 0)
                     {
                         deviceErrorImage = Pictures.Error24;
                         deviceErrorTitle = Strings.HWFailureText_Failure;
@@ -338,7 +337,7 @@ namespace SLedConfigurator.DeviceProperties
                         ExtDIOInitConfiguration.PinConfiguration pinConfiguration = extDIOConfiguration[extDIOPin];
                         ExtDIOFunctionAttribute functionAttribute = pinConfiguration.Function.GetFunctionAttribute();
 
-                        if (functionAttribute != null && (functionAttribute.NotifcationType == ExtDIOFunctionNotificationType.InitialPinStatusIfUnequalToConfiguredPinStatusAndUnacknowledgedException || functionAttribute.NotifcationType == ExtDIOFunctionNotificationType.ContactClosedAndUnacknowledgedException))
+                        if (functionAttribute != null && (functionAttribute.NotifcationType == ExtDIOFunctionNotificationType.Warn || functionAttribute.NotifcationType == ExtDIOFunctionNotificationType.Error))
                         {
                             bool status = extDIOStatus.GetPinStatus(extDIOPin);
                             if(status == pinConfiguration.ActivePinStatus)
@@ -389,10 +388,10 @@ namespace SLedConfigurator.DeviceProperties
                     case BatteryChargeStates.Full:
                         msAnalogVoltage.TrackProgressColor = Color.Green;
                         break;
-                    case BatteryChargeStates.Normal:
+                    case BatteryChargeStates.Mid:
                         msAnalogVoltage.TrackProgressColor = Color.Orange;
                         break;
-                    case BatteryChargeStates.Low:
+                    case BatteryChargeStates.Empty:
                     // Low and any unknown charge state both show red, so an unrecognised state
                     // reads as a warning rather than as full.
                     default:
@@ -637,6 +636,79 @@ namespace SLedConfigurator.DeviceProperties
 
             if (pb != null) pb.Image = inputPicture;
             if (lbl != null) lbl.Text = stateText;
+        }
+
+        /// <summary>
+        /// Shows whether the device is still loading and enables the editors whose data has
+        /// arrived. Also shows the panels of the parts the device has (tilt sensor, light switch,
+        /// cellular modem, stored firmware, meters, environmental sensor) and the DALI driver rows.
+        /// </summary>
+        private void RefreshLoadingDataState()
+        {
+            bool isDevice = device != null;
+
+            picRefreshing.Visible = isDevice && device.IsOnline && !device.AllAutoLoadPropertiesLoaded;
+
+            btnModifyOperationMode.Enabled = isDevice && device.LedOperationModeDataLoaded;
+            btnModifyDateTime.Enabled = isDevice && device.DateTimeDataLoaded;
+            btnEditNeighbors.Enabled = isDevice && device.NeighborDevicesDataLoaded;
+            btnEditPowerProfile.Enabled = isDevice && device.Capabilities.SupportsPowerProfile && device.PowerProfileDataLoaded;
+            btnManualOverrideSwitchGroups.Enabled = isDevice && device.Capabilities.SupportsManualOverrideSwitch && device.ManualOverrideSwitchGroupsLoaded;
+
+            panTiltSensors.Visible = isDevice && device.Capabilities.SupportsTiltSensor;
+            panLightSwitchStatus.Visible = isDevice && device.Capabilities.SupportsLightSwitchStatus;
+            panCellular.Visible = isDevice && device.Capabilities.SupportsCellularModem;
+            panStoredFirmware.Visible = isDevice && device.Capabilities.SupportsStoredFirmwareFiles;
+            panSwitchOneMeter.Visible = isDevice && device.Capabilities.SupportsSwitchOneMeter;
+            panAdnexoSensor.Visible = isDevice && device.AdnexoSensorStatus != null;
+
+            EnvironmentalSensorType? sensorType = isDevice && device.Capabilities.SupportsEnvironmentalSensor ? device.EnvironmentalSensorStatus?.SensorType : null;
+            panThebenWeatherStation.Visible = sensorType == EnvironmentalSensorType.ThebenWeatherStation;
+            panThebenTheRonda.Visible = sensorType == EnvironmentalSensorType.ThebenTheRondaP360_300;
+            panHolykellWaterLevelSensor.Visible = sensorType == EnvironmentalSensorType.HolykellWaterLevelSensor;
+            panNoiseLevelSensor.Visible = sensorType == EnvironmentalSensorType.NoiseLevelSensor;
+            panPowerMeter.Visible = sensorType.HasValue && s_powerMeterSensorTypes.Contains(sensorType.Value);
+            panSensirionSensor.Visible = sensorType == EnvironmentalSensorType.SensirionCO2Sensor
+                || sensorType == EnvironmentalSensorType.SensirionParticalMatterSensor
+                || (sensorType.HasValue && s_sensirionSensorTypes.Contains(sensorType.Value));
+
+            // One row per DALI driver: its type and its functions, in channel order.
+            var evgs = isDevice && device.Dali2EvgInfoDataLoaded ? device.EvgTypeFunctions : null;
+            grpEvgTitle.Visible = evgs != null && evgs.Any();
+            for (int i = 0; i < evgFuncGroups.Length; i++)
+            {
+                var evg = evgs?.FirstOrDefault(e => e.Index == i);
+                evgFuncGroups[i].Visible = evg != null;
+                evgTypeLabels[i].Text = evg?.GetEvgTypeName();
+                evgFuncLabels[i].Text = evg == null ? null : string.Join(", ", evg.Functionalities.GetSingleFunctionalities().Where(f => f != 0));
+            }
+        }
+
+        /// <summary>
+        /// Shows the panel of the external sensor the device has and binds it to that sensor.
+        /// </summary>
+        private void RefreshRadarSensorStatus()
+        {
+            ExternalDevice sensor = device?.ExternalDevice;
+            ExternalDeviceType type = device?.ExternalDeviceHardwareType ?? ExternalDeviceType.Unknown;
+
+            panRadarMotionDetector.Visible = sensor is RalabMotionSensor;
+            panGalvitorMotionSensor.Visible = sensor is BridaLio.Sensors.Galvitor.GalvitorMotionSensor;
+            panQuazharMotionSensor.Visible = sensor is QuazharMotionSensor;
+            panASELightSensor.Visible = type == ExternalDeviceType.AsetronicsAselight;
+            panRgbwLight.Visible = sensor is RgbwController;
+            panNordicFireFlyConv.Visible = sensor is NordicFireFlyConverter;
+            panPhotinus.Visible = sensor is PhotinusPilg;
+            panDaliSensor.Visible = type >= ExternalDeviceType.DaliUnknown && type <= ExternalDeviceType.DaliMotionTeLumawiseMotion;
+            panUnknownRadarDetector.Visible = sensor is UnknownExternalDevice && !panDaliSensor.Visible;
+
+            radarSensorBindingSource.DataSource = (object)(sensor as RalabMotionSensor) ?? typeof(RalabMotionSensor);
+            galvitorSensorBindingSource.DataSource = (object)(sensor as BridaLio.Sensors.Galvitor.GalvitorMotionSensor) ?? typeof(BridaLio.Sensors.Galvitor.GalvitorMotionSensor);
+            quazharSensorBindingSource.DataSource = (object)(sensor as QuazharMotionSensor) ?? typeof(QuazharMotionSensor);
+            aselightSensorBindingSource.DataSource = (object)(sensor as ASELightMotionSensor) ?? typeof(ASELightMotionSensor);
+            rgbwLightBindingSource.DataSource = (object)(sensor as RgbwController) ?? typeof(RgbwController);
+            nordicSensorBindingSource.DataSource = (object)(sensor as NordicFireFlyConverter) ?? typeof(NordicFireFlyConverter);
+            photinusPilgBindingSource.DataSource = (object)(sensor as PhotinusPilg) ?? typeof(PhotinusPilg);
         }
     }
 }

@@ -4,11 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using BridaLio;
 using BridaLio.TeltaDor.Commands;
-using BridaLio.Settings;
 using evraZo.WinForms.Progress;
-using SLedConfigurator.Updates;
 using BridaLio.Utils;
-using Device = BridaLio.Device;
 using BridaLio.Sensors;
 
 namespace SLedConfigurator.DeviceProperties
@@ -201,11 +198,10 @@ namespace SLedConfigurator.DeviceProperties
                     new[] { device.LedOperationMode.ProfileMode, device.LedOperationMode.XtraChannels.ProfileMode[0], device.LedOperationMode.XtraChannels.ProfileMode[1], device.LedOperationMode.XtraChannels.ProfileMode[2] };
 
                 // Motion is offered if any channel runs its main profile with an operation mode
-                // other than Off or OpMode11. Min keeps the index within both arrays.
+                // other than Off (mode 11). Min keeps the index within both arrays.
                 supportsMotion = Enumerable.Range(0, Math.Min(profileModes.Length, opModes.Length)).Any(
-                    i => profileModes[i] == OpModeProfileModes.MainMode
-                         && opModes[i] != OperationMode.OperationModes.Off
-                         && opModes[i] != OperationMode.OperationModes.OpMode11);
+                    i => profileModes[i] == OpModeProfileModes.DimItems
+                         && opModes[i] != BridaLio.OperationMode.OperationModes.Off);
             }
 
             if (device != null && supportsMotion)
@@ -237,7 +233,7 @@ namespace SLedConfigurator.DeviceProperties
                     return small ? Pictures.warning16 : Pictures.warning24;
                 case ExtDIOStatusPicture.Error:
                 // Undefined pictures are shown with the error icon.
-                case ExtDIOStatusPicture.Undefined:
+                case ExtDIOStatusPicture.None:
                     return small ? Pictures.Error16 : Pictures.Error24;
                 case ExtDIOStatusPicture.Cross:
                     return small ? Pictures.cross : Pictures.cross;
@@ -257,16 +253,16 @@ namespace SLedConfigurator.DeviceProperties
                     return Strings.ExtDIOStatusMsgWarning;
                 case ExtDIOStatusText.Error:
                     return Strings.ExtDIOStatusMsgError;
-                case ExtDIOStatusText.OK:
+                case ExtDIOStatusText.Ok:
                     return Strings.ExtDIOStatusMsgOK;
-                case ExtDIOStatusText.High_Low:
+                case ExtDIOStatusText.HighLow:
                     // Shows the raw level rather than the active state.
                     return isHigh ? "High" : "Low";
                 case ExtDIOStatusText.On:
                     return Strings.ExtDIOStatusMsgOn;
                 case ExtDIOStatusText.Off:
                     return Strings.ExtDIOStatusMsgOff;
-                case ExtDIOStatusText.NA:
+                case ExtDIOStatusText.None:
                 default:
                     // NA and unknown text types show an empty status.
                     return "";
@@ -324,7 +320,7 @@ namespace SLedConfigurator.DeviceProperties
                 (nameLabel: lblDIONameDIO2, statusLabel: lblDIOStatusDIO2, statusMsgLabel: lblDIOStatusMsgDIO2, statusPic: picDIOStatusDIO2),
                 (nameLabel: lblDIONameDIO3, statusLabel: lblDIOStatusDIO3, statusMsgLabel: lblDIOStatusMsgDIO3, statusPic: picDIOStatusDIO3)
             };
-            var pin = ExtDIOPin.DIO0;
+            var pin = ExtDIOPin.P0_0;
             int pos = 0;
             foreach (var x in l)
             {
@@ -332,11 +328,11 @@ namespace SLedConfigurator.DeviceProperties
                 for (; (int)pin <= lastPinIndex; pin++)
                 {
                     // config is indexed by pin, so it must hold an entry for every pin up to DIO3.
-                    if (config[pin].Function != ExtDIOFunction.Unused)
+                    if (config[pin].Function != ExtDIOFunction.Undefined)
                         break;
                 }
                 // Check if we have more pins to display
-                if ((int)pin <= lastPinIndex && (!config.UseAutoConfigOutputTypes.Value || pin == ExtDIOPin.DIO0))
+                if ((int)pin <= lastPinIndex && (!config.UseAutoConfigOutputTypes.Value || pin == ExtDIOPin.P0_0))
                 {
                     UpdateExtDIOStatusNotification(pin, config[pin], devStatus.GetPinStatus(pin), x.nameLabel, x.statusLabel, x.statusMsgLabel, x.statusPic);
                     // Moves past the pin just shown so the next row's search starts after it.
@@ -379,9 +375,9 @@ namespace SLedConfigurator.DeviceProperties
             if (devStatus.HasValue)
             {
                 // Each external input is On when its flag bit is set in the status.
-                lblExternalInputsValue1.Text = ((devStatus & ExtDIOFlags.Value1) > 0) ? Strings.ExtDIOStatusMsgOn : Strings.ExtDIOStatusMsgOff;
-                lblExternalInputsValue2.Text = ((devStatus & ExtDIOFlags.Value2) > 0) ? Strings.ExtDIOStatusMsgOn : Strings.ExtDIOStatusMsgOff;
-                lblExternalInputsValue3.Text = ((devStatus & ExtDIOFlags.Value3) > 0) ? Strings.ExtDIOStatusMsgOn : Strings.ExtDIOStatusMsgOff;
+                lblExternalInputsValue1.Text = ((devStatus & ExtDIOFlags.CoreDIO1) > 0) ? Strings.ExtDIOStatusMsgOn : Strings.ExtDIOStatusMsgOff;
+                lblExternalInputsValue2.Text = ((devStatus & ExtDIOFlags.CoreDIO2) > 0) ? Strings.ExtDIOStatusMsgOn : Strings.ExtDIOStatusMsgOff;
+                lblExternalInputsValue3.Text = ((devStatus & ExtDIOFlags.CoreDIO3) > 0) ? Strings.ExtDIOStatusMsgOn : Strings.ExtDIOStatusMsgOff;
             }
             else
             {

@@ -3,7 +3,7 @@ using evraZo;
 using evneRo;
 using SLedConfigurator.Licence;
 using BridaLio;
-using BridaLio.Gen2Cellular;
+using static BridaLio.Gen2Cellular;
 using System;
 using System.Windows.Forms;
 
@@ -51,7 +51,7 @@ namespace SLedConfigurator.DeviceProperties
 					case ModemStates.MqttSubscribe:
 						lblModemStateValue.Text = Strings.CellularState_MqttSubscribe;
 						break;
-					case ModemStates.PublishMessage:
+					case ModemStates.MqttPublishMessage:
 						lblModemStateValue.Text = Strings.CellularState_MqttPublishMessage;
 						break;
 					case ModemStates.PeriodicUpdate:
@@ -60,10 +60,10 @@ namespace SLedConfigurator.DeviceProperties
 					case ModemStates.Idle:
 						lblModemStateValue.Text = Strings.CellularState_Idle;
 						break;
-					case ModemStates.Manual_AtCommand:
+					case ModemStates.AtCommand:
 						lblModemStateValue.Text = Strings.CellularState_AtCommand;
 						break;
-					case ModemStates.Manual_Mode:
+					case ModemStates.ManualMode:
 						lblModemStateValue.Text = Strings.CellularState_ManualMode;
 						break;
 					case ModemStates.StartPowerDown:
@@ -78,10 +78,10 @@ namespace SLedConfigurator.DeviceProperties
                     case ModemStates.ReceivingWait:
                         lblModemStateValue.Text = Strings.CellularState_ReceivingWait;
                         break;
-                    case ModemStates.GNSSQueryPos:
+                    case ModemStates.GnssQueryPos:
                         lblModemStateValue.Text = Strings.CellularState_GnssQueryPos;
                         break;
-                    case ModemStates.GNSS_Disable:
+                    case ModemStates.GnssDisable:
                         lblModemStateValue.Text = Strings.CellularState_GnssDisable;
                         break;
                     case ModemStates.CheckRegistrationCellularNetwork:
@@ -156,7 +156,7 @@ namespace SLedConfigurator.DeviceProperties
 					case ModemStates.MqttSubscribe:
 						lblModemMemoryStateValue.Text = Strings.CellularState_MqttSubscribe;
 						break;
-					case ModemStates.PublishMessage:
+					case ModemStates.MqttPublishMessage:
 						lblModemMemoryStateValue.Text = Strings.CellularState_MqttPublishMessage;
 						break;
 					case ModemStates.PeriodicUpdate:
@@ -165,10 +165,10 @@ namespace SLedConfigurator.DeviceProperties
 					case ModemStates.Idle:
 						lblModemMemoryStateValue.Text = Strings.CellularState_Idle;
 						break;
-					case ModemStates.Manual_AtCommand:
+					case ModemStates.AtCommand:
 						lblModemMemoryStateValue.Text = Strings.CellularState_AtCommand;
 						break;
-					case ModemStates.Manual_Mode:
+					case ModemStates.ManualMode:
 						lblModemMemoryStateValue.Text = Strings.CellularState_ManualMode;
 						break;
 					case ModemStates.StartPowerDown:
@@ -183,10 +183,10 @@ namespace SLedConfigurator.DeviceProperties
                     case ModemStates.ReceivingWait:
                         lblModemMemoryStateValue.Text = Strings.CellularState_ReceivingWait;
                         break;
-                    case ModemStates.GNSSQueryPos:
+                    case ModemStates.GnssQueryPos:
                         lblModemMemoryStateValue.Text = Strings.CellularState_GnssQueryPos;
                         break;
-                    case ModemStates.GNSS_Disable:
+                    case ModemStates.GnssDisable:
                         lblModemMemoryStateValue.Text = Strings.CellularState_GnssDisable;
                         break;
                     case ModemStates.CheckRegistrationCellularNetwork:
@@ -218,25 +218,25 @@ namespace SLedConfigurator.DeviceProperties
 				{
 					// No description is added for NoErrors; the row is hidden anyway further down
 					// because the code is zero.
-					case ErrorCodes.NoErrors:
+					case ErrorCodes.NoError:
 						break;
-					case ErrorCodes.MemoryStorageFull:
+					case ErrorCodes.MemoryFull1:
 						moreErrorText = Strings.CellularState_MemoryStorageFull;
 						break;
-					case ErrorCodes.PhoneAdaptorLinkReserved:
+					case ErrorCodes.PhoneAdaptorLinkRes:
 						moreErrorText = Strings.CellularState_PhoneAdaptorLinkRes;
 						break;
-					case ErrorCodes.OperationNotAllowed:
+					case ErrorCodes.OperationNotAllowed1:
 					// Each general code and its SMS variant share one description string, so both
 					// show the same text after their differing numbers.
-					case ErrorCodes.SmsOperationNotAllowed:
+					case ErrorCodes.OperationNotAllowed2:
 						moreErrorText = Strings.CellularState_OperationNotAllowed;
 						break;
-					case ErrorCodes.OperationNotSupported:
-					case ErrorCodes.SmsOperationNotSupported:
+					case ErrorCodes.OperationNotSupported1:
+					case ErrorCodes.OperationNotSupported2:
 						moreErrorText = Strings.CellularState_OperationNotSupported;
 						break;
-					case ErrorCodes.PhSimLocked:
+					case ErrorCodes.PhSimPinRequired:
 						moreErrorText = Strings.CellularState_PhSimPinRequired;
 						break;
 					case ErrorCodes.PhFSimPinRequired:
@@ -248,20 +248,20 @@ namespace SLedConfigurator.DeviceProperties
 					case ErrorCodes.PhUSimPinRequired:
 						moreErrorText = Strings.CellularState_PhUSimPinRequired;
 						break;
-					case ErrorCodes.USimPinVerificationNotDone:
-					case ErrorCodes.SmsUSimPinRequired:
+					case ErrorCodes.USimPinRequired1:
+					case ErrorCodes.USimPinRequired2:
 						moreErrorText = Strings.CellularState_USimPinRequired;
 						break;
-					case ErrorCodes.USimPin2Required:
-					case ErrorCodes.SmsUSimPin2Required:
+					case ErrorCodes.USimPin2Required1:
+					case ErrorCodes.USimPin2Required2:
 						moreErrorText = Strings.CellularState_USimPin2Required;
 						break;
-					case ErrorCodes.USimPukRequired:
-					case ErrorCodes.SmsUSimPukRequired:
+					case ErrorCodes.USimPukRequired1:
+					case ErrorCodes.USimPukRequired2:
 						moreErrorText = Strings.CellularState_USimPukRequired;
 						break;
-					case ErrorCodes.USimPuk2Required:
-					case ErrorCodes.SmsUSimPuk2Required:
+					case ErrorCodes.USimPuk2Required1:
+					case ErrorCodes.USimPuk2Required2:
 						moreErrorText = Strings.CellularState_USimPuk2Required;
 						break;
 					case ErrorCodes.ServiceProviderPersonalizationPinRequired:
@@ -276,20 +276,20 @@ namespace SLedConfigurator.DeviceProperties
 					case ErrorCodes.CorporatePersonalizationPukRequired:
 						moreErrorText = Strings.CellularState_CorporatePersonalizationPukRequired;
 						break;
-					case ErrorCodes.USimNotInserted:
-					case ErrorCodes.SmsUSimNotInserted:
+					case ErrorCodes.USimNotInserted1:
+					case ErrorCodes.USimNotInserted2:
 						moreErrorText = Strings.CellularState_USimNotInserted;
 						break;
-					case ErrorCodes.USimFailure:
-					case ErrorCodes.SmsUSimFailure:
+					case ErrorCodes.USimFailure1:
+					case ErrorCodes.USimFailure2:
 						moreErrorText = Strings.CellularState_USimFailure;
 						break;
-					case ErrorCodes.USimBusy:
-					case ErrorCodes.SmsUSimBusy:
+					case ErrorCodes.USimBusy1:
+					case ErrorCodes.USimBusy2:
 						moreErrorText = Strings.CellularState_USimBusy;
 						break;
-					case ErrorCodes.USimWrong:
-					case ErrorCodes.SmsUSimWrong:
+					case ErrorCodes.USimWrong1:
+					case ErrorCodes.USimWrong2:
 						moreErrorText = Strings.CellularState_USimWrong;
 						break;
 					case ErrorCodes.IncorrectPassword:
@@ -325,12 +325,12 @@ namespace SLedConfigurator.DeviceProperties
 					case ErrorCodes.SmsMeReserved:
 						moreErrorText = Strings.CellularState_SmsMeReserved;
 						break;
-					case ErrorCodes.NetworkTimeout:
-					case ErrorCodes.SmsNetworkTimeout:
+					case ErrorCodes.NetworkTimeout1:
+					case ErrorCodes.NetworkTimeout2:
 						moreErrorText = Strings.CellularState_NetworkTimeout;
 						break;
-					case ErrorCodes.NoNetwork:
-					case ErrorCodes.SmsNoNetwork:
+					case ErrorCodes.NoNetwork1:
+					case ErrorCodes.NoNetwork2:
 						moreErrorText = Strings.CellularState_NoNetwork;
 						break;
 					case ErrorCodes.NetworkNotAllowedEmergencyCallsOnly:
@@ -350,14 +350,14 @@ namespace SLedConfigurator.DeviceProperties
 						break;
 					// The second storage-full code reuses the storage-full text that the first one
 					// uses, so the number is the only thing telling them apart.
-					case ErrorCodes.MemoryStorageFull2:
-					case ErrorCodes.SmsMemoryFull:
+					case ErrorCodes.MemoryFull3:
+					case ErrorCodes.MemoryFull2:
 						moreErrorText = Strings.CellularState_MemoryStorageFull;
 						break;
-					case ErrorCodes.MemoryStorageFailure:
+					case ErrorCodes.MemoryFailure1:
 					// Three different codes map to the one memory-failure description.
-					case ErrorCodes.MeFailure:
-					case ErrorCodes.SmsMemoryFailure:
+					case ErrorCodes.MemoryFailure2:
+					case ErrorCodes.MemoryFailure3:
 						moreErrorText = Strings.CellularState_MemoryStorageFailure;
 						break;
 					case ErrorCodes.InvalidMemoryIndex:
@@ -384,7 +384,7 @@ namespace SLedConfigurator.DeviceProperties
 					case ErrorCodes.MoreMessageToSendStateError:
 						moreErrorText = Strings.CellularState_MoreMessageToSendStateError;
 						break;
-					case ErrorCodes.MoSmsIsNotAllowed:
+					case ErrorCodes.MoSmsIsNotAllow:
 						moreErrorText = Strings.CellularState_MoSmsIsNotAllowed;
 						break;
 					// These two cases are given the storage-full and storage-failure strings
@@ -396,12 +396,8 @@ namespace SLedConfigurator.DeviceProperties
 					case ErrorCodes.ServiceOptionSubscriptionProblem:
 						moreErrorText = Strings.CellularState_MemoryStorageFailure;
 						break;
-					// These codes, and any code not listed, leave the description empty, so the
-					// label shows the number alone.
-					case ErrorCodes.DeliverySharedResourceBusy:
-						break;
-					case ErrorCodes.SmsMtTypeError:
-						break;
+					// Any code not listed leaves the description empty, so the label shows the
+					// number alone.
 					default:
 						break;
 				}

@@ -1,22 +1,12 @@
 using GMap.NET;
 using evraZo.WinForms.BrightnessSensor;
-using evraZo.WinForms.IEC_DALI;
 using evraZo.WinForms.Progress;
-using evneRo.WinFormConverters;
-using SLedConfigurator.DeviceManagement;
-using SLedConfigurator.DeviceManagement.Colibri;
-using SLedConfigurator.DeviceManagement.SLedDataSetTableAdapters;
 using SLedConfigurator.FirmwareManagement;
 using SLedConfigurator.GPS;
-using SLedConfigurator.MapTiling;
-using SLedConfigurator.Parameters.SortedSettings;
 using SLedConfigurator.Properties;
 using BridaLio;
 using BridaLio.DeviceManagement;
-using BridaLio.SensorDialog;
 using BridaLio.Sensors;
-using BridaLio.Sensors.AmbientBrightness;
-using BridaLio.Sensors.Environment;
 using BridaLio.Utils;
 using System;
 using System.Collections.Generic;
@@ -286,7 +276,7 @@ namespace SLedConfigurator.DeviceProperties
         {
             // Only changes to the lock state are handled here. Other GPS property changes are
             // ignored.
-            if (e.PropertyName == nameof(slControlGPS.HasLock))
+            if (e.PropertyName == nameof(GPSModule.HasLock))
             {
                 if (InvokeRequired)
                 {
@@ -589,7 +579,7 @@ namespace SLedConfigurator.DeviceProperties
             {
                 // Each refresh button asks for only its own property group, at Realtime priority
                 // so it runs ahead of background refreshes.
-                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.MiscSensors | BridaLio.DeviceProperties.LightSensors,
+                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.SensorData,
                     DeviceRefreshScheduler.TaskPriority.Realtime, true);
             }
         }
@@ -598,7 +588,7 @@ namespace SLedConfigurator.DeviceProperties
         {
             if (Device != null)
             {
-                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.SwitchingStatistics,
+                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.Measurements,
                     DeviceRefreshScheduler.TaskPriority.Realtime, true);
             }
         }
@@ -637,7 +627,7 @@ namespace SLedConfigurator.DeviceProperties
         {
             if (device != null)
             {
-                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.GpsPosition,
+                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.GPS,
                     DeviceRefreshScheduler.TaskPriority.Realtime, true);
             }
         }
@@ -671,7 +661,7 @@ namespace SLedConfigurator.DeviceProperties
         {
             if (device != null)
             {
-                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.ExternalIO,
+                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.ExtPeripheryStatus,
                                                                     DeviceRefreshScheduler.TaskPriority.Realtime, true);
             }
         }
@@ -679,7 +669,7 @@ namespace SLedConfigurator.DeviceProperties
         {
             if (Device != null)
             {
-                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.TiltAngles,
+                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.TiltSensor,
                     DeviceRefreshScheduler.TaskPriority.Realtime, true);
             }
         }
@@ -832,7 +822,7 @@ namespace SLedConfigurator.DeviceProperties
         {
             if (device != null)
             {
-                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.ExternalIOStatus | BridaLio.DeviceProperties.ExtDIOInitConfiguration,
+                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.ExtPeripheryStatus | BridaLio.DeviceProperties.ExtDIOInitConfig,
                     DeviceRefreshScheduler.TaskPriority.Realtime, true);
             }
         }
@@ -841,7 +831,7 @@ namespace SLedConfigurator.DeviceProperties
         {
             if (Device != null)
             {
-                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.NordicFireFlyConverterStatus,
+                Device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.ExternalDeviceVolatile,
                     DeviceRefreshScheduler.TaskPriority.Realtime, true);
             }
         }
@@ -865,7 +855,7 @@ namespace SLedConfigurator.DeviceProperties
 
                 switch (evt.DetectionClass)
                 {
-                    case RalabMotionSensorLastEvent.DetectionClasses.Unknown:
+                    case RalabMotionSensorLastEvent.DetectionClasses.Undefined:
                         picRadarLastEventClass.Image = Pictures.QuestionMark32;
                         break;
                     case RalabMotionSensorLastEvent.DetectionClasses.Person:
@@ -874,13 +864,13 @@ namespace SLedConfigurator.DeviceProperties
                     case RalabMotionSensorLastEvent.DetectionClasses.Bicycle:
                         picRadarLastEventClass.Image = Pictures.Bicycle32;
                         break;
-                    case RalabMotionSensorLastEvent.DetectionClasses.Motorcycle:
+                    case RalabMotionSensorLastEvent.DetectionClasses.Motorbike:
                         picRadarLastEventClass.Image = Pictures.Bike32;
                         break;
                     case RalabMotionSensorLastEvent.DetectionClasses.Car:
                         picRadarLastEventClass.Image = Pictures.Car32;
                         break;
-                    case RalabMotionSensorLastEvent.DetectionClasses.Truck:
+                    case RalabMotionSensorLastEvent.DetectionClasses.Bus:
                         picRadarLastEventClass.Image = Pictures.Truck32;
                         break;
                     default: break;
@@ -889,10 +879,10 @@ namespace SLedConfigurator.DeviceProperties
 
                 switch (evt.Direction)
                 {
-                    case RalabMotionSensorLastEvent.Directions.Incomming:
+                    case RalabMotionSensorLastEvent.Directions.Approaching:
                         picRadarLastEventDir.Image = Pictures.DirApproaching24;
                         break;
-                    case RalabMotionSensorLastEvent.Directions.Outgoing:
+                    case RalabMotionSensorLastEvent.Directions.Receding:
                         picRadarLastEventDir.Image = Pictures.DirReceding24;
                         break;
                     case RalabMotionSensorLastEvent.Directions.Both:

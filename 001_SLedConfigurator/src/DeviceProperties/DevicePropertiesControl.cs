@@ -1,32 +1,16 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using BridaLio;
-using BridaLio.Info;
-using BridaLio.Log;
-using iLightUILogging;
-using BridaLio.IOExtension;
 using UIComponents;
-using BridaLio.Operation;
 using DotSpatial.Positioning;
 using evraZo;
-using SLedConfigurator.Common;
-using SLedConfigurator.DeviceSelection;
 using SLedConfigurator.Map;
-using SLedConfigurator.CommandWrappers;
-using BridaLio.Operation.RadarSensor;
 using System.Data.OleDb;
-using BridaLio.Sensors.PowerMeter;
-using BridaLio.Operation.LightSwitch;
-using BridaLio.Sensors.Library.AmbientBrightness;
-using BridaLio.Sensors.RgbwLight;
 using BridaLio.Sensors;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms.DataVisualization.Charting;
 using MediaSlider;
-using BridaLio.Operation.DaliLine;
-using SLedConfigurator.Tooltips;
 using evneRo;
-using BridaLio.Operation.SwitchOne.Hardware;
 
 namespace SLedConfigurator.DeviceProperties
 {
@@ -36,12 +20,12 @@ namespace SLedConfigurator.DeviceProperties
     /// Status texts for ballast hardware faults, keyed by periphery status. Only two statuses have
     /// entries, so a lookup must use TryGetValue or ContainsKey; the indexer throws
     /// KeyNotFoundException for any other status. Being static readonly, the dictionary is filled
-    /// once, the first time the type is used. Trans._ therefore runs only then, and the texts keep
-    /// the language that was active at that moment.
+    /// once, the first time the type is used. The texts are read only then, and they keep the
+    /// language that was active at that moment.
     /// </summary>
     public static readonly Dictionary<ExtPeripheryHwStatus, string> PeripheryHardwareFailureStatusTexts = new Dictionary<ExtPeripheryHwStatus, string>() {
-      { ExtPeripheryHwStatus.DaliShort,     Trans._("(DALI device has a short circuit)", 562)},
-      { ExtPeripheryHwStatus.DeviceRemoved, Trans._("(DALI device is missing)"        , 563)},
+      { ExtPeripheryHwStatus.DaliPsuFailure,          Strings.DaliPsuFailure},
+      { ExtPeripheryHwStatus.EvgCommunicationFailure, Strings.EvgCommunicationFailure},
     };
 
     private UIComponents.XPPanelState prevEnergyEnabledCollapsedState;
@@ -52,8 +36,8 @@ namespace SLedConfigurator.DeviceProperties
       /// the list for all panels.
       /// </summary>
       static readonly EnvironmentalSensorType[] s_powerMeterSensorTypes = new EnvironmentalSensorType[] { 
-        EnvironmentalSensorType.PowerMeter,
-        EnvironmentalSensorType.SwitchOneMeter
+        EnvironmentalSensorType.LandisPowerMeter,
+        EnvironmentalSensorType.IskraPowerMeter
       };
 
       /// <summary>
@@ -62,8 +46,8 @@ namespace SLedConfigurator.DeviceProperties
       /// should behave like these two.
       /// </summary>
       static readonly EnvironmentalSensorType[] s_sensirionSensorTypes = new EnvironmentalSensorType[] {
-        EnvironmentalSensorType.SensirionSen54,
-        EnvironmentalSensorType.SensirionSen55
+        EnvironmentalSensorType.SensirionAirQualitySensor,
+        EnvironmentalSensorType.SensirionSEN55Sensor
       };
 
       /// <summary>
@@ -72,8 +56,8 @@ namespace SLedConfigurator.DeviceProperties
       /// membership tests.
       /// </summary>
       static readonly EnvironmentalSensorType[] s_showOpModeSensorTypes = new EnvironmentalSensorType[] {
-        EnvironmentalSensorType.SensirionSen54,
-        EnvironmentalSensorType.SensirionSen55,
+        EnvironmentalSensorType.SensirionAirQualitySensor,
+        EnvironmentalSensorType.SensirionSEN55Sensor,
         EnvironmentalSensorType.DaliMotionSensor,
         EnvironmentalSensorType.NoiseLevelSensor,
       };

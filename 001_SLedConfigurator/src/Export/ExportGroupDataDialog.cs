@@ -12,6 +12,8 @@ using evneRo;
 
 namespace SLedConfigurator.Export
 {
+	using Resources = SLedConfigurator.Properties.Resources;
+
 	public partial class ExportGroupDataDialog : Form
 	{
 		/// <summary>

@@ -4,12 +4,14 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Xml.Linq;
+using SLedConfigurator.Properties;
 
 namespace SLedConfigurator.FirmwareManagement
 {
   internal class FirmwareFtpHandler
   {
-    private static readonly Uri s_ftpUri = new Uri(Resources.FirmwareFtpUrl);
+    // The FirmwareFtpUrl setting, when set, stands for the server of the resources.
+    private static readonly Uri s_ftpUri = new Uri(string.IsNullOrEmpty(Settings.Default.FirmwareFtpUrl) ? Resources.FirmwareFtpUrl : Settings.Default.FirmwareFtpUrl);
     private static readonly Uri VersionInfoFtpUri = new Uri(s_ftpUri, "versioninfo.xml");
     private static readonly Uri VersionInfoHttpsUri = new Uri(VersionInfoFtpUri.AbsoluteUri.Replace("ftp", "https"));
 

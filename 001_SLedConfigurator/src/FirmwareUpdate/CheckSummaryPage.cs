@@ -3,6 +3,7 @@ using SLedConfigurator.Brandings;
 using BridaLio;
 using BridaLio.TeltaDor.Commands;
 using BridaLio.Utils;
+using SLedConfigurator.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -116,7 +117,7 @@ namespace SLedConfigurator.FirmwareUpdate
 			// firmware and the firmware is actually going to be flashed now; a stored upload or
 			// storing on the same remote device skips it. Answering anything but Yes cancels the
 			// Next step and keeps the user on this page.
-			if (context.Devices.Any(device => context.Firmware.IsOlderFirmware(device)) && context.Mode != FirmwareUpdateContext.UpdateMode.StoredUpload && context.RemoteUploadMode != FirmwareRemoteUploadMode.StoredSameDevice)
+			if (context.Devices.Any(device => context.Firmware.IsOlderFirmware(device)) && context.Mode != FirmwareUpdateContext.UpdateMode.StoredUpload && context.RemoteUploadMode != FirmwareRemoteUploadMode.Upload)
 			{
 				var result = MessageBox.Show(Resources.Downgrade_Warning, Resources.Downgrade_Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 				if (result != DialogResult.Yes)
@@ -439,15 +440,15 @@ namespace SLedConfigurator.FirmwareUpdate
 			var compatible = context.Firmware.IsDeviceCompatible(device);
 			if (device.Capabilities.SupportsStoredFirmwareFiles)
 			{
-				modes.Add(FirmwareRemoteUploadMode.StoredSameDevice);
+				modes.Add(FirmwareRemoteUploadMode.Upload);
 				if (compatible)
 				{
-					modes.Add(FirmwareRemoteUploadMode.StoredDifferentDevice);
+					modes.Add(FirmwareRemoteUploadMode.UploadAndUpdate);
 				}
 			}
 			if (compatible)
 			{
-				modes.Add(FirmwareRemoteUploadMode.StraightSameDevice);
+				modes.Add(FirmwareRemoteUploadMode.Update);
 			}
 
 			cbxMode.DataSource = modes;
@@ -467,7 +468,7 @@ namespace SLedConfigurator.FirmwareUpdate
 			}
 
 			// Version details matter only when this remote device itself must accept the firmware.
-			var requiresHWCompatible = mode == FirmwareRemoteUploadMode.StraightSameDevice || mode == FirmwareRemoteUploadMode.StoredDifferentDevice;
+			var requiresHWCompatible = mode == FirmwareRemoteUploadMode.Update || mode == FirmwareRemoteUploadMode.UploadAndUpdate;
 
 			grpCurrentVersion.Visible = requiresHWCompatible;
 			grpHardwareVersion.Visible = requiresHWCompatible;

@@ -2,11 +2,9 @@ using System;
 using System.Windows.Forms;
 using BridaLio;
 using System.ComponentModel;
-using BridaLio.Devices;
 using BridaLio.TeltaDor.Commands;
 using BridaLio.TeltaDor;
 using BridaLio.Utils;
-using BridaLio.Devices.InternalDevices;
 
 namespace SLedConfigurator.FirmwareUpdate
 {
@@ -219,7 +217,7 @@ namespace SLedConfigurator.FirmwareUpdate
                 foreach (FirmwareUpdateContext.DeviceUpdateResult devResult in context.UpdateResults)
                 {
                     if (devResult.UpdateResult == FirmwareUpdateContext.DeviceUpdateResult.UpdateResults.Ok
-                        && devResult.Device.HWDeviceClass != HWDeviceClasses.Meteo_Sensor) // firmware version not supported
+                        && devResult.Device.HWDeviceClass != HWDeviceClasses.MeteoSensor) // firmware version not supported
                     {
                         // re-read FW-version of this device:
                         devResult.Device.RefreshDevicePropertiesAsync(true);

@@ -1,4 +1,5 @@
 using SLedConfigurator.FirmwareManagement;
+using SLedConfigurator.Properties;
 using BridaLio.FirmwareUpdate;
 using BridaLio.TeltaDor.Commands;
 using System;
@@ -132,13 +133,13 @@ namespace SLedConfigurator.FirmwareUpdate
                     case FirmwareUpdateContext.FirmwareCheckResult.FileNotFound:
                         throw new Exception(FirmwareUpdateResources.FirmwareFileNotFound);
                     case FirmwareUpdateContext.FirmwareCheckResult.DeviceIncompatible:
-                        // Stored uploads and xSignal remote uploads accept firmware that no
-                        // selected device fits, and the wizard moves on.
+                        // Stored uploads and remote uploads that only store the file accept firmware
+                        // that no selected device fits, and the wizard moves on.
                         if (context.Mode == FirmwareUpdateContext.UpdateMode.StoredUpload)
                         {
                             //do nothing here, do not cancel
                         }
-                        else if (context.RemoteUploadMode == FirmwareRemoteUploadMode.xSignal)
+                        else if (context.RemoteUploadMode == FirmwareRemoteUploadMode.Upload)
                         {
                             //do nothing here, do not cancel
                         }
@@ -161,7 +162,7 @@ namespace SLedConfigurator.FirmwareUpdate
                         // in ErrorMessage with this generic text.
                         throw new Exception(FirmwareUpdateResources.InvalidFirmware);
                     case FirmwareUpdateContext.FirmwareCheckResult.SomeDevicesIncompatible:
-                        if (context.Mode != FirmwareUpdateContext.UpdateMode.StoredUpload && context.RemoteUploadMode != FirmwareRemoteUploadMode.xSignal)
+                        if (context.Mode != FirmwareUpdateContext.UpdateMode.StoredUpload && context.RemoteUploadMode != FirmwareRemoteUploadMode.Upload)
                         {
                             DialogResult result = MessageBox.Show(
                                 this,

@@ -156,16 +156,16 @@ namespace SLedConfigurator.FirmwareUpdate
                 string ext = Path.GetExtension(this.FileName).ToLowerInvariant();
                 if (ext == ".ralab")
                 {
-                    this.Firmware = new RalabFirmware();
-                    ((RalabFirmware)this.Firmware).CreateFromRawImage(this.FileName);
+                    this.Firmware = new BridaLio.Sensors.RalabFirmware();
+                    ((BridaLio.Sensors.RalabFirmware)this.Firmware).CreateFromRawImage(this.FileName);
                 }
                 else if (ext == ".vbf")
                 {
                     this.Firmware = new QuazharIRSFirmware();
                     ((QuazharIRSFirmware)Firmware).CreateFromRawImage(FileName);
                     // A .vbf file is first parsed as IRS to read its hardware type. Any type other
-                    // than QBL360IRS_HW_1 reloads the file as ERS.
-                    if (((QuazharIRSFirmware.UpdateInfo)((QuazharIRSFirmware)this.Firmware).GetFirmwareUpdateInfo()).HardwareType != QuazharIRSFirmware.UpdateInfo.HardwareTypeCode.QBL360IRS_HW_1)
+                    // than the IRS sensor reloads the file as ERS.
+                    if (((QuazharIRSFirmware.UpdateInfo)((QuazharIRSFirmware)this.Firmware).GetFirmwareUpdateInfo()).HardwareType != ExternalDeviceType.QuazharIRS)
                     {
                         this.Firmware = new QuazharERSFirmware();
                         ((QuazharERSFirmware)this.Firmware).CreateFromRawImage(FileName);
@@ -178,8 +178,8 @@ namespace SLedConfigurator.FirmwareUpdate
                 }
                 else if (ext == ".lbf")
                 {
-                    this.Firmware = new GalvitorFirmware();
-                    ((GalvitorFirmware)this.Firmware).CreateFromRawImage(this.FileName);
+                    this.Firmware = new BridaLio.Sensors.GalvitorFirmware();
+                    ((BridaLio.Sensors.GalvitorFirmware)this.Firmware).CreateFromRawImage(this.FileName);
                 }
                 else if (ext == ".lbf2")
                 {

@@ -223,19 +223,19 @@ namespace SLedConfigurator.FirmwareUpdate {
                 this.deviceProgressBar.Value = 0;
                 currentTask.SetStateInProgress();
 
-                // Order of precedence: a special sensor with radar firmware always gets Raw, even
-                // ahead of branding. If branding forbids uncompressed uploads, ForceCompressed
+                // Order of precedence: a special sensor with radar firmware always gets Uncompressed,
+                // even ahead of branding. If branding forbids uncompressed uploads, Compressed
                 // wins over the context flags. After that, ForceUncompressed is checked before
-                // TryCompressed. Otherwise the default is Compressed.
-                slControlDevice.FirmwareUploadCompressionPreference prefComp = slControlDevice.FirmwareUploadCompressionPreference.Compressed;
-                if(currentTask.Device.HWDeviceClass == HWDeviceClasses.SPECIALSENSOR && context.Firmware is RadarFirmware) {
-                    prefComp = slControlDevice.FirmwareUploadCompressionPreference.Raw;
+                // TryCompressed. Otherwise the default is Auto.
+                slControlDevice.FirmwareUploadCompressionPreference prefComp = slControlDevice.FirmwareUploadCompressionPreference.Auto;
+                if(currentTask.Device.HWDeviceClass == HWDeviceClasses.SpecialSensor && context.Firmware is RadarFirmware) {
+                    prefComp = slControlDevice.FirmwareUploadCompressionPreference.Uncompressed;
                 } else if(!Branding.AllowUncompressedFWUpload) {
-                    prefComp = slControlDevice.FirmwareUploadCompressionPreference.ForceCompressed;
+                    prefComp = slControlDevice.FirmwareUploadCompressionPreference.Compressed;
                 } else if(context.ForceUncompressedFWUpload) {
-                    prefComp = slControlDevice.FirmwareUploadCompressionPreference.Raw;
+                    prefComp = slControlDevice.FirmwareUploadCompressionPreference.Uncompressed;
                 } else if(context.TryCompressedFWUpload) {
-                    prefComp = slControlDevice.FirmwareUploadCompressionPreference.ForceCompressed;
+                    prefComp = slControlDevice.FirmwareUploadCompressionPreference.Compressed;
                 }
 
                 switch (context.Mode) {
@@ -309,18 +309,18 @@ namespace SLedConfigurator.FirmwareUpdate {
         /// disconnects the application.
         /// </summary>
         private void FirmwareUpdateFinishedCallback(slControlDevice sender, slControlDevice.FirmwareUpdateResult reason, string message) {
-            if(reason != slControlDevice.FirmwareUpdateResult.Aborted && this.IsHandleCreated && !this.IsDisposed) {
+            if(reason != slControlDevice.FirmwareUpdateResult.UserAborted && this.IsHandleCreated && !this.IsDisposed) {
                 this.Invoke(new Action(() => {
-                    if(reason == slControlDevice.FirmwareUpdateResult.Success) this.currentTask.SetStateSuccessful();
+                    if(reason == slControlDevice.FirmwareUpdateResult.Successful) this.currentTask.SetStateSuccessful();
                     else {
-                        if(sender.HWDeviceClass == HWDeviceClasses.USBSTICK) {
+                        if(sender.HWDeviceClass == HWDeviceClasses.USB_Stick) {
                             message += Environment.NewLine + FirmwareUpdateResources.USBStickFailedInfo;
                             SLedApplicationController.Instance.Disconnect();
                         }
                         this.currentTask.SetStateFailed(message);
                     }
                     this.overallProgressBar.Value++;
-                    if(reason != slControlDevice.FirmwareUpdateResult.Aborted) StartNextTask();
+                    if(reason != slControlDevice.FirmwareUpdateResult.UserAborted) StartNextTask();
                 }));
             }
         }

@@ -1,5 +1,7 @@
 namespace SLedConfigurator.GroupProperties
 {
+    using Resources = SLedConfigurator.Properties.Resources;
+
     partial class GroupPropertiesControl
     {
         private System.ComponentModel.IContainer components;

@@ -29,6 +29,8 @@ using System.Threading;
 
 namespace SLedConfigurator.GroupProperties
 {
+    using Resources = SLedConfigurator.Properties.Resources;
+
     public partial class GroupPropertiesControl : UserControl
 	{
         private slControlGroupTreeNode group;
@@ -262,7 +264,7 @@ namespace SLedConfigurator.GroupProperties
 					}
 					// Energy values are re-read even after a failure, so the display reflects the
 					// device's actual state.
-					device.RefreshDevicePropertiesAsync(DeviceProperties.EnergyValues, true);
+					device.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.Measurements, true);
 				};
 				foreach (var device in Group.TotalDevices)
 				{
@@ -351,7 +353,7 @@ namespace SLedConfigurator.GroupProperties
                     else if (maxChannels > 1 && mode.XtraChannels == null)
                         mode.XtraChannels = new ExtraChannelAdditions
                         {
-                            Mode = Enumerable.Repeat(OperationModes.ManualMode, 3).ToArray(),
+                            Mode = Enumerable.Repeat(OperationModes.Manual, 3).ToArray(),
                         };
                     // Smart wire modes fall back to manual mode on each channel that used them.
                     if (!supportsSmartWire)
@@ -359,9 +361,9 @@ namespace SLedConfigurator.GroupProperties
                         foreach (var sw in Enumerable.Range(0, opModes.Length).Where(i => opModes[i].IsSmartWireMode()))
                         {
                             if (sw == 0)
-                                mode.Mode = OperationModes.ManualMode;
+                                mode.Mode = OperationModes.Manual;
                             else
-                                mode.XtraChannels.Mode[sw - 1] = OperationModes.ManualMode;
+                                mode.XtraChannels.Mode[sw - 1] = OperationModes.Manual;
                         }
                     }
                     if (!supportsTunnel)
@@ -369,9 +371,9 @@ namespace SLedConfigurator.GroupProperties
                         foreach (var sw in Enumerable.Range(0, opModes.Length).Where(i => opModes[i].IsTunnelMode()))
                         {
                             if (sw == 0)
-                                mode.Mode = OperationModes.ManualMode;
+                                mode.Mode = OperationModes.Manual;
                             else
-                                mode.XtraChannels.Mode[sw - 1] = OperationModes.ManualMode;
+                                mode.XtraChannels.Mode[sw - 1] = OperationModes.Manual;
                         }
                     }
                     if (isRcSwitch)

@@ -40,7 +40,7 @@ namespace SLedConfigurator.Install
             string installerFilePath;
             // The driver installer must match the OS bitness, so the choice follows the Is64Bit
             // flag rather than the process bitness.
-            if (SLedConfigurator.UnhandledExceptionReport.UnhandledExceptionReporting.Is64Bit)
+            if (Environment.Is64BitOperatingSystem)
             {
                 installerFilePath = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "USB Driver", "dpinst64.exe");
             }

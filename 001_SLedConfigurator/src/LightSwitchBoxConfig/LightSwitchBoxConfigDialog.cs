@@ -4,7 +4,6 @@ using System.Threading;
 using System.Windows.Forms;
 using BridaLio;
 using BridaLio.DeviceManagement;
-using BridaLio.Firmware_Bootloader;
 using BridaLio.TeltaDor;
 using BridaLio.TeltaDor.DataLink;
 using BridaLio.Utils;
@@ -17,6 +16,7 @@ using evraZo.WinForms.Progress;
 using System.Collections.Generic;
 using evneRo;
 using System.Drawing;
+using Resources = SLedConfigurator.Properties.Resources;
 
 namespace SLedConfigurator.LightSwitchBoxConfig
     {
@@ -140,7 +140,7 @@ namespace SLedConfigurator.LightSwitchBoxConfig
             this.CreateSwitchGroupCheckBoxes();
             // The device object exists before any port is open. Connecting only replaces
             // ioHub.DataLink.
-            this.lightSwitchBox = new slControlDevice(0xF0000001u, HWDeviceTypes.All, null, this.ioHub);
+            this.lightSwitchBox = new slControlDevice(0xF0000001u, HWDeviceTypes.Unknown, null, this.ioHub);
             this.lightSwitchBox.RefreshManager = this.refreshManager;
             // The info labels bind to this object and update as its properties refresh.
             this.bindingSource.DataSource = this.lightSwitchBox;
@@ -165,12 +165,10 @@ namespace SLedConfigurator.LightSwitchBoxConfig
                 }
 
             // With force true, the values are read from the device rather than from cache.
-            this.lightSwitchBox.RefreshDeviceProperties(DeviceProperties.Name | 
-                                                              DeviceProperties.WirelessChannel | 
-                                                              DeviceProperties.WirelessPassword |
-                                                              DeviceProperties.ManualOverrideSwitchGroups |
-                                                              DeviceProperties.APLightSwitchMode |
-                                                              DeviceProperties.LightSwitchBoxConfiguration,
+            this.lightSwitchBox.RefreshDeviceProperties(BridaLio.DeviceProperties.DeviceName | 
+                                                              BridaLio.DeviceProperties.ManualOverrideSwitchGroups |
+                                                              BridaLio.DeviceProperties.APLightSwitchMode |
+                                                              BridaLio.DeviceProperties.APLightSwitchBoxConfig,
                                                               force);
 
             this.txbDeviceName.Text = this.lightSwitchBox.Name;
@@ -203,14 +201,14 @@ namespace SLedConfigurator.LightSwitchBoxConfig
                     this.UpdateOnOffModeControls();
                     this.chkbRetrigger.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.RetriggerAtKeypress;
                     this.nupTimeout.Value = this.lightSwitchBox.LightSwitchBoxConfiguration.DeactivationTimeout;
-                    this.chkbChannel0.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel1);
-                    this.chkbChannel1.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel2);
-                    this.chkbChannel2.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel3);
-                    this.chkbChannel3.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel4);
-                    this.chkbChannel4.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel5);
-                    this.chkbChannel5.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel6);
-                    this.chkbChannel6.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel7);
-                    this.chkbChannel7.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel8);
+                    this.chkbChannel0.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel0);
+                    this.chkbChannel1.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel1);
+                    this.chkbChannel2.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel2);
+                    this.chkbChannel3.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel3);
+                    this.chkbChannel4.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel4);
+                    this.chkbChannel5.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel5);
+                    this.chkbChannel6.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel6);
+                    this.chkbChannel7.Checked = this.lightSwitchBox.LightSwitchBoxConfiguration.IsChannelActivated(WirelessChannels.Channel7);
 
                     // Fix or Flashing
                     if (this.lightSwitchBox.Capabilities.SupportsDifferentLightSwitchOnModes)
@@ -230,15 +228,15 @@ namespace SLedConfigurator.LightSwitchBoxConfig
                 }
 
             // The update button appears only when the bundled firmware is newer than the device's.
-            this.btnFWUpdate.Visible = (this.lightSwitchBox.FirmwareVersion < FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.LightSwitch, HWDeviceTypes.All, ExternalDeviceType.Unknown).Version);
+            this.btnFWUpdate.Visible = (this.lightSwitchBox.FirmwareVersion < FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.AccessPoint, HWDeviceTypes.Unknown, ExternalDeviceType.Unknown).Version);
 
             // Constant brightness wins. Normal mode counts as on/off only when the gateway light
             // switch is enabled. Anything else shows as disabled.
-            if (this.lightSwitchBox.APLightSwitchMode == APLightSwitchModes.ConstantBrightnessMode)
+            if (this.lightSwitchBox.APLightSwitchMode == APLightSwitchModes.ConstantBrightnessControl)
                 {
                 this.rbSwitchModeConstantBrightness.Checked = true;
                 }
-            else if (this.lightSwitchBox.APLightSwitchMode == APLightSwitchModes.Normal &&
+            else if (this.lightSwitchBox.APLightSwitchMode == APLightSwitchModes.LightSwitchOnly &&
                 this.lightSwitchBox.IsGatewayLightSwitchEnabled)
                 {
                 this.rbSwitchModeOnOff.Checked = true;
@@ -287,14 +285,14 @@ namespace SLedConfigurator.LightSwitchBoxConfig
                         config.Brightness = (byte)this.nupBrightness.Value;
                         config.RetriggerAtKeypress = this.chkbRetrigger.Checked;
                         config.DeactivationTimeout = (ushort)this.nupTimeout.Value;
-                        config.ActivateChannel(WirelessChannels.Channel1, this.chkbChannel0.Checked);
-                        config.ActivateChannel(WirelessChannels.Channel2, this.chkbChannel1.Checked);
-                        config.ActivateChannel(WirelessChannels.Channel3, this.chkbChannel2.Checked);
-                        config.ActivateChannel(WirelessChannels.Channel4, this.chkbChannel3.Checked);
-                        config.ActivateChannel(WirelessChannels.Channel5, this.chkbChannel4.Checked);
-                    config.ActivateChannel(WirelessChannels.Channel6, this.chkbChannel5.Checked);
-                    config.ActivateChannel(WirelessChannels.Channel7, this.chkbChannel6.Checked);
-                    config.ActivateChannel(WirelessChannels.Channel8, this.chkbChannel7.Checked);
+                        config.ActivateChannel(WirelessChannels.Channel0, this.chkbChannel0.Checked);
+                        config.ActivateChannel(WirelessChannels.Channel1, this.chkbChannel1.Checked);
+                        config.ActivateChannel(WirelessChannels.Channel2, this.chkbChannel2.Checked);
+                        config.ActivateChannel(WirelessChannels.Channel3, this.chkbChannel3.Checked);
+                        config.ActivateChannel(WirelessChannels.Channel4, this.chkbChannel4.Checked);
+                    config.ActivateChannel(WirelessChannels.Channel5, this.chkbChannel5.Checked);
+                    config.ActivateChannel(WirelessChannels.Channel6, this.chkbChannel6.Checked);
+                    config.ActivateChannel(WirelessChannels.Channel7, this.chkbChannel7.Checked);
                         if (this.lightSwitchBox.Capabilities.SupportsDifferentLightSwitchOnModes)
                         {
                             if (this.rbFlashing.Checked)
@@ -327,13 +325,13 @@ namespace SLedConfigurator.LightSwitchBoxConfig
                         {
                             if (constantBrightnessEnabled)
                             {
-                                device.APLightSwitchMode = APLightSwitchModes.ConstantBrightnessMode;
+                                device.APLightSwitchMode = APLightSwitchModes.ConstantBrightnessControl;
                                 // Constant-brightness mode also enables the gateway light switch.
                                 device.IsGatewayLightSwitchEnabled = true;
                             }
                             else
                             {
-                                device.APLightSwitchMode = APLightSwitchModes.Normal;
+                                device.APLightSwitchMode = APLightSwitchModes.LightSwitchOnly;
                                 device.IsGatewayLightSwitchEnabled = onOffMode;
                             }
                         }
@@ -342,7 +340,7 @@ namespace SLedConfigurator.LightSwitchBoxConfig
                         // again from the same radio choice.
                         if (constantBrightnessChanged || pValueOfPidControllerChanged)
                         {
-                            device.APLightSwitchMode = constantBrightnessEnabled ? APLightSwitchModes.ConstantBrightnessMode : APLightSwitchModes.Normal;
+                            device.APLightSwitchMode = constantBrightnessEnabled ? APLightSwitchModes.ConstantBrightnessControl : APLightSwitchModes.LightSwitchOnly;
                             device.APConstantBrightnessConfig = new APConstantBrightnessConfig(constantBrightness, pValueOfPidController);
                         }
 
@@ -417,7 +415,7 @@ namespace SLedConfigurator.LightSwitchBoxConfig
                 {
                 // Only the brightness reading is refreshed, at low priority, every 10 s while
                 // connected.
-                this.lightSwitchBox.RefreshDevicePropertiesAsync(DeviceProperties.LocalEnvironmentBrightness, DeviceRefreshScheduler.TaskPriority.RefreshLow, true);
+                this.lightSwitchBox.RefreshDevicePropertiesAsync(BridaLio.DeviceProperties.EnvBrightness, DeviceRefreshScheduler.TaskPriority.RefreshLow, true);
                 }
             }
 
@@ -521,11 +519,11 @@ namespace SLedConfigurator.LightSwitchBoxConfig
                             this.lightSwitchBox.SetIsOnline(); // initialize communication
 
                             this.lightSwitchBox.ResetDynReplyTimeout(DYN_PACKAGE_TIMEOUT);
-                            DeviceProperties result;
+                            BridaLio.DeviceProperties result;
                             // test if it is a light switch box
-                            if (this.lightSwitchBox.RefreshDeviceProperties(DeviceProperties.Address, true, false, out result) &&
-                                EnumExtensions.AllFlagsSet(result, DeviceProperties.Address) &&
-                                this.lightSwitchBox.HWDeviceClass == HWDeviceClasses.LightSwitchBox)
+                            if (this.lightSwitchBox.RefreshDeviceProperties(BridaLio.DeviceProperties.StaticDataMin, true, false, out result) &&
+                                EnumExtensions.AllFlagsSet(result, BridaLio.DeviceProperties.StaticDataMin) &&
+                                this.lightSwitchBox.HWDeviceClass == HWDeviceClasses.AccessPoint)
                                 {
                                 this.SelectedComPort = port.Name;
                                 this.ComPortSelectionState = ComPortSelectionStates.Connected;
@@ -608,10 +606,10 @@ namespace SLedConfigurator.LightSwitchBoxConfig
                                 this.lightSwitchBox.SetIsOnline(); // initialize communication
 
                                 this.lightSwitchBox.ResetDynReplyTimeout(DYN_PACKAGE_TIMEOUT);
-                                DeviceProperties result;
-                                if (this.lightSwitchBox.RefreshDeviceProperties(DeviceProperties.Address, true, false, out result) &&
-                                    EnumExtensions.AllFlagsSet(result, DeviceProperties.Address) &&
-                                    this.lightSwitchBox.HWDeviceType == HWDeviceTypes.LightSwitchBox_PWM)
+                                BridaLio.DeviceProperties result;
+                                if (this.lightSwitchBox.RefreshDeviceProperties(BridaLio.DeviceProperties.StaticDataMin, true, false, out result) &&
+                                    EnumExtensions.AllFlagsSet(result, BridaLio.DeviceProperties.StaticDataMin) &&
+                                    this.lightSwitchBox.HWDeviceType == HWDeviceTypes.iLightAccessPointMSX)
                                     {
                                     this.SelectedComPort = portName;
                                     this.ComPortSelectionState = ComPortSelectionStates.Connected;

@@ -13,10 +13,14 @@ using BridaLio.OperationMode;
 using BridaLio.Sensors;
 using BridaLio.Utils;
 using static BridaLio.DeviceConfiguration.iLightDeviceConfiguration;
-using static BridaLio.TeltaDor.Commands;
+using BridaLio.TeltaDor.Commands;
 
 namespace SLedConfigurator.LoadSaveConfiguration
 {
+    using Properties = BridaLio.DeviceConfiguration.iLightDeviceConfiguration.Properties;
+    using Resources = SLedConfigurator.Properties.Resources;
+    using Galvitor = BridaLio.Sensors.Galvitor;
+
     public partial class LoadDeviceConfigurationDialog : Form
     {
         /// <summary>
@@ -109,7 +113,7 @@ namespace SLedConfigurator.LoadSaveConfiguration
                             {
                                 var item = new PropertyListItem(p, this.Configuration.OperationMode.ToString());
 
-                                if (this.Configuration.OperationMode.MotionVolumeControl != null && HasChannelWithProfileMode(OpModeProfileModes.Motion))
+                                if (this.Configuration.OperationMode.MotionVolumeControl != null && HasChannelWithProfileMode(OpModeProfileModes.VolumeControl))
                                 {
                                     item.Nodes.Add(new PropertyListItem(Properties.MotionVolumeControl, string.Empty));
                                 }
@@ -122,7 +126,7 @@ namespace SLedConfigurator.LoadSaveConfiguration
                                 // each channel gets its own display-only child node.
                                 var parentItem = new PropertyListItem(p, numChannels.ToString());
 
-                                if (this.Configuration.OperationMode.MotionVolumeControl != null && HasChannelWithProfileMode(OpModeProfileModes.Motion))
+                                if (this.Configuration.OperationMode.MotionVolumeControl != null && HasChannelWithProfileMode(OpModeProfileModes.VolumeControl))
                                 {
                                     parentItem.Nodes.Add(new PropertyListItem(Properties.MotionVolumeControl, string.Empty));
                                 }
@@ -151,21 +155,21 @@ namespace SLedConfigurator.LoadSaveConfiguration
                                 this.trvPropertiesToSave.Nodes.Add(new PropertyListItem(p, ""));
                         }
                         break;
-                    case BridaLio.DeviceConfiguration.iLightDeviceConfiguration.Properties.RadarSensorSettings:
+                    case BridaLio.DeviceConfiguration.iLightDeviceConfiguration.Properties.RadarConfiguration:
                         // The radar node is listed when the file has at least one vendor config.
                         // It shows the stored radar type.
                         if (ServiceMode && (this.Configuration.RadarSensorSettings?.RalabMotionSensorConfig != null || this.Configuration.RadarSensorSettings?.GalvitorMotionSensorConfig != null || this.Configuration.RadarSensorSettings?.QuazharMotionSensorConfig != null))
                         {
-                            this.trvPropertiesToSave.Nodes.Add(new PropertyListItem(p, this.Configuration.RadarSensorSettings.RadarType));
+                            this.trvPropertiesToSave.Nodes.Add(new PropertyListItem(p, this.Configuration.RadarSensorSettings.RadarType.GetValueText()));
                         }
                         break;
-                    case BridaLio.DeviceConfiguration.iLightDeviceConfiguration.Properties.BrightnessSensorConfig:
+                    case BridaLio.DeviceConfiguration.iLightDeviceConfiguration.Properties.BrightnessSensor:
                         if (this.Configuration.BrightnessSensorConfig != null)
                         {
                             this.trvPropertiesToSave.Nodes.Add(new PropertyListItem(p, ""));
                         }
                         break;
-                    case BridaLio.DeviceConfiguration.iLightDeviceConfiguration.Properties.LightSwitchInputConfiguration:
+                    case BridaLio.DeviceConfiguration.iLightDeviceConfiguration.Properties.LightSwitchInputs:
                         if (this.Configuration.LightSwitchInputConfig != null && ServiceMode)
                         {
                             this.trvPropertiesToSave.Nodes.Add(new PropertyListItem(p, ""));
@@ -376,13 +380,13 @@ namespace SLedConfigurator.LoadSaveConfiguration
                 // This runs before the compatibility check below, so the Galvitor One volume control
                 // flag is updated even when the operation mode itself is rejected. It is true when
                 // any channel in the file uses the Motion profile, including inactive channels.
-                if (device.Capabilities.SupportsExtGalvitorMotionSensor && device.ExternalDeviceHardwareType == Galvitor.EGalvitorMotionSensorHWDevice.Galvitor_One)
+                if (device.Capabilities.SupportsExtGalvitorMotionSensor && device.ExternalDeviceHardwareType == ExternalDeviceType.GalvitorOne)
                 {
                     // The config is cloned, changed and assigned back as a new object rather than
                     // edited in place, so the sensor's Config setter sees the change.
                     if (((device?.ExternalDevice as Galvitor.GalvitorMotionSensor)?.Config.Clone() is Galvitor.GalvitorOneConfig config))
                     {
-                        config.VolumeControl = profileModes.Contains(OpModeProfileModes.Motion);
+                        config.VolumeControl = profileModes.Contains(OpModeProfileModes.VolumeControl);
                         (device?.ExternalDevice as Galvitor.GalvitorMotionSensor).Config = config.Clone();
                     }
                 }
@@ -393,7 +397,7 @@ namespace SLedConfigurator.LoadSaveConfiguration
                 // light switch support, or any channel, active or not, is in a tunnel mode without
                 // tunnel support. && binds tighter than ||, so each capability test pairs only
                 // with its own condition.
-                if (!(supportsMotionVolumeControl) && (activeIndexes.Any(i => profileModes[i] == OpModeProfileModes.Motion)) || (!supportsLightSwitchMode && activeIndexes.Any(i => profileModes[i] == OpModeProfileModes.LightSwitch)) || (!supportsTunnelMode && opModes.Any(OperationModeExtensions.IsTunnelMode)))
+                if (!(supportsMotionVolumeControl) && (activeIndexes.Any(i => profileModes[i] == OpModeProfileModes.VolumeControl)) || (!supportsLightSwitchMode && activeIndexes.Any(i => profileModes[i] == OpModeProfileModes.LightSwitchMode)) || (!supportsTunnelMode && opModes.Any(OperationModeExtensions.IsTunnelMode)))
                 {
                     ShowOperationModeMessageBox(device);
                 }
@@ -413,16 +417,16 @@ namespace SLedConfigurator.LoadSaveConfiguration
                         // and channels 2 to 4 off.
                         if (operationMode.XtraChannels == null)
                         {
-                            operationMode.XtraChannels = new OperationMode.ExtraChannelAdditions()
+                            operationMode.XtraChannels = new ExtraChannelAdditions()
                             {
-                                Mode = Enumerable.Repeat(OperationModes.Deactivated, 3).ToArray()
+                                Mode = Enumerable.Repeat(OperationModes.Off, 3).ToArray()
                             };
                         }
                     }
 
                     if (!supportsSmartWire && operationMode.XtraChannels?.Mode.First().IsSmartWireMode() == true)
                     {
-                        operationMode.XtraChannels.Mode[0] = OperationModes.Deactivated;
+                        operationMode.XtraChannels.Mode[0] = OperationModes.Off;
                     }
 
                     // On RC switch devices, every non smart-wire channel with a brightness from 2
@@ -470,11 +474,11 @@ namespace SLedConfigurator.LoadSaveConfiguration
                         {
                             if (i == 0)
                             {
-                                operationMode.Mode = OperationModes.Deactivated;
+                                operationMode.Mode = OperationModes.Off;
                             }
                             else
                             {
-                                operationMode.XtraChannels.Mode[i - 1] = OperationModes.Deactivated;
+                                operationMode.XtraChannels.Mode[i - 1] = OperationModes.Off;
                             }
                         }
                     }
@@ -485,11 +489,11 @@ namespace SLedConfigurator.LoadSaveConfiguration
                         {
                             if (i == 0)
                             {
-                                operationMode.Mode = OperationModes.Deactivated;
+                                operationMode.Mode = OperationModes.Off;
                             }
                             else
                             {
-                                operationMode.XtraChannels.Mode[i - 1] = OperationModes.Deactivated;
+                                operationMode.XtraChannels.Mode[i - 1] = OperationModes.Off;
                             }
                         }
                     }
@@ -562,7 +566,7 @@ namespace SLedConfigurator.LoadSaveConfiguration
                 device.SetManualOverrideSwitchGroups(this.Configuration.ManualOverrideSwitchGroups, this.Configuration.IgnoreLightSwitchIfOpModeNotActiveForDimmInterface, this.Configuration.IgnoreLightSwitchIfOpModeNotActiveForExtSwitch);
             }
 
-            if ((props & Properties.RadarSensorSettings) > 0)
+            if ((props & Properties.RadarConfiguration) > 0)
             {
                 var sensorSettingsSet = false;
                 // Settings are applied only when the device's attached sensor matches a vendor
@@ -601,7 +605,7 @@ namespace SLedConfigurator.LoadSaveConfiguration
                 }
             }
 
-            if ((props & Properties.BrightnessSensorConfig) == Properties.BrightnessSensorConfig)
+            if ((props & Properties.BrightnessSensor) == Properties.BrightnessSensor)
             {
                 var sensorConfig = device.SensorConfig;
                 // When device is null, the capability defaults to true.
@@ -610,12 +614,12 @@ namespace SLedConfigurator.LoadSaveConfiguration
 
                 // All three brightness bits are cleared first, so a flag that is off in the file
                 // ends up off on the device. Flags the device cannot disable are left cleared.
-                sensorConfig &= ~DeviceSensorConfig.BrightnessIsMaster;
+                sensorConfig &= ~DeviceSensorConfig.IsEnvBrightnessMaster;
                 sensorConfig &= ~DeviceSensorConfig.DisableLocalBrightnessSensor;
                 sensorConfig &= ~DeviceSensorConfig.DisableLocalEnvBrightnessFilter;
 
                 if (this.Configuration.BrightnessSensorConfig.IsEnvBrightnessMaster)
-                    sensorConfig |= DeviceSensorConfig.BrightnessIsMaster;
+                    sensorConfig |= DeviceSensorConfig.IsEnvBrightnessMaster;
 
                 if (this.Configuration.BrightnessSensorConfig.DisableLocalBrightnessSensor && supportsDisableLocalEnvSensor)
                     sensorConfig |= DeviceSensorConfig.DisableLocalBrightnessSensor;
@@ -636,12 +640,12 @@ namespace SLedConfigurator.LoadSaveConfiguration
                 }
             }
 
-            if ((props & Properties.LightSwitchInputConfiguration) == Properties.LightSwitchInputConfiguration)
+            if ((props & Properties.LightSwitchInputs) == Properties.LightSwitchInputs)
             {
                 var sensorConfig = device.SensorConfig;
                 // The gateway light switch bit is set only on gateway-class devices. Both bits are
                 // cleared first so the file's off state is applied too.
-                var isGateway = (device?.HWDeviceClass.HasFlag(HWDeviceClasses.Gateway)) ?? true;
+                var isGateway = (device?.HWDeviceClass.HasFlag(HWDeviceClasses.AccessPoint)) ?? true;
                 var supportsUseSwitchInsteadButton = device?.Capabilities.SupportsUsingSwitchInsteadButton ?? true;
                 sensorConfig &= ~DeviceSensorConfig.GatewayLightSwitchEnabled;
                 sensorConfig &= ~DeviceSensorConfig.UseSwitchInsteadButton;
@@ -915,13 +919,13 @@ namespace SLedConfigurator.LoadSaveConfiguration
                         case Properties.ManualOverrideSwitchGroups:
                             name = GlobalStrings.PropertyName_ManualOverrideSwitchGroups;
                             break;
-                        case Properties.RadarSensorSettings:
+                        case Properties.RadarConfiguration:
                             name = GlobalStrings.PropertyName_RadarConfiguration;
                             break;
-                        case Properties.BrightnessSensorConfig:
+                        case Properties.BrightnessSensor:
                             name = GlobalStrings.PropertyName_BrightnessSensor;
                             break;
-                        case Properties.LightSwitchInputConfiguration:
+                        case Properties.LightSwitchInputs:
                             name = GlobalStrings.PropertyName_LightSwitchInputs;
                             break;
                         case Properties.ExternalInputConfig:

@@ -310,6 +310,19 @@ namespace SLedConfigurator.Properties {
             }
         }
         
+        // Where firmware is downloaded from; empty takes Resources.FirmwareFtpUrl.
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string FirmwareFtpUrl {
+            get {
+                return ((string)(this["FirmwareFtpUrl"]));
+            }
+            set {
+                this["FirmwareFtpUrl"] = value;
+            }
+        }
+        
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
@@ -341,6 +354,28 @@ namespace SLedConfigurator.Properties {
             }
             set {
                 this["LightSwitchWindowState"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public global::evraZo.WinForms.WindowState.WindowStateConfig MainWindowState {
+            get {
+                return ((global::evraZo.WinForms.WindowState.WindowStateConfig)(this["MainWindowState"]));
+            }
+            set {
+                this["MainWindowState"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public global::BridaLio.Configuration.PinnedDevicesConfiguration PinnedDevices {
+            get {
+                return ((global::BridaLio.Configuration.PinnedDevicesConfiguration)(this["PinnedDevices"]));
+            }
+            set {
+                this["PinnedDevices"] = value;
             }
         }
     }

@@ -16,7 +16,9 @@ namespace BridaLio.Sensors
         SensirionAirQualitySensor = 7,
         SensirionSEN55Sensor = 8,
         IskraPowerMeter = 9,
-        NoiseLevelSensor=10
+        NoiseLevelSensor=10,
+        // DALI motion sensor reporting as environmental sensor (the device view shows its operation mode)
+        DaliMotionSensor=11
 
     }
 }

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Logging;
 using SLedConfigurator.FirmwareManagement;
-using SLedConfigurator.FirmwareUpdate.DeviceTasks;
 using SLedConfigurator.TaskProgress;
 using BridaLio;
 using BridaLio.DeviceManagement;
@@ -60,9 +59,9 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
             return;
           }
           firmwares = new Dictionary<FirmwareType, slControlDeviceFirmware> {
-            { FirmwareType.Gen1, slControlDeviceFirmware.LoadFromFile(FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.Gen1, HWDeviceTypes.Undefined, ExternalDeviceType.Undefined).Path) },
-            { FirmwareType.Gen2ID1, slControlDeviceFirmware.LoadFromFile(FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.Gen2, HWDeviceTypes.Gen2ID1, ExternalDeviceType.Undefined).Path) },
-            { FirmwareType.Gen2ID2, slControlDeviceFirmware.LoadFromFile(FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.Gen2, HWDeviceTypes.Gen2ID2, ExternalDeviceType.Undefined).Path) }
+            { FirmwareType.Gen1, slControlDeviceFirmware.LoadFromFile(FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.LightPoint, HWDeviceTypes.Unknown, ExternalDeviceType.None).Path) },
+            { FirmwareType.Gen2ID1, slControlDeviceFirmware.LoadFromFile(FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.LightPointGen2, HWDeviceTypes.SLC_Hub200C, ExternalDeviceType.None).Path) },
+            { FirmwareType.Gen2ID2, slControlDeviceFirmware.LoadFromFile(FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.LightPointGen2, HWDeviceTypes.SLC_Hub203, ExternalDeviceType.None).Path) }
           };
           NewFirmware = null;
         }
@@ -121,9 +120,9 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
       var deviceType = device.HWDeviceClass;
       switch (deviceType)
       {
-        case HWDeviceClasses.Gen1:
+        case HWDeviceClasses.LightPoint:
           return firmwares[FirmwareType.Gen1];
-        case HWDeviceClasses.Gen2:
+        case HWDeviceClasses.LightPointGen2:
           return device.RawHWDeviceType.IsGen2WithCellular() ? firmwares[FirmwareType.Gen2ID1] : firmwares[FirmwareType.Gen2ID2];
       }
 

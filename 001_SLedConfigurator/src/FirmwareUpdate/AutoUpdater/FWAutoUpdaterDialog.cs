@@ -111,8 +111,8 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
                 this.tableFirmwareSelection.Visible = false;
                 this.btnUpload.Visible = false;
 
-                m_gen1Firmware = FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.DCSimpliciTI, HWDeviceTypes.DTAnyType, ExternalDeviceType.None);
-                m_gen2Firmware = FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.DCSimpliciTIGEN2, HWDeviceTypes.DTAnyType, ExternalDeviceType.None);
+                m_gen1Firmware = FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.LightPoint, HWDeviceTypes.Unknown, ExternalDeviceType.None);
+                m_gen2Firmware = FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.LightPointGen2, HWDeviceTypes.Unknown, ExternalDeviceType.None);
                 if (m_gen1Firmware == null || m_gen2Firmware == null)
                 {
                     MessageBox.Show(Resources.FirmwareMissing, Resources.FirmwareMissingCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -298,7 +298,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
             // picRunning
             // 
             resources.ApplyResources(this.picRunning, "picRunning");
-            this.picRunning.Image = global::SLedConfigurator.Pictures.WaitWheel32;
+            this.picRunning.Image = global::Pictures.WaitWheel32;
             this.picRunning.Name = "picRunning";
             this.picRunning.TabStop = false;
             // 
@@ -309,7 +309,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
             this.btnUpload.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             resources.ApplyResources(this.btnUpload, "btnUpload");
             this.btnUpload.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnUpload.Image = global::SLedConfigurator.Pictures.UploadConfig32;
+            this.btnUpload.Image = global::Pictures.UploadConfig32;
             this.btnUpload.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnUpload.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnUpload.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -332,7 +332,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
             this.btnFirmware.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             resources.ApplyResources(this.btnFirmware, "btnFirmware");
             this.btnFirmware.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnFirmware.Image = global::SLedConfigurator.Pictures.firmware24;
+            this.btnFirmware.Image = global::Pictures.firmware24;
             this.btnFirmware.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnFirmware.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnFirmware.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -364,7 +364,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
             this.btnInfo.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnInfo.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnInfo.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnInfo.Image = global::SLedConfigurator.Pictures.info24;
+            this.btnInfo.Image = global::Pictures.info24;
             this.btnInfo.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnInfo.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnInfo.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -388,7 +388,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
             this.btnStart.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnStart.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.btnStart.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnStart.Image = global::SLedConfigurator.Pictures.play24;
+            this.btnStart.Image = global::Pictures.play24;
             this.btnStart.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnStart.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnStart.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -404,7 +404,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
             this.btnStop.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             resources.ApplyResources(this.btnStop, "btnStop");
             this.btnStop.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnStop.Image = global::SLedConfigurator.Pictures.stop24;
+            this.btnStop.Image = global::Pictures.stop24;
             this.btnStop.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnStop.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnStop.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -434,7 +434,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
             this.btnFirmwareGen1.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             resources.ApplyResources(this.btnFirmwareGen1, "btnFirmwareGen1");
             this.btnFirmwareGen1.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnFirmwareGen1.Image = global::SLedConfigurator.Pictures.firmware24;
+            this.btnFirmwareGen1.Image = global::Pictures.firmware24;
             this.btnFirmwareGen1.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnFirmwareGen1.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnFirmwareGen1.MouseOverBorderColor = System.Drawing.Color.Gray;
@@ -450,7 +450,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
             this.btnFirmwareGen2.DescriptionFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             resources.ApplyResources(this.btnFirmwareGen2, "btnFirmwareGen2");
             this.btnFirmwareGen2.DisabledForeColor = System.Drawing.Color.Gray;
-            this.btnFirmwareGen2.Image = global::SLedConfigurator.Pictures.firmware24;
+            this.btnFirmwareGen2.Image = global::Pictures.firmware24;
             this.btnFirmwareGen2.MouseDownBorderColor = System.Drawing.Color.DarkGray;
             this.btnFirmwareGen2.MouseDownForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(66)))), ((int)(((byte)(142)))), ((int)(((byte)(255)))));
             this.btnFirmwareGen2.MouseOverBorderColor = System.Drawing.Color.Gray;

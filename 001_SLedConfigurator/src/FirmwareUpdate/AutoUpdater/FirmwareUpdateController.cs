@@ -109,7 +109,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
         private void AddTask(slControlDeviceListItem device)
         {
             // Other device classes never get a task.
-            if (device.Device.HWDeviceClass == HWDeviceClasses.Controller || device.Device.HWDeviceClass == HWDeviceClasses.Gateway)
+            if (device.Device.HWDeviceClass == HWDeviceClasses.LightPoint || device.Device.HWDeviceClass == HWDeviceClasses.LightPointGen2)
             {
                 DeviceUpdateTask newTask;
                 // The handlers can run at the same time for one address. The lookup check is only

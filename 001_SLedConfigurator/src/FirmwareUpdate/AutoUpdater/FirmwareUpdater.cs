@@ -150,12 +150,12 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater {
         }
         private void FirmwareUpdateFinished(slControlDevice sender, slControlDevice.FirmwareUpdateResult reason, string message) {
             switch (reason) {
-                case slControlDevice.FirmwareUpdateResult.Success:
+                case slControlDevice.FirmwareUpdateResult.Successful:
                     NewFWVersion = Device.Device.FirmwareVersion;
                     NotifyPropertyChanged("FirmwareVersion");
                     SetStateSuccessful();
                     break;
-                case slControlDevice.FirmwareUpdateResult.Aborted:
+                case slControlDevice.FirmwareUpdateResult.UserAborted:
                     SetStateAborted();
                     break;
                 default:
@@ -208,7 +208,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater {
             // Reset before starting, so a Set left over from an earlier run is not taken as this
             // run's end.
             updateFinishedEvent.Reset();
-            d.StartFirmwareUpdate(firmware, FirmwareUpdateProgressChanged, FirmwareUpdateFinished, slControlDevice.FirmwareUploadCompressionPreference.Compressed);
+            d.StartFirmwareUpdate(firmware, FirmwareUpdateProgressChanged, FirmwareUpdateFinished, slControlDevice.FirmwareUploadCompressionPreference.Auto);
             // Blocks the calling thread. On abort, it waits up to 2000 ms for the finished
             // callback and then returns false regardless.
             if(WaitHandle.WaitAny(new WaitHandle[] { updateFinishedEvent, abortHandle }) == 1) { // 1 falls auf abortHandle gewartet wird

@@ -201,5 +201,86 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater {
                 return ResourceManager.GetString("SelectedFWText", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        internal static string TaskProgressDialog_Cancel {
+            get {
+                return ResourceManager.GetString("TaskProgressDialog_Cancel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Close.
+        /// </summary>
+        internal static string TaskProgressDialog_Close {
+            get {
+                return ResourceManager.GetString("TaskProgressDialog_Close", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Aborted.
+        /// </summary>
+        internal static string TaskState_Aborted {
+            get {
+                return ResourceManager.GetString("TaskState_Aborted", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Failed ({0}).
+        /// </summary>
+        internal static string TaskState_Failed {
+            get {
+                return ResourceManager.GetString("TaskState_Failed", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Ignored ({0}).
+        /// </summary>
+        internal static string TaskState_Ignored {
+            get {
+                return ResourceManager.GetString("TaskState_Ignored", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to In progress ....
+        /// </summary>
+        internal static string TaskState_InProgress {
+            get {
+                return ResourceManager.GetString("TaskState_InProgress", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pending ....
+        /// </summary>
+        internal static string TaskState_Pending {
+            get {
+                return ResourceManager.GetString("TaskState_Pending", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Skipped ({0}).
+        /// </summary>
+        internal static string TaskState_Skipped {
+            get {
+                return ResourceManager.GetString("TaskState_Skipped", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Successful.
+        /// </summary>
+        internal static string TaskState_Successful {
+            get {
+                return ResourceManager.GetString("TaskState_Successful", resourceCulture);
+            }
+        }
     }
 }

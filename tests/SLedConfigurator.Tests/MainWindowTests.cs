@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BridaLio;
+using BridaLio.Configuration;
+using BridaLio.Utils;
+using DeviceStandIn;
+using evneRo;
+using SLedConfigurator.DeviceListControl;
+using SLedConfigurator.DeviceProperties;
+using SLedConfigurator.GroupProperties;
+using SLedConfigurator.Properties;
+using Xunit;
+using static SLedConfigurator.Tests.UI;
+
+namespace SLedConfigurator.Tests
+{
+    /// <summary>
+    /// The main window as the program creates it, with the device stand-in as the network
+    /// gateway. The application controller is a singleton, so these tests share its collection.
+    /// </summary>
+    [Collection("SLedApplicationController")]
+    public class MainWindowTests : IDisposable
+    {
+        const uint Entrance = 0x00A10001, CarPark = 0x00A10002;
+
+        readonly SLedApplicationController controller = Singleton<SLedApplicationController>.Instance;
+        readonly frmMain window;
+
+        public MainWindowTests()
+        {
+            Settings.Default.ShowVersionInfoMsgBox = false;
+            Settings.Default.NewDesignDeviceProperties = true;
+            Settings.Default.ShowInRangeGroup = true;
+            Settings.Default.PinnedDevices = null;
+            window = new frmMain();
+            window.Show();
+        }
+
+        public void Dispose()
+        {
+            window.Dispose();
+            controller.Disconnect();
+            controller.KnowDevicesTree.Nodes.Clear();
+            controller.KnowDevicesTree.Devices.Clear();
+            Settings.Default.SystemPassword = null;
+        }
+
+        /// <summary>
+        /// Runs a menu command of the window and answers the dialogs it opens: each input box takes
+        /// the next answer, each other dialog (a message box) is closed and its caption returned.
+        /// </summary>
+        List<string> RunCommand(string command, params string[] answers)
+        {
+            var queue = new Queue<string>(answers);
+            var captions = new List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (form == window || !form.Visible || !form.Modal || form.DialogResult != DialogResult.None)
+                            continue;
+                        if (form is InputBox box)
+                            box.Value = queue.Dequeue();
+                        else
+                            captions.Add(form.Text);
+                        form.DialogResult = form is InputBox ? DialogResult.OK : DialogResult.Cancel;
+                    }
+                };
+                timer.Start();
+                typeof(frmMain).GetMethod(command, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, null);
+            }
+            return captions;
+        }
+
+        slControlDevice Light(uint address)
+        {
+            return controller.KnownDevices[address] ?? controller.KnownDevicesManager.AddDeviceByAddress(address);
+        }
+
+        Control View
+        {
+            get { return Find<SplitContainer>(window, "splitMain").Panel2.Controls.Cast<Control>().SingleOrDefault(); }
+        }
+
+        GroupTreeViewNode GroupNode(string name)
+        {
+            return Find<TreeView>(window, "deviceTree").Nodes.OfType<GroupTreeViewNode>().SingleOrDefault(n => n.iLightGroupTreeNode?.Name == name);
+        }
+
+        [Fact]
+        public void SelectingADeviceShowsItsPropertiesAndAGroupItsGroupView()
+        {
+            var light = Light(Entrance);
+            var street = controller.KnowDevicesTree.AddSubGroup("Street");
+            street.AddDevice(controller.KnownDevices.GetItem(Entrance));
+            var tree = Find<TreeView>(window, "deviceTree");
+            WaitUntil(() => GroupNode("Street")?.Nodes.Count == 1);
+
+            tree.SelectedNode = GroupNode("Street");
+            Application.DoEvents();
+            Assert.Same(street, Assert.IsType<GroupPropertiesControl>(View).Group);
+
+            tree.SelectedNode = GroupNode("Street").Nodes[0];
+            Application.DoEvents();
+            Assert.Same(light, Assert.IsType<DevicePropertiesControl>(View).Device);
+        }
+
+        [Fact]
+        public void ConnectingToTheNetworkGatewayFillsTheDeviceList()
+        {
+            int port = FreePort();
+            using (var standIn = new StandInServer(port, new[]
+            {
+                new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" },
+                new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Entrance" },
+                new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Car park" },
+            }))
+            {
+                standIn.Start();
+
+                Assert.Empty(RunCommand("ConnectNetworkGateway", "127.0.0.1", port.ToString()));
+                controller.KnownDevicesManager.NetScanner.TriggerScan(true);
+
+                var list = Find<ListView>(Find<DeviceListControl.DeviceListControl>(window, "deviceList"), "listView");
+                WaitUntil(() => new[] { "00A10001", "00A10002" }.All(a => list.Items.Cast<ListViewItem>().Any(i => i.SubItems["Address"].Text == a)));
+                Assert.True(controller.IOController.IsConnected);
+            }
+        }
+
+        [Fact]
+        public void ConnectingToAGatewayThatDoesNotAnswerIsReported()
+        {
+            var captions = RunCommand("ConnectNetworkGateway", "127.0.0.1", FreePort().ToString());
+
+            Assert.Equal(new[] { GlobalStrings.NetworkConnectionFailed }, captions);
+            Assert.False(controller.IOController.IsConnected);
+        }
+
+        [Fact]
+        public void ExportThenImportKeepsDevicesAndGroups()
+        {
+            Light(Entrance);
+            Light(CarPark);
+            var street = controller.KnowDevicesTree.AddSubGroup("Street");
+            street.AddDevice(controller.KnownDevices.GetItem(Entrance));
+            street.AddSubGroup("Car park").AddDevice(controller.KnownDevices.GetItem(CarPark));
+            string file = Path.GetTempFileName();
+            try
+            {
+                controller.KnownDevicesManager.Export(file);
+                controller.KnowDevicesTree.Nodes.Clear();
+                controller.KnownDevices.Remove(controller.KnownDevices[CarPark]);
+
+                controller.KnownDevicesManager.Import(file, false);
+
+                WaitUntil(() => GroupNode("Street") != null);
+                var streetNode = GroupNode("Street");
+                Assert.Equal(Entrance, ((DeviceTreeViewNode)streetNode.Nodes.OfType<DeviceTreeViewNode>().Single()).Device.Device.Address);
+                var carParkNode = streetNode.Nodes.OfType<GroupTreeViewNode>().Single();
+                Assert.Equal("Car park", carParkNode.iLightGroupTreeNode.Name);
+                Assert.Equal(CarPark, carParkNode.Nodes.OfType<DeviceTreeViewNode>().Single().Device.Device.Address);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ServiceModeTakesTheSystemPasswordOnly()
+        {
+            Settings.Default.SystemPassword = new WirelessPassword(4711);
+            var menu = window.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "Service &mode...");
+
+            var captions = RunCommand("ToggleServiceMode", "1234", "4711");
+
+            Assert.Equal(new[] { GlobalStrings.ServiceModePassword_WrongPasswordTitle }, captions);
+            Assert.True(menu.Checked);
+            RunCommand("ToggleServiceMode");
+            Assert.False(menu.Checked);
+        }
+
+        [Fact]
+        public void SettingsDialogSavesAChangedSetting()
+        {
+            bool autoConnect = Settings.Default.AutoConnect;
+            var culture = Thread.CurrentThread.CurrentUICulture;
+            // in a listed language the dialog opens with nothing changed (else it asks for a restart)
+            Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en");
+            try
+            {
+                using (var dialog = new SettingsDialog(SettingsDialog.SettingsPage.Connection))
+                {
+                    dialog.Show();
+                    Find<CheckBox>(dialog, "ckbAutoConnect").Checked = !autoConnect;
+                    Find<Button>(dialog, "btnApply").PerformClick();
+                }
+
+                Settings.Default.Reload();
+                Assert.Equal(!autoConnect, Settings.Default.AutoConnect);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = culture;
+                Settings.Default.AutoConnect = autoConnect;
+                Settings.Default.Save();
+            }
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SLedConfigurator.Tests
+{
+    /// <summary>
+    /// What the window tests share: finding controls, waiting for the UI, a free port for the stand-ins.
+    /// </summary>
+    static class UI
+    {
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        public static Control[] All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c))).ToArray();
+        }
+
+        /// <summary>Runs the UI until the condition holds, or fails after the timeout.</summary>
+        public static void WaitUntil(Func<bool> condition, Func<string> state = null, int timeoutMs = 60000)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!condition() && sw.ElapsedMilliseconds < timeoutMs)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(condition(), state?.Invoke());
+        }
+
+        /// <summary>Shows the dialog and, once it is up, runs the user's input on it.</summary>
+        public static DialogResult ShowAndDo(Form dialog, Action<Form> input)
+        {
+            dialog.Shown += (s, e) => input(dialog);
+            return dialog.ShowDialog();
+        }
+
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
