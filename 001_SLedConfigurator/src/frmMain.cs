@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using evneRo;
+using evraZo.WinForms.Progress;
 using evraZo.WinForms.WindowState;
 using BridaLio;
 using BridaLio.DeviceList;
@@ -48,6 +49,7 @@ namespace SLedConfigurator
 		private readonly ToolStripStatusLabel lblSystemPassword = new ToolStripStatusLabel();
 		private readonly ToolStripStatusLabel lblStatus = new ToolStripStatusLabel { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
 		private readonly ToolStripMenuItem mnuServiceMode;
+		private readonly ToolStripMenuItem mnuResetDevice;
 		private readonly System.Windows.Forms.Timer statusTimer = new System.Windows.Forms.Timer { Interval = 1000 };
 		private GroupTreeViewNode inRangeGroup;
 		private GroupTreeViewNode onlineGroup;
@@ -123,6 +125,7 @@ namespace SLedConfigurator
 				new ToolStripMenuItem("&New group", null, (s, e) => this.NewGroup()),
 				new ToolStripMenuItem("&Rename group...", null, (s, e) => this.RenameGroup())));
 			this.mnuServiceMode = new ToolStripMenuItem("Service &mode...", null, (s, e) => this.ToggleServiceMode());
+			this.mnuResetDevice = new ToolStripMenuItem("&Reset device to factory settings...", null, (s, e) => this.ResetDeviceToFactorySettings()) { Visible = false };
 			menu.Items.Add(new ToolStripMenuItem("&Tools", null,
 				new ToolStripMenuItem("&Settings...", null, (s, e) => this.ShowSettings()),
 				new ToolStripMenuItem("&Light switch box configuration...", null, (s, e) => new LightSwitchBoxConfigDialog().ShowDialog(this)),
@@ -130,6 +133,7 @@ namespace SLedConfigurator
 				new ToolStripMenuItem("&Debug window", null, (s, e) => this.ShowDebugWindow()),
 				new ToolStripSeparator(),
 				this.mnuServiceMode,
+				this.mnuResetDevice,
 				new ToolStripMenuItem("Change &licence key...", null, (s, e) => this.ChangeLicenceKey())));
 			menu.Items.Add(new ToolStripMenuItem("&Help", null,
 				new ToolStripMenuItem("&Check for update", null, (s, e) => AutoUpdateController.Instance.CheckNow(this)),
@@ -212,6 +216,10 @@ namespace SLedConfigurator
 					this.devicePropertiesControl.Device = null;
 				if (this.groupPropertiesControl != null)
 					this.groupPropertiesControl.Group = null;
+				// the views not shown at the end are no children of the window: it disposes them itself
+				this.devicePropertiesControl?.Dispose();
+				this.sLedDeviceControl?.Dispose();
+				this.groupPropertiesControl?.Dispose();
 				this.controller.KnowDevicesTree.Nodes.ItemAdded -= this.Tree_Changed;
 				this.controller.KnowDevicesTree.Nodes.ItemRemoved -= this.Tree_Changed;
 				this.controller.KnowDevicesTree.Devices.ItemAdded -= this.Tree_Changed;
@@ -621,10 +629,31 @@ namespace SLedConfigurator
 			}
 			this.serviceMode = !this.serviceMode;
 			this.mnuServiceMode.Checked = this.serviceMode;
+			this.mnuResetDevice.Visible = this.serviceMode;
 			if (this.devicePropertiesControl != null)
 				this.devicePropertiesControl.ServiceMode = this.serviceMode;
 			if (this.groupPropertiesControl != null)
 				this.groupPropertiesControl.ServiceMode = this.serviceMode;
+		}
+
+		/// <summary>
+		/// In service mode the selected device is reset to its factory settings, once the user agrees.
+		/// </summary>
+		private void ResetDeviceToFactorySettings()
+		{
+			var device = this.selectedDevice;
+			if (device == null || MessageBox.Show(this, GlobalStrings.DeviceResetMsgBox_Question, GlobalStrings.DeviceResetMsgBox_Title, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+				return;
+			bool reset = false;
+			try
+			{
+				ProgressDialog.ExecuteTaskAndShow(this, ServiceMode.Resources.ResetToFactorySettings_Progress_Title, ProgressDialog.IconTypes.Device, () => reset = device.ResetToFactorySettings());
+			}
+			catch (Exception)
+			{
+			}
+			if (!reset)
+				MessageBox.Show(this, ServiceMode.Resources.DeviceNotAnswering, GlobalStrings.DeviceResetMsgBox_Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 		}
 
 		private void ChangeLicenceKey()

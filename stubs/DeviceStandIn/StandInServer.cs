@@ -56,6 +56,8 @@ namespace DeviceStandIn
         internal ushort WirelessPassword;
         internal byte WirelessChannel;
         /// <summary>A firmware upload in progress: its header and the blocks received so far.</summary>
+        /// <summary>The other parts of the operation mode (times, ambient light, dim and motion times) as last set, by their reply.</summary>
+        internal readonly Dictionary<CommandId, byte[]> OpModeParts = new Dictionary<CommandId, byte[]>();
         internal SetFWHeaderInfoRequest UploadHeader;
         internal MemoryStream Upload;
 
@@ -283,6 +285,21 @@ namespace DeviceStandIn
                 case SetLedOperationModeRequest r:
                     d.OperationMode = r.OperationMode;
                     return new SetLedOperationModeResponse();
+                // each Set of an operation mode part is the Get reply with its values: kept as it came,
+                // and what the next Get returns (the defaults before the first Set)
+                case LedOperationModeCommand r when r.GetType().Name.StartsWith("SetLedOpMode"):
+                    d.OpModeParts[((Command)Activator.CreateInstance(r.GetType().BaseType)).Id] = r.GetData();
+                    return new RawReply(r.Id.GetResponseCommandId());
+                case LedOperationModeCommand r when r.GetType().Name.StartsWith("GetLedOpMode"):
+                    return d.OpModeParts.TryGetValue(r.Id.GetResponseCommandId(), out byte[] part) ? new RawReply(r.Id.GetResponseCommandId(), part)
+                        : (Command)Activator.CreateInstance(r.Descriptor.RelatedCommandType);
+                // a factory reset forgets what was set: default channel and password, manual mode
+                case FactoryResetRequest _:
+                    d.WirelessChannel = 0;
+                    d.WirelessPassword = 0;
+                    d.OperationMode = OperationModes.Manual;
+                    d.OpModeParts.Clear();
+                    return new FactoryResetResponse();
                 case GetEnvBrightnessRequest _:
                     return new GetEnvBrightnessResponse { EnvironmentBrightness = d.EnvBrightness };
                 case GetPCBTempRequest _:

@@ -75,6 +75,7 @@ namespace SLedConfigurator.Tests
                 WaitUntil(() => Find<Control>(view, "btnDeviceName").Text == "Entrance");
                 Assert.Equal("0.111", Find<Label>(view, "label11").Text);
                 Assert.Equal($"{BrightnessSensor.ValueToLux(entrance.EnvBrightness)} Lux", Find<Label>(view, "label8").Text);
+                Settle();
             }
         }
 
@@ -94,6 +95,7 @@ namespace SLedConfigurator.Tests
 
                 Assert.Equal("Hall", entrance.Name);
                 Assert.Equal("Hall", light.Name);
+                Settle();
             }
         }
 

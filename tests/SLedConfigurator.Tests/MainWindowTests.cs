@@ -10,9 +10,11 @@ using System.Threading;
 using System.Windows.Forms;
 using BridaLio;
 using BridaLio.Configuration;
+using BridaLio.OperationMode;
 using BridaLio.Utils;
 using DeviceStandIn;
 using evneRo;
+using evraZo.WinForms.Progress;
 using SLedConfigurator.DeviceListControl;
 using SLedConfigurator.DeviceProperties;
 using SLedConfigurator.GroupProperties;
@@ -46,6 +48,7 @@ namespace SLedConfigurator.Tests
 
         public void Dispose()
         {
+            Settle();
             window.Dispose();
             controller.Disconnect();
             controller.KnowDevicesTree.Nodes.Clear();
@@ -55,7 +58,8 @@ namespace SLedConfigurator.Tests
 
         /// <summary>
         /// Runs a menu command of the window and answers the dialogs it opens: each input box takes
-        /// the next answer, each other dialog (a message box) is closed and its caption returned.
+        /// the next answer; each message box is answered Yes where the next answer is "Yes", else
+        /// closed, and its caption returned; progress dialogs run on.
         /// </summary>
         List<string> RunCommand(string command, params string[] answers)
         {
@@ -67,13 +71,14 @@ namespace SLedConfigurator.Tests
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                     {
-                        if (form == window || !form.Visible || !form.Modal || form.DialogResult != DialogResult.None)
+                        if (form == window || form is ProgressDialog || !form.Visible || !form.Modal || form.DialogResult != DialogResult.None)
                             continue;
                         if (form is InputBox box)
                             box.Value = queue.Dequeue();
                         else
                             captions.Add(form.Text);
-                        form.DialogResult = form is InputBox ? DialogResult.OK : DialogResult.Cancel;
+                        form.DialogResult = form is InputBox ? DialogResult.OK
+                            : queue.Count > 0 && queue.Peek() == "Yes" && queue.Dequeue() != null ? DialogResult.Yes : DialogResult.Cancel;
                     }
                 };
                 timer.Start();
@@ -129,7 +134,7 @@ namespace SLedConfigurator.Tests
                 standIn.Start();
 
                 Assert.Empty(RunCommand("ConnectNetworkGateway", "127.0.0.1", port.ToString()));
-                controller.KnownDevicesManager.NetScanner.TriggerScan(true);
+                controller.KnownDevicesManager.NetScanner.TriggerScan();
 
                 var list = Find<ListView>(Find<DeviceListControl.DeviceListControl>(window, "deviceList"), "listView");
                 WaitUntil(() => new[] { "00A10001", "00A10002" }.All(a => list.Items.Cast<ListViewItem>().Any(i => i.SubItems["Address"].Text == a)));
@@ -188,6 +193,35 @@ namespace SLedConfigurator.Tests
             Assert.True(menu.Checked);
             RunCommand("ToggleServiceMode");
             Assert.False(menu.Checked);
+        }
+
+        [Fact]
+        public void ServiceModeResetsTheSelectedDeviceToFactorySettings()
+        {
+            int port = FreePort();
+            var entrance = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Entrance", OperationMode = OperationModes.Time };
+            using (var standIn = new StandInServer(port, new[]
+            {
+                new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" },
+                entrance,
+            }))
+            {
+                standIn.Start();
+                controller.ConnectNetwork("127.0.0.1", port, true);
+                var light = Light(Entrance);
+                Assert.True(light.CheckOnlineStatus());
+                light.RefreshDeviceProperties(slControlDevice.AutoLoadDeviceProperties, true);
+                controller.KnowDevicesTree.AddSubGroup("Street").AddDevice(controller.KnownDevices.GetItem(Entrance));
+                WaitUntil(() => GroupNode("Street")?.Nodes.Count == 1);
+                Find<TreeView>(window, "deviceTree").SelectedNode = GroupNode("Street").Nodes[0];
+                Settings.Default.SystemPassword = new WirelessPassword(4711);
+                RunCommand("ToggleServiceMode", "4711");
+
+                var captions = RunCommand("ResetDeviceToFactorySettings", "Yes");
+
+                Assert.Equal(new[] { GlobalStrings.DeviceResetMsgBox_Title }, captions);
+                Assert.Equal(OperationModes.Manual, entrance.OperationMode);
+            }
         }
 
         [Fact]

@@ -36,6 +36,21 @@ namespace SLedConfigurator.Tests
             Assert.True(condition(), state?.Invoke());
         }
 
+        /// <summary>
+        /// Runs the UI until no refresh job of the devices runs (10 s at most): a job that calls
+        /// into a view waits for ever if the test closes the view meanwhile (Mono drops the call).
+        /// </summary>
+        public static void Settle()
+        {
+            var scheduler = BridaLio.Utils.Singleton<BridaLio.SLedApplicationController>.Instance.KnownDevicesManager.RefreshManager;
+            var sw = Stopwatch.StartNew();
+            while (scheduler.GetDebugInfo().RunningJobs.Sum() > 0 && sw.ElapsedMilliseconds < 10000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
         /// <summary>Shows the dialog and, once it is up, runs the user's input on it.</summary>
         public static DialogResult ShowAndDo(Form dialog, Action<Form> input)
         {

@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using BridaLio;
 using BridaLio.DeviceConfiguration;
+using BridaLio.Utils;
+using DeviceStandIn;
 using evraZo.WinForms.LedOperationMode;
 using Xunit;
 
@@ -12,6 +14,51 @@ namespace evraZo.WinForms.Tests
 {
     public class LedOperationModeDialogTests
     {
+        [Fact]
+        public void LoadsTheModeOfALightAndSavesAChangedValueBack()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var controller = Singleton<SLedApplicationController>.Instance;
+            using (var standIn = new StandInServer(port, new[]
+            {
+                new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" },
+                new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Entrance" },
+            }))
+            {
+                standIn.Start();
+                controller.ConnectNetwork("127.0.0.1", port, true);
+                try
+                {
+                    var light = controller.KnownDevicesManager.AddDeviceByAddress(0x00A10001);
+                    Assert.True(light.CheckOnlineStatus());
+                    light.RefreshDeviceProperties(slControlDevice.AutoLoadDeviceProperties, true);
+                    light.LedOperationMode = new BridaLio.OperationMode.LedOperationMode { MotionDetectionEnabled = true, MotionHoldTime = 90 };
+                    light.RefreshDeviceProperties(DeviceProperties.LedOperationMode, true);
+
+                    using (var dialog = new LedOperationModeDialog(light) { ShowNotSavedWarning = false })
+                    {
+                        dialog.Show();
+                        var holdTime = (MediaSlider.MediaSlider)dialog.Controls.Find("tbMotionHoldTime", true).Single();
+                        Assert.Equal(90, holdTime.Value);
+
+                        holdTime.Value = 120;
+                        ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+                        Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                    }
+
+                    light.RefreshDeviceProperties(DeviceProperties.LedOperationMode, true);
+                    Assert.Equal(120, light.LedOperationMode.MotionHoldTime);
+                }
+                finally
+                {
+                    controller.Disconnect();
+                }
+            }
+        }
+
         [Fact]
         public void LoadsAModeFileAndGivesTheChangedModeOnOk()
         {

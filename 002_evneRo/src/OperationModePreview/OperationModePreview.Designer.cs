@@ -21,6 +21,11 @@ namespace evneRo.OperationModePreview
 			{
 				components.Dispose();
 			}
+			// a disposed preview no longer follows the device (it can't invoke on its handle)
+			if (disposing && m_device != null)
+			{
+				m_device.PropertyChanged -= Device_PropertyChanged;
+			}
 			base.Dispose(disposing);
 		}
 

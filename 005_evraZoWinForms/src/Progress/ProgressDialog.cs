@@ -74,18 +74,17 @@ namespace evraZo.WinForms.Progress
         }
 
         /// <summary>
-        /// Shows the window and runs work while it is open. The work runs on the caller's (UI)
-        /// thread, so it may touch the caller's controls; an exception it throws is thrown again
-        /// here once the window is closed.
+        /// Shows the window and runs work on a worker thread while it is open, so the window's
+        /// thread keeps handling its messages (the work must not touch the caller's controls); an
+        /// exception it throws is thrown again here once the window is closed.
         /// </summary>
         public static DialogResult ExecuteTaskAndShow(IWin32Window owner, string text, IconTypes icon, Action work)
         {
             Exception error = null;
             using (var dialog = new ProgressDialog(text, null, text, false, false, icon))
             {
-                dialog.Shown += (s, e) =>
+                dialog.Shown += (s, e) => new System.Threading.Thread(() =>
                 {
-                    dialog.Update();
                     try
                     {
                         work();
@@ -94,8 +93,8 @@ namespace evraZo.WinForms.Progress
                     {
                         error = ex;
                     }
-                    dialog.DialogResult = error == null ? DialogResult.OK : DialogResult.Abort;
-                };
+                    dialog.BeginInvoke(new Action(() => dialog.DialogResult = error == null ? DialogResult.OK : DialogResult.Abort));
+                }) { IsBackground = true }.Start();
                 DialogResult result = dialog.ShowDialog(owner);
                 if (error != null)
                     ExceptionDispatchInfo.Capture(error).Throw();
