@@ -1,10 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using evraZo.WinForms.Progress;
 using BridaLio;
+using SLedConfigurator.WirelessPasswordMigration;
 using Wizard.UI;
 
 namespace SLedConfigurator.WirelessChannelMigration
@@ -42,24 +41,7 @@ namespace SLedConfigurator.WirelessChannelMigration
 		private void Page_WizardFinish(object sender, CancelEventArgs e)
 		{
 			var channel = (WirelessChannels)(byte)this.cboChannel.SelectedIndex;
-			var failed = new List<string>();
-			ProgressDialog.ExecuteTaskAndShow(this, this.Text, ProgressDialog.IconTypes.Device, () =>
-			{
-				foreach (slControlDeviceListItem item in SLedApplicationController.Instance.KnownDevices)
-				{
-					if (!item.Device.IsOnline || item.Device.HWDeviceClass == HWDeviceClasses.USB_Stick)
-						continue;
-					try
-					{
-						if (!item.Device.SetWirelessChannel(channel))
-							failed.Add(item.Device.Name);
-					}
-					catch (Exception)
-					{
-						failed.Add(item.Device.Name);
-					}
-				}
-			});
+			var failed = MigrateWirelessPasswordWizard.ChangeOnlineDevices(this, this.Text, device => device.SetWirelessChannel(channel));
 			Properties.Settings.Default.AutoWirelessChannel = false;
 			Properties.Settings.Default.WirelessChannel = (byte)channel;
 			Properties.Settings.Default.Save();

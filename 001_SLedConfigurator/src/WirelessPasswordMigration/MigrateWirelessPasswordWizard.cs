@@ -44,11 +44,14 @@ namespace SLedConfigurator.WirelessPasswordMigration
 			this.SetWizardButtons(valid ? WizardButtons.Finish : WizardButtons.None);
 		}
 
-		private void Page_WizardFinish(object sender, CancelEventArgs e)
+		/// <summary>
+		/// Applies the change to every online device but the USB stick, while a progress window
+		/// shows; gives the names of the devices it failed on.
+		/// </summary>
+		internal static List<string> ChangeOnlineDevices(IWin32Window owner, string title, Func<slControlDevice, bool> change)
 		{
-			UInt16 password = UInt16.Parse(this.txtPassword.Text);
 			var failed = new List<string>();
-			ProgressDialog.ExecuteTaskAndShow(this, this.Text, ProgressDialog.IconTypes.Device, () =>
+			ProgressDialog.ExecuteTaskAndShow(owner, title, ProgressDialog.IconTypes.Device, () =>
 			{
 				foreach (slControlDeviceListItem item in SLedApplicationController.Instance.KnownDevices)
 				{
@@ -56,7 +59,7 @@ namespace SLedConfigurator.WirelessPasswordMigration
 						continue;
 					try
 					{
-						if (!item.Device.SetWirelessPassword(password))
+						if (!change(item.Device))
 							failed.Add(item.Device.Name);
 					}
 					catch (Exception)
@@ -65,6 +68,13 @@ namespace SLedConfigurator.WirelessPasswordMigration
 					}
 				}
 			});
+			return failed;
+		}
+
+		private void Page_WizardFinish(object sender, CancelEventArgs e)
+		{
+			UInt16 password = UInt16.Parse(this.txtPassword.Text);
+			var failed = ChangeOnlineDevices(this, this.Text, device => device.SetWirelessPassword(password));
 			if (!SystemPasswordHelper.SetSystemPassword(this, password, true, SystemPasswordDialogArguments.FullUserInteraction))
 			{
 				e.Cancel = true;
