@@ -36,13 +36,7 @@ namespace SLedConfigurator.Tests
         public DeviceViewTests()
         {
             int port = FreePort();
-            standIn = new StandInServer(port, new[]
-            {
-                new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" },
-                entrance,
-                hub,
-            });
-            standIn.Start();
+            standIn = StandIn(port, entrance, hub);
             controller.ConnectNetwork("127.0.0.1", port, true);
 
             light = Light(Entrance);

@@ -131,9 +131,7 @@ namespace SLedConfigurator.Tests
         void StartStandIn(params StandInDevice[] lights)
         {
             int port = FreePort();
-            var stick = new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" };
-            standIn = new StandInServer(port, new[] { stick }.Concat(lights));
-            standIn.Start();
+            standIn = StandIn(port, lights);
             controller.ConnectNetwork("127.0.0.1", port, true);
         }
 

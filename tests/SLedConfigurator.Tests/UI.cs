@@ -5,6 +5,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
+using BridaLio;
+using DeviceStandIn;
 using Xunit;
 
 namespace SLedConfigurator.Tests
@@ -56,6 +58,15 @@ namespace SLedConfigurator.Tests
         {
             dialog.Shown += (s, e) => input(dialog);
             return dialog.ShowDialog();
+        }
+
+        /// <summary>The device stand-in on the port, started: the USB stick, then the lights.</summary>
+        public static StandInServer StandIn(int port, params StandInDevice[] lights)
+        {
+            var stick = new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" };
+            var server = new StandInServer(port, new[] { stick }.Concat(lights));
+            server.Start();
+            return server;
         }
 
         public static int FreePort()
