@@ -65,24 +65,42 @@ namespace SLedConfigurator.Tests
         {
             var queue = new Queue<string>(answers);
             var captions = new List<string>();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            bool running = true;
+            Action answer = () =>
             {
-                timer.Tick += (s, e) =>
+                // posts still queued when the command has returned are dropped
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                    {
-                        if (form == window || form is ProgressDialog || !form.Visible || !form.Modal || form.DialogResult != DialogResult.None)
-                            continue;
-                        if (form is InputBox box)
-                            box.Value = queue.Dequeue();
-                        else
-                            captions.Add(form.Text);
-                        form.DialogResult = form is InputBox ? DialogResult.OK
-                            : queue.Count > 0 && queue.Peek() == "Yes" && queue.Dequeue() != null ? DialogResult.Yes : DialogResult.Cancel;
-                    }
-                };
-                timer.Start();
-                typeof(frmMain).GetMethod(command, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, null);
+                    if (!running || form == window || form is ProgressDialog || !form.Visible || !form.Modal || form.DialogResult != DialogResult.None)
+                        continue;
+                    if (form is InputBox box)
+                        box.Value = queue.Dequeue();
+                    else
+                        captions.Add(form.Text);
+                    form.DialogResult = form is InputBox ? DialogResult.OK
+                        : queue.Count > 0 && queue.Peek() == "Yes" && queue.Dequeue() != null ? DialogResult.Yes : DialogResult.Cancel;
+                }
+            };
+            // posted from another thread rather than on a Forms timer: a post wakes Mono's message
+            // loop, which a modal dialog's timer sometimes does not
+            using (var done = new ManualResetEventSlim())
+            {
+                var poster = new Thread(() =>
+                {
+                    while (!done.Wait(50))
+                        window.BeginInvoke(answer);
+                }) { IsBackground = true };
+                poster.Start();
+                try
+                {
+                    typeof(frmMain).GetMethod(command, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, null);
+                }
+                finally
+                {
+                    running = false;
+                    done.Set();
+                    poster.Join();
+                }
             }
             return captions;
         }
@@ -124,15 +142,10 @@ namespace SLedConfigurator.Tests
         public void ConnectingToTheNetworkGatewayFillsTheDeviceList()
         {
             int port = FreePort();
-            using (var standIn = new StandInServer(port, new[]
-            {
-                new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" },
+            using (StandIn(port,
                 new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Entrance" },
-                new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Car park" },
-            }))
+                new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Car park" }))
             {
-                standIn.Start();
-
                 Assert.Empty(RunCommand("ConnectNetworkGateway", "127.0.0.1", port.ToString()));
                 controller.KnownDevicesManager.NetScanner.TriggerScan();
 
@@ -200,13 +213,8 @@ namespace SLedConfigurator.Tests
         {
             int port = FreePort();
             var entrance = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Entrance", OperationMode = OperationModes.Time };
-            using (var standIn = new StandInServer(port, new[]
+            using (StandIn(port, entrance))
             {
-                new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" },
-                entrance,
-            }))
-            {
-                standIn.Start();
                 controller.ConnectNetwork("127.0.0.1", port, true);
                 var light = Light(Entrance);
                 Assert.True(light.CheckOnlineStatus());
