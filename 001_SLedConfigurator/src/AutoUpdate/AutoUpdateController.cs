@@ -52,6 +52,9 @@ namespace SLedConfigurator.AutoUpdate
                 versionInfoUrl = string.Format("https://www.updates.example/slConfigurator/beta/{0}/versioninfo.xml", Brandings.Branding.Id);
             else
                 versionInfoUrl = string.Format("https://www.updates.example/slConfigurator/{0}/versioninfo.xml", Brandings.Branding.Id);
+            // The VersionInfoUrl setting, when set, stands for the feed of the update server.
+            if (!string.IsNullOrEmpty(Properties.Settings.Default.VersionInfoUrl))
+                versionInfoUrl = Properties.Settings.Default.VersionInfoUrl;
             sparkle = new AppLimit.NetSparkle.Sparkle(versionInfoUrl);
             // Do not bypass certificate trust checks for HTTPS update endpoints; this would
             // make the update check vulnerable to MITM and cert-error spoofing.

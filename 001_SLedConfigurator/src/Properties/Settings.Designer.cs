@@ -323,6 +323,19 @@ namespace SLedConfigurator.Properties {
             }
         }
         
+        // The feed the update check reads; empty takes the update server's (AutoUpdateController).
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string VersionInfoUrl {
+            get {
+                return ((string)(this["VersionInfoUrl"]));
+            }
+            set {
+                this["VersionInfoUrl"] = value;
+            }
+        }
+        
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
