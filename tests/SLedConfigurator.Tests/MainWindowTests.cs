@@ -63,6 +63,11 @@ namespace SLedConfigurator.Tests
         /// </summary>
         List<string> RunCommand(string command, params string[] answers)
         {
+            return RunCommand(() => typeof(frmMain).GetMethod(command, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, null), answers);
+        }
+
+        List<string> RunCommand(Action command, params string[] answers)
+        {
             var queue = new Queue<string>(answers);
             var captions = new List<string>();
             bool running = true;
@@ -93,7 +98,7 @@ namespace SLedConfigurator.Tests
                 poster.Start();
                 try
                 {
-                    typeof(frmMain).GetMethod(command, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window, null);
+                    command();
                 }
                 finally
                 {
@@ -229,6 +234,33 @@ namespace SLedConfigurator.Tests
 
                 Assert.Equal(new[] { GlobalStrings.DeviceResetMsgBox_Title }, captions);
                 Assert.Equal(OperationModes.Manual, entrance.OperationMode);
+            }
+        }
+
+        [Fact]
+        public void CheckForUpdateTellsOfANewerVersionInTheFeed()
+        {
+            string feed = Path.GetTempFileName();
+            Settings.Default.VersionInfoUrl = new Uri(feed).AbsoluteUri;
+            // the update check takes the setting when it starts, as at the program's start
+            typeof(AutoUpdate.AutoUpdateController).GetMethod("InitializeSparkle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AutoUpdate.AutoUpdateController.Instance, null);
+            var menu = window.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "&Check for update");
+            Version current = typeof(frmMain).Assembly.GetName().Version, newer = new Version(current.Major, current.Minor + 1);
+            Func<Version[], List<string>> check = versions =>
+            {
+                File.WriteAllText(feed, "<rss version='2.0' xmlns:sparkle='http://www.andymatuschak.org/xml-namespaces/sparkle'><channel>"
+                    + string.Concat(versions.Select(v => $"<item><enclosure url='http://127.0.0.1/{v}.exe' sparkle:version='{v}'/></item>")) + "</channel></rss>");
+                return RunCommand(menu.PerformClick);
+            };
+            try
+            {
+                Assert.Equal(new[] { "Update available" }, check(new[] { newer, current }));
+                Assert.Equal(new[] { Resources.FinishedMsgBox_SuccessCaption }, check(new[] { current }));
+            }
+            finally
+            {
+                Settings.Default.VersionInfoUrl = null;
+                File.Delete(feed);
             }
         }
 
