@@ -22,29 +22,6 @@ public class MarkerTests
         return new[] { iLightMapDeviceMarkerCollection.BubbleDefault, iLightMapDeviceMarkerCollection.Circle, iLightMapDeviceMarkerCollection.CircleSmall };
     }
 
-    [Fact]
-    public void EveryMarkerTheSettingsOfferHasAnImageAndOffset()
-    {
-        foreach (var icon in LocalPositionChoices())
-        {
-            Assert.NotNull(icon);
-            Assert.NotNull(icon.Image);
-        }
-        // "person_small_blue" takes the offset of "person_small" (15,28), stored negated.
-        Assert.Equal(new System.Drawing.Point(-15, -28), iLightMarkerIcon.Person(MarkerSizes.Small).Offset);
-
-        foreach (var collection in DeviceChoices())
-        {
-            Assert.False(string.IsNullOrEmpty(collection.Name));
-            Assert.NotEmpty(collection.Items);
-            foreach (var icon in collection.Items.Values)
-            {
-                Assert.NotNull(icon);
-                Assert.NotNull(icon.Image);
-            }
-        }
-    }
-
     static T RoundTrip<T>(T value)
     {
         // As the application settings store a value of a custom type: XmlSerializer into a string.

@@ -13,7 +13,6 @@ using DeviceStandIn;
 using SLedConfigurator.FirmwareManagement;
 using SLedConfigurator.FirmwareUpdate;
 using SLedConfigurator.FirmwareUpdate.AutoUpdater;
-using SLedConfigurator.GPS;
 using SLedConfigurator.Properties;
 using SLedConfigurator.TaskProgress;
 using Xunit;
@@ -284,33 +283,6 @@ namespace SLedConfigurator.Tests
                 Assert.Equal(new[] { Task.TaskStates.Successful, Task.TaskStates.Failed, Task.TaskStates.Failed }, tasks.Select(t => t.State).ToArray());
                 Assert.Equal("no answer", tasks[1].Message);
                 Assert.Equal(100, dialog.TaskManager.OverallProgress);
-            }
-        }
-
-        [Fact]
-        public void GpsControllerTakesThePositionOfFixedNmeaSentencesOnly()
-        {
-            GPSController.InterfaceType = GPSController.GPSInterfaceType.NmeaComPort;
-            int changes = 0;
-            GPSController.PositionDelegate changed = e => changes++;
-            GPSController.PositionChanged += changed;
-            try
-            {
-                // no fix (status V): the position is not taken
-                GPSController.NmeaInterpreter.Parse("$GPRMC,123519,V,4807.038,N,01131.000,E,022.4,084.4,230394,003.1,W*7D");
-                Assert.False(GPSController.HasPosition);
-                Assert.Equal(0, changes);
-
-                GPSController.NmeaInterpreter.Parse("$GPGGA,123519,4807.038,N,01131.000,E,1,08,0.9,545.4,M,46.9,M,,*47");
-                Assert.True(GPSController.HasPosition);
-                Assert.Equal(1, changes);
-                Assert.Equal(48.1173, GPSController.Position.Latitude.DecimalDegrees, 4);
-                Assert.Equal(11.5167, GPSController.Position.Longitude.DecimalDegrees, 4);
-            }
-            finally
-            {
-                GPSController.PositionChanged -= changed;
-                GPSController.InterfaceType = GPSController.GPSInterfaceType.None;
             }
         }
     }

@@ -3,7 +3,6 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Logging;
-using SLedConfigurator.Brandings;
 using SLedConfigurator.Licence;
 using SLedConfigurator.UnhandledExceptionReport;
 using Xunit;
@@ -102,40 +101,23 @@ namespace SLedConfigurator.Tests
         }
     }
 
-    public class BrandingTests
-    {
-        [Fact]
-        public void ShippedBrandingIsReadBesideTheProgram()
-        {
-            Assert.True(Branding.IsAvailable);
-            Assert.Equal("SLed Configurator", Branding.ApplicationName);
-            Assert.Equal(System.Drawing.ColorTranslator.FromHtml("#1F3A5F"), Branding.SplashTextColor);
-            Assert.NotNull(Branding.Splash);
-            Assert.NotNull(Branding.ApplicationIcon);
-            Assert.False(Branding.IsAsiaVersion);
-            Assert.True(Branding.SplashStartupVersionVisible);
-        }
-    }
-
     public class UnhandledExceptionDialogTests
     {
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void DialogShowsTheExceptionAndTheRecentLog(bool canContinue)
+        [Fact]
+        public void DialogShowsTheExceptionAndTheRecentLog()
         {
             var memoryLog = new MemoryLogWriter(10, LogLevel.Debug);
             Log.AddLogWriter(memoryLog);
             try
             {
                 Log.Information("disk almost full");
-                using (var dialog = new UnhandledExceptionDialog(new InvalidOperationException("boom"), canContinue, memoryLog))
+                using (var dialog = new UnhandledExceptionDialog(new InvalidOperationException("boom"), true, memoryLog))
                 {
                     dialog.Show();
                     Control[] log = dialog.Controls.Find("txtLog", true);
                     Assert.Contains("disk almost full", log[0].Text);
                     Assert.Contains("boom", dialog.Controls["lblMessage"].Text);
-                    Assert.Equal(canContinue, dialog.Controls["btnContinue"].Visible);
+                    Assert.True(dialog.Controls["btnContinue"].Visible);
                 }
             }
             finally

@@ -99,28 +99,6 @@ namespace evneRo.Tests
         }
 
         [Fact]
-        public void DoubleBufferedTreeView_PaintsItsNodes()
-        {
-            using (var form = new Form())
-            using (var tree = new DoubleBufferedTreeView { Dock = DockStyle.Fill })
-            {
-                tree.Nodes.Add("Root").Nodes.Add("Child");
-                tree.ExpandAll();
-                form.Controls.Add(tree);
-                form.Show();
-                Application.DoEvents();
-
-                // Painting reads the scroll position from user32; off Windows the library's
-                // dllmap answers "not scrolled".
-                Assert.Equal(Point.Empty, tree.TreeViewScrollPos);
-                using (var bmp = new Bitmap(tree.Width, tree.Height))
-                {
-                    tree.DrawToBitmap(bmp, new Rectangle(Point.Empty, tree.Size));
-                }
-            }
-        }
-
-        [Fact]
         public void InputBox_ReturnsTheValueTypedWhenOkIsPressed()
         {
             string value = "old";

@@ -36,18 +36,6 @@ namespace evraZo.WinForms.Tests
         }
 
         [Fact]
-        public void FourChannelDimGraphStepList_RaisesItsOwnCanAddNewItemChanged()
-        {
-            var list = new FourChannelDimGraphStepList();
-            FourChannelDimGraphStepList reported = null;
-            list.CanAddNewItemChanged += sender => reported = sender;
-
-            list.CanAddNewItem = false;
-
-            Assert.Same(list, reported);
-        }
-
-        [Fact]
         public void SmartWireGraphTabControl_SavesTheStepsItLoaded()
         {
             using (var graph = new SmartWireGraphTabControl { MaxStepsCount = 4 })

@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using BridaLio.TeltaDor.Commands;
+using BridaLio.Utils;
+using DeviceStandIn;
+using Xunit;
+
+namespace BridaLio.Tests
+{
+    /// <summary>
+    /// BridaLio's connection to a network gateway (SLedApplicationController.ConnectNetwork),
+    /// with the device stand-in as the gateway on 127.0.0.1. The controller is a singleton, so
+    /// these tests are one class and run one after the other.
+    /// </summary>
+    public class ConnectionTests
+    {
+        readonly SLedApplicationController controller = Singleton<SLedApplicationController>.Instance;
+
+        StandInServer StandIn(byte stickStatus, out int port, params StandInDevice[] lights)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var stick = new StandInDevice { Address = "F0000001", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Status = stickStatus };
+            var standIn = new StandInServer(port, new[] { stick }.Concat(lights));
+            standIn.Start();
+            return standIn;
+        }
+
+        [Fact]
+        public void ConnectRefusesAStickThatIsNotActivated()
+        {
+            using (StandIn(0, out int port))
+            {
+                try
+                {
+                    Assert.Throws<Exception>(() => controller.ConnectNetwork("127.0.0.1", port, true));
+                    Assert.False(controller.USBDongle.IsActivated);
+                }
+                finally
+                {
+                    controller.Disconnect();
+                }
+            }
+        }
+
+        [Fact]
+        public void RefreshOfAPropertyTheDeviceRefusesFailsAndLeavesItUnloaded()
+        {
+            // lights ask for their maximum LED temperature from firmware 0.125; the stand-in gives the failure reply
+            const uint address = 0x00A10001;
+            using (StandIn((byte)DeviceStates.Activated, out int port, new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.125" }))
+            {
+                try
+                {
+                    controller.ConnectNetwork("127.0.0.1", port, true);
+                    var light = controller.KnownDevicesManager.AddDeviceByAddress(address);
+                    Assert.True(light.CheckOnlineStatus() && light.RefreshDeviceProperties(DeviceProperties.StaticDataMin, true));
+
+                    Assert.False(light.RefreshDeviceProperties(DeviceProperties.MaxLedTemperature, true));
+                    Assert.Equal(DeviceProperties.None, light.LoadedProperties & DeviceProperties.MaxLedTemperature);
+                }
+                finally
+                {
+                    controller.Disconnect();
+                }
+            }
+        }
+    }
+}
