@@ -53,7 +53,7 @@ namespace DeviceStandIn
 
         /// <summary>The brightness of each output now (from Brightness, then as the host sets it).</summary>
         [XmlIgnore] public byte[] Brightnesses { get; internal set; }
-        internal ushort WirelessPassword;
+        [XmlIgnore] public ushort WirelessPassword { get; internal set; }
         internal byte WirelessChannel;
         /// <summary>A firmware upload in progress: its header and the blocks received so far.</summary>
         /// <summary>The other parts of the operation mode (times, ambient light, dim and motion times) as last set, by their reply.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Net;
@@ -7,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using BridaLio;
 using DeviceStandIn;
+using evraZo.WinForms.Progress;
 using Xunit;
 
 namespace SLedConfigurator.Tests
@@ -58,6 +60,48 @@ namespace SLedConfigurator.Tests
         {
             dialog.Shown += (s, e) => input(dialog);
             return dialog.ShowDialog();
+        }
+
+        /// <summary>
+        /// Runs the input while each modal dialog it opens (progress dialogs aside) is answered:
+        /// by answer where given, else closed with OK; gives their captions. Posted from another
+        /// thread: a post wakes Mono's modal loop, which a Forms timer sometimes does not.
+        /// </summary>
+        public static List<string> Answering(Control owner, Action input, Action<Form> answer = null)
+        {
+            var captions = new List<string>();
+            using (var done = new ManualResetEventSlim())
+            {
+                Action answerOpen = () =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (done.IsSet || form is ProgressDialog || !form.Visible || !form.Modal || form.DialogResult != DialogResult.None)
+                            continue;
+                        captions.Add(form.Text);
+                        if (answer != null)
+                            answer(form);
+                        else
+                            form.DialogResult = DialogResult.OK;
+                    }
+                };
+                var poster = new Thread(() =>
+                {
+                    while (!done.Wait(50))
+                        owner.BeginInvoke(answerOpen);
+                }) { IsBackground = true };
+                poster.Start();
+                try
+                {
+                    input();
+                }
+                finally
+                {
+                    done.Set();
+                    poster.Join();
+                }
+            }
+            return captions;
         }
 
         /// <summary>The device stand-in on the port, started: the USB stick, then the lights.</summary>

@@ -44,6 +44,9 @@ namespace SLedConfigurator.Export
 			this.UpdateColumnVisibility();
 			this.UpdateRowVisibility();
 			this.UpdateXmlPreview();
+			// Under Mono the grid makes its columns again when its handle is created, at the first
+			// show: their headers, formats and visibility are set once more then.
+			this.Load += (s, e) => { this.SetViewColumnProperties(); this.UpdateColumnVisibility(); };
 		}
 
 		void btnExport_Click(object sender, EventArgs e)
@@ -550,10 +553,13 @@ namespace SLedConfigurator.Export
 
 		string GetCSVRow(DataGridViewRow row, Char separatorChar) {
 			var builder = new StringBuilder();
+			bool first = true;
 			foreach (DataGridViewColumn col in this.tableViewPreview.Columns) {
 				if (col.Visible) {
-					if (builder.Length > 0)	// we don't append a value as first column. So we don't have to add it before the second, third...
+					// no separator before the first column (its value may be empty: a device without a name), only before the second, third...
+					if (!first)
 						builder.Append(separatorChar);
+					first = false;
 					// Empty cells hold DBNull, whose text is empty, so group rows leave
 					// device-only fields blank. This relies on AllowUserToAddRows being false,
 					// since the new-row placeholder would have a null Value.
