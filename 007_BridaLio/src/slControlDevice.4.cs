@@ -154,7 +154,7 @@ namespace BridaLio
                 }
             }
             // Brightness is refreshed after a successful write so the cached value matches the
-            // device. The refresh does not raise the operation-mode-refreshed notification.
+            // device. The refresh is forced, so the brightness loaded before the write is read again.
             RefreshDevicePropertiesInternal(DeviceProperties.LedBrightness, force: true);
             return true;
         }

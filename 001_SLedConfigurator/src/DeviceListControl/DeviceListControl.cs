@@ -235,8 +235,8 @@ namespace SLedConfigurator.DeviceListControl
 			if (slControlDeviceListItem != null && !this.ReadOnly)
 			{
 				this.pinDeviceToolStripMenuItem.Visible = (this.AllowPinModifications && !slControlDeviceListItem.IsPinned);
-				// A pinned LedController is never offered for unpinning. Load, save and the
-				// separator appear only for non-LedController devices of a known type.
+				// A pinned USB stick is never offered for unpinning. Load, save and the
+				// separator appear only for devices other than the USB stick, of a known type.
 				this.unpinDeviceToolStripMenuItem.Visible = (this.AllowPinModifications && slControlDeviceListItem.IsPinned && slControlDeviceListItem.Device.HWDeviceClass != BridaLio.HWDeviceClasses.USB_Stick);
 				this.loadConfigurationToolStripMenuItem.Visible = (slControlDeviceListItem.Device.HWDeviceClass != BridaLio.HWDeviceClasses.USB_Stick && slControlDeviceListItem.Device.HWDeviceType != BridaLio.HWDeviceTypes.Unknown);
 				this.saveConfigurationToolStripMenuItem.Visible = (slControlDeviceListItem.Device.HWDeviceClass != BridaLio.HWDeviceClasses.USB_Stick && slControlDeviceListItem.Device.HWDeviceType != BridaLio.HWDeviceTypes.Unknown);

@@ -230,8 +230,8 @@ namespace SLedConfigurator.LightSwitchBoxConfig
             // The update button appears only when the bundled firmware is newer than the device's.
             this.btnFWUpdate.Visible = (this.lightSwitchBox.FirmwareVersion < FirmwareDownloadController.Instance.GetFirmware(HWDeviceClasses.AccessPoint, HWDeviceTypes.Unknown, ExternalDeviceType.Unknown).Version);
 
-            // Constant brightness wins. Normal mode counts as on/off only when the gateway light
-            // switch is enabled. Anything else shows as disabled.
+            // Constant brightness wins. Light switch only mode counts as on/off only when the gateway
+            // light switch is enabled. Anything else shows as disabled.
             if (this.lightSwitchBox.APLightSwitchMode == APLightSwitchModes.ConstantBrightnessControl)
                 {
                 this.rbSwitchModeConstantBrightness.Checked = true;

@@ -264,12 +264,12 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 					[new[] { nameof(DimmProfileModes) }] = () =>
 					{
 						// The light switch can only be turned on while an active output uses
-						// profile Off or LightSwitchDim.
+						// profile DimItems or LightSwitchMode.
 						cbxLightSwitch.Enabled = DimmProfileModes.Take(ChannelCount).Any(mode => (mode == OpModeProfileModes.DimItems) || (mode == OpModeProfileModes.LightSwitchMode));
 					},
 					[new[] { nameof(DimmProfileModes), nameof(Capabilities)}] = () =>
 					{
-						// LightSwitchDim on any output has priority over Off. With neither,
+						// LightSwitchMode on any output has priority over DimItems. With neither,
 						// MaxSteps stays unchanged.
 						if (DimmProfileModes.Any(mode => mode == OpModeProfileModes.LightSwitchMode))
 						{
@@ -469,8 +469,8 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannel
 
 		public IEnumerable<OpModeProfileModes> DimmProfileModes
 		{
-			// Output 0 reports LightSwitchDim when the light switch is checked and its own profile
-			// is Off. The stored profile stays Off.
+			// Output 0 reports LightSwitchMode when the light switch is checked and its own profile
+			// is DimItems. The stored profile stays DimItems.
 			get => m_tabPageChannels.Select((c, i) => (i == 0 && EnableLightSwitch && (c.ProfileMode == OpModeProfileModes.DimItems)) ? OpModeProfileModes.LightSwitchMode : c.ProfileMode);
 			set
 			{
