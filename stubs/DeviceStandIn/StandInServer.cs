@@ -18,6 +18,7 @@ using BridaLio.OperationMode;
 using BridaLio.TeltaDor;
 using BridaLio.TeltaDor.Commands;
 using BridaLio.TeltaDor.DataLink;
+using BridaLio.Utils;
 using BridaLio.Utils.Compression;
 
 namespace DeviceStandIn
@@ -46,6 +47,29 @@ namespace DeviceStandIn
         [XmlAttribute] public sbyte Rssi { get; set; } = -70;
         /// <summary>Sensitivity of the light's motion sensor (its SensorSensitivity config parameter).</summary>
         [XmlAttribute] public byte Sensitivity { get; set; }
+        /// <summary>LED operating time and operation time in minutes, energy used (the counters the light reports).</summary>
+        [XmlAttribute] public uint LedMinutes { get; set; }
+        [XmlAttribute] public uint OperatingMinutes { get; set; }
+        [XmlAttribute] public float EnergyUsage { get; set; }
+        /// <summary>The periphery the light reports (its external sensor adds ExternalDevice).</summary>
+        [XmlAttribute] public AvailableExtPeriphery Periphery { get; set; }
+        /// <summary>The external sensor on the light, whose registers are SensorRegisters.</summary>
+        [XmlAttribute] public ExternalDeviceType Sensor { get; set; }
+
+        /// <summary>The manual override switch groups of the light: bit n is group n + 1.</summary>
+        [XmlAttribute]
+        public ulong SwitchGroups
+        {
+            get => Setting<GetManualOverrideSwitchGroupsResponse>().Groups.RawValue;
+            set => Keep(new SetManualOverrideSwitchGroupsRequest { Groups = new ManualOverrideSwitchGroupSelection(value) });
+        }
+
+        /// <summary>The mode of the last manual override switch setting for the light's groups, with its message id.</summary>
+        [XmlIgnore] public APLightSwitchOnlyModes SwitchMode { get; internal set; }
+        internal ushort SwitchMessageId;
+
+        /// <summary>The registers of the external sensor (its identification block from 0, its settings after it).</summary>
+        [XmlIgnore] public byte[] SensorRegisters { get; } = new byte[256];
 
         /// <summary>The clock of the light: it runs with this computer's clock from the time last set.</summary>
         [XmlIgnore] public DateTime Clock => DateTime.Now + ClockOffset;
@@ -55,13 +79,31 @@ namespace DeviceStandIn
         [XmlIgnore] public byte[] Brightnesses { get; internal set; }
         internal ushort WirelessPassword;
         internal byte WirelessChannel;
+        /// <summary>What the light keeps as the host set it, by the Get reply that returns it.</summary>
+        internal readonly Dictionary<Type, byte[]> Kept = new Dictionary<Type, byte[]>();
+        /// <summary>How often the host changed the light's settings.</summary>
+        internal uint Changes;
         /// <summary>A firmware upload in progress: its header and the blocks received so far.</summary>
-        /// <summary>The other parts of the operation mode (times, ambient light, dim and motion times) as last set, by their reply.</summary>
-        internal readonly Dictionary<CommandId, byte[]> OpModeParts = new Dictionary<CommandId, byte[]>();
         internal SetFWHeaderInfoRequest UploadHeader;
         internal MemoryStream Upload;
 
         public uint AddressValue => uint.Parse(Address, System.Globalization.NumberStyles.HexNumber);
+
+        /// <summary>
+        /// The reply the light gives now to the Get of T, read with BridaLio's own class: what the
+        /// host set last, else the reply's defaults.
+        /// </summary>
+        public T Setting<T>() where T : Command, new()
+        {
+            var reply = new T();
+            lock (this)
+                if (Kept.TryGetValue(typeof(T), out byte[] data))
+                    reply.SetData(data);
+            return reply;
+        }
+
+        /// <summary>Keeps a Set request (BridaLio's Set requests derive from the Get reply whose values they carry).</summary>
+        internal void Keep(Command set) => Kept[set.GetType().BaseType] = set.GetData();
     }
 
     [XmlRoot("Devices")]
@@ -127,7 +169,15 @@ namespace DeviceStandIn
         {
             this.devices = devices.ToDictionary(d => d.AddressValue);
             foreach (var d in this.devices.Values)
+            {
                 d.Brightnesses = new[] { d.Brightness };
+                // the identification block of the external sensor, as the Galvitor sensors lay it
+                // out: firmware 1.0, its type, hardware 1.0, serial number (the light's address),
+                // memory map version 1
+                d.SensorRegisters[1] = d.SensorRegisters[5] = d.SensorRegisters[11] = 1;
+                d.SensorRegisters[3] = (byte)d.Sensor;
+                BitConverter.GetBytes(d.AddressValue).CopyTo(d.SensorRegisters, 7);
+            }
             stick = this.devices[IOHub.USBDONGLE_ADDRESS];
             this.trace = trace;
             listener = new TcpListener(IPAddress.Loopback, port);
@@ -185,7 +235,14 @@ namespace DeviceStandIn
             Command request = Command.GetCommandInstance(package);
             Command reply;
             lock (device)
+            {
                 reply = request.IsInvalid ? null : Reply(device, request);
+                // a request that writes (sub-command 0x80 and up) changes the light's settings
+                if (reply != null && request.Id.SubCommand >= 0x80)
+                    device.Changes++;
+            }
+            if (reply == NoReply)
+                return;
             if (reply == null)
                 reply = new FailureReplyCommand(request.Id.GetFailureResponseCommandId());
 
@@ -197,6 +254,24 @@ namespace DeviceStandIn
             trace?.WriteLine("{0:X8} {1} -> {2}", device.AddressValue, request, reply);
             link.SendPackage(replyPackage);
         }
+
+        /// <summary>
+        /// The Get replies whose values a light keeps as the host sets them: each Set request of
+        /// BridaLio is the Get reply with its values (it derives from it), kept as it came and
+        /// returned by the next Get (before the first Set: the reply's defaults).
+        /// </summary>
+        static readonly HashSet<Type> Kept = new HashSet<Type>
+        {
+            typeof(GetLedOpModeTimeResponse), typeof(GetLedOpModeEnvBrightnessResponse), typeof(GetLedOpModeDimTimeResponse),
+            typeof(GetLedOpModeMotionTimeResponse), typeof(GetLedOpModeDimTimeExtResponse), typeof(GetLedOpProfileModeResponse),
+            typeof(GetManualOverrideSwitchGroupsResponse), typeof(GetNeighborDevicesResponse), typeof(GetTimeZoneResponse),
+            typeof(GetGPSPositionResponse), typeof(GetExtSwitchModeResponse), typeof(GetExtSwitchTimeSlicesResponse),
+            typeof(GetPowerProfileResponse), typeof(GetSensorConfigResponse), typeof(GetMaxLedTemperatureResponse),
+            typeof(GetLuminousFluxCompensationResponse), typeof(GetOutputConfigResponse), typeof(GetDeviceTypeNameResponse),
+        };
+
+        /// <summary>The reply to a request that gets none (a broadcast the lights only take).</summary>
+        static readonly Command NoReply = new FailureReplyCommand(new CommandId());
 
         /// <summary>
         /// The reply of the device to a request, or null for what it does not know.
@@ -212,7 +287,7 @@ namespace DeviceStandIn
                 case GetBootloaderVersionRequest _:
                     return new GetBootLoaderVersionResponse { BootloaderVersion = new Version(d.Bootloader) };
                 case GetMacAddressRequest _:
-                    return new GetMacAddressResponse { Mac = BitConverter.GetBytes((ulong)d.AddressValue) };
+                    return new GetMacAddressResponse { Mac = Mac(d) };
                 case GetPCBSerialNumberRequest _:
                     return new GetPCBSerialNumberResponse { SerialNumber = "SN" + d.Address };
                 case GetDeviceStatusRequest _:
@@ -229,7 +304,8 @@ namespace DeviceStandIn
                     return new SetWirelessPWResponse();
                 case GetWirelessChannelRequest _:
                     return new GetWirelessChannelResponse { Channel = d.WirelessChannel };
-                case SetWirelessChannelRequest r:
+                // a channel the device's type does not have is refused
+                case SetWirelessChannelRequest r when r.Channel < Capabilities(d).SupportedWirelessChannels:
                     d.WirelessChannel = r.Channel;
                     return new SetWirelessChannelResponse();
                 case LinkOKRequest _:
@@ -285,27 +361,123 @@ namespace DeviceStandIn
                 case SetLedOperationModeRequest r:
                     d.OperationMode = r.OperationMode;
                     return new SetLedOperationModeResponse();
-                // each Set of an operation mode part is the Get reply with its values: kept as it came,
-                // and what the next Get returns (the defaults before the first Set)
-                case LedOperationModeCommand r when r.GetType().Name.StartsWith("SetLedOpMode"):
-                    d.OpModeParts[((Command)Activator.CreateInstance(r.GetType().BaseType)).Id] = r.GetData();
+                case Command r when Kept.Contains(r.GetType().BaseType):
+                    d.Keep(r);
                     return new RawReply(r.Id.GetResponseCommandId());
-                case LedOperationModeCommand r when r.GetType().Name.StartsWith("GetLedOpMode"):
-                    return d.OpModeParts.TryGetValue(r.Id.GetResponseCommandId(), out byte[] part) ? new RawReply(r.Id.GetResponseCommandId(), part)
+                case Command r when Kept.Contains(r.Descriptor.RelatedCommandType):
+                    return d.Kept.TryGetValue(r.Descriptor.RelatedCommandType, out byte[] kept) ? new RawReply(r.Id.GetResponseCommandId(), kept)
+                        : r is GetNeighborDevicesRequest ? new GetNeighborDevicesResponse { NeighborDevices = new uint[0] }
+                        : r is GetDeviceTypeNameRequest ? new GetDeviceTypeNameResponse { DeviceTypeName = "" }
                         : (Command)Activator.CreateInstance(r.Descriptor.RelatedCommandType);
+                // the combined replies of the static and the volatile data (with a CRC, as asked)
+                case GetStaticCombiRequest r:
+                    var combi = (GetStaticCombiResponse)Activator.CreateInstance(r.Descriptor.RelatedCommandType);
+                    combi.SWVersion = new Version(d.Firmware);
+                    combi.HWVersion = new Version(d.Hardware);
+                    combi.BLVersion = new Version(d.Bootloader);
+                    combi.HWType = d.HWType;
+                    combi.SerialNumber = "SN" + d.Address;
+                    combi.Mac = Mac(d);
+                    combi.InitReplyTTL = Package.DEFAULT_TTL;
+                    combi.StartupEnergyCounter = 0;
+                    combi.AvailableExtPeriphery = Periphery(d);
+                    combi.EvgTypeId = 0;
+                    combi.DaliFunctionalities = 0;
+                    combi.Flags = d.WirelessPassword != 0 ? GetStaticCombiResponse.StaticCombiFlags.WirelessPasswordSet : GetStaticCombiResponse.StaticCombiFlags.None;
+                    combi.ExternalDeviceHwType = d.Sensor;
+                    return combi;
+                case GetVolatileCombiRequest r:
+                    var volatileCombi = (GetVolatileCombiResponse)Activator.CreateInstance(r.Descriptor.RelatedCommandType);
+                    volatileCombi.DeviceStatus = d.Status;
+                    volatileCombi.TotalOperationTime = volatileCombi.LedOperationTime = TimeSpan.FromMinutes(d.LedMinutes);
+                    volatileCombi.OperationTime = TimeSpan.FromMinutes(d.OperatingMinutes);
+                    volatileCombi.EnergyUsage = d.EnergyUsage;
+                    volatileCombi.LedBrightness = d.Brightnesses[0];
+                    volatileCombi.DateTime = d.Clock;
+                    volatileCombi.PCBTemperature = d.PcbTemperature;
+                    volatileCombi.HasExtTempearatureSensor = false;
+                    volatileCombi.EnvironmentBrightness = volatileCombi.RawEnvironmentBrightness = d.EnvBrightness;
+                    volatileCombi.LocalMotionActivity = volatileCombi.RawLocalMotionActivity = d.Motion;
+                    return volatileCombi;
+                case GetAnalogInputVoltageRequest _:
+                    return new GetAnalogInputVoltageResponse();
+                // no DALI-2 ballast: its maximum power is not known (0xFFFF)
+                case GetDali2EvgRawRequest _:
+                    return new GetDali2EvgRawResponse { PowerUsageAt100PercentInWh = 0xFFFF };
+                case GetAvailableExtPeripheryRequest _:
+                    return new GetAvailableExtPeripheryResponse { AvailableExtPeriphery = Periphery(d) };
+                // the hashes of the settings change with each change of the light's settings
+                case GetConfigHashesRequest _:
+                    uint hash = Crc32.ComputeChecksum(BitConverter.GetBytes(((ulong)d.Changes << 32) | d.AddressValue));
+                    return new GetConfigHashesResponse
+                    {
+                        UserConfigHash = hash, DimRemoteDevicesHash = hash, OperationModeHash = hash, ExtSwitchConfigHash = hash,
+                        PowerProfileHash = hash, ServiceConfigHash = hash, PeripheryDaliConfigHash = hash,
+                    };
+                // the registers of the external sensor
+                case ReadExternalDeviceCommandRequest r when d.Sensor != ExternalDeviceType.None:
+                    return new ReadExternalDeviceCommandResponse { StartRegister = r.StartRegister, Reply = d.SensorRegisters.Skip(r.StartRegister).Take(r.RegisterCount).ToArray() };
+                case WriteExternalDeviceCommandRequest r when d.Sensor != ExternalDeviceType.None:
+                    r.Data.CopyTo(d.SensorRegisters, r.StartRegister);
+                    return new WriteExternalDeviceCommandResponse { StartRegister = r.StartRegister, Status = true };
                 // a factory reset forgets what was set: default channel and password, manual mode
                 case FactoryResetRequest _:
                     d.WirelessChannel = 0;
                     d.WirelessPassword = 0;
                     d.OperationMode = OperationModes.Manual;
-                    d.OpModeParts.Clear();
+                    d.Kept.Clear();
                     return new FactoryResetResponse();
+                // the manual override switch: the lights of its groups take its mode and brightness
+                case SetManualOverrideSwitchMode r:
+                    if ((r.LsConfig.Groups.RawValue & d.SwitchGroups) != 0)
+                    {
+                        d.SwitchMode = r.LsConfig.Mode;
+                        d.SwitchMessageId = r.MessageId;
+                        if (r.LsConfig.Mode != APLightSwitchOnlyModes.Off)
+                            d.Brightnesses = r.LsConfig.ModeConfig.Take(d.Brightnesses.Length).Select(m => m.Brightness ?? 0).ToArray();
+                    }
+                    return NoReply;
+                case ReadLightSwitchStatusRequest _:
+                    var status = new byte[7];
+                    status[0] = (byte)d.SwitchMode;
+                    BitConverter.GetBytes(d.SwitchMessageId).CopyTo(status, 1);
+                    status[3] = d.Brightnesses[0];
+                    status[6] = 1;
+                    return new ReadLightSwitchStatusResponse { Reply = status };
+                // the counters: LED operating time, operation time, energy
+                case GetLedTimeRequest _:
+                    return new GetLedTimeResponse { Time = TimeSpan.FromMinutes(d.LedMinutes) };
+                case SetLedTimeRequest r:
+                    d.LedMinutes = (uint)r.Time.TotalMinutes;
+                    return new SetLedTimeResponse();
+                case GetLedEnergyUsageRequest _:
+                    return new GetLedEnergyUsageResponse { LedEnergyUsage = d.EnergyUsage };
+                case SetLedEnergyUsageRequest r:
+                    d.EnergyUsage = r.LedEnergyHours;
+                    return new SetLedEnergyUsageResponse();
+                case ResetOperationTimeRequest _:
+                    d.OperatingMinutes = 0;
+                    return new ResetOperationTimeResponse();
+                case GetCounterValuesRequest _:
+                    return new GetCounterValuesResponse
+                    {
+                        TotalOperationTime = TimeSpan.FromMinutes(d.LedMinutes),
+                        OperationTime = TimeSpan.FromMinutes(d.OperatingMinutes),
+                        LedOperationTime = TimeSpan.FromMinutes(d.LedMinutes),
+                        EnergyUsage = d.EnergyUsage,
+                    };
                 case GetEnvBrightnessRequest _:
                     return new GetEnvBrightnessResponse { EnvironmentBrightness = d.EnvBrightness };
+                case GetRawLocalEnvBrightnessRequest _:
+                    return new GetRawLocalEnvBrightnessResponse { EnvironmentBrightness = d.EnvBrightness };
                 case GetPCBTempRequest _:
                     return new GetPCBTempResponse { PCBTemperature = d.PcbTemperature };
+                case GetExtTempRequest _:
+                    return new GetExtTempResponse { HasExtTempertureSensor = false };
                 case GetMotionDetectorStateRequest _:
                     return new GetMotionDetectorStateResponse { LocalMotionActivity = d.Motion };
+                case GetRawMotionDetectorStateRequest _:
+                    return new GetRawMotionDetectorStateResponse { LocalMotionActivity = d.Motion };
                 case GetDateTimeRequest _:
                     return new GetDateTimeResponse { DateTime = d.Clock };
                 case SetDateTimeRequest r:
@@ -324,6 +496,23 @@ namespace DeviceStandIn
                     return new RawReply(r.Id.GetResponseCommandId(), 1);
             }
             return null;
+        }
+
+        static AvailableExtPeriphery Periphery(StandInDevice d) =>
+            d.Periphery | (d.Sensor != ExternalDeviceType.None ? AvailableExtPeriphery.ExternalDevice : 0);
+
+        /// <summary>The MAC address of the light: its address in the low bytes.</summary>
+        static byte[] Mac(StandInDevice d) => BitConverter.GetBytes((ulong)d.AddressValue);
+
+        /// <summary>
+        /// BridaLio's capabilities of the device's type at its firmware, from a device object of
+        /// BridaLio that is connected to nothing.
+        /// </summary>
+        static slControlDevice.DeviceCapabilities Capabilities(StandInDevice d)
+        {
+            var device = new slControlDevice(d.AddressValue, d.HWType, d.Name, null);
+            typeof(slControlDevice).GetProperty(nameof(slControlDevice.FirmwareVersion)).SetValue(device, new Version(d.Firmware));
+            return device.Capabilities;
         }
 
         /// <summary>

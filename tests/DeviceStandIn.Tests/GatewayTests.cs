@@ -122,12 +122,10 @@ namespace DeviceStandIn.Tests
         }
 
         [Fact]
-        public void UnknownRequestGetsAFailureReplyAndTheRefreshReportsIt()
+        public void UnknownRequestGetsAFailureReply()
         {
-            var light = Light(Entrance);
-            Assert.True(controller.IOController.SendRequestPackage(new GetTimeZoneRequest(), Entrance).IsFailureResponse);
-            Assert.False(light.RefreshDeviceProperties(DeviceProperties.Timezone, true));
-            Assert.Equal(DeviceProperties.None, light.LoadedProperties & DeviceProperties.Timezone);
+            Light(Entrance);
+            Assert.True(controller.IOController.SendRequestPackage(new GetRoutingSettingsRequest(), Entrance).IsFailureResponse);
         }
     }
 

@@ -100,7 +100,8 @@ namespace BridaLio.TeltaDor.Commands
                     writer.Write((ushort)InitReplyTTL);
 
                     // The optional tail is written only in reading order: the extension block
-                    // needs StartupEnergyCounter, and Flags needs the extension block. When any of
+                    // needs StartupEnergyCounter, Flags the extension block, ExternalDeviceHwType
+                    // Flags. When any of
                     // the three extension values is set, all three must be, since each is read
                     // with .Value.
                     if (StartupEnergyCounter.HasValue)
@@ -116,6 +117,8 @@ namespace BridaLio.TeltaDor.Commands
                             if (Flags.HasValue)
                             {
                                 writer.Write((byte)Flags.Value);
+                                if (ExternalDeviceHwType.HasValue)
+                                    writer.Write((ushort)ExternalDeviceHwType.Value);
                             }
                         }
                     }
