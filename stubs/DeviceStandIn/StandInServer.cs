@@ -67,6 +67,19 @@ namespace DeviceStandIn
         /// <summary>The mode of the last manual override switch setting for the light's groups, with its message id.</summary>
         [XmlIgnore] public APLightSwitchOnlyModes SwitchMode { get; internal set; }
         internal ushort SwitchMessageId;
+        internal bool SwitchPersistent;
+
+        /// <summary>
+        /// The cellular modem of the Gen2 "C" types: customer identity, server selection, the
+        /// servers by their Id (0 and 1), the MQTT topics, and the provider of the network it is
+        /// registered in.
+        /// </summary>
+        [XmlAttribute] public uint CustomerId { get; set; }
+        [XmlAttribute] public byte ServerSelector { get; set; }
+        [XmlAttribute] public string Provider { get; set; } = "";
+        [XmlElement("Server")] public List<Gen2Cellular.ServerSettings> Servers { get; set; } = new List<Gen2Cellular.ServerSettings>();
+        [XmlElement("SubscribeTopic")] public List<Gen2Cellular.SubscribeTopic> SubscribeTopics { get; set; } = new List<Gen2Cellular.SubscribeTopic>();
+        [XmlElement("PublishTopic")] public List<Gen2Cellular.PublishTopic> PublishTopics { get; set; } = new List<Gen2Cellular.PublishTopic>();
 
         /// <summary>The registers of the external sensor (its identification block from 0, its settings after it).</summary>
         [XmlIgnore] public byte[] SensorRegisters { get; } = new byte[256];
@@ -83,6 +96,8 @@ namespace DeviceStandIn
         internal readonly Dictionary<Type, byte[]> Kept = new Dictionary<Type, byte[]>();
         /// <summary>How often the host changed the light's settings.</summary>
         internal uint Changes;
+        /// <summary>The config parameters (Gen2) as the host set them, in BridaLio's own reply class.</summary>
+        internal GetConfigParamsResponse ConfigParams = new GetConfigParamsResponse();
         /// <summary>A firmware upload in progress: its header and the blocks received so far.</summary>
         internal SetFWHeaderInfoRequest UploadHeader;
         internal MemoryStream Upload;
@@ -426,12 +441,14 @@ namespace DeviceStandIn
                     d.WirelessPassword = 0;
                     d.OperationMode = OperationModes.Manual;
                     d.Kept.Clear();
+                    d.ConfigParams = new GetConfigParamsResponse();
                     return new FactoryResetResponse();
                 // the manual override switch: the lights of its groups take its mode and brightness
                 case SetManualOverrideSwitchMode r:
                     if ((r.LsConfig.Groups.RawValue & d.SwitchGroups) != 0)
                     {
                         d.SwitchMode = r.LsConfig.Mode;
+                        d.SwitchPersistent = r.LsConfig.IsPermanent == true;
                         d.SwitchMessageId = r.MessageId;
                         if (r.LsConfig.Mode != APLightSwitchOnlyModes.Off)
                             d.Brightnesses = r.LsConfig.ModeConfig.Take(d.Brightnesses.Length).Select(m => m.Brightness ?? 0).ToArray();
@@ -439,11 +456,15 @@ namespace DeviceStandIn
                     return NoReply;
                 case ReadLightSwitchStatusRequest _:
                     var status = new byte[7];
-                    status[0] = (byte)d.SwitchMode;
+                    status[0] = SwitchSetting(d);
                     BitConverter.GetBytes(d.SwitchMessageId).CopyTo(status, 1);
                     status[3] = d.Brightnesses[0];
                     status[6] = 1;
                     return new ReadLightSwitchStatusResponse { Reply = status };
+                // the persistent setting in its shortest form: its mode only (BridaLio's writer
+                // always adds a time block)
+                case ReadPersistentLightSwitchConfigurationRequest r:
+                    return new RawReply(r.Id.GetResponseCommandId(), 1, SwitchSetting(d));
                 // the counters: LED operating time, operation time, energy
                 case GetLedTimeRequest _:
                     return new GetLedTimeResponse { Time = TimeSpan.FromMinutes(d.LedMinutes) };
@@ -483,20 +504,119 @@ namespace DeviceStandIn
                 case SetDateTimeRequest r:
                     d.ClockOffset = r.DateTime - DateTime.Now;
                     return new SetDateTimeResponse();
-                // of the config parameters only the sensor sensitivity is known
-                case GetConfigParamsRequest r when r.DataSelect.Contains((ushort)SpecificConfigSubCommands.SensorSensitivity):
-                    return new GetConfigParamsResponse
-                    {
-                        SensorSensitivity = new SensorSensitivityConfiguration { Sensitivity = d.Sensitivity },
-                        CommandsToSend = { SpecificConfigSubCommands.SensorSensitivity },
-                    };
-                case SetConfigParamsRequest r when r.SensorSensitivity != null:
-                    d.Sensitivity = r.SensorSensitivity.Sensitivity;
+                // the config parameters (Gen2): the light keeps what the host sets in one reply of
+                // BridaLio, and answers the asked sections it has; the sensitivity and the
+                // operation mode are the light's own
+                case GetConfigParamsRequest r:
+                    var config = d.ConfigParams;
+                    config.OperationMode = d.OperationMode;
+                    config.SensorSensitivity = new SensorSensitivityConfiguration { Mode = config.SensorSensitivity?.Mode ?? 0, Sensitivity = d.Sensitivity };
+                    // the output before the host sets it: 0-10 V on each of four channels, no fading
+                    config.DimmInterfaceConfig = config.DimmInterfaceConfig ?? new DimmInterfaceConfiguration(DeviceOutputTypes.Analog, new DimmInterfaceConfiguration.FadeTime[4]);
+                    config.CommandsToSend = r.DataSelect.Select(id => (SpecificConfigSubCommands)id).ToList();
+                    var sections = WithoutRequestCount(config.GetData);
+                    // no DALI control gear: an empty list (BridaLio writes no such section)
+                    if (r.DataSelect.Contains((ushort)SpecificConfigSubCommands.EvgTypeFunction))
+                        sections = sections.Concat(new byte[] { (byte)SpecificConfigSubCommands.EvgTypeFunction, 0, 0 }).ToArray();
+                    return sections.Length > 0 ? new RawReply(r.Id.GetResponseCommandId(), sections) : null;
+                case SetConfigParamsRequest r:
+                    config = d.ConfigParams;
+                    // a sub-command replaces what the light had of it; the parser resets the inputs
+                    // and the motion sensor, and adds calendar items to those it has
+                    var inputs = config.ExternalInputConfiguration;
+                    var motion = config.MotionSensorConfiguration;
+                    if (r.ReceivedCommands.Contains(SpecificConfigSubCommands.CalendarItemsPart1))
+                        config.CalendarConfig?.Calendars.Clear();
+                    if (r.ReceivedCommands.Contains(SpecificConfigSubCommands.CalendarAssignments))
+                        config.CalendarConfig?.Assignments.Clear();
+                    config.SetData(r.GetData());
+                    config.ReceivedCommands.Clear();
+                    config.ExternalInputConfiguration = config.ExternalInputConfiguration ?? inputs;
+                    config.MotionSensorConfiguration = config.MotionSensorConfiguration ?? motion;
+                    d.OperationMode = r.OperationMode ?? r.FourChannelOperationMode?[0] ?? d.OperationMode;
+                    d.Sensitivity = r.SensorSensitivity?.Sensitivity ?? d.Sensitivity;
                     // the reply carries the number of parameters taken
-                    return new RawReply(r.Id.GetResponseCommandId(), 1);
+                    return new RawReply(r.Id.GetResponseCommandId(), (byte)r.ReceivedCommands.Count);
+                // the cellular modem of the Gen2 "C" types
+                case CellularCommand r when d.HWType.IsGen2WithCellular():
+                    return Cellular(d, r);
+                // the tilt sensor: the light stands level
+                case GetAccelerationDataRequest _:
+                    return new GetAccelerationDataResponse { AccelerationData = new sbyte[3] };
             }
             return null;
         }
+
+        /// <summary>
+        /// The reply of the cellular modem: it keeps what the host sets and returns it (servers by
+        /// their Id, topics from the offset asked, a page of 10 subscribe or 8 publish topics).
+        /// </summary>
+        static Command Cellular(StandInDevice d, CellularCommand request)
+        {
+            switch (request)
+            {
+                case GetNetworkInfoRequest r:
+                    // modem idle, registered at home, eMTC, the light's signal, no error, provider
+                    var provider = System.Text.Encoding.UTF8.GetBytes(d.Provider);
+                    return new RawReply(r.Id.GetResponseCommandId(), new byte[] { (byte)Gen2Cellular.ModemStates.Idle, 0, 0,
+                        (byte)Gen2Cellular.RegistrationStates.Home, (byte)Gen2Cellular.NetworkModes.eMTC, (byte)d.Rssi, 0, 0, (byte)provider.Length }.Concat(provider).ToArray());
+                case GetCustomerIdentityRequest _:
+                    return new GetCustomerIdentityResponse { CustomerId = d.CustomerId };
+                case SetCustomerIdentityRequest r:
+                    d.CustomerId = r.CustomerId;
+                    return new SetCustomerIdentityResponse();
+                case GetServerSelectionRequest _:
+                    return new GetServerSelectionResponse { ServerSelector = d.ServerSelector };
+                case SetServerSelectionRequest r:
+                    d.ServerSelector = r.ServerSelector;
+                    return new SetServerSelectionResponse();
+                case GetServerSettingsRequest r:
+                    var server = d.Servers.FirstOrDefault(s => s.Id == r.ServerId);
+                    return new GetServerSettingsResponse
+                    {
+                        Server = new Gen2Cellular.ServerSettings
+                        {
+                            Id = r.ServerId, Port = server.Port, Url = server.Url ?? "", User = server.User ?? "", Password = server.Password ?? "",
+                            AuthenticationSettings = server.AuthenticationSettings ?? new Gen2Cellular.AuthenticationSettings(),
+                        },
+                    };
+                case SetServerSettingsRequest r:
+                    d.Servers.RemoveAll(s => s.Id == r.Server.Id);
+                    d.Servers.Add(r.Server);
+                    return new SetServerSettingsResponse();
+                case GetMqttSubscribeTopicsRequest r:
+                    return new GetMqttSubscribeTopicsResponse { TopicOffset = r.TopicOffset, TopicCount = (byte)d.SubscribeTopics.Count, Topics = d.SubscribeTopics.Skip(r.TopicOffset).Take(10).ToList() };
+                case SetMqttSubscribeTopicsRequest r:
+                    d.SubscribeTopics = d.SubscribeTopics.Take(r.TopicOffset).Concat(r.Topics).ToList();
+                    return new SetMqttSubscribeTopicsResponse();
+                case GetMqttPublishTopicsRequest r:
+                    return new GetMqttPublishTopicsResponse { TopicOffset = r.TopicOffset, TopicCount = (byte)d.PublishTopics.Count, Topics = d.PublishTopics.Skip(r.TopicOffset).Take(8).ToList() };
+                case SetMqttPublishTopicsRequest r:
+                    d.PublishTopics = d.PublishTopics.Take(r.TopicOffset).Concat(r.Topics).ToList();
+                    return new SetMqttPublishTopicsResponse();
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Serializes config parameters without touching BridaLio's count of the parameters last
+        /// written, which the host (in the same process in tests) checks the Set reply against.
+        /// </summary>
+        static byte[] WithoutRequestCount(Func<byte[]> getData)
+        {
+            byte count = GetConfigParamsResponse.LastRequestCount;
+            try
+            {
+                return getData();
+            }
+            finally
+            {
+                GetConfigParamsResponse.LastRequestCount = count;
+            }
+        }
+
+        /// <summary>The light's manual override switch setting: its mode, bit 7 when persistent.</summary>
+        static byte SwitchSetting(StandInDevice d) => (byte)((byte)d.SwitchMode | (d.SwitchPersistent ? 0x80 : 0));
 
         static AvailableExtPeriphery Periphery(StandInDevice d) =>
             d.Periphery | (d.Sensor != ExternalDeviceType.None ? AvailableExtPeriphery.ExternalDevice : 0);
