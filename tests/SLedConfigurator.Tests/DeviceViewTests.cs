@@ -7,11 +7,19 @@ using System.Threading;
 using System.Windows.Forms;
 using BridaLio;
 using BridaLio.Sensors;
+using BridaLio.TeltaDor.Commands;
+using BridaLio.TimeZone;
 using BridaLio.Utils;
 using DeviceStandIn;
+using evraZo.WinForms.BrightnessSensor;
 using evraZo.WinForms.DaliMotionSensor;
+using evraZo.WinForms.Gen2Cellular;
+using evraZo.WinForms.LightSwitch;
+using evraZo.WinForms.Progress;
 using SLedConfigurator.DateTimeSettings;
 using SLedConfigurator.DeviceProperties;
+using SLedConfigurator.NeighborDevices;
+using SLedConfigurator.PowerGraph;
 using Xunit;
 using static SLedConfigurator.Tests.UI;
 
@@ -24,19 +32,23 @@ namespace SLedConfigurator.Tests
     [Collection("SLedApplicationController")]
     public class DeviceViewTests : IDisposable
     {
-        const uint Entrance = 0x00A10001, Hub = 0x00A10002;
+        const uint Entrance = 0x00A10001, Hub = 0x00A10002, Path = 0x00A30001;
 
         readonly SLedApplicationController controller = Singleton<SLedApplicationController>.Instance;
-        readonly StandInDevice entrance = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Entrance", Brightness = 80, EnvBrightness = 40 };
+        readonly StandInDevice entrance = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.150", Name = "Entrance", Brightness = 80, EnvBrightness = 40, EnergyUsage = 5000, OperatingMinutes = 600 };
         // a generation 2 light: it has the standardised sensor sensitivity
         readonly StandInDevice hub = new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.SLC_Hub203, Firmware = "0.111", Name = "Hub", Sensitivity = 30 };
+        // a generation 2 light with the cellular modem
+        readonly StandInDevice path = new StandInDevice { Address = "00A30001", HWType = HWDeviceTypes.SLC_Hub203C, Firmware = "1.45", Name = "Path",
+            Servers = { new Gen2Cellular.ServerSettings { Id = 0, Port = 8883, Url = "broker.example.net", User = "path", Password = "" } },
+            PublishTopics = { new Gen2Cellular.PublishTopic { Name = "sta1" } } };
         readonly StandInServer standIn;
         readonly slControlDevice light;
 
         public DeviceViewTests()
         {
             int port = FreePort();
-            standIn = StandIn(port, entrance, hub);
+            standIn = StandIn(port, entrance, hub, path);
             controller.ConnectNetwork("127.0.0.1", port, true);
 
             light = Light(Entrance);
@@ -67,7 +79,7 @@ namespace SLedConfigurator.Tests
                 view.Device = light;
 
                 WaitUntil(() => Find<Control>(view, "btnDeviceName").Text == "Entrance");
-                Assert.Equal("0.111", Find<Label>(view, "label11").Text);
+                Assert.Equal("0.150", Find<Label>(view, "label11").Text);
                 Assert.Equal($"{BrightnessSensor.ValueToLux(entrance.EnvBrightness)} Lux", Find<Label>(view, "label8").Text);
                 Settle();
             }
@@ -116,15 +128,125 @@ namespace SLedConfigurator.Tests
         public void DateTimeDialogSetsTheClockOfTheLight()
         {
             var time = new DateTime(2030, 5, 6, 7, 8, 9);
+            SLedTimeZoneInfo zone = null;
 
             var result = ShowAndDo(new DateTimeDialog(light), dialog =>
             {
                 All(dialog).OfType<DateTimePicker>().Single().Value = time;
+                var zones = All(dialog).OfType<ComboBox>().Single();
+                zones.SelectedItem = zone = zones.Items.Cast<SLedTimeZoneInfo>().First(z => z.UtcOffset == 60);
                 All(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
             });
 
             Assert.Equal(DialogResult.OK, result);
             Assert.InRange(entrance.Clock - time, TimeSpan.Zero, TimeSpan.FromSeconds(10));
+            Assert.Equal(zone.Id, entrance.Setting<GetTimeZoneResponse>().TimeZoneInfo.Id);
+        }
+
+        [Fact]
+        public void EnergyResetClearsTheCountersOfTheLight()
+        {
+            using (var form = new Form())
+            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(view);
+                form.Show();
+                view.Device = light;
+
+                // the question is answered Yes; the progress dialog runs by itself
+                RunWithDialogs(form, view.ResetEnergyUsageCounters, dialog =>
+                {
+                    if (!(dialog is ProgressDialog))
+                        dialog.DialogResult = DialogResult.Yes;
+                });
+
+                Assert.Equal(0, entrance.EnergyUsage);
+                Assert.Equal(0u, entrance.OperatingMinutes);
+                Settle();
+            }
+        }
+
+        [Fact]
+        public void PowerGraphDialogUploadsTheEditedProfile()
+        {
+            // in service mode, as the view opens it there
+            var result = ShowAndDo(new PowerGraphDialog(light) { ReadOnly = false }, dialog =>
+            {
+                var grid = Find<DataGridView>(dialog, "grid");
+                grid.Rows[11].Cells["Power"].Value = 42f;
+                Find<Button>(dialog, "btnOK").PerformClick();
+            });
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(42f, entrance.Setting<GetPowerProfileResponse>().ProfileDataPoints[11]);
+        }
+
+        [Fact]
+        public void NeighborDevicesDialogSavesTheCheckedNeighbours()
+        {
+            Light(Hub);
+
+            var result = ShowAndDo(new NeighborDevicesDialog(light), dialog =>
+            {
+                var neighbours = All(dialog).OfType<CheckedListBox>().Single();
+                neighbours.SetItemChecked(neighbours.Items.Cast<string>().ToList().FindIndex(n => n.Contains("00A10002")), true);
+                All(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            });
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(new[] { Hub }, entrance.Setting<GetNeighborDevicesResponse>().NeighborDevices);
+        }
+
+        [Fact]
+        public void SwitchGroupsDialogSavesTheCheckedGroups()
+        {
+            var result = ShowAndDo(new DeviceManualOverrideSwitchGroupsDialog(light), dialog =>
+            {
+                All(dialog).OfType<CheckedListBox>().Single().SetItemChecked(2, true);
+                All(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            });
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(1ul << 2, entrance.SwitchGroups);
+        }
+
+        [Fact]
+        public void BrightnessSensorDialogMakesTheLightTheMaster()
+        {
+            var result = ShowAndDo(new BrightnessSensorDialog(light, false), dialog =>
+            {
+                Find<ComboBox>(dialog, "cboEnvSensorMode").SelectedValue = BrightnessSensorControl.EnvBrightnessSensorConfig.Master;
+                Find<Button>(dialog, "btnOk").PerformClick();
+            });
+
+            Assert.Equal(DialogResult.OK, result);
+            // the dialog writes on the window's thread once its progress dialog has closed
+            WaitUntil(() => entrance.Setting<GetSensorConfigResponse>().SensorConfig.HasFlag(DeviceSensorConfig.IsEnvBrightnessMaster));
+        }
+
+        [Fact]
+        public void CellularDialogShowsTheServerOfTheLightAndSavesItsChanges()
+        {
+            var pathLight = Light(Path);
+            string shown = null;
+
+            // as the view opens it: after the refresh of the cellular settings, here for a licence
+            // of a resale owner (who sees the servers)
+            Assert.True(pathLight.RefreshDeviceProperties(BridaLio.DeviceProperties.CellularConfig, true));
+            var result = ShowAndDo(new CellularConfigDialog(pathLight, false, true), dialog =>
+            {
+                var url = Find<TextBox>(dialog, "tbServerUrl1");
+                shown = url.Text;
+                url.Text = "mqtt.example.org";
+                Find<TopicLister>(dialog, "tlTopicsPublish").Topics = "sta2";
+                Find<Button>(dialog, "btnOK").PerformClick();
+            });
+
+            Assert.Equal("broker.example.net", shown);
+            Assert.Equal(DialogResult.OK, result);
+            // the dialog writes on the window's thread once its progress dialog has closed
+            WaitUntil(() => path.PublishTopics.Select(t => t.Name).SequenceEqual(new[] { "sta2" }));
+            Assert.Equal("mqtt.example.org", path.Servers.Single(s => s.Id == 0).Url);
         }
 
         [Fact]
@@ -136,7 +258,7 @@ namespace SLedConfigurator.Tests
                 form.Controls.Add(view);
                 form.Show();
 
-                WaitUntil(() => Find<Label>(view, "lblSoftwareVersion").Text == "0.111");
+                WaitUntil(() => Find<Label>(view, "lblSoftwareVersion").Text == "0.150");
                 Assert.Equal("80 %", Find<Label>(view, "lblBrightnessPercentage").Text);
             }
         }

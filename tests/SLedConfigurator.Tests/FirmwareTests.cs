@@ -145,10 +145,11 @@ namespace SLedConfigurator.Tests
         [Fact]
         public void WizardUploadsTheFirmwareFileAndTheDeviceRunsTheNewVersion()
         {
-            var light = Light("00A10001", "0.111");
+            // a generation 2 light with the cellular modem
+            var light = new StandInDevice { Address = "00A20001", HWType = HWDeviceTypes.SLC_Hub203C, Firmware = "1.45", Name = "Hub" };
             StartStandIn(light);
             var device = Online(light);
-            string file = WriteFirmware(fixture.Root, "wizard-test.iLightFW", false, 141);
+            string file = WriteFirmware(fixture.Root, "wizard-test.iLightFW", true, 61);
 
             using (var wizard = new FirmwareUpdateDialog(device))
             {
@@ -162,8 +163,8 @@ namespace SLedConfigurator.Tests
                 Assert.Equal(DialogResult.OK, wizard.DialogResult);
             }
 
-            Assert.Equal("0.141", light.Firmware);
-            Assert.Equal(new Version(0, 141), device.FirmwareVersion);
+            Assert.Equal("1.61", light.Firmware);
+            Assert.Equal(new Version(1, 61), device.FirmwareVersion);
         }
 
         [Fact]
@@ -191,38 +192,26 @@ namespace SLedConfigurator.Tests
         [Fact]
         public void AutoUpdaterUpdatesEachDeviceToTheNewestFirmwareOfItsType()
         {
-            // the tasks wait for the properties the program loads of each device: here the static
-            // ones, which the stand-in has
-            var autoLoad = slControlDevice.AutoLoadDeviceProperties;
-            slControlDevice.AutoLoadDeviceProperties = BridaLio.DeviceProperties.StaticCombiFull;
-            var old = Light("00A10001", "0.125");
-            var current = Light("00A10002", "0.128");
-            try
-            {
-                StartStandIn(old, current);
-                foreach (var light in new[] { old, current })
-                    Assert.True(Online(light).RefreshDeviceProperties(BridaLio.DeviceProperties.StaticCombiFull, true));
+            var gen1 = Light("00A10001", "0.125");
+            var gen2 = new StandInDevice { Address = "00A20002", HWType = HWDeviceTypes.SLC_Hub203C, Firmware = "1.45", Name = "Hub" };
+            StartStandIn(gen1, gen2);
+            // the updater waits until the program has loaded what it loads of each device
+            foreach (var light in new[] { gen1, gen2 })
+                Online(light).RefreshDevicePropertiesAsync(slControlDevice.AutoLoadDeviceProperties, false);
 
-                using (var dialog = new FWAutoUpdaterDialog(false))
-                {
-                    dialog.Show();
-                    // "update all to the latest" is checked from the start
-                    ((Button)dialog.Controls["btnStart"]).PerformClick();
-                    var tasks = ((TaskProgressList)dialog.Controls["taskProgressList"]).TaskManager.Tasks.Cast<DeviceUpdateTask>().ToList();
-                    var oldTask = tasks.Single(t => t.Device.Device.Address == old.AddressValue);
-                    var currentTask = tasks.Single(t => t.Device.Device.Address == current.AddressValue);
-                    WaitUntil(() => oldTask.State == Task.TaskStates.Successful && currentTask.State != Task.TaskStates.Pending, () => oldTask.GetStateText() + " / " + currentTask.GetStateText());
-                    Assert.Contains(currentTask.State, new[] { Task.TaskStates.Ignored, Task.TaskStates.Skipped });
-                    dialog.Close();
-                }
-            }
-            finally
+            using (var dialog = new FWAutoUpdaterDialog(false))
             {
-                slControlDevice.AutoLoadDeviceProperties = autoLoad;
+                dialog.Show();
+                // "update all to the latest" is checked from the start
+                ((Button)dialog.Controls["btnStart"]).PerformClick();
+                var tasks = ((TaskProgressList)dialog.Controls["taskProgressList"]).TaskManager.Tasks.Cast<DeviceUpdateTask>().ToList();
+                WaitUntil(() => tasks.Count == 2 && tasks.All(t => t.State == Task.TaskStates.Successful), () => string.Join(" / ", tasks.Select(t => t.GetStateText())));
+                dialog.Close();
             }
 
             // 0.128, not the older 0.126 of the same type
-            Assert.Equal("0.128", old.Firmware);
+            Assert.Equal("0.128", gen1.Firmware);
+            Assert.Equal("1.50", gen2.Firmware);
         }
 
         [Fact]

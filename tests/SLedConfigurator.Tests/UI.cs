@@ -60,6 +60,40 @@ namespace SLedConfigurator.Tests
             return dialog.ShowDialog();
         }
 
+        /// <summary>
+        /// Runs a command of the window while a thread posts the user's input to each modal dialog
+        /// open, until the command returns: a post wakes Mono's message loop, which a modal
+        /// dialog's timer sometimes does not.
+        /// </summary>
+        public static void RunWithDialogs(Form window, Action command, Action<Form> input)
+        {
+            bool running = true;
+            using (var done = new ManualResetEventSlim())
+            {
+                var poster = new Thread(() =>
+                {
+                    while (!done.Wait(50))
+                        window.BeginInvoke((Action)(() =>
+                        {
+                            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                                if (running && form.Modal && form.Visible && form.DialogResult == DialogResult.None)
+                                    input(form);
+                        }));
+                }) { IsBackground = true };
+                poster.Start();
+                try
+                {
+                    command();
+                }
+                finally
+                {
+                    running = false;
+                    done.Set();
+                    poster.Join();
+                }
+            }
+        }
+
         /// <summary>The device stand-in on the port, started: the USB stick, then the lights.</summary>
         public static StandInServer StandIn(int port, params StandInDevice[] lights)
         {
