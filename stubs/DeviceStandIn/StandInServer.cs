@@ -251,7 +251,7 @@ namespace DeviceStandIn
             Command reply;
             lock (device)
             {
-                reply = request.IsInvalid ? null : Reply(device, request);
+                reply = request.IsInvalid ? null : Reply(device, request, package.Data);
                 // a request that writes (sub-command 0x80 and up) changes the light's settings
                 if (reply != null && request.Id.SubCommand >= 0x80)
                     device.Changes++;
@@ -289,9 +289,10 @@ namespace DeviceStandIn
         static readonly Command NoReply = new FailureReplyCommand(new CommandId());
 
         /// <summary>
-        /// The reply of the device to a request, or null for what it does not know.
+        /// The reply of the device to a request (with its payload as it came), or null for what it
+        /// does not know.
         /// </summary>
-        Command Reply(StandInDevice d, Command request)
+        Command Reply(StandInDevice d, Command request, byte[] data)
         {
             switch (request)
             {
@@ -513,6 +514,9 @@ namespace DeviceStandIn
                     config.SensorSensitivity = new SensorSensitivityConfiguration { Mode = config.SensorSensitivity?.Mode ?? 0, Sensitivity = d.Sensitivity };
                     // the output before the host sets it: 0-10 V on each of four channels, no fading
                     config.DimmInterfaceConfig = config.DimmInterfaceConfig ?? new DimmInterfaceConfiguration(DeviceOutputTypes.Analog, new DimmInterfaceConfiguration.FadeTime[4]);
+                    // a switch's external inputs, unused before the host sets them
+                    if (d.HWType.IsRcSwitch())
+                        config.ExternalInputConfiguration = config.ExternalInputConfiguration ?? new ExternalInputConfiguration();
                     config.CommandsToSend = r.DataSelect.Select(id => (SpecificConfigSubCommands)id).ToList();
                     var sections = WithoutRequestCount(config.GetData);
                     // no DALI control gear: an empty list (BridaLio writes no such section)
@@ -529,10 +533,19 @@ namespace DeviceStandIn
                         config.CalendarConfig?.Calendars.Clear();
                     if (r.ReceivedCommands.Contains(SpecificConfigSubCommands.CalendarAssignments))
                         config.CalendarConfig?.Assignments.Clear();
-                    config.SetData(r.GetData());
+                    config.SetData(data);
                     config.ReceivedCommands.Clear();
                     config.ExternalInputConfiguration = config.ExternalInputConfiguration ?? inputs;
                     config.MotionSensorConfiguration = config.MotionSensorConfiguration ?? motion;
+                    // the same sub-commands carry a switch's inputs or a light's motion sensor, and
+                    // the parser fills the other one with a placeholder
+                    if (d.HWType.IsRcSwitch())
+                    {
+                        config.MotionSensorConfiguration = null;
+                        config.FourChannelMotionSensorConfiguration = null;
+                    }
+                    else
+                        config.ExternalInputConfiguration = null;
                     d.OperationMode = r.OperationMode ?? r.FourChannelOperationMode?[0] ?? d.OperationMode;
                     d.Sensitivity = r.SensorSensitivity?.Sensitivity ?? d.Sensitivity;
                     // the reply carries the number of parameters taken
