@@ -192,7 +192,7 @@ namespace SLedConfigurator.Tests
         [Fact]
         public void AutoUpdaterUpdatesEachDeviceToTheNewestFirmwareOfItsType()
         {
-            var gen1 = Light("00A10001", "0.125");
+            var gen1 = Light("00A20003", "0.125");
             var gen2 = new StandInDevice { Address = "00A20002", HWType = HWDeviceTypes.SLC_Hub203C, Firmware = "1.45", Name = "Hub" };
             StartStandIn(gen1, gen2);
             // the updater waits until the program has loaded what it loads of each device
