@@ -18,6 +18,7 @@ using BridaLio.OperationMode;
 using BridaLio.TeltaDor;
 using BridaLio.TeltaDor.Commands;
 using BridaLio.TeltaDor.DataLink;
+using BridaLio.Utils;
 using BridaLio.Utils.Compression;
 
 namespace DeviceStandIn
@@ -46,6 +47,42 @@ namespace DeviceStandIn
         [XmlAttribute] public sbyte Rssi { get; set; } = -70;
         /// <summary>Sensitivity of the light's motion sensor (its SensorSensitivity config parameter).</summary>
         [XmlAttribute] public byte Sensitivity { get; set; }
+        /// <summary>LED operating time and operation time in minutes, energy used (the counters the light reports).</summary>
+        [XmlAttribute] public uint LedMinutes { get; set; }
+        [XmlAttribute] public uint OperatingMinutes { get; set; }
+        [XmlAttribute] public float EnergyUsage { get; set; }
+        /// <summary>The periphery the light reports (its external sensor adds ExternalDevice).</summary>
+        [XmlAttribute] public AvailableExtPeriphery Periphery { get; set; }
+        /// <summary>The external sensor on the light, whose registers are SensorRegisters.</summary>
+        [XmlAttribute] public ExternalDeviceType Sensor { get; set; }
+
+        /// <summary>The manual override switch groups of the light: bit n is group n + 1.</summary>
+        [XmlAttribute]
+        public ulong SwitchGroups
+        {
+            get => Setting<GetManualOverrideSwitchGroupsResponse>().Groups.RawValue;
+            set => Keep(new SetManualOverrideSwitchGroupsRequest { Groups = new ManualOverrideSwitchGroupSelection(value) });
+        }
+
+        /// <summary>The mode of the last manual override switch setting for the light's groups, with its message id.</summary>
+        [XmlIgnore] public APLightSwitchOnlyModes SwitchMode { get; internal set; }
+        internal ushort SwitchMessageId;
+        internal bool SwitchPersistent;
+
+        /// <summary>
+        /// The cellular modem of the Gen2 "C" types: customer identity, server selection, the
+        /// servers by their Id (0 and 1), the MQTT topics, and the provider of the network it is
+        /// registered in.
+        /// </summary>
+        [XmlAttribute] public uint CustomerId { get; set; }
+        [XmlAttribute] public byte ServerSelector { get; set; }
+        [XmlAttribute] public string Provider { get; set; } = "";
+        [XmlElement("Server")] public List<Gen2Cellular.ServerSettings> Servers { get; set; } = new List<Gen2Cellular.ServerSettings>();
+        [XmlElement("SubscribeTopic")] public List<Gen2Cellular.SubscribeTopic> SubscribeTopics { get; set; } = new List<Gen2Cellular.SubscribeTopic>();
+        [XmlElement("PublishTopic")] public List<Gen2Cellular.PublishTopic> PublishTopics { get; set; } = new List<Gen2Cellular.PublishTopic>();
+
+        /// <summary>The registers of the external sensor (its identification block from 0, its settings after it).</summary>
+        [XmlIgnore] public byte[] SensorRegisters { get; } = new byte[256];
 
         /// <summary>The clock of the light: it runs with this computer's clock from the time last set.</summary>
         [XmlIgnore] public DateTime Clock => DateTime.Now + ClockOffset;
@@ -55,13 +92,33 @@ namespace DeviceStandIn
         [XmlIgnore] public byte[] Brightnesses { get; internal set; }
         [XmlIgnore] public ushort WirelessPassword { get; internal set; }
         internal byte WirelessChannel;
+        /// <summary>What the light keeps as the host set it, by the Get reply that returns it.</summary>
+        internal readonly Dictionary<Type, byte[]> Kept = new Dictionary<Type, byte[]>();
+        /// <summary>How often the host changed the light's settings.</summary>
+        internal uint Changes;
+        /// <summary>The config parameters (Gen2) as the host set them, in BridaLio's own reply class.</summary>
+        internal GetConfigParamsResponse ConfigParams = new GetConfigParamsResponse();
         /// <summary>A firmware upload in progress: its header and the blocks received so far.</summary>
-        /// <summary>The other parts of the operation mode (times, ambient light, dim and motion times) as last set, by their reply.</summary>
-        internal readonly Dictionary<CommandId, byte[]> OpModeParts = new Dictionary<CommandId, byte[]>();
         internal SetFWHeaderInfoRequest UploadHeader;
         internal MemoryStream Upload;
 
         public uint AddressValue => uint.Parse(Address, System.Globalization.NumberStyles.HexNumber);
+
+        /// <summary>
+        /// The reply the light gives now to the Get of T, read with BridaLio's own class: what the
+        /// host set last, else the reply's defaults.
+        /// </summary>
+        public T Setting<T>() where T : Command, new()
+        {
+            var reply = new T();
+            lock (this)
+                if (Kept.TryGetValue(typeof(T), out byte[] data))
+                    reply.SetData(data);
+            return reply;
+        }
+
+        /// <summary>Keeps a Set request (BridaLio's Set requests derive from the Get reply whose values they carry).</summary>
+        internal void Keep(Command set) => Kept[set.GetType().BaseType] = set.GetData();
     }
 
     [XmlRoot("Devices")]
@@ -127,7 +184,15 @@ namespace DeviceStandIn
         {
             this.devices = devices.ToDictionary(d => d.AddressValue);
             foreach (var d in this.devices.Values)
+            {
                 d.Brightnesses = new[] { d.Brightness };
+                // the identification block of the external sensor, as the Galvitor sensors lay it
+                // out: firmware 1.0, its type, hardware 1.0, serial number (the light's address),
+                // memory map version 1
+                d.SensorRegisters[1] = d.SensorRegisters[5] = d.SensorRegisters[11] = 1;
+                d.SensorRegisters[3] = (byte)d.Sensor;
+                BitConverter.GetBytes(d.AddressValue).CopyTo(d.SensorRegisters, 7);
+            }
             stick = this.devices[IOHub.USBDONGLE_ADDRESS];
             this.trace = trace;
             listener = new TcpListener(IPAddress.Loopback, port);
@@ -185,7 +250,14 @@ namespace DeviceStandIn
             Command request = Command.GetCommandInstance(package);
             Command reply;
             lock (device)
-                reply = request.IsInvalid ? null : Reply(device, request);
+            {
+                reply = request.IsInvalid ? null : Reply(device, request, package.Data);
+                // a request that writes (sub-command 0x80 and up) changes the light's settings
+                if (reply != null && request.Id.SubCommand >= 0x80)
+                    device.Changes++;
+            }
+            if (reply == NoReply)
+                return;
             if (reply == null)
                 reply = new FailureReplyCommand(request.Id.GetFailureResponseCommandId());
 
@@ -199,9 +271,28 @@ namespace DeviceStandIn
         }
 
         /// <summary>
-        /// The reply of the device to a request, or null for what it does not know.
+        /// The Get replies whose values a light keeps as the host sets them: each Set request of
+        /// BridaLio is the Get reply with its values (it derives from it), kept as it came and
+        /// returned by the next Get (before the first Set: the reply's defaults).
         /// </summary>
-        Command Reply(StandInDevice d, Command request)
+        static readonly HashSet<Type> Kept = new HashSet<Type>
+        {
+            typeof(GetLedOpModeTimeResponse), typeof(GetLedOpModeEnvBrightnessResponse), typeof(GetLedOpModeDimTimeResponse),
+            typeof(GetLedOpModeMotionTimeResponse), typeof(GetLedOpModeDimTimeExtResponse), typeof(GetLedOpProfileModeResponse),
+            typeof(GetManualOverrideSwitchGroupsResponse), typeof(GetNeighborDevicesResponse), typeof(GetTimeZoneResponse),
+            typeof(GetGPSPositionResponse), typeof(GetExtSwitchModeResponse), typeof(GetExtSwitchTimeSlicesResponse),
+            typeof(GetPowerProfileResponse), typeof(GetSensorConfigResponse), typeof(GetMaxLedTemperatureResponse),
+            typeof(GetLuminousFluxCompensationResponse), typeof(GetOutputConfigResponse), typeof(GetDeviceTypeNameResponse),
+        };
+
+        /// <summary>The reply to a request that gets none (a broadcast the lights only take).</summary>
+        static readonly Command NoReply = new FailureReplyCommand(new CommandId());
+
+        /// <summary>
+        /// The reply of the device to a request (with its payload as it came), or null for what it
+        /// does not know.
+        /// </summary>
+        Command Reply(StandInDevice d, Command request, byte[] data)
         {
             switch (request)
             {
@@ -212,7 +303,7 @@ namespace DeviceStandIn
                 case GetBootloaderVersionRequest _:
                     return new GetBootLoaderVersionResponse { BootloaderVersion = new Version(d.Bootloader) };
                 case GetMacAddressRequest _:
-                    return new GetMacAddressResponse { Mac = BitConverter.GetBytes((ulong)d.AddressValue) };
+                    return new GetMacAddressResponse { Mac = Mac(d) };
                 case GetPCBSerialNumberRequest _:
                     return new GetPCBSerialNumberResponse { SerialNumber = "SN" + d.Address };
                 case GetDeviceStatusRequest _:
@@ -229,7 +320,8 @@ namespace DeviceStandIn
                     return new SetWirelessPWResponse();
                 case GetWirelessChannelRequest _:
                     return new GetWirelessChannelResponse { Channel = d.WirelessChannel };
-                case SetWirelessChannelRequest r:
+                // a channel the device's type does not have is refused
+                case SetWirelessChannelRequest r when r.Channel < Capabilities(d).SupportedWirelessChannels:
                     d.WirelessChannel = r.Channel;
                     return new SetWirelessChannelResponse();
                 case LinkOKRequest _:
@@ -285,45 +377,275 @@ namespace DeviceStandIn
                 case SetLedOperationModeRequest r:
                     d.OperationMode = r.OperationMode;
                     return new SetLedOperationModeResponse();
-                // each Set of an operation mode part is the Get reply with its values: kept as it came,
-                // and what the next Get returns (the defaults before the first Set)
-                case LedOperationModeCommand r when r.GetType().Name.StartsWith("SetLedOpMode"):
-                    d.OpModeParts[((Command)Activator.CreateInstance(r.GetType().BaseType)).Id] = r.GetData();
+                case Command r when Kept.Contains(r.GetType().BaseType):
+                    d.Keep(r);
                     return new RawReply(r.Id.GetResponseCommandId());
-                case LedOperationModeCommand r when r.GetType().Name.StartsWith("GetLedOpMode"):
-                    return d.OpModeParts.TryGetValue(r.Id.GetResponseCommandId(), out byte[] part) ? new RawReply(r.Id.GetResponseCommandId(), part)
+                case Command r when Kept.Contains(r.Descriptor.RelatedCommandType):
+                    return d.Kept.TryGetValue(r.Descriptor.RelatedCommandType, out byte[] kept) ? new RawReply(r.Id.GetResponseCommandId(), kept)
+                        : r is GetNeighborDevicesRequest ? new GetNeighborDevicesResponse { NeighborDevices = new uint[0] }
+                        : r is GetDeviceTypeNameRequest ? new GetDeviceTypeNameResponse { DeviceTypeName = "" }
                         : (Command)Activator.CreateInstance(r.Descriptor.RelatedCommandType);
+                // the combined replies of the static and the volatile data (with a CRC, as asked)
+                case GetStaticCombiRequest r:
+                    var combi = (GetStaticCombiResponse)Activator.CreateInstance(r.Descriptor.RelatedCommandType);
+                    combi.SWVersion = new Version(d.Firmware);
+                    combi.HWVersion = new Version(d.Hardware);
+                    combi.BLVersion = new Version(d.Bootloader);
+                    combi.HWType = d.HWType;
+                    combi.SerialNumber = "SN" + d.Address;
+                    combi.Mac = Mac(d);
+                    combi.InitReplyTTL = Package.DEFAULT_TTL;
+                    combi.StartupEnergyCounter = 0;
+                    combi.AvailableExtPeriphery = Periphery(d);
+                    combi.EvgTypeId = 0;
+                    combi.DaliFunctionalities = 0;
+                    combi.Flags = d.WirelessPassword != 0 ? GetStaticCombiResponse.StaticCombiFlags.WirelessPasswordSet : GetStaticCombiResponse.StaticCombiFlags.None;
+                    combi.ExternalDeviceHwType = d.Sensor;
+                    return combi;
+                case GetVolatileCombiRequest r:
+                    var volatileCombi = (GetVolatileCombiResponse)Activator.CreateInstance(r.Descriptor.RelatedCommandType);
+                    volatileCombi.DeviceStatus = d.Status;
+                    volatileCombi.TotalOperationTime = volatileCombi.LedOperationTime = TimeSpan.FromMinutes(d.LedMinutes);
+                    volatileCombi.OperationTime = TimeSpan.FromMinutes(d.OperatingMinutes);
+                    volatileCombi.EnergyUsage = d.EnergyUsage;
+                    volatileCombi.LedBrightness = d.Brightnesses[0];
+                    volatileCombi.DateTime = d.Clock;
+                    volatileCombi.PCBTemperature = d.PcbTemperature;
+                    volatileCombi.HasExtTempearatureSensor = false;
+                    volatileCombi.EnvironmentBrightness = volatileCombi.RawEnvironmentBrightness = d.EnvBrightness;
+                    volatileCombi.LocalMotionActivity = volatileCombi.RawLocalMotionActivity = d.Motion;
+                    return volatileCombi;
+                case GetAnalogInputVoltageRequest _:
+                    return new GetAnalogInputVoltageResponse();
+                // no DALI-2 ballast: its maximum power is not known (0xFFFF)
+                case GetDali2EvgRawRequest _:
+                    return new GetDali2EvgRawResponse { PowerUsageAt100PercentInWh = 0xFFFF };
+                case GetAvailableExtPeripheryRequest _:
+                    return new GetAvailableExtPeripheryResponse { AvailableExtPeriphery = Periphery(d) };
+                // the hashes of the settings change with each change of the light's settings
+                case GetConfigHashesRequest _:
+                    uint hash = Crc32.ComputeChecksum(BitConverter.GetBytes(((ulong)d.Changes << 32) | d.AddressValue));
+                    return new GetConfigHashesResponse
+                    {
+                        UserConfigHash = hash, DimRemoteDevicesHash = hash, OperationModeHash = hash, ExtSwitchConfigHash = hash,
+                        PowerProfileHash = hash, ServiceConfigHash = hash, PeripheryDaliConfigHash = hash,
+                    };
+                // the registers of the external sensor
+                case ReadExternalDeviceCommandRequest r when d.Sensor != ExternalDeviceType.None:
+                    return new ReadExternalDeviceCommandResponse { StartRegister = r.StartRegister, Reply = d.SensorRegisters.Skip(r.StartRegister).Take(r.RegisterCount).ToArray() };
+                case WriteExternalDeviceCommandRequest r when d.Sensor != ExternalDeviceType.None:
+                    r.Data.CopyTo(d.SensorRegisters, r.StartRegister);
+                    return new WriteExternalDeviceCommandResponse { StartRegister = r.StartRegister, Status = true };
                 // a factory reset forgets what was set: default channel and password, manual mode
                 case FactoryResetRequest _:
                     d.WirelessChannel = 0;
                     d.WirelessPassword = 0;
                     d.OperationMode = OperationModes.Manual;
-                    d.OpModeParts.Clear();
+                    d.Kept.Clear();
+                    d.ConfigParams = new GetConfigParamsResponse();
                     return new FactoryResetResponse();
+                // the manual override switch: the lights of its groups take its mode and brightness
+                case SetManualOverrideSwitchMode r:
+                    if ((r.LsConfig.Groups.RawValue & d.SwitchGroups) != 0)
+                    {
+                        d.SwitchMode = r.LsConfig.Mode;
+                        d.SwitchPersistent = r.LsConfig.IsPermanent == true;
+                        d.SwitchMessageId = r.MessageId;
+                        if (r.LsConfig.Mode != APLightSwitchOnlyModes.Off)
+                            d.Brightnesses = r.LsConfig.ModeConfig.Take(d.Brightnesses.Length).Select(m => m.Brightness ?? 0).ToArray();
+                    }
+                    return NoReply;
+                case ReadLightSwitchStatusRequest _:
+                    var status = new byte[7];
+                    status[0] = SwitchSetting(d);
+                    BitConverter.GetBytes(d.SwitchMessageId).CopyTo(status, 1);
+                    status[3] = d.Brightnesses[0];
+                    status[6] = 1;
+                    return new ReadLightSwitchStatusResponse { Reply = status };
+                // the persistent setting in its shortest form: its mode only (BridaLio's writer
+                // always adds a time block)
+                case ReadPersistentLightSwitchConfigurationRequest r:
+                    return new RawReply(r.Id.GetResponseCommandId(), 1, SwitchSetting(d));
+                // the counters: LED operating time, operation time, energy
+                case GetLedTimeRequest _:
+                    return new GetLedTimeResponse { Time = TimeSpan.FromMinutes(d.LedMinutes) };
+                case SetLedTimeRequest r:
+                    d.LedMinutes = (uint)r.Time.TotalMinutes;
+                    return new SetLedTimeResponse();
+                case GetLedEnergyUsageRequest _:
+                    return new GetLedEnergyUsageResponse { LedEnergyUsage = d.EnergyUsage };
+                case SetLedEnergyUsageRequest r:
+                    d.EnergyUsage = r.LedEnergyHours;
+                    return new SetLedEnergyUsageResponse();
+                case ResetOperationTimeRequest _:
+                    d.OperatingMinutes = 0;
+                    return new ResetOperationTimeResponse();
+                case GetCounterValuesRequest _:
+                    return new GetCounterValuesResponse
+                    {
+                        TotalOperationTime = TimeSpan.FromMinutes(d.LedMinutes),
+                        OperationTime = TimeSpan.FromMinutes(d.OperatingMinutes),
+                        LedOperationTime = TimeSpan.FromMinutes(d.LedMinutes),
+                        EnergyUsage = d.EnergyUsage,
+                    };
                 case GetEnvBrightnessRequest _:
                     return new GetEnvBrightnessResponse { EnvironmentBrightness = d.EnvBrightness };
+                case GetRawLocalEnvBrightnessRequest _:
+                    return new GetRawLocalEnvBrightnessResponse { EnvironmentBrightness = d.EnvBrightness };
                 case GetPCBTempRequest _:
                     return new GetPCBTempResponse { PCBTemperature = d.PcbTemperature };
+                case GetExtTempRequest _:
+                    return new GetExtTempResponse { HasExtTempertureSensor = false };
                 case GetMotionDetectorStateRequest _:
                     return new GetMotionDetectorStateResponse { LocalMotionActivity = d.Motion };
+                case GetRawMotionDetectorStateRequest _:
+                    return new GetRawMotionDetectorStateResponse { LocalMotionActivity = d.Motion };
                 case GetDateTimeRequest _:
                     return new GetDateTimeResponse { DateTime = d.Clock };
                 case SetDateTimeRequest r:
                     d.ClockOffset = r.DateTime - DateTime.Now;
                     return new SetDateTimeResponse();
-                // of the config parameters only the sensor sensitivity is known
-                case GetConfigParamsRequest r when r.DataSelect.Contains((ushort)SpecificConfigSubCommands.SensorSensitivity):
-                    return new GetConfigParamsResponse
+                // the config parameters (Gen2): the light keeps what the host sets in one reply of
+                // BridaLio, and answers the asked sections it has; the sensitivity and the
+                // operation mode are the light's own
+                case GetConfigParamsRequest r:
+                    var config = d.ConfigParams;
+                    config.OperationMode = d.OperationMode;
+                    config.SensorSensitivity = new SensorSensitivityConfiguration { Mode = config.SensorSensitivity?.Mode ?? 0, Sensitivity = d.Sensitivity };
+                    // the output before the host sets it: 0-10 V on each of four channels, no fading
+                    config.DimmInterfaceConfig = config.DimmInterfaceConfig ?? new DimmInterfaceConfiguration(DeviceOutputTypes.Analog, new DimmInterfaceConfiguration.FadeTime[4]);
+                    // a switch's external inputs, unused before the host sets them
+                    if (d.HWType.IsRcSwitch())
+                        config.ExternalInputConfiguration = config.ExternalInputConfiguration ?? new ExternalInputConfiguration();
+                    config.CommandsToSend = r.DataSelect.Select(id => (SpecificConfigSubCommands)id).ToList();
+                    var sections = WithoutRequestCount(config.GetData);
+                    // no DALI control gear: an empty list (BridaLio writes no such section)
+                    if (r.DataSelect.Contains((ushort)SpecificConfigSubCommands.EvgTypeFunction))
+                        sections = sections.Concat(new byte[] { (byte)SpecificConfigSubCommands.EvgTypeFunction, 0, 0 }).ToArray();
+                    return sections.Length > 0 ? new RawReply(r.Id.GetResponseCommandId(), sections) : null;
+                case SetConfigParamsRequest r:
+                    config = d.ConfigParams;
+                    // a sub-command replaces what the light had of it; the parser resets the inputs
+                    // and the motion sensor, and adds calendar items to those it has
+                    var inputs = config.ExternalInputConfiguration;
+                    var motion = config.MotionSensorConfiguration;
+                    if (r.ReceivedCommands.Contains(SpecificConfigSubCommands.CalendarItemsPart1))
+                        config.CalendarConfig?.Calendars.Clear();
+                    if (r.ReceivedCommands.Contains(SpecificConfigSubCommands.CalendarAssignments))
+                        config.CalendarConfig?.Assignments.Clear();
+                    config.SetData(data);
+                    config.ReceivedCommands.Clear();
+                    config.ExternalInputConfiguration = config.ExternalInputConfiguration ?? inputs;
+                    config.MotionSensorConfiguration = config.MotionSensorConfiguration ?? motion;
+                    // the same sub-commands carry a switch's inputs or a light's motion sensor, and
+                    // the parser fills the other one with a placeholder
+                    if (d.HWType.IsRcSwitch())
                     {
-                        SensorSensitivity = new SensorSensitivityConfiguration { Sensitivity = d.Sensitivity },
-                        CommandsToSend = { SpecificConfigSubCommands.SensorSensitivity },
-                    };
-                case SetConfigParamsRequest r when r.SensorSensitivity != null:
-                    d.Sensitivity = r.SensorSensitivity.Sensitivity;
+                        config.MotionSensorConfiguration = null;
+                        config.FourChannelMotionSensorConfiguration = null;
+                    }
+                    else
+                        config.ExternalInputConfiguration = null;
+                    d.OperationMode = r.OperationMode ?? r.FourChannelOperationMode?[0] ?? d.OperationMode;
+                    d.Sensitivity = r.SensorSensitivity?.Sensitivity ?? d.Sensitivity;
                     // the reply carries the number of parameters taken
-                    return new RawReply(r.Id.GetResponseCommandId(), 1);
+                    return new RawReply(r.Id.GetResponseCommandId(), (byte)r.ReceivedCommands.Count);
+                // the cellular modem of the Gen2 "C" types
+                case CellularCommand r when d.HWType.IsGen2WithCellular():
+                    return Cellular(d, r);
+                // the tilt sensor: the light stands level
+                case GetAccelerationDataRequest _:
+                    return new GetAccelerationDataResponse { AccelerationData = new sbyte[3] };
             }
             return null;
+        }
+
+        /// <summary>
+        /// The reply of the cellular modem: it keeps what the host sets and returns it (servers by
+        /// their Id, topics from the offset asked, a page of 10 subscribe or 8 publish topics).
+        /// </summary>
+        static Command Cellular(StandInDevice d, CellularCommand request)
+        {
+            switch (request)
+            {
+                case GetNetworkInfoRequest r:
+                    // modem idle, registered at home, eMTC, the light's signal, no error, provider
+                    var provider = System.Text.Encoding.UTF8.GetBytes(d.Provider);
+                    return new RawReply(r.Id.GetResponseCommandId(), new byte[] { (byte)Gen2Cellular.ModemStates.Idle, 0, 0,
+                        (byte)Gen2Cellular.RegistrationStates.Home, (byte)Gen2Cellular.NetworkModes.eMTC, (byte)d.Rssi, 0, 0, (byte)provider.Length }.Concat(provider).ToArray());
+                case GetCustomerIdentityRequest _:
+                    return new GetCustomerIdentityResponse { CustomerId = d.CustomerId };
+                case SetCustomerIdentityRequest r:
+                    d.CustomerId = r.CustomerId;
+                    return new SetCustomerIdentityResponse();
+                case GetServerSelectionRequest _:
+                    return new GetServerSelectionResponse { ServerSelector = d.ServerSelector };
+                case SetServerSelectionRequest r:
+                    d.ServerSelector = r.ServerSelector;
+                    return new SetServerSelectionResponse();
+                case GetServerSettingsRequest r:
+                    var server = d.Servers.FirstOrDefault(s => s.Id == r.ServerId);
+                    return new GetServerSettingsResponse
+                    {
+                        Server = new Gen2Cellular.ServerSettings
+                        {
+                            Id = r.ServerId, Port = server.Port, Url = server.Url ?? "", User = server.User ?? "", Password = server.Password ?? "",
+                            AuthenticationSettings = server.AuthenticationSettings ?? new Gen2Cellular.AuthenticationSettings(),
+                        },
+                    };
+                case SetServerSettingsRequest r:
+                    d.Servers.RemoveAll(s => s.Id == r.Server.Id);
+                    d.Servers.Add(r.Server);
+                    return new SetServerSettingsResponse();
+                case GetMqttSubscribeTopicsRequest r:
+                    return new GetMqttSubscribeTopicsResponse { TopicOffset = r.TopicOffset, TopicCount = (byte)d.SubscribeTopics.Count, Topics = d.SubscribeTopics.Skip(r.TopicOffset).Take(10).ToList() };
+                case SetMqttSubscribeTopicsRequest r:
+                    d.SubscribeTopics = d.SubscribeTopics.Take(r.TopicOffset).Concat(r.Topics).ToList();
+                    return new SetMqttSubscribeTopicsResponse();
+                case GetMqttPublishTopicsRequest r:
+                    return new GetMqttPublishTopicsResponse { TopicOffset = r.TopicOffset, TopicCount = (byte)d.PublishTopics.Count, Topics = d.PublishTopics.Skip(r.TopicOffset).Take(8).ToList() };
+                case SetMqttPublishTopicsRequest r:
+                    d.PublishTopics = d.PublishTopics.Take(r.TopicOffset).Concat(r.Topics).ToList();
+                    return new SetMqttPublishTopicsResponse();
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Serializes config parameters without touching BridaLio's count of the parameters last
+        /// written, which the host (in the same process in tests) checks the Set reply against.
+        /// </summary>
+        static byte[] WithoutRequestCount(Func<byte[]> getData)
+        {
+            byte count = GetConfigParamsResponse.LastRequestCount;
+            try
+            {
+                return getData();
+            }
+            finally
+            {
+                GetConfigParamsResponse.LastRequestCount = count;
+            }
+        }
+
+        /// <summary>The light's manual override switch setting: its mode, bit 7 when persistent.</summary>
+        static byte SwitchSetting(StandInDevice d) => (byte)((byte)d.SwitchMode | (d.SwitchPersistent ? 0x80 : 0));
+
+        static AvailableExtPeriphery Periphery(StandInDevice d) =>
+            d.Periphery | (d.Sensor != ExternalDeviceType.None ? AvailableExtPeriphery.ExternalDevice : 0);
+
+        /// <summary>The MAC address of the light: its address in the low bytes.</summary>
+        static byte[] Mac(StandInDevice d) => BitConverter.GetBytes((ulong)d.AddressValue);
+
+        /// <summary>
+        /// BridaLio's capabilities of the device's type at its firmware, from a device object of
+        /// BridaLio that is connected to nothing.
+        /// </summary>
+        static slControlDevice.DeviceCapabilities Capabilities(StandInDevice d)
+        {
+            var device = new slControlDevice(d.AddressValue, d.HWType, d.Name, null);
+            typeof(slControlDevice).GetProperty(nameof(slControlDevice.FirmwareVersion)).SetValue(device, new Version(d.Firmware));
+            return device.Capabilities;
         }
 
         /// <summary>
