@@ -50,7 +50,7 @@ namespace BridaLio.Tests
         [Fact]
         public void RefreshOfAPropertyTheDeviceRefusesFailsAndLeavesItUnloaded()
         {
-            // lights ask for their maximum LED temperature from firmware 0.125; the stand-in gives the failure reply
+            // lights ask for their routing settings from firmware 0.118; the stand-in gives the failure reply
             const uint address = 0x00A10001;
             using (StandIn((byte)DeviceStates.Activated, out int port, new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.125" }))
             {
@@ -60,8 +60,8 @@ namespace BridaLio.Tests
                     var light = controller.KnownDevicesManager.AddDeviceByAddress(address);
                     Assert.True(light.CheckOnlineStatus() && light.RefreshDeviceProperties(DeviceProperties.StaticDataMin, true));
 
-                    Assert.False(light.RefreshDeviceProperties(DeviceProperties.MaxLedTemperature, true));
-                    Assert.Equal(DeviceProperties.None, light.LoadedProperties & DeviceProperties.MaxLedTemperature);
+                    Assert.False(light.RefreshDeviceProperties(DeviceProperties.RoutingSettings, true));
+                    Assert.Equal(DeviceProperties.None, light.LoadedProperties & DeviceProperties.RoutingSettings);
                 }
                 finally
                 {
