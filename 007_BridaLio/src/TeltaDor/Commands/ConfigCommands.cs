@@ -100,9 +100,8 @@ namespace BridaLio.TeltaDor.Commands
                     writer.Write((ushort)InitReplyTTL);
 
                     // The optional tail is written only in reading order: the extension block
-                    // needs StartupEnergyCounter, Flags the extension block, ExternalDeviceHwType
-                    // Flags. When any of
-                    // the three extension values is set, all three must be, since each is read
+                    // needs StartupEnergyCounter, Flags the extension block, and ExternalDeviceHwType
+                    // needs Flags. When any of the three extension values is set, all three must be, since each is read
                     // with .Value.
                     if (StartupEnergyCounter.HasValue)
                     {
