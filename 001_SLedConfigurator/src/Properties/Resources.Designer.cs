@@ -306,7 +306,7 @@ namespace SLedConfigurator.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Device firmware (*.xml)|*.xml.
+        ///   Looks up a localized string similar to Device firmware (*.iLightFW)|*.iLightFW.
         /// </summary>
         internal static string FileFilter_slControlDevice {
             get {
