@@ -45,7 +45,9 @@ namespace GMap.Net.Extensions.Markers
             if (wasEmpty)
                 return;
 
-            while (reader.NodeType != XmlNodeType.EndElement)
+            // MoveToContent steps over whitespace (the settings file is indented), so each item is
+            // read on its own start tag.
+            while (reader.MoveToContent() != XmlNodeType.EndElement)
             {
                 string key = reader.GetAttribute("name");
 

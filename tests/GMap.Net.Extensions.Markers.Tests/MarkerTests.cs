@@ -1,4 +1,5 @@
 using System.IO;
+using System.Xml;
 using System.Xml.Serialization;
 using GMap.Net.Extensions.Markers;
 using Xunit;
@@ -24,11 +25,12 @@ public class MarkerTests
 
     static T RoundTrip<T>(T value)
     {
-        // As the application settings store a value of a custom type: XmlSerializer into a string.
+        // As the application settings store a value of a custom type: XmlSerializer into a string,
+        // indented in the settings file and read back with its whitespace.
         var serializer = new XmlSerializer(typeof(T));
         var writer = new StringWriter();
-        serializer.Serialize(writer, value);
-        return (T)serializer.Deserialize(new StringReader(writer.ToString()));
+        serializer.Serialize(XmlWriter.Create(writer, new XmlWriterSettings { Indent = true }), value);
+        return (T)serializer.Deserialize(XmlReader.Create(new StringReader(writer.ToString())));
     }
 
     [Fact]
