@@ -383,6 +383,7 @@ namespace BridaLio
                 {
                     configHashes.InvalidateAll();
                     NotifyPropertyChanged(nameof(FirmwareVersion));
+                    NotifyPropertyChanged(nameof(FullFirmwareVersionString));
                     RefreshCapabilities();
                 }
             }
