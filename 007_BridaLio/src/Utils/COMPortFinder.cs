@@ -39,6 +39,22 @@ namespace BridaLio.Utils
         }
 
         /// <summary>
+        /// The devices the searcher finds; none where WMI is not available (Mono has none and
+        /// throws NotImplementedException), so the search ends as when no port matches.
+        /// </summary>
+        private static IEnumerable<ManagementBaseObject> Get(ManagementObjectSearcher searcher)
+        {
+            try
+            {
+                return searcher.Get().Cast<ManagementBaseObject>();
+            }
+            catch (NotImplementedException)
+            {
+                return Enumerable.Empty<ManagementBaseObject>();
+            }
+        }
+
+        /// <summary>
         /// Returns the first working device whose name contains any of the given terms, or null if
         /// none matches.
         /// </summary>
@@ -72,7 +88,7 @@ namespace BridaLio.Utils
 
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(sb.ToString());
 
-            foreach (ManagementObject item in searcher.Get())
+            foreach (ManagementObject item in Get(searcher))
             {
                 string desc = item["Name"].ToString();
                 // The last "(COM" is used, so a name that contains the text twice still yields the
@@ -100,7 +116,7 @@ namespace BridaLio.Utils
 
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(sb.ToString());
 
-            foreach (ManagementObject item in searcher.Get())
+            foreach (ManagementObject item in Get(searcher))
             {
                 string desc = item["Name"].ToString();
 
