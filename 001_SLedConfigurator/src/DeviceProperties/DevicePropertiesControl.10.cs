@@ -427,7 +427,7 @@ namespace SLedConfigurator.DeviceProperties
 			}
 			else if (Device.ExternalDevice is GalvitorPure galvitorPure)
 			{
-				dialog = new GalvitorMotionDetectorConfigurationDialog(galvitorPure);
+				dialog = new GalvitorPureDialog(galvitorPure);
 			}
 
 			// An external device that is neither GalvitorOne nor GalvitorPure opens no dialog and
