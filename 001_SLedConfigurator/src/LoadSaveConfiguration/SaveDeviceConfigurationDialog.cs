@@ -1,12 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using BridaLio;
 using BridaLio.DeviceConfiguration;
+using evraZo.WinForms.Progress;
 
 namespace SLedConfigurator.LoadSaveConfiguration
 {
     using Properties = iLightDeviceConfiguration.Properties;
+    using DeviceProperties = BridaLio.DeviceProperties;
+    using Resources = SLedConfigurator.Properties.Resources;
 
     /// <summary>
     /// Saves chosen properties of a device to a configuration file (*.iLightConfig) that
@@ -36,13 +40,15 @@ namespace SLedConfigurator.LoadSaveConfiguration
             foreach (Properties p in new[] { Properties.DeviceName, Properties.OperationMode, Properties.MotionVolumeControl, Properties.NeighborDevices,
                 Properties.ManualOverrideSwitchGroups, Properties.BrightnessSensor, Properties.ExternalInputConfig })
             {
-                this.lstProperties.Items.Add(p, true);
+                if (this.Has(p))
+                    this.lstProperties.Items.Add(p, true);
             }
             if (serviceMode)
             {
                 foreach (Properties p in new[] { Properties.PowerProfile, Properties.RadarConfiguration, Properties.LightSwitchInputs })
                 {
-                    this.lstProperties.Items.Add(p, true);
+                    if (this.Has(p))
+                        this.lstProperties.Items.Add(p, true);
                 }
             }
             var btnSave = new Button { Name = "btnSave", Text = "Save...", Location = new Point(192, 292), Size = new Size(75, 25) };
@@ -53,6 +59,32 @@ namespace SLedConfigurator.LoadSaveConfiguration
             this.Controls.Add(new Label { Text = "Description:", Location = new Point(12, 43), AutoSize = true });
             this.Controls.AddRange(new Control[] { this.txbConfigName, this.txbConfigDescription, this.lstProperties, btnSave, btnCancel });
             this.CancelButton = btnCancel;
+        }
+
+        /// <summary>
+        /// The device properties each choice is read from; the external inputs load themselves
+        /// when read.
+        /// </summary>
+        private static readonly Dictionary<Properties, DeviceProperties> Sources = new Dictionary<Properties, DeviceProperties>
+        {
+            { Properties.DeviceName, DeviceProperties.DeviceName },
+            { Properties.OperationMode, DeviceProperties.LedOperationMode },
+            { Properties.MotionVolumeControl, DeviceProperties.LedOperationMode },
+            { Properties.NeighborDevices, DeviceProperties.NeighborDevices },
+            { Properties.ManualOverrideSwitchGroups, DeviceProperties.ManualOverrideSwitchGroups },
+            { Properties.BrightnessSensor, DeviceProperties.SensorConfig | DeviceProperties.LedOperationMode },
+            { Properties.ExternalInputConfig, DeviceProperties.None },
+            { Properties.PowerProfile, DeviceProperties.PowerProfile },
+            { Properties.RadarConfiguration, DeviceProperties.ExternalDeviceAll },
+            { Properties.LightSwitchInputs, DeviceProperties.SensorConfig },
+        };
+
+        /// <summary>
+        /// A choice is offered only where the device has what it is read from.
+        /// </summary>
+        private bool Has(Properties p)
+        {
+            return p == Properties.ExternalInputConfig ? this.device.Capabilities.SupportsExternalInputsGen2 : this.device.SupportedProperties.HasFlag(Sources[p]);
         }
 
         public Properties SelectedProperties
@@ -77,7 +109,18 @@ namespace SLedConfigurator.LoadSaveConfiguration
                 try
                 {
                     var config = new iLightDeviceConfiguration();
-                    config.Read(this.device, this.SelectedProperties);
+                    // The chosen properties are loaded from the device first (with the external
+                    // switch mode that goes with the operation mode), then read.
+                    var props = this.SelectedProperties;
+                    var load = props.HasFlag(Properties.OperationMode) ? DeviceProperties.ExtSwitchOperationMode : DeviceProperties.None;
+                    foreach (var source in Sources)
+                        load |= props.HasFlag(source.Key) ? source.Value : DeviceProperties.None;
+                    ProgressDialog.ExecuteTaskAndShow(this, Resources.Tree_DeviceDescription_LoadingData, ProgressDialog.IconTypes.Device, () =>
+                    {
+                        if (!this.device.RefreshDeviceProperties(load, true))
+                            throw new DeviceNotRespondingException(this.device);
+                        config.Read(this.device, props);
+                    });
                     config.ConfigurationName = this.txbConfigName.Text;
                     config.Description = this.txbConfigDescription.Text;
                     config.Save(dlg.FileName);
