@@ -1,11 +1,13 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using BridaLio;
+using BridaLio.OperationMode;
 using BridaLio.Sensors;
 using BridaLio.TeltaDor.Commands;
 using BridaLio.TimeZone;
@@ -13,11 +15,13 @@ using BridaLio.Utils;
 using DeviceStandIn;
 using evraZo.WinForms.BrightnessSensor;
 using evraZo.WinForms.DaliMotionSensor;
+using evraZo.WinForms.GalvitorMotionDetector;
 using evraZo.WinForms.Gen2Cellular;
 using evraZo.WinForms.LightSwitch;
 using evraZo.WinForms.Progress;
 using SLedConfigurator.DateTimeSettings;
 using SLedConfigurator.DeviceProperties;
+using SLedConfigurator.LoadSaveConfiguration;
 using SLedConfigurator.NeighborDevices;
 using SLedConfigurator.PowerGraph;
 using Xunit;
@@ -32,12 +36,14 @@ namespace SLedConfigurator.Tests
     [Collection("SLedApplicationController")]
     public class DeviceViewTests : IDisposable
     {
-        const uint Entrance = 0x00A10001, Hub = 0x00A10002, Path = 0x00A30001;
+        const uint Entrance = 0x00A10001, Hub = 0x00A10002, Pure = 0x00A10003, Path = 0x00A30001;
 
         readonly SLedApplicationController controller = Singleton<SLedApplicationController>.Instance;
         readonly StandInDevice entrance = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.150", Name = "Entrance", Brightness = 80, EnvBrightness = 40, EnergyUsage = 5000, OperatingMinutes = 600 };
         // a generation 2 light: it has the standardised sensor sensitivity
         readonly StandInDevice hub = new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.SLC_Hub203, Firmware = "0.111", Name = "Hub", Sensitivity = 30 };
+        // a light with a Galvitor Pure motion sensor: its five settings are registers 0x1C to 0x20
+        readonly StandInDevice pure = new StandInDevice { Address = "00A10003", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.175", Name = "Pure", OperationMode = OperationModes.Time, Sensor = ExternalDeviceType.GalvitorPure };
         // a generation 2 light with the cellular modem
         readonly StandInDevice path = new StandInDevice { Address = "00A30001", HWType = HWDeviceTypes.SLC_Hub203C, Firmware = "1.45", Name = "Path",
             Servers = { new Gen2Cellular.ServerSettings { Id = 0, Port = 8883, Url = "broker.example.net", User = "path", Password = "" } },
@@ -48,7 +54,7 @@ namespace SLedConfigurator.Tests
         public DeviceViewTests()
         {
             int port = FreePort();
-            standIn = StandIn(port, entrance, hub, path);
+            standIn = StandIn(port, entrance, hub, pure, path);
             controller.ConnectNetwork("127.0.0.1", port, true);
 
             light = Light(Entrance);
@@ -243,6 +249,77 @@ namespace SLedConfigurator.Tests
             // the dialog writes on the window's thread once its progress dialog has closed
             WaitUntil(() => path.PublishTopics.Select(t => t.Name).SequenceEqual(new[] { "sta2" }));
             Assert.Equal("mqtt.example.org", path.Servers.Single(s => s.Id == 0).Url);
+        }
+
+        [Fact]
+        public void GalvitorPureDialogWritesNewSensitivitiesToTheSensor()
+        {
+            pure.SensorRegisters[0x1C] = 20;
+            var pureLight = Light(Pure);
+            decimal? shown = null;
+            using (var form = new Form())
+            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(view);
+                form.Show();
+                view.Device = pureLight;
+
+                Answering(form, view.ShowGalvitorMotionDetectorConfigDialog, dialog =>
+                {
+                    if (!(dialog is GalvitorPureDialog) || shown != null)
+                        return;
+                    shown = Find<NumericUpDown>(dialog, "nudApproachSensitivity").Value;
+                    Find<NumericUpDown>(dialog, "nudApproachSensitivity").Value = 55;
+                    Find<NumericUpDown>(dialog, "nudLeaveSensitivity").Value = 45;
+                    Find<Button>(dialog, "btnOK").PerformClick();
+                });
+                Settle();
+            }
+
+            Assert.Equal(20, shown);
+            Assert.Equal(new byte[] { 55, 45 }, pure.SensorRegisters.Skip(0x1C).Take(2));
+        }
+
+        [Fact]
+        public void ConfigurationSavedWithTheDefaultChoicesLoadsIntoAnotherLight()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".iLightConfig");
+            var pureLight = Light(Pure);
+            try
+            {
+                using (var owner = new Form())
+                {
+                    owner.Show();
+                    foreach (var (dialog, button) in new (Form, string)[] { (new SaveDeviceConfigurationDialog(light), "btnSave"), (new LoadDeviceConfigurationDialog(pureLight), "btnLoad") })
+                    {
+                        // the file dialog takes the file's name, then Save or Open; a message box is closed
+                        Answering(owner, () => Assert.Equal(DialogResult.OK, ShowAndDo(dialog, d =>
+                        {
+                            Find<Button>(d, button).PerformClick();
+                            if (d.DialogResult == DialogResult.None)
+                                d.Close();
+                        })), box =>
+                        {
+                            if (box.GetType().DeclaringType == typeof(MessageBox))
+                                box.DialogResult = DialogResult.OK;
+                            else if (box.GetType().Name == "DialogForm")
+                            {
+                                var label = All(box).OfType<Label>().Single(l => l.Text == "File name:");
+                                All(box).OfType<ComboBox>().Single(c => c.Top == label.Top).Text = file;
+                                All(box).OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                            }
+                        });
+                    }
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+
+            // the name as the program knows the light (another test may have renamed it)
+            Assert.Equal(light.Name, pure.Name);
+            Assert.Equal(entrance.OperationMode, pure.OperationMode);
         }
 
         [Fact]
