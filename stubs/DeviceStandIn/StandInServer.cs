@@ -422,9 +422,15 @@ namespace DeviceStandIn
                     return new GetDali2EvgRawResponse { PowerUsageAt100PercentInWh = 0xFFFF };
                 case GetAvailableExtPeripheryRequest _:
                     return new GetAvailableExtPeripheryResponse { AvailableExtPeriphery = Periphery(d) };
-                // the hashes of the settings change with each change of the light's settings
+                // the hashes follow the light's settings: its name and mode, what the host set, and
+                // each change (so a light of another stand-in with other settings has other hashes)
                 case GetConfigHashesRequest _:
-                    uint hash = Crc32.ComputeChecksum(BitConverter.GetBytes(((ulong)d.Changes << 32) | d.AddressValue));
+                    var settings = new MemoryStream();
+                    var writer = new BinaryWriter(settings);
+                    writer.Write(d.AddressValue); writer.Write(d.Changes); writer.Write(d.Name); writer.Write((byte)d.OperationMode);
+                    foreach (var setting in d.Kept.OrderBy(k => k.Key.Name))
+                        writer.Write(setting.Value);
+                    uint hash = Crc32.ComputeChecksum(settings.ToArray());
                     return new GetConfigHashesResponse
                     {
                         UserConfigHash = hash, DimRemoteDevicesHash = hash, OperationModeHash = hash, ExtSwitchConfigHash = hash,
