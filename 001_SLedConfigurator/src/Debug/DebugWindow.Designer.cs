@@ -1458,6 +1458,7 @@ namespace SLedConfigurator.Debug
             this.ckbAutoRefresh.TabIndex = 19;
             this.ckbAutoRefresh.Text = "Auto Refresh";
             this.ckbAutoRefresh.UseVisualStyleBackColor = true;
+            this.ckbAutoRefresh.CheckedChanged += new System.EventHandler(this.ckbAutoRefresh_CheckedChanged);
             // 
             // label26
             // 
