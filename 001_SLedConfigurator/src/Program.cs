@@ -544,6 +544,8 @@ namespace SLedConfigurator
 					mainWindow = new evraZo.WinForms.LightSwitch.LightSwitchDialog();
 					((evraZo.WinForms.LightSwitch.LightSwitchDialog)mainWindow).MultiChannelSupport = true;
 					((evraZo.WinForms.LightSwitch.LightSwitchDialog)mainWindow).ButtonConfig = Properties.Settings.Default.LightSwitchButtons;
+					if (Properties.Settings.Default.LightSwitchWindowState == null)
+						Properties.Settings.Default.LightSwitchWindowState = new evraZo.WinForms.WindowState.WindowStateConfig();
 					evraZo.WinForms.WindowState.WindowStateConfigExtensions.RestoreWindowState(mainWindow, Properties.Settings.Default.LightSwitchWindowState);
 					mainWindow.Text = String.Format(Brandings.Branding.LightSwitchStandaloneApplicationName);
 					// The button layout is saved whenever the switch window closes, including when
