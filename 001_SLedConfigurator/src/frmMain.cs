@@ -10,6 +10,7 @@ using evraZo.WinForms.WindowState;
 using BridaLio;
 using BridaLio.DeviceList;
 using BridaLio.DeviceManagement;
+using BridaLio.RFAddressFix;
 using BridaLio.TeltaDor.DataLink;
 using SLedConfigurator.AutoUpdate;
 using SLedConfigurator.Brandings;
@@ -89,6 +90,14 @@ namespace SLedConfigurator
 				((DeviceListTreeViewNode)e.Node).Draw(e);
 			};
 			this.deviceTree.AfterSelect += (s, e) => this.ShowItem(e.Node as DeviceListTreeViewNode);
+			this.deviceTree.ItemDrag += (s, e) =>
+			{
+				if (((DeviceListTreeViewNode)e.Item).IsDevice())
+				{
+					DeviceListDragItem.CurrentDragItem = new DeviceListDragItem((DeviceListTreeViewNode)e.Item);
+					this.deviceTree.DoDragDrop(DeviceListDragItem.CurrentDragItem, DragDropEffects.Copy);
+				}
+			};
 			this.deviceTree.DragOver += this.deviceTree_DragOver;
 			this.deviceTree.DragDrop += this.deviceTree_DragDrop;
 			this.deviceList.Name = "deviceList";
@@ -123,13 +132,14 @@ namespace SLedConfigurator
 				new ToolStripMenuItem("&Disconnect", null, (s, e) => this.controller.Disconnect())));
 			menu.Items.Add(new ToolStripMenuItem("&Groups", null,
 				new ToolStripMenuItem("&New group", null, (s, e) => this.NewGroup()),
-				new ToolStripMenuItem("&Rename group...", null, (s, e) => this.RenameGroup())));
+				new ToolStripMenuItem("&Rename group...", null, (s, e) => this.RenameGroup()),
+				new ToolStripMenuItem("Re&move", null, (s, e) => this.RemoveSelectedNode())));
 			this.mnuServiceMode = new ToolStripMenuItem("Service &mode...", null, (s, e) => this.ToggleServiceMode());
 			this.mnuResetDevice = new ToolStripMenuItem("&Reset device to factory settings...", null, (s, e) => this.ResetDeviceToFactorySettings()) { Visible = false };
 			menu.Items.Add(new ToolStripMenuItem("&Tools", null,
 				new ToolStripMenuItem("&Settings...", null, (s, e) => this.ShowSettings()),
 				new ToolStripMenuItem("&Light switch box configuration...", null, (s, e) => new LightSwitchBoxConfigDialog().ShowDialog(this)),
-				new ToolStripMenuItem("&Firmware auto updater...", null, (s, e) => new FWAutoUpdaterDialog(this.serviceMode).ShowDialog(this)),
+				new ToolStripMenuItem("&Firmware auto updater...", null, (s, e) => this.ShowFWAutoUpdater()),
 				new ToolStripMenuItem("&Debug window", null, (s, e) => this.ShowDebugWindow()),
 				new ToolStripSeparator(),
 				this.mnuServiceMode,
@@ -137,6 +147,8 @@ namespace SLedConfigurator
 				new ToolStripMenuItem("Change &licence key...", null, (s, e) => this.ChangeLicenceKey())));
 			menu.Items.Add(new ToolStripMenuItem("&Help", null,
 				new ToolStripMenuItem("&Check for update", null, (s, e) => AutoUpdateController.Instance.CheckNow(this)),
+				new ToolStripMenuItem("Check for &firmware", null, (s, e) => FirmwareDownloadController.Instance.CheckNow(this, true)),
+				new ToolStripMenuItem("Install USB stick &driver", null, (s, e) => Install.DriverInstaller.InstallUSBDriver(false)),
 				new ToolStripMenuItem("&Release notes", null, (s, e) => this.OpenReleaseNotes()),
 				new ToolStripMenuItem("&About...", null, (s, e) => this.ShowAbout())));
 
@@ -156,6 +168,10 @@ namespace SLedConfigurator
 				this.RestoreWindowState(Settings.Default.MainWindowState);
 			}
 
+			// the saved connection settings, before the program connects
+			this.controller.IOController.MaxTTL = Settings.Default.MaxTTL;
+			this.controller.WirelessChannel = (WirelessChannels)Settings.Default.WirelessChannel;
+			this.controller.AutoDetectWirelessChannel = Settings.Default.AutoWirelessChannel;
 			this.controller.KnownDevicesManager.LoadDeviceListConfig(Settings.Default.PinnedDevices);
 			this.controller.KnowDevicesTree.Nodes.ItemAdded += this.Tree_Changed;
 			this.controller.KnowDevicesTree.Nodes.ItemRemoved += this.Tree_Changed;
@@ -164,7 +180,7 @@ namespace SLedConfigurator
 			this.controller.KnownDevices.ItemAdded += this.Device_StatusChanged;
 			this.controller.KnownDevices.ItemRemoved += this.Device_Removed;
 			this.controller.KnownDevicesManager.DeviceInRangeStatusUpdated += this.Device_StatusChanged;
-			this.controller.KnownDevicesManager.DeviceIsOnlineStatusUpdated += this.Device_StatusChanged;
+			this.controller.KnownDevicesManager.DeviceIsOnlineStatusUpdated += this.Device_OnlineStatusChanged;
 			AutoUpdateController.Instance.UpdateCheckStarted += this.AutoUpdate_UpdateCheckStarted;
 			AutoUpdateController.Instance.UpdateCheckEnded += this.AutoUpdate_UpdateCheckEnded;
 			FirmwareDownloadController.Instance.FirmwareDownloadStarted += this.Firmware_DownloadStarted;
@@ -196,6 +212,9 @@ namespace SLedConfigurator
 
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
+			// Mono validates every child control first and hands the close on cancelled when one
+			// fails, as the device view's display-only bindings do: the main window closes still.
+			e.Cancel = false;
 			base.OnFormClosing(e);
 			if (!e.Cancel)
 			{
@@ -227,7 +246,7 @@ namespace SLedConfigurator
 				this.controller.KnownDevices.ItemAdded -= this.Device_StatusChanged;
 				this.controller.KnownDevices.ItemRemoved -= this.Device_Removed;
 				this.controller.KnownDevicesManager.DeviceInRangeStatusUpdated -= this.Device_StatusChanged;
-				this.controller.KnownDevicesManager.DeviceIsOnlineStatusUpdated -= this.Device_StatusChanged;
+				this.controller.KnownDevicesManager.DeviceIsOnlineStatusUpdated -= this.Device_OnlineStatusChanged;
 				AutoUpdateController.Instance.UpdateCheckStarted -= this.AutoUpdate_UpdateCheckStarted;
 				AutoUpdateController.Instance.UpdateCheckEnded -= this.AutoUpdate_UpdateCheckEnded;
 				FirmwareDownloadController.Instance.FirmwareDownloadStarted -= this.Firmware_DownloadStarted;
@@ -300,6 +319,17 @@ namespace SLedConfigurator
 			this.OnUIThread(() => this.UpdateCollectorGroups(item));
 		}
 
+		/// <summary>
+		/// While the setting is on, a device that comes online is checked for known problems (an RF
+		/// address to replace), off the UI thread.
+		/// </summary>
+		private void Device_OnlineStatusChanged(object sender, slControlDeviceListItem item)
+		{
+			this.Device_StatusChanged(sender, item);
+			if (Settings.Default.AutoDetectKnownProblems && item.IsOnline)
+				new Thread(() => RfAddressFixHelper.CheckAndUpdateDevice(item.Device, out _)) { IsBackground = true }.Start();
+		}
+
 		private void Device_Removed(object sender, slControlDeviceListItem item)
 		{
 			this.OnUIThread(() =>
@@ -324,6 +354,14 @@ namespace SLedConfigurator
 				group.AddNewDevice(item);
 			else if (!member && node != null)
 				node.Remove();
+		}
+
+		/// <summary>
+		/// A custom group, or a device inside one: what Remove takes out of the device tree.
+		/// </summary>
+		private static bool IsRemovable(DeviceListTreeViewNode node)
+		{
+			return node.IsGroupType(GroupTreeViewNode.GroupType.CustomGroup) || node.IsDevice() && (node.Parent as DeviceListTreeViewNode).IsGroupType(GroupTreeViewNode.GroupType.CustomGroup);
 		}
 
 		private GroupTreeViewNode SelectedCustomGroup
@@ -392,7 +430,8 @@ namespace SLedConfigurator
 		}
 
 		/// <summary>
-		/// Devices dragged from the device list are added to the custom group they are dropped on.
+		/// Devices dragged from the device list or the tree are added to the custom group they are
+		/// dropped on; one dragged out of a custom group leaves it.
 		/// </summary>
 		private GroupTreeViewNode DropTarget(DragEventArgs e)
 		{
@@ -410,7 +449,11 @@ namespace SLedConfigurator
 			var group = this.DropTarget(e);
 			var item = (DeviceListDragItem)e.Data.GetData(typeof(DeviceListDragItem));
 			if (group != null && item.DeviceListItem != null && group.FindDeviceItem(item.DeviceListItem) == null)
+			{
 				group.AddNewDevice(item.DeviceListItem, true);
+				if (IsRemovable(item.DeviceTreeNode))
+					item.DeviceTreeNode.Remove();
+			}
 		}
 
 		#endregion
@@ -586,6 +629,13 @@ namespace SLedConfigurator
 				group.SetName(name);
 		}
 
+		private void RemoveSelectedNode()
+		{
+			var node = this.deviceTree.SelectedNode as DeviceListTreeViewNode;
+			if (IsRemovable(node))
+				node.Remove();
+		}
+
 		private void ShowSettings()
 		{
 			if (new SettingsDialog(SettingsDialog.SettingsPage.General).ShowDialog(this) == DialogResult.OK)
@@ -593,6 +643,22 @@ namespace SLedConfigurator
 				this.RefreshTree();
 				this.RefreshStatus();
 			}
+		}
+
+		/// <summary>
+		/// The auto updater's info box comes first, until the user chooses not to see it again.
+		/// </summary>
+		private void ShowFWAutoUpdater()
+		{
+			if (Settings.Default.ShowAutoUpdaterInfoMsgBox)
+			{
+				bool neverShow = false;
+				MessageBoxCheck.Show(this, MessageBoxCheck.MsgBoxCheckIcon.Information, FirmwareUpdate.AutoUpdater.Resources.AssistantInfoMsgBox_Text,
+					FirmwareUpdate.AutoUpdater.Resources.AssistantInfoMsgBox_Caption, ref neverShow, FirmwareUpdate.AutoUpdater.Resources.AssistantInfoMsgBox_CheckBox);
+				Settings.Default.ShowAutoUpdaterInfoMsgBox = !neverShow;
+				Settings.Default.Save();
+			}
+			new FWAutoUpdaterDialog(this.serviceMode).ShowDialog(this);
 		}
 
 		private void ShowDebugWindow()
@@ -681,7 +747,7 @@ namespace SLedConfigurator
 
 		private void ShowAbout()
 		{
-			var credits = new CreditsScroller { Dock = DockStyle.Fill, BackColor = Color.White };
+			var credits = new CreditsScroller { Dock = DockStyle.Fill, BackColor = Color.White, Text = "" };
 			Color titleColor = ColorTranslator.FromHtml(Branding.CreditsTitleFontColorName);
 			Color textColor = ColorTranslator.FromHtml(Branding.CreditsFontColorName);
 			if (Branding.LogoSmall != null)

@@ -59,6 +59,15 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Do not show this message again.
+        /// </summary>
+        internal static string AssistantInfoMsgBox_CheckBox {
+            get {
+                return ResourceManager.GetString("AssistantInfoMsgBox_CheckBox", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The Firmware has been updated. The slControl must be restarted to complete the update process. Once you have done so, a update process status will be shown..
         /// </summary>
         internal static string AssistantInfoMsgBox_Text {
