@@ -10,8 +10,8 @@ namespace SLedConfigurator.WirelessChannelMigration
 {
 	/// <summary>
 	/// Moves the system to another wireless channel: every online device is switched, then the
-	/// USB stick and the settings (a fixed channel, no automatic detection). Devices that fail
-	/// stay on the old channel and are listed.
+	/// USB stick and the settings (a fixed channel, no automatic detection). When a device fails,
+	/// it is listed, and the USB stick and the settings stay on the old channel.
 	/// </summary>
 	public class MigrateWirelessChannelWizard : WizardSheet
 	{
@@ -42,14 +42,15 @@ namespace SLedConfigurator.WirelessChannelMigration
 		{
 			var channel = (WirelessChannels)(byte)this.cboChannel.SelectedIndex;
 			var failed = MigrateWirelessPasswordWizard.ChangeOnlineDevices(this, this.Text, device => device.SetWirelessChannel(channel));
+			if (failed.Count > 0)
+			{
+				MessageBox.Show(this, "These devices stay on the old channel, and so do the USB stick and the settings:" + Environment.NewLine + string.Join(Environment.NewLine, failed), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
 			Properties.Settings.Default.AutoWirelessChannel = false;
 			Properties.Settings.Default.WirelessChannel = (byte)channel;
 			Properties.Settings.Default.Save();
 			SLedApplicationController.Instance.WirelessChannel = channel;
-			if (failed.Count > 0)
-			{
-				MessageBox.Show(this, "These devices stay on the old channel:" + Environment.NewLine + string.Join(Environment.NewLine, failed), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-			}
 		}
 	}
 }
