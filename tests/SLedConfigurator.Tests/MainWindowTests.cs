@@ -42,6 +42,8 @@ namespace SLedConfigurator.Tests
             Settings.Default.NewDesignDeviceProperties = true;
             Settings.Default.ShowInRangeGroup = true;
             Settings.Default.PinnedDevices = null;
+            // no channel scan: the stick stays on its channel
+            Settings.Default.AutoWirelessChannel = false;
             window = new frmMain();
             window.Show();
         }
@@ -262,6 +264,44 @@ namespace SLedConfigurator.Tests
                 Settings.Default.VersionInfoUrl = null;
                 File.Delete(feed);
             }
+        }
+
+        [Fact]
+        public void RemoveTakesADeviceOutOfItsGroupAndAGroupOutOfTheTree()
+        {
+            Light(Entrance);
+            var street = controller.KnowDevicesTree.AddSubGroup("Street");
+            street.AddDevice(controller.KnownDevices.GetItem(Entrance));
+            var tree = Find<TreeView>(window, "deviceTree");
+            WaitUntil(() => GroupNode("Street")?.Nodes.Count == 1);
+
+            tree.SelectedNode = GroupNode("Street").Nodes[0];
+            RunCommand("RemoveSelectedNode");
+            Assert.Empty(street.Devices);
+            tree.SelectedNode = GroupNode("Street");
+            RunCommand("RemoveSelectedNode");
+            Assert.Empty(controller.KnowDevicesTree.Nodes);
+        }
+
+        [Fact]
+        public void DraggingADeviceOntoAnotherGroupMovesIt()
+        {
+            Light(Entrance);
+            var street = controller.KnowDevicesTree.AddSubGroup("Street");
+            var park = controller.KnowDevicesTree.AddSubGroup("Park");
+            street.AddDevice(controller.KnownDevices.GetItem(Entrance));
+            var tree = Find<TreeView>(window, "deviceTree");
+            WaitUntil(() => GroupNode("Street")?.Nodes.Count == 1 && GroupNode("Park") != null);
+            // what the tree's ItemDrag hands on, dropped on the middle of the group "Park"
+            var drag = DeviceListDragItem.CurrentDragItem = new DeviceListDragItem((DeviceTreeViewNode)GroupNode("Street").Nodes[0]);
+            var target = GroupNode("Park").Bounds;
+            var at = tree.PointToScreen(new System.Drawing.Point(target.X + target.Width / 2, target.Y + target.Height / 2));
+
+            typeof(frmMain).GetMethod("deviceTree_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window,
+                new object[] { tree, new DragEventArgs(new DataObject(drag), 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
+
+            Assert.Empty(street.Devices);
+            Assert.Equal(Entrance, park.Devices.Cast<slControlDeviceListItem>().Single().Device.Address);
         }
 
         [Fact]
