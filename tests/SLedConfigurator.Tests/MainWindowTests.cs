@@ -305,6 +305,34 @@ namespace SLedConfigurator.Tests
         }
 
         [Fact]
+        public void TheSavedChannelAndTTLAreInForceAfterARestart()
+        {
+            int port = FreePort();
+            Settings.Default.WirelessChannel = 2;
+            Settings.Default.MaxTTL = 50;
+            try
+            {
+                using (StandIn(port))
+                using (new frmMain())
+                {
+                    controller.ConnectNetwork("127.0.0.1", port, true);
+
+                    // the stick's channel, read back from the stand-in
+                    Assert.True(controller.USBDongle.GetWirelessChannel(out WirelessChannels channel));
+                    Assert.Equal(WirelessChannels.Channel2, channel);
+                    Assert.Equal(50, controller.IOController.MaxTTL);
+                }
+            }
+            finally
+            {
+                Settings.Default.WirelessChannel = 0;
+                Settings.Default.MaxTTL = 100;
+                controller.WirelessChannel = WirelessChannels.Channel0;
+                controller.IOController.MaxTTL = 100;
+            }
+        }
+
+        [Fact]
         public void SettingsDialogSavesAChangedSetting()
         {
             bool autoConnect = Settings.Default.AutoConnect;

@@ -7,6 +7,7 @@ using BridaLio.Utils;
 using DeviceStandIn;
 using SLedConfigurator.Export;
 using SLedConfigurator.Properties;
+using SLedConfigurator.WirelessChannelMigration;
 using SLedConfigurator.WirelessPasswordMigration;
 using Xunit;
 using static SLedConfigurator.Tests.UI;
@@ -49,6 +50,41 @@ namespace SLedConfigurator.Tests
                     controller.Disconnect();
                     Settings.Default.SystemPassword = null;
                     Settings.Default.Save();
+                }
+            }
+        }
+
+        [Fact]
+        public void ChannelMigrationThatALightRefusesKeepsTheStickAndTheSettingOnTheirChannel()
+        {
+            int port = FreePort();
+            var light = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111" };
+            using (StandIn(port, light))
+            {
+                try
+                {
+                    controller.ConnectNetwork("127.0.0.1", port, true);
+                    var device = controller.KnownDevices[light.AddressValue] ?? controller.KnownDevicesManager.AddDeviceByAddress(light.AddressValue);
+                    Assert.True(device.CheckOnlineStatus());
+                    device.RefreshDeviceProperties(slControlDevice.AutoLoadDeviceProperties, true);
+                    using (var wizard = new MigrateWirelessChannelWizard())
+                    {
+                        wizard.Show();
+                        // channel 5, which the light does not support
+                        All(wizard).OfType<ComboBox>().Single().SelectedIndex = 5;
+
+                        var captions = Answering(wizard, () => wizard.PressButton(Wizard.UI.WizardButtons.Finish));
+
+                        Assert.Equal(new[] { wizard.Text }, captions);
+                    }
+                    // the stick's channel, read back from the stand-in
+                    Assert.True(controller.USBDongle.GetWirelessChannel(out WirelessChannels channel));
+                    Assert.Equal(WirelessChannels.Channel0, channel);
+                    Assert.Equal(0, Settings.Default.WirelessChannel);
+                }
+                finally
+                {
+                    controller.Disconnect();
                 }
             }
         }
