@@ -197,6 +197,8 @@ namespace SLedConfigurator.Tests
             // the updater waits until the program has loaded what it loads of each device
             foreach (var light in new[] { gen1, gen2 })
                 Online(light).RefreshDevicePropertiesAsync(slControlDevice.AutoLoadDeviceProperties, false);
+            // the updater gives a task to each light online whose type is known when it opens
+            WaitUntil(() => new[] { gen1, gen2 }.All(l => controller.KnownDevices[l.AddressValue].HWDeviceClass != HWDeviceClasses.Unknown));
 
             using (var dialog = new FWAutoUpdaterDialog(false))
             {
