@@ -71,44 +71,19 @@ namespace SLedConfigurator.Tests
         List<string> RunCommand(Action command, params string[] answers)
         {
             var queue = new Queue<string>(answers);
-            var captions = new List<string>();
-            bool running = true;
-            Action answer = () =>
+            var inputBoxes = new List<string>();
+            var captions = Answering(window, command, form =>
             {
-                // posts still queued when the command has returned are dropped
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                if (form is InputBox box)
                 {
-                    if (!running || form == window || form is ProgressDialog || !form.Visible || !form.Modal || form.DialogResult != DialogResult.None)
-                        continue;
-                    if (form is InputBox box)
-                        box.Value = queue.Dequeue();
-                    else
-                        captions.Add(form.Text);
-                    form.DialogResult = form is InputBox ? DialogResult.OK
-                        : queue.Count > 0 && queue.Peek() == "Yes" && queue.Dequeue() != null ? DialogResult.Yes : DialogResult.Cancel;
+                    inputBoxes.Add(box.Text);
+                    box.Value = queue.Dequeue();
+                    box.DialogResult = DialogResult.OK;
                 }
-            };
-            // posted from another thread rather than on a Forms timer: a post wakes Mono's message
-            // loop, which a modal dialog's timer sometimes does not
-            using (var done = new ManualResetEventSlim())
-            {
-                var poster = new Thread(() =>
-                {
-                    while (!done.Wait(50))
-                        window.BeginInvoke(answer);
-                }) { IsBackground = true };
-                poster.Start();
-                try
-                {
-                    command();
-                }
-                finally
-                {
-                    running = false;
-                    done.Set();
-                    poster.Join();
-                }
-            }
+                else
+                    form.DialogResult = queue.Count > 0 && queue.Peek() == "Yes" && queue.Dequeue() != null ? DialogResult.Yes : DialogResult.Cancel;
+            });
+            inputBoxes.ForEach(caption => captions.Remove(caption));
             return captions;
         }
 
