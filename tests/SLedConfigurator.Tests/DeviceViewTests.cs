@@ -57,15 +57,7 @@ namespace SLedConfigurator.Tests
             standIn = StandIn(port, entrance, hub, pure, path);
             controller.ConnectNetwork("127.0.0.1", port, true);
 
-            light = Light(Entrance);
-        }
-
-        slControlDevice Light(uint address)
-        {
-            var light = controller.KnownDevices[address] ?? controller.KnownDevicesManager.AddDeviceByAddress(address);
-            Assert.True(light.CheckOnlineStatus());
-            light.RefreshDeviceProperties(slControlDevice.AutoLoadDeviceProperties, true);
-            return light;
+            light = OnlineDevice(Entrance, true);
         }
 
         public void Dispose()
@@ -114,7 +106,7 @@ namespace SLedConfigurator.Tests
         [Fact]
         public void SensorDialogReadsAndWritesTheSensitivity()
         {
-            var hubLight = Light(Hub);
+            var hubLight = OnlineDevice(Hub, true);
             decimal shown = 0;
             var result = ShowAndDo(new DaliMotionSensorConfigDialog(hubLight), dialog =>
             {
@@ -186,7 +178,7 @@ namespace SLedConfigurator.Tests
         [Fact]
         public void NeighborDevicesDialogSavesTheCheckedNeighbours()
         {
-            Light(Hub);
+            OnlineDevice(Hub, true);
 
             var result = ShowAndDo(new NeighborDevicesDialog(light), dialog =>
             {
@@ -229,7 +221,7 @@ namespace SLedConfigurator.Tests
         [Fact]
         public void CellularDialogShowsTheServerOfTheLightAndSavesItsChanges()
         {
-            var pathLight = Light(Path);
+            var pathLight = OnlineDevice(Path, true);
             string shown = null;
 
             // as the view opens it: after the refresh of the cellular settings, here for a licence
@@ -255,7 +247,7 @@ namespace SLedConfigurator.Tests
         public void GalvitorPureDialogWritesNewSensitivitiesToTheSensor()
         {
             pure.SensorRegisters[0x1C] = 20;
-            var pureLight = Light(Pure);
+            var pureLight = OnlineDevice(Pure, true);
             decimal? shown = null;
             using (var form = new Form())
             using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
@@ -284,7 +276,7 @@ namespace SLedConfigurator.Tests
         public void ConfigurationSavedWithTheDefaultChoicesLoadsIntoAnotherLight()
         {
             string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".iLightConfig");
-            var pureLight = Light(Pure);
+            var pureLight = OnlineDevice(Pure, true);
             try
             {
                 using (var owner = new Form())

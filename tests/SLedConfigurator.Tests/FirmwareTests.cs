@@ -134,20 +134,13 @@ namespace SLedConfigurator.Tests
             controller.ConnectNetwork("127.0.0.1", port, true);
         }
 
-        slControlDevice Online(StandInDevice light)
-        {
-            var device = controller.KnownDevices[light.AddressValue] ?? controller.KnownDevicesManager.AddDeviceByAddress(light.AddressValue);
-            Assert.True(device.CheckOnlineStatus());
-            return device;
-        }
-
         [Fact]
         public void WizardUploadsTheFirmwareFileAndTheDeviceRunsTheNewVersion()
         {
             // a generation 2 light with the cellular modem
             var light = new StandInDevice { Address = "00A20001", HWType = HWDeviceTypes.SLC_Hub203C, Firmware = "1.45", Name = "Hub" };
             StartStandIn(light);
-            var device = Online(light);
+            var device = OnlineDevice(light.AddressValue);
             string file = WriteFirmware(fixture.Root, "wizard-test.iLightFW", true, 61);
 
             using (var wizard = new FirmwareUpdateDialog(device))
@@ -171,7 +164,7 @@ namespace SLedConfigurator.Tests
         {
             var light = Light("00A10001", "0.111");
             StartStandIn(light);
-            var device = Online(light);
+            var device = OnlineDevice(light.AddressValue);
             string file = WriteFirmware(fixture.Root, "gen2-test.iLightFW", true, 60);
 
             using (var wizard = new FirmwareUpdateDialog(device))
@@ -196,7 +189,7 @@ namespace SLedConfigurator.Tests
             StartStandIn(gen1, gen2);
             // the updater waits until the program has loaded what it loads of each device
             foreach (var light in new[] { gen1, gen2 })
-                Online(light).RefreshDevicePropertiesAsync(slControlDevice.AutoLoadDeviceProperties, false);
+                OnlineDevice(light.AddressValue).RefreshDevicePropertiesAsync(slControlDevice.AutoLoadDeviceProperties, false);
             // the updater gives a task to each light online whose type is known when it opens
             WaitUntil(() => new[] { gen1, gen2 }.All(l => controller.KnownDevices[l.AddressValue].HWDeviceClass != HWDeviceClasses.Unknown));
 

@@ -54,9 +54,7 @@ namespace SLedConfigurator.Tests
             var street = controller.KnowDevicesTree.AddSubGroup("Street");
             foreach (var light in new[] { entrance, carPark })
             {
-                var device = controller.KnownDevices[light.AddressValue] ?? controller.KnownDevicesManager.AddDeviceByAddress(light.AddressValue);
-                Assert.True(device.CheckOnlineStatus());
-                device.RefreshDeviceProperties(slControlDevice.AutoLoadDeviceProperties, true);
+                OnlineDevice(light.AddressValue, true);
                 street.AddDevice(controller.KnownDevices.GetItem(light.AddressValue));
             }
             return street;

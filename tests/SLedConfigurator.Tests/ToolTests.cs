@@ -33,7 +33,7 @@ namespace SLedConfigurator.Tests
                 try
                 {
                     controller.ConnectNetwork("127.0.0.1", port, true);
-                    Assert.True((controller.KnownDevices[light.AddressValue] ?? controller.KnownDevicesManager.AddDeviceByAddress(light.AddressValue)).CheckOnlineStatus());
+                    OnlineDevice(light.AddressValue);
                     wizard.Show();
                     foreach (TextBox box in All(wizard).OfType<TextBox>())
                         box.Text = "4711";
@@ -64,9 +64,7 @@ namespace SLedConfigurator.Tests
                 try
                 {
                     controller.ConnectNetwork("127.0.0.1", port, true);
-                    var device = controller.KnownDevices[light.AddressValue] ?? controller.KnownDevicesManager.AddDeviceByAddress(light.AddressValue);
-                    Assert.True(device.CheckOnlineStatus());
-                    device.RefreshDeviceProperties(slControlDevice.AutoLoadDeviceProperties, true);
+                    OnlineDevice(light.AddressValue, true);
                     using (var wizard = new MigrateWirelessChannelWizard())
                     {
                         wizard.Show();

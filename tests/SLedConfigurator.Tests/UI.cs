@@ -104,6 +104,20 @@ namespace SLedConfigurator.Tests
             return captions;
         }
 
+        /// <summary>
+        /// The program's device of the address (added to the known devices when new), found online,
+        /// and where asked loaded as the program loads each device.
+        /// </summary>
+        public static slControlDevice OnlineDevice(uint address, bool loaded = false)
+        {
+            var controller = BridaLio.Utils.Singleton<SLedApplicationController>.Instance;
+            var device = controller.KnownDevices[address] ?? controller.KnownDevicesManager.AddDeviceByAddress(address);
+            Assert.True(device.CheckOnlineStatus());
+            if (loaded)
+                device.RefreshDeviceProperties(slControlDevice.AutoLoadDeviceProperties, true);
+            return device;
+        }
+
         /// <summary>The device stand-in on the port, started: the USB stick, then the lights.</summary>
         public static StandInServer StandIn(int port, params StandInDevice[] lights)
         {
