@@ -36,7 +36,7 @@ namespace SLedConfigurator.Tests
     [Collection("SLedApplicationController")]
     public class DeviceViewTests : IDisposable
     {
-        const uint Entrance = 0x00A10001, Hub = 0x00A10002, Pure = 0x00A10003, Path = 0x00A30001;
+        const uint Entrance = 0x00A10001, Hub = 0x00A10002, Pure = 0x00A10003, Solar = 0x00A10004, Path = 0x00A30001;
 
         readonly SLedApplicationController controller = Singleton<SLedApplicationController>.Instance;
         readonly StandInDevice entrance = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.150", Name = "Entrance", Brightness = 80, EnvBrightness = 40, EnergyUsage = 5000, OperatingMinutes = 600 };
@@ -44,6 +44,8 @@ namespace SLedConfigurator.Tests
         readonly StandInDevice hub = new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.SLC_Hub203, Firmware = "0.111", Name = "Hub", Sensitivity = 30 };
         // a light with a Galvitor Pure motion sensor: its five settings are registers 0x1C to 0x20
         readonly StandInDevice pure = new StandInDevice { Address = "00A10003", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.175", Name = "Pure", OperationMode = OperationModes.Time, Sensor = ExternalDeviceType.GalvitorPure };
+        // a light with a Photinus-PILG solar charge controller
+        readonly StandInDevice solar = new StandInDevice { Address = "00A10004", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.175", Name = "Solar", Sensor = ExternalDeviceType.PhotinusPilg };
         // a generation 2 light with the cellular modem
         readonly StandInDevice path = new StandInDevice { Address = "00A30001", HWType = HWDeviceTypes.SLC_Hub203C, Firmware = "1.45", Name = "Path",
             Servers = { new Gen2Cellular.ServerSettings { Id = 0, Port = 8883, Url = "broker.example.net", User = "path", Password = "" } },
@@ -54,7 +56,7 @@ namespace SLedConfigurator.Tests
         public DeviceViewTests()
         {
             int port = FreePort();
-            standIn = StandIn(port, entrance, hub, pure, path);
+            standIn = StandIn(port, entrance, hub, pure, solar, path);
             controller.ConnectNetwork("127.0.0.1", port, true);
 
             light = OnlineDevice(Entrance, true);
@@ -156,6 +158,23 @@ namespace SLedConfigurator.Tests
 
                 Assert.Equal(0, entrance.EnergyUsage);
                 Assert.Equal(0u, entrance.OperatingMinutes);
+                Settle();
+            }
+        }
+
+        [Fact]
+        public void SensorPanelShowsTheValuesOfTheSensorStatus()
+        {
+            // the status block starts at register 0x10, the solar panel's voltage (in 0.1 V) at offset 6
+            solar.SensorRegisters[0x16] = 185;
+            using (var form = new Form())
+            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(view);
+                form.Show();
+                view.Device = OnlineDevice(Solar);
+
+                WaitUntil(() => Find<Label>(view, "lblPanelVoltageValue").Text == "18.5 V", () => Find<Label>(view, "lblPanelVoltageValue").Text);
                 Settle();
             }
         }

@@ -106,6 +106,33 @@ namespace SLedConfigurator.Tests
         }
 
         [Fact]
+        public void GroupViewShowsTheEnergyTotalOfTheGroupAfterItsReset()
+        {
+            // 5 kWh on the one light of the two that measures its energy
+            entrance.EnergyUsage = 5000;
+            using (var form = new Form())
+            using (var view = new GroupPropertiesControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(view);
+                form.Show();
+                view.Group = Street();
+                var total = Find<Label>(view, "lblCumulatedUsedEnergy");
+                WaitUntil(() => total.Text.StartsWith("5"), () => total.Text);
+
+                Answering(form, () => Find<Button>(view, "btnResetEnergyUsageCounter").PerformClick(), dialog =>
+                {
+                    if (dialog is TaskProgressDialog tasks)
+                        tasks.DialogResult = DialogResult.OK;
+                    else
+                        dialog.DialogResult = DialogResult.Yes;
+                });
+
+                WaitUntil(() => total.Text.StartsWith("0"), () => total.Text);
+                view.Group = null;
+            }
+        }
+
+        [Fact]
         public void LoadConfigurationWritesTheOperationModeOfTheFileToEachLight()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".iLightOpMode");

@@ -211,11 +211,6 @@ namespace SLedConfigurator.DeviceProperties
                 case nameof(slControlDevice.FirmwareVersion):
                     RefreshVisibility();
                     break;
-                case nameof(slControlDevice.FullFirmwareVersionString):
-                    // Mono's bindings do not follow PropertyChanged, so the shown version is read
-                    // again.
-                    label11.DataBindings[0].ReadValue();
-                    break;
                 case nameof(slControlDevice.DeviceStatus):
                     RefreshDeviceStatus();
                     break;
