@@ -31,10 +31,10 @@ namespace SLedConfigurator.DeviceProperties
                 lblSOVoltage.Text = meter.Voltage.ToString("0.###") + " V";
 
                 // The value is divided by 1000 only when Current exceeds 1000. For example, 1500
-                // shows as "1.5 mA" and 800 shows as "800 A".
+                // shows as "1.5 A" and 800 shows as "800 mA".
                 if (meter.Current > 1000)
-                    lblSOCurrent.Text = (meter.Current / 1000).ToString("0.###") + " mA";
-                else lblSOCurrent.Text = meter.Current.ToString("0.###") + " A";
+                    lblSOCurrent.Text = (meter.Current / 1000).ToString("0.###") + " A";
+                else lblSOCurrent.Text = meter.Current.ToString("0.###") + " mA";
 
                 lblSOFrequency.Text = meter.Frequency.ToString("0.###") + " Hz";
                 lblSORealPower.Text = meter.RealPower.ToString("0.###") + " W";
