@@ -277,8 +277,9 @@ namespace evraZo.WinForms.Gen2ExternalInputs {
             foreach (var item in m_outputRelays) {
                 // There is one ViewMode for the main mode plus one per extra channel. It is 1 when
                 // that mode is in s_smartWireModes and 0 otherwise. For example, a main
-                // Plus_No_Reset with two extra channels in other modes gives {1, 0, 0}.
-                item.ViewModes = new[] { ledMode.Mode }.Concat(ledMode.XtraChannels.Mode)
+                // Plus_No_Reset with two extra channels in other modes gives {1, 0, 0}. Without
+                // XtraChannels the three extra channels count as Off.
+                item.ViewModes = new[] { ledMode.Mode }.Concat(ledMode.XtraChannels?.Mode ?? Enumerable.Repeat(OperationModes.Off, 3))
                     .Select(mode => (ExternalInputControl.ViewMode)Convert.ToInt32(s_smartWireModes.Contains(mode))).ToArray();
             }
 
