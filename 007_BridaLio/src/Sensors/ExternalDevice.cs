@@ -42,7 +42,7 @@ namespace BridaLio.Sensors
         }
 
         /// <summary>
-        /// Returns null for Unknown and AsetronicsAselight, and an UnknownExternalDevice for any
+        /// Returns null for Unknown, and an UnknownExternalDevice for any
         /// type not listed. Galvitor and GalvitorOne both build a GalvitorOne, and the two Quazhar types
         /// share one class that keeps the passed type.
         /// </summary>
@@ -63,7 +63,7 @@ namespace BridaLio.Sensors
                 case ExternalDeviceType.QuazharIRS:
                     return new QuazharMotionSensor(type, owner) { ownerLoadStateSetCallback = ownerLoadStateSetCallback };
                 case ExternalDeviceType.AsetronicsAselight:
-                    return null;
+                    return new ASELightMotionSensor(owner) { ownerLoadStateSetCallback = ownerLoadStateSetCallback };
                 case ExternalDeviceType.AdditionalRgbwLight:
                     return new RgbwController(owner) { ownerLoadStateSetCallback = ownerLoadStateSetCallback };
                 case ExternalDeviceType.NordicFireFlyConverter:
