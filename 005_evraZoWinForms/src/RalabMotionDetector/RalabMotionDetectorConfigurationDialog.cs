@@ -13,7 +13,7 @@ namespace evraZo.WinForms.RalabMotionDetector
     {
         private readonly RalabMotionSensor sensor;
         private readonly RalabMotionSensorConfig config;
-        private readonly NumericUpDown nudSensitivity, nudBin, nudSensorHeight, nudSwitchOffTime, nudAverageSpeedCount, nudApproachingScale, nudRecedingScale, nudMargin1, nudMargin2, nudMargin3;
+        private readonly NumericUpDown nudSensitivity, nudSensorHeight, nudSwitchOffTime, nudAverageSpeedCount, nudApproachingScale, nudRecedingScale, nudMargin1, nudMargin2, nudMargin3;
         private readonly ComboBox cboMode, cboDirection;
         private readonly CheckBox ckbApproaching, ckbReceding, ckbPersons, ckbBicycles, ckbMotorbikes, ckbCars, ckbTrucks, ckbUndefined, ckbQuasiStatic, ckbNoiseCancelation;
 
@@ -29,7 +29,6 @@ namespace evraZo.WinForms.RalabMotionDetector
 
             Text = "Radar motion detector";
             nudSensitivity = AddNumber("Sensitivity [%]", (decimal)config.UISensitivityPercentage, 0, 100, 1);
-            nudBin = AddNumber("Detection range (bin)", config.UIBin, 1, 16);
             cboMode = AddChoice("Mode", config.UIMode);
             cboDirection = AddChoice("Direction of sense", config.UIDirectionOfSense);
             ckbApproaching = AddCheck("Approaching", config.UIApproachingEnabled);
@@ -57,7 +56,6 @@ namespace evraZo.WinForms.RalabMotionDetector
         protected override bool Apply()
         {
             config.UISensitivityPercentage = (float)nudSensitivity.Value;
-            config.UIBin = (byte)nudBin.Value;
             config.UIMode = (RalabMotionSensorConfig.DetectionModes)cboMode.SelectedItem;
             config.UIDirectionOfSense = (RalabMotionSensorConfig.DirOfSense)cboDirection.SelectedItem;
             config.UIApproachingEnabled = ckbApproaching.Checked;
