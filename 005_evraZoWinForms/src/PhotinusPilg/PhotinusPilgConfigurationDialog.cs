@@ -29,7 +29,7 @@ namespace evraZo.WinForms.PhotinusPilg
             Text = "Photinus-PILG";
             ckbAutomaticDimming = AddCheck("Automatic dimming", config.AutomaticDimming);
             nudDimmingVoltageLimit = AddNumber("Automatic dimming below [V]", (decimal)config.UIAutomaticDimmingVoltageLimit, 0, 6553, 1);
-            nudDimmingPercentage = AddNumber("Dimming [%]", config.DimmingPercentage, 0, 100);
+            nudDimmingPercentage = AddNumber("Dimming [%]", config.DimmingPercentage, 1, 20);
             nudChargingPeak = AddNumber("Charging peak [V]", (decimal)config.UIChargingPeak, 0, 6553, 1);
             nudChargingRestarts = AddNumber("Charging restarts at [V]", (decimal)config.UIChargingRestarts, 0, 6553, 1);
             cboBelowZeroCharging = AddChoice("Charging below 0 °C", config.UIBelowZeroCharging);
