@@ -13,12 +13,15 @@ using BridaLio.TeltaDor.Commands;
 using BridaLio.TimeZone;
 using BridaLio.Utils;
 using DeviceStandIn;
+using evraZo.WinForms.AselightMotionDetector;
 using evraZo.WinForms.BrightnessSensor;
 using evraZo.WinForms.DaliMotionSensor;
 using evraZo.WinForms.GalvitorMotionDetector;
 using evraZo.WinForms.Gen2Cellular;
+using evraZo.WinForms.Gen2ExternalInputs;
 using evraZo.WinForms.LightSwitch;
 using evraZo.WinForms.Progress;
+using evraZo.WinForms.RalabMotionDetector;
 using SLedConfigurator.DateTimeSettings;
 using SLedConfigurator.DeviceProperties;
 using SLedConfigurator.LoadSaveConfiguration;
@@ -36,7 +39,7 @@ namespace SLedConfigurator.Tests
     [Collection("SLedApplicationController")]
     public class DeviceViewTests : IDisposable
     {
-        const uint Entrance = 0x00A10001, Hub = 0x00A10002, Pure = 0x00A10003, Path = 0x00A30001;
+        const uint Entrance = 0x00A10001, Hub = 0x00A10002, Pure = 0x00A10003, Path = 0x00A30001, Switch = 0x00A40001, Ralab = 0x00A40002, Photinus = 0x00A40003, Aselight = 0x00A40004;
 
         readonly SLedApplicationController controller = Singleton<SLedApplicationController>.Instance;
         readonly StandInDevice entrance = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.150", Name = "Entrance", Brightness = 80, EnvBrightness = 40, EnergyUsage = 5000, OperatingMinutes = 600 };
@@ -48,13 +51,19 @@ namespace SLedConfigurator.Tests
         readonly StandInDevice path = new StandInDevice { Address = "00A30001", HWType = HWDeviceTypes.SLC_Hub203C, Firmware = "1.45", Name = "Path",
             Servers = { new Gen2Cellular.ServerSettings { Id = 0, Port = 8883, Url = "broker.example.net", User = "path", Password = "" } },
             PublishTopics = { new Gen2Cellular.PublishTopic { Name = "sta1" } } };
+        // a switch with external inputs, of a type without the cellular modem (the view shows the
+        // modem's status by the licence), and lights with other external sensors
+        readonly StandInDevice switchOne = new StandInDevice { Address = "00A40001", HWType = HWDeviceTypes.SLC_Switch_One, Firmware = "0.20", Name = "Switch" };
+        readonly StandInDevice ralab = new StandInDevice { Address = "00A40002", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.175", Name = "Radar", Sensor = ExternalDeviceType.Ralab };
+        readonly StandInDevice photinus = new StandInDevice { Address = "00A40003", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.175", Name = "Solar", Sensor = ExternalDeviceType.PhotinusPilg };
+        readonly StandInDevice aselight = new StandInDevice { Address = "00A40004", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.175", Name = "Ase", Sensor = ExternalDeviceType.AsetronicsAselight };
         readonly StandInServer standIn;
         readonly slControlDevice light;
 
         public DeviceViewTests()
         {
             int port = FreePort();
-            standIn = StandIn(port, entrance, hub, pure, path);
+            standIn = StandIn(port, entrance, hub, pure, path, switchOne, ralab, photinus, aselight);
             controller.ConnectNetwork("127.0.0.1", port, true);
 
             light = OnlineDevice(Entrance, true);
@@ -270,6 +279,102 @@ namespace SLedConfigurator.Tests
 
             Assert.Equal(20, shown);
             Assert.Equal(new byte[] { 55, 45 }, pure.SensorRegisters.Skip(0x1C).Take(2));
+        }
+
+        [Fact]
+        public void ExternalInputsDialogOfASwitchWritesTheModesOfItsInputs()
+        {
+            var switchLight = OnlineDevice(Switch, true);
+            using (var form = new Form())
+            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(view);
+                form.Show();
+                view.Device = switchLight;
+
+                Answering(form, view.ShowExternalInputConfigDialog, dialog =>
+                {
+                    if (!(dialog is Gen2ExternalInputsDialog))
+                        return;
+                    Find<ComboBox>(dialog, "coboIn1Mode").SelectedValue = Gen2ExternalInputsDialog.ExternalInputInputModes.ManualSwitchControl;
+                    Find<ComboBox>(dialog, "coboIn2Mode").SelectedValue = Gen2ExternalInputsDialog.ExternalInputInputModes.BrightnessReferenceValue;
+                    Find<Button>(dialog, "btnOk").PerformClick();
+                });
+                // the dialog writes on the window's thread once its progress dialog has closed
+                WaitUntil(() => switchLight.ExternalInputConfiguration.Items[1].InputMode == 2);
+                Settle();
+            }
+
+            var held = (GetConfigParamsResponse)controller.IOController.SendRequestPackage(new GetConfigParamsRequest { DataSelect = new[] { (ushort)SpecificConfigSubCommands.ExternalInput } }, Switch);
+            Assert.Equal(new byte[] { 1, 2, 0 }, held.ExternalInputConfiguration.Items.Select(i => i.InputMode));
+        }
+
+        [Fact]
+        public void AselightDialogWritesTheSensitivitiesToTheSensor()
+        {
+            // as the view opens it for the light (under Mono the view's nested bindings of this
+            // sensor fail: Mono's BindingSource asks a new parent for its current item too early)
+            var result = ShowAndDo(new AselightMotionDetectorConfigDialog(OnlineDevice(Aselight, true)), dialog =>
+            {
+                Number(dialog, "Sensitivity left sensor").Value = 70;
+                Number(dialog, "Sensitivity right sensor").Value = 90;
+                All(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            });
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(new byte[] { 70, 90 }, aselight.SensorRegisters.Skip(0x21).Take(2));
+        }
+
+        [Fact]
+        public void RalabDialogWritesTheSensitivityAndSwitchOffTime()
+        {
+            // as the view opens it for the light (under Mono the view's nested bindings of this
+            // sensor fail: Mono's BindingSource asks a new parent for its current item too early)
+            var result = ShowAndDo(new RalabMotionDetectorConfigurationDialog(OnlineDevice(Ralab, true)), dialog =>
+            {
+                Number(dialog, "Sensitivity [%]").Value = 0;
+                Number(dialog, "Switch off time").Value = 42;
+                All(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            });
+
+            Assert.Equal(DialogResult.OK, result);
+            // the sensitivity is the bin, the high nibble of register 18: 0 % is bin 15
+            Assert.Equal(15, ralab.SensorRegisters[18] >> 4);
+            Assert.Equal(42, ralab.SensorRegisters[21]);
+        }
+
+        [Fact]
+        public void PhotinusDialogFromTheViewWritesTheHighestDimmingItOffers()
+        {
+            var photinusLight = OnlineDevice(Photinus, true);
+            using (var form = new Form())
+            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(view);
+                form.Show();
+                view.Device = photinusLight;
+
+                Answering(form, view.ShowPhotinusPilgConfigDialog, dialog =>
+                {
+                    var dimming = Number(dialog, "Dimming [%]");
+                    dimming.Value = dimming.Maximum;
+                    Number(dialog, "Charging peak [V]").Value = 14.4m;
+                    All(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                });
+                Settle();
+            }
+
+            // the controller takes 1 to 20 %
+            Assert.Equal(20, photinus.SensorRegisters[48 + 3]);
+            Assert.Equal(144, BitConverter.ToUInt16(photinus.SensorRegisters, 48 + 4));
+        }
+
+        /// <summary>The number box in the row of the label of a configuration dialog.</summary>
+        static NumericUpDown Number(Form dialog, string label)
+        {
+            var row = All(dialog).OfType<Label>().Single(l => l.Text == label);
+            var table = (TableLayoutPanel)row.Parent;
+            return (NumericUpDown)table.GetControlFromPosition(1, table.GetRow(row));
         }
 
         [Fact]
