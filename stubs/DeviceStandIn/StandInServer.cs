@@ -11,10 +11,12 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Xml;
 using System.Xml.Serialization;
 using BridaLio;
 using BridaLio.FirmwareUpdate;
 using BridaLio.OperationMode;
+using BridaLio.Sensors;
 using BridaLio.TeltaDor;
 using BridaLio.TeltaDor.Commands;
 using BridaLio.TeltaDor.DataLink;
@@ -45,13 +47,13 @@ namespace DeviceStandIn
         [XmlAttribute] public bool Motion { get; set; }
         /// <summary>Signal strength at which the stick sees this light.</summary>
         [XmlAttribute] public sbyte Rssi { get; set; } = -70;
-        /// <summary>Sensitivity of the light's motion sensor (its SensorSensitivity config parameter).</summary>
+        /// <summary>Sensitivity of the light's motion sensor (its SensorSensitivity config parameter; of a generation 1 light's DALI motion sensor, the Galsaria request).</summary>
         [XmlAttribute] public byte Sensitivity { get; set; }
         /// <summary>LED operating time and operation time in minutes, energy used (the counters the light reports).</summary>
         [XmlAttribute] public uint LedMinutes { get; set; }
         [XmlAttribute] public uint OperatingMinutes { get; set; }
         [XmlAttribute] public float EnergyUsage { get; set; }
-        /// <summary>The periphery the light reports (its external sensor adds ExternalDevice).</summary>
+        /// <summary>The periphery the light reports (its external sensor and environmental sensor add theirs).</summary>
         [XmlAttribute] public AvailableExtPeriphery Periphery { get; set; }
         /// <summary>The external sensor on the light, whose registers are SensorRegisters.</summary>
         [XmlAttribute] public ExternalDeviceType Sensor { get; set; }
@@ -83,6 +85,15 @@ namespace DeviceStandIn
 
         /// <summary>The registers of the external sensor (its identification block from 0, its settings after it).</summary>
         [XmlIgnore] public byte[] SensorRegisters { get; } = new byte[256];
+        /// <summary>Starting values of the external sensor's registers (after its identification block is laid out).</summary>
+        [XmlElement("Registers")] public List<StandInRegisters> Registers { get; set; } = new List<StandInRegisters>();
+
+        /// <summary>
+        /// The environmental sensor of the light: its SensorType and values as attributes named as
+        /// BridaLio's EnvironmentalSensorStatus names them (arrays as lists).
+        /// </summary>
+        [XmlAnyElement("EnvironmentalSensor")] public XmlElement EnvironmentalSensor { get; set; }
+        internal EnvironmentalSensorStatus Environment;
 
         /// <summary>The clock of the light: it runs with this computer's clock from the time last set.</summary>
         [XmlIgnore] public DateTime Clock => DateTime.Now + ClockOffset;
@@ -119,6 +130,13 @@ namespace DeviceStandIn
 
         /// <summary>Keeps a Set request (BridaLio's Set requests derive from the Get reply whose values they carry).</summary>
         internal void Keep(Command set) => Kept[set.GetType().BaseType] = set.GetData();
+    }
+
+    /// <summary>Values of an external sensor's registers from Start on (hex).</summary>
+    public class StandInRegisters
+    {
+        [XmlAttribute] public byte Start { get; set; }
+        [XmlText(DataType = "hexBinary")] public byte[] Values { get; set; }
     }
 
     [XmlRoot("Devices")]
@@ -186,12 +204,10 @@ namespace DeviceStandIn
             foreach (var d in this.devices.Values)
             {
                 d.Brightnesses = new[] { d.Brightness };
-                // the identification block of the external sensor, as the Galvitor sensors lay it
-                // out: firmware 1.0, its type, hardware 1.0, serial number (the light's address),
-                // memory map version 1
-                d.SensorRegisters[1] = d.SensorRegisters[5] = d.SensorRegisters[11] = 1;
-                d.SensorRegisters[3] = (byte)d.Sensor;
-                BitConverter.GetBytes(d.AddressValue).CopyTo(d.SensorRegisters, 7);
+                Identify(d);
+                foreach (var registers in d.Registers)
+                    registers.Values.CopyTo(d.SensorRegisters, registers.Start);
+                d.Environment = d.EnvironmentalSensor == null ? null : Fill<EnvironmentalSensorStatus>(d.EnvironmentalSensor);
             }
             stick = this.devices[IOHub.USBDONGLE_ADDRESS];
             this.trace = trace;
@@ -441,6 +457,9 @@ namespace DeviceStandIn
                     return new ReadExternalDeviceCommandResponse { StartRegister = r.StartRegister, Reply = d.SensorRegisters.Skip(r.StartRegister).Take(r.RegisterCount).ToArray() };
                 case WriteExternalDeviceCommandRequest r when d.Sensor != ExternalDeviceType.None:
                     r.Data.CopyTo(d.SensorRegisters, r.StartRegister);
+                    // a Ralab sensor clears its counters (0x30 on, 14 of 4 bytes) on 0xEE at 0x2F
+                    if (d.Sensor == ExternalDeviceType.Ralab && r.StartRegister == 0x2F && r.Data[0] == 0xEE)
+                        Array.Clear(d.SensorRegisters, 0x30, 0x38);
                     return new WriteExternalDeviceCommandResponse { StartRegister = r.StartRegister, Status = true };
                 // a factory reset forgets what was set: default channel and password, manual mode
                 case FactoryResetRequest _:
@@ -562,6 +581,15 @@ namespace DeviceStandIn
                 // the tilt sensor: the light stands level
                 case GetAccelerationDataRequest _:
                     return new GetAccelerationDataResponse { AccelerationData = new sbyte[3] };
+                case GetEnvironmentalSensorStatusRequest r when d.Environment != null:
+                    return Environmental(d.Environment, r);
+                // the sensitivity of a DALI motion sensor (Galsaria) of a generation 1 light: read
+                // (its value) or write (the request's last byte; the reply's second byte)
+                case GalsariaSensitivityRequest r:
+                    bool write = data.Length > 6;
+                    if (write)
+                        d.Sensitivity = data.Last();
+                    return write ? new RawReply(r.Id.GetResponseCommandId(), 0, d.Sensitivity) : new RawReply(r.Id.GetResponseCommandId(), d.Sensitivity);
             }
             return null;
         }
@@ -638,7 +666,8 @@ namespace DeviceStandIn
         static byte SwitchSetting(StandInDevice d) => (byte)((byte)d.SwitchMode | (d.SwitchPersistent ? 0x80 : 0));
 
         static AvailableExtPeriphery Periphery(StandInDevice d) =>
-            d.Periphery | (d.Sensor != ExternalDeviceType.None ? AvailableExtPeriphery.ExternalDevice : 0);
+            d.Periphery | (d.Sensor != ExternalDeviceType.None ? AvailableExtPeriphery.ExternalDevice : 0)
+            | (d.Environment != null ? AvailableExtPeriphery.EnvironmentalSensor : 0);
 
         /// <summary>The MAC address of the light: its address in the low bytes.</summary>
         static byte[] Mac(StandInDevice d) => BitConverter.GetBytes((ulong)d.AddressValue);
@@ -652,6 +681,127 @@ namespace DeviceStandIn
             var device = new slControlDevice(d.AddressValue, d.HWType, d.Name, null);
             typeof(slControlDevice).GetProperty(nameof(slControlDevice.FirmwareVersion)).SetValue(device, new Version(d.Firmware));
             return device.Capabilities;
+        }
+
+        /// <summary>
+        /// The reply of the environmental sensor: as BridaLio writes it, and for the types whose
+        /// values BridaLio does not write (or writes otherwise than it reads them) the values as it
+        /// reads them.
+        /// </summary>
+        static Command Environmental(EnvironmentalSensorStatus s, GetEnvironmentalSensorStatusRequest request)
+        {
+            var values = new MemoryStream();
+            var writer = new BinaryWriter(values);
+            switch (s.SensorType)
+            {
+                case EnvironmentalSensorType.NoiseLevelSensor:
+                    writer.Write(new[] { s.CurrentNoise.Value, s.MinNoise.Value, s.MaxNoise.Value });
+                    break;
+                case EnvironmentalSensorType.SensirionCO2Sensor:
+                    foreach (var value in new[] { s.CarbonDioxid, s.Temperature, s.Humidity * 100 })
+                        writer.Write(BitConverterBE.GetBytes(value.Value));
+                    break;
+                // time (second first, year from 2000), voltage, minimum and maximum of each phase,
+                // currents (1/100 A), powers (1/10 W), energies (100 Wh), switches (a bit each)
+                case EnvironmentalSensorType.IskraPowerMeter:
+                    var time = s.TimeStamp.Value;
+                    writer.Write(new[] { (byte)time.Second, (byte)time.Minute, (byte)time.Hour, (byte)time.Day, (byte)time.Month, (byte)(time.Year - 2000) });
+                    foreach (var voltage in s.Voltages)
+                        writer.Write(new[] { voltage.Voltage, voltage.VoltageMin, voltage.VoltageMax });
+                    foreach (var current in s.Currents)
+                        writer.Write((ushort)Math.Round(current * 100));
+                    foreach (var power in s.Powers)
+                        writer.Write(power * 10);
+                    foreach (var energy in s.Energies)
+                        writer.Write((uint)(energy / 100));
+                    writer.Write((byte)s.SwitchStates.Select((on, i) => on ? 1 << i : 0).Sum());
+                    break;
+                default:
+                    return new GetEnvironmentalSensorStatusResponse { Status = s, DataSelect = request.DataSelect };
+            }
+            return new RawReply(request.Id.GetResponseCommandId(), new[] { (byte)s.SensorType, request.DataSelect }.Concat(values.ToArray()).ToArray());
+        }
+
+        /// <summary>
+        /// Lays out the identification block of the light's external sensor as the reader of its
+        /// type takes it: firmware 1.0, hardware 1.0, its type, serial number (the light's address).
+        /// </summary>
+        static void Identify(StandInDevice d)
+        {
+            byte[] r = d.SensorRegisters, type = BitConverter.GetBytes((ushort)d.Sensor), serial = BitConverter.GetBytes(d.AddressValue);
+            switch (d.Sensor)
+            {
+                // a Galvitor One answers a command (the start register) with a status byte (no
+                // error, no bootloader) and its data: version at 3 (hardware, firmware major and
+                // minor), serial number at 4, identification at 5 (text, its type in hex); as
+                // registers these blocks overlap
+                case ExternalDeviceType.Galvitor:
+                case ExternalDeviceType.GalvitorOne:
+                    r[4] = r[5] = 1;
+                    System.Text.Encoding.ASCII.GetBytes(((ushort)d.Sensor).ToString("X4")).CopyTo(r, 10);
+                    return;
+                // the Nordic converter: type and serial number big-endian, versions minor first
+                // (hardware at 2, firmware at 4, battery firmware at 10)
+                case ExternalDeviceType.NordicFireFlyConverter:
+                    BitConverterBE.GetBytes((ushort)d.Sensor).CopyTo(r, 0);
+                    BitConverterBE.GetBytes(d.AddressValue).CopyTo(r, 6);
+                    r[3] = r[5] = r[11] = 1;
+                    return;
+            }
+            // the others: firmware at 0, type at 3, hardware at 5, serial number at 7
+            type.CopyTo(r, 3);
+            serial.CopyTo(r, 7);
+            switch (d.Sensor)
+            {
+                // firmware as a number (100: 1.0.0), hardware minor first
+                case ExternalDeviceType.Ralab:
+                    r[0] = 100;
+                    r[6] = 1;
+                    break;
+                // versions minor first
+                case ExternalDeviceType.QuazharERS:
+                case ExternalDeviceType.QuazharIRS:
+                    r[1] = r[6] = 1;
+                    break;
+                // the Galvitor Pure: firmware minor first, hardware major first, memory map version 1
+                default:
+                    r[1] = r[5] = r[11] = 1;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// BridaLio's values object of type T with the values the data gives as attributes named as
+        /// its properties (arrays as lists; voltages as voltage, minimum, maximum of each phase).
+        /// </summary>
+        static T Fill<T>(XmlElement data) where T : new()
+        {
+            var values = new T();
+            foreach (XmlAttribute value in data.Attributes)
+            {
+                var property = typeof(T).GetProperty(value.Name);
+                property.SetValue(values, Parse(property.PropertyType, value.Value));
+            }
+            return values;
+        }
+
+        static object Parse(Type type, string text)
+        {
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            if (type == typeof(VoltagesSample[]))
+            {
+                var v = (byte[])Parse(typeof(byte[]), text);
+                return Enumerable.Range(0, v.Length / 3).Select(i => new VoltagesSample { Voltage = v[3 * i], VoltageMin = v[3 * i + 1], VoltageMax = v[3 * i + 2] }).ToArray();
+            }
+            if (type.IsArray)
+            {
+                var items = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                var array = Array.CreateInstance(type.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++)
+                    array.SetValue(Parse(type.GetElementType(), items[i]), i);
+                return array;
+            }
+            return type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
