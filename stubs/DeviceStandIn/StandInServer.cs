@@ -68,7 +68,7 @@ namespace DeviceStandIn
 
         /// <summary>The mode of the last manual override switch setting for the light's groups, with its message id.</summary>
         [XmlIgnore] public APLightSwitchOnlyModes SwitchMode { get; internal set; }
-        internal ushort SwitchMessageId;
+        internal ushort SwitchMessageId, SwitchTimeout;
         internal bool SwitchPersistent;
 
         /// <summary>
@@ -94,6 +94,10 @@ namespace DeviceStandIn
         /// </summary>
         [XmlAnyElement("EnvironmentalSensor")] public XmlElement EnvironmentalSensor { get; set; }
         internal EnvironmentalSensorStatus Environment;
+        /// <summary>What the tilt sensor reads on X, Y and Z (not given: the light stands level, 64 on Z).</summary>
+        [XmlAttribute] public sbyte[] Acceleration { get; set; }
+        /// <summary>The state of each input of the light (1 closed, 3 open), in its light switch status.</summary>
+        [XmlAttribute(DataType = "hexBinary")] public byte[] Inputs { get; set; }
 
         /// <summary>The clock of the light: it runs with this computer's clock from the time last set.</summary>
         [XmlIgnore] public DateTime Clock => DateTime.Now + ClockOffset;
@@ -476,16 +480,22 @@ namespace DeviceStandIn
                         d.SwitchMode = r.LsConfig.Mode;
                         d.SwitchPersistent = r.LsConfig.IsPermanent == true;
                         d.SwitchMessageId = r.MessageId;
+                        d.SwitchTimeout = r.LsConfig.AutomaticDeactivationDelay;
                         if (r.LsConfig.Mode != APLightSwitchOnlyModes.Off)
                             d.Brightnesses = r.LsConfig.ModeConfig.Take(d.Brightnesses.Length).Select(m => m.Brightness ?? 0).ToArray();
                     }
                     return NoReply;
+                // the light switch status: the last setting (with its deactivation delay), then a
+                // block for each of the light's inputs (its state)
                 case ReadLightSwitchStatusRequest _:
-                    var status = new byte[7];
+                    var status = new byte[d.Inputs == null ? 7 : 17];
                     status[0] = SwitchSetting(d);
                     BitConverter.GetBytes(d.SwitchMessageId).CopyTo(status, 1);
                     status[3] = d.Brightnesses[0];
+                    BitConverter.GetBytes(d.SwitchTimeout).CopyTo(status, 4);
                     status[6] = 1;
+                    for (int i = 0; i < Math.Min(d.Inputs?.Length ?? 0, 2); i++)
+                        status[7 + 5 * i] = d.Inputs[i];
                     return new ReadLightSwitchStatusResponse { Reply = status };
                 // the persistent setting in its shortest form: its mode only (BridaLio's writer
                 // always adds a time block)
@@ -578,9 +588,9 @@ namespace DeviceStandIn
                 // the cellular modem of the Gen2 "C" types
                 case CellularCommand r when d.HWType.IsGen2WithCellular():
                     return Cellular(d, r);
-                // the tilt sensor: the light stands level
+                // the tilt sensor
                 case GetAccelerationDataRequest _:
-                    return new GetAccelerationDataResponse { AccelerationData = new sbyte[3] };
+                    return new GetAccelerationDataResponse { AccelerationData = d.Acceleration ?? new sbyte[] { 0, 0, 64 } };
                 case GetEnvironmentalSensorStatusRequest r when d.Environment != null:
                     return Environmental(d.Environment, r);
                 // the sensitivity of a DALI motion sensor (Galsaria) of a generation 1 light: read
@@ -590,6 +600,10 @@ namespace DeviceStandIn
                     if (write)
                         d.Sensitivity = data.Last();
                     return write ? new RawReply(r.Id.GetResponseCommandId(), 0, d.Sensitivity) : new RawReply(r.Id.GetResponseCommandId(), d.Sensitivity);
+                // identify: the light blinks
+                case LedBlinkRequest _:
+                    trace?.WriteLine("{0:X8} {1} blinks", d.AddressValue, d.Name);
+                    return new LedBlinkResponse();
             }
             return null;
         }
