@@ -94,6 +94,12 @@ namespace DeviceStandIn
         /// </summary>
         [XmlAnyElement("EnvironmentalSensor")] public XmlElement EnvironmentalSensor { get; set; }
         internal EnvironmentalSensorStatus Environment;
+        /// <summary>The Adnexo sensor, whose status the light reports in its volatile data.</summary>
+        public AdnexoSensorStatus AdnexoSensor { get; set; }
+        /// <summary>The meter of a Switch One (on I2C).</summary>
+        public SwitchOneMeter SwitchOneMeter { get; set; }
+        /// <summary>The firmware images the light holds: those its data names, and those uploaded to it.</summary>
+        [XmlElement("StoredFirmware")] public List<StandInFirmware> StoredFirmware { get; set; } = new List<StandInFirmware>();
         /// <summary>What the tilt sensor reads on X, Y and Z (not given: the light stands level, 64 on Z).</summary>
         [XmlAttribute] public sbyte[] Acceleration { get; set; }
         /// <summary>The state of each input of the light (1 closed, 3 open), in its light switch status.</summary>
@@ -141,6 +147,17 @@ namespace DeviceStandIn
     {
         [XmlAttribute] public byte Start { get; set; }
         [XmlText(DataType = "hexBinary")] public byte[] Values { get; set; }
+    }
+
+    /// <summary>A firmware image a light holds, as it lists it.</summary>
+    public class StandInFirmware
+    {
+        [XmlAttribute] public byte Id { get; set; }
+        [XmlAttribute] public ExternalDeviceType Type { get; set; }
+        [XmlAttribute] public ushort FirmwareId { get; set; }
+        [XmlAttribute] public string Version { get; set; }
+        [XmlAttribute] public ushort SubVersion { get; set; }
+        [XmlAttribute] public ushort SizeKB { get; set; }
     }
 
     [XmlRoot("Devices")]
@@ -350,7 +367,8 @@ namespace DeviceStandIn
                 case GetInitReplyTTLRequest _:
                     return new GetInitReplyTTLResponse { InitReplyTTL = Package.DEFAULT_TTL };
                 // firmware upload: the header starts it, the data blocks follow in order, and the
-                // status request flashes the image: from then on the device reports its version
+                // status request flashes the image: from then on the device reports its version;
+                // the radar status request stores it among the images the light holds
                 case SetFWHeaderInfoRequest r:
                     d.UploadHeader = r;
                     d.Upload = new MemoryStream();
@@ -360,6 +378,8 @@ namespace DeviceStandIn
                     return new SetFWDataResponse { NumberOfReceivedBlocks = (ushort)((d.Upload.Length + 63) / 64) };
                 case FWStatusRequest _ when d.Upload != null:
                     return new FWStatusResponse { Status = Flash(d) };
+                case RadarFWStatusRequest _ when d.Upload != null:
+                    return new RadarFWStatusResponse { Status = Store(d) };
             }
 
             if (d == stick)
@@ -434,6 +454,14 @@ namespace DeviceStandIn
                     volatileCombi.HasExtTempearatureSensor = false;
                     volatileCombi.EnvironmentBrightness = volatileCombi.RawEnvironmentBrightness = d.EnvBrightness;
                     volatileCombi.LocalMotionActivity = volatileCombi.RawLocalMotionActivity = d.Motion;
+                    // the Adnexo sensor's status as a config parameter, after the fields before it
+                    if (d.AdnexoSensor != null)
+                    {
+                        volatileCombi.LightSwitchTimeout = d.SwitchTimeout;
+                        volatileCombi.MotionVolumeControlValue = 0;
+                        volatileCombi.AnalogInputVoltage = 0;
+                        volatileCombi.ConfigParams = new ConfigParams(new byte[0]) { AdnexoSensorStatus = d.AdnexoSensor };
+                    }
                     return volatileCombi;
                 case GetAnalogInputVoltageRequest _:
                     return new GetAnalogInputVoltageResponse();
@@ -593,6 +621,13 @@ namespace DeviceStandIn
                     return new GetAccelerationDataResponse { AccelerationData = d.Acceleration ?? new sbyte[] { 0, 0, 64 } };
                 case GetEnvironmentalSensorStatusRequest r when d.Environment != null:
                     return Environmental(d.Environment, r);
+                // the meter of a Switch One: its values as ten big-endian numbers, in the units
+                // BridaLio's SwitchOneMeter reads (data: flags, I2C address, start register)
+                case ReadI2CCommandRequest r when d.SwitchOneMeter != null && data[1] == SwitchOneMeter.REQ_SLAVE_ADDRESS:
+                    var m = d.SwitchOneMeter;
+                    var meter = new[] { m.Voltage * 1000, m.Current, m.Frequency * 1000, m.RealPower * 10000, m.ReactivePower * 10000, m.ApparentPower * 10000,
+                        m.PowerFactor * 1000000, m.ActiveEnergyImport * 100, m.ActiveEnergyExport * 100, m.ReactiveEnergyImport * 100 };
+                    return new RawReply(r.Id.GetResponseCommandId(), data.Take(3).Concat(meter.SelectMany(v => BitConverterBE.GetBytes((uint)(long)v))).ToArray());
                 // the sensitivity of a DALI motion sensor (Galsaria) of a generation 1 light: read
                 // (its value) or write (the request's last byte; the reply's second byte)
                 case GalsariaSensitivityRequest r:
@@ -604,6 +639,23 @@ namespace DeviceStandIn
                 case LedBlinkRequest _:
                     trace?.WriteLine("{0:X8} {1} blinks", d.AddressValue, d.Name);
                     return new LedBlinkResponse();
+                // the firmware images the light holds, from the offset asked
+                case GetFirmwareInfoRequest r:
+                    var infos = new MemoryStream();
+                    var info = new BinaryWriter(infos);
+                    var listed = d.StoredFirmware.Skip(r.Offset).Take(r.Count).ToList();
+                    info.Write((byte)d.StoredFirmware.Count);
+                    info.Write((byte)listed.Count);
+                    foreach (var f in listed)
+                    {
+                        var version = new Version(f.Version);
+                        info.Write(f.Id); info.Write(f.SizeKB); info.Write((ushort)f.Type); info.Write(f.FirmwareId);
+                        info.Write((byte)version.Major); info.Write((byte)version.Minor); info.Write(f.SubVersion);
+                    }
+                    return new RawReply(r.Id.GetResponseCommandId(), infos.ToArray());
+                // deletes all images (0) or the one of the id given (1, id); the reply counts them
+                case DeleteExternalFirmwareRequest r:
+                    return new RawReply(r.Id.GetResponseCommandId(), (byte)d.StoredFirmware.RemoveAll(f => data[0] == 0 || f.Id == data[1]));
             }
             return null;
         }
@@ -843,16 +895,40 @@ namespace DeviceStandIn
         /// </summary>
         static FirmwareUpdateStatus Flash(StandInDevice d)
         {
-            byte[] image = d.Upload.ToArray();
-            if (d.UploadHeader.CompressedUpload == true)
-                image = TinyCompress.Decompress(image);
-            d.Upload = null;
-            if (Crc16.ComputeChecksum(new MemoryStream(image)) != d.UploadHeader.Checksum)
+            byte[] image = Uploaded(d);
+            if (image == null)
                 return FirmwareUpdateStatus.CRCError;
             var firmware = new slControlDeviceFirmware();
             firmware.CreateFromRawImage(new MemoryStream(image));
             d.Firmware = firmware.Version.Major + "." + firmware.Version.Minor;
             return FirmwareUpdateStatus.Successful;
+        }
+
+        /// <summary>
+        /// Keeps the uploaded image if its checksum is the header's, as the header describes it,
+        /// under the next free id.
+        /// </summary>
+        static FirmwareUpdateStatus Store(StandInDevice d)
+        {
+            var header = d.UploadHeader;
+            if (Uploaded(d) == null)
+                return FirmwareUpdateStatus.CRCError;
+            d.StoredFirmware.Add(new StandInFirmware
+            {
+                Id = (byte)(d.StoredFirmware.Select(f => f.Id).DefaultIfEmpty().Max() + 1), Type = (ExternalDeviceType)header.Info, FirmwareId = header.FirmwareId ?? 0,
+                Version = header.Version.ToString(2), SubVersion = header.SubVersion ?? 0, SizeKB = (ushort)((header.Size + 1023) / 1024),
+            });
+            return FirmwareUpdateStatus.Successful;
+        }
+
+        /// <summary>The uploaded image (decompressed), or null where its checksum is not the header's.</summary>
+        static byte[] Uploaded(StandInDevice d)
+        {
+            byte[] image = d.Upload.ToArray();
+            if (d.UploadHeader.CompressedUpload == true)
+                image = TinyCompress.Decompress(image);
+            d.Upload = null;
+            return Crc16.ComputeChecksum(new MemoryStream(image)) == d.UploadHeader.Checksum ? image : null;
         }
     }
 }
