@@ -53,7 +53,7 @@ namespace DeviceStandIn
         [XmlAttribute] public uint LedMinutes { get; set; }
         [XmlAttribute] public uint OperatingMinutes { get; set; }
         [XmlAttribute] public float EnergyUsage { get; set; }
-        /// <summary>The periphery the light reports (its external sensor and environmental sensor add theirs).</summary>
+        /// <summary>The periphery the light reports (its external sensor, environmental sensor and DALI-2 ballasts add theirs).</summary>
         [XmlAttribute] public AvailableExtPeriphery Periphery { get; set; }
         /// <summary>The external sensor on the light, whose registers are SensorRegisters.</summary>
         [XmlAttribute] public ExternalDeviceType Sensor { get; set; }
@@ -98,6 +98,8 @@ namespace DeviceStandIn
         public AdnexoSensorStatus AdnexoSensor { get; set; }
         /// <summary>The meter of a Switch One (on I2C).</summary>
         public SwitchOneMeter SwitchOneMeter { get; set; }
+        /// <summary>The DALI-2 ballasts of the light.</summary>
+        [XmlElement("Ballast")] public List<StandInBallast> Ballasts { get; set; } = new List<StandInBallast>();
         /// <summary>The firmware images the light holds: those its data names, and those uploaded to it.</summary>
         [XmlElement("StoredFirmware")] public List<StandInFirmware> StoredFirmware { get; set; } = new List<StandInFirmware>();
         /// <summary>What the tilt sensor reads on X, Y and Z (not given: the light stands level, 64 on Z).</summary>
@@ -147,6 +149,21 @@ namespace DeviceStandIn
     {
         [XmlAttribute] public byte Start { get; set; }
         [XmlText(DataType = "hexBinary")] public byte[] Values { get; set; }
+    }
+
+    /// <summary>
+    /// A DALI-2 ballast of a light: its entry in the light's list, maximum power (Wh at 100 %) and
+    /// diagnostics (attributes named as BridaLio's Dali2Diagnostics names them).
+    /// </summary>
+    public class StandInBallast
+    {
+        [XmlAttribute] public byte Index { get; set; }
+        [XmlAttribute] public byte Address { get; set; }
+        [XmlAttribute] public Dali2EvgStatus Status { get; set; } = Dali2EvgStatus.Idle;
+        [XmlAttribute] public Dali2EvgTypes Type { get; set; }
+        [XmlAttribute] public Dali2Functionalities Functions { get; set; }
+        [XmlAttribute] public ushort MaxPower { get; set; }
+        [XmlAnyElement("Diagnostics")] public XmlElement Diagnostics { get; set; }
     }
 
     /// <summary>A firmware image a light holds, as it lists it.</summary>
@@ -437,8 +454,9 @@ namespace DeviceStandIn
                     combi.InitReplyTTL = Package.DEFAULT_TTL;
                     combi.StartupEnergyCounter = 0;
                     combi.AvailableExtPeriphery = Periphery(d);
-                    combi.EvgTypeId = 0;
-                    combi.DaliFunctionalities = 0;
+                    // the first DALI-2 ballast (a light of one channel has one)
+                    combi.EvgTypeId = d.Ballasts.FirstOrDefault()?.Type ?? Dali2EvgTypes.Undefined;
+                    combi.DaliFunctionalities = d.Ballasts.FirstOrDefault()?.Functions ?? Dali2Functionalities.None;
                     combi.Flags = d.WirelessPassword != 0 ? GetStaticCombiResponse.StaticCombiFlags.WirelessPasswordSet : GetStaticCombiResponse.StaticCombiFlags.None;
                     combi.ExternalDeviceHwType = d.Sensor;
                     return combi;
@@ -465,9 +483,13 @@ namespace DeviceStandIn
                     return volatileCombi;
                 case GetAnalogInputVoltageRequest _:
                     return new GetAnalogInputVoltageResponse();
-                // no DALI-2 ballast: its maximum power is not known (0xFFFF)
-                case GetDali2EvgRawRequest _:
-                    return new GetDali2EvgRawResponse { PowerUsageAt100PercentInWh = 0xFFFF };
+                // the first DALI-2 ballast's diagnostics or maximum power (data: memory bank); the
+                // power big-endian, as BridaLio reads it (it writes it little-endian); without a
+                // ballast the power is not known (0xFFFF)
+                case GetDali2EvgRawRequest r when data[0] == (byte)GetDali2EvgMemoryBankRequest.EvgMemoryBank.Diagnostics && d.Ballasts.FirstOrDefault()?.Diagnostics != null:
+                    return new GetDali2EvgRawResponse { Dali2Diagnostics = Fill<Dali2Diagnostics>(d.Ballasts[0].Diagnostics) };
+                case GetDali2EvgRawRequest r:
+                    return new RawReply(r.Id.GetResponseCommandId(), BitConverterBE.GetBytes(d.Ballasts.FirstOrDefault()?.MaxPower ?? 0xFFFF));
                 case GetAvailableExtPeripheryRequest _:
                     return new GetAvailableExtPeripheryResponse { AvailableExtPeriphery = Periphery(d) };
                 // the hashes follow the light's settings: its name and mode, what the host set, and
@@ -582,9 +604,11 @@ namespace DeviceStandIn
                         config.ExternalInputConfiguration = config.ExternalInputConfiguration ?? new ExternalInputConfiguration();
                     config.CommandsToSend = r.DataSelect.Select(id => (SpecificConfigSubCommands)id).ToList();
                     var sections = WithoutRequestCount(config.GetData);
-                    // no DALI control gear: an empty list (BridaLio writes no such section)
+                    // the DALI-2 ballasts: index, address, status, type, functions of each
+                    // (BridaLio writes no such section)
                     if (r.DataSelect.Contains((ushort)SpecificConfigSubCommands.EvgTypeFunction))
-                        sections = sections.Concat(new byte[] { (byte)SpecificConfigSubCommands.EvgTypeFunction, 0, 0 }).ToArray();
+                        sections = sections.Concat(new byte[] { (byte)SpecificConfigSubCommands.EvgTypeFunction, 0, (byte)d.Ballasts.Count })
+                            .Concat(d.Ballasts.SelectMany(b => new[] { b.Index, b.Address, (byte)b.Status }.Concat(BitConverter.GetBytes((ushort)b.Type)).Concat(new[] { (byte)b.Functions }))).ToArray();
                     return sections.Length > 0 ? new RawReply(r.Id.GetResponseCommandId(), sections) : null;
                 case SetConfigParamsRequest r:
                     config = d.ConfigParams;
@@ -733,7 +757,7 @@ namespace DeviceStandIn
 
         static AvailableExtPeriphery Periphery(StandInDevice d) =>
             d.Periphery | (d.Sensor != ExternalDeviceType.None ? AvailableExtPeriphery.ExternalDevice : 0)
-            | (d.Environment != null ? AvailableExtPeriphery.EnvironmentalSensor : 0);
+            | (d.Environment != null ? AvailableExtPeriphery.EnvironmentalSensor : 0) | (d.Ballasts.Any() ? AvailableExtPeriphery.Dali2Evg : 0);
 
         /// <summary>The MAC address of the light: its address in the low bytes.</summary>
         static byte[] Mac(StandInDevice d) => BitConverter.GetBytes((ulong)d.AddressValue);
