@@ -337,6 +337,7 @@ namespace DeviceStandIn
             typeof(GetGPSPositionResponse), typeof(GetExtSwitchModeResponse), typeof(GetExtSwitchTimeSlicesResponse),
             typeof(GetPowerProfileResponse), typeof(GetSensorConfigResponse), typeof(GetMaxLedTemperatureResponse),
             typeof(GetLuminousFluxCompensationResponse), typeof(GetOutputConfigResponse), typeof(GetDeviceTypeNameResponse),
+            typeof(GetExtDIOInitConfigResponse),
         };
 
         /// <summary>The reply to a request that gets none (a broadcast the lights only take).</summary>
