@@ -40,8 +40,10 @@ namespace SLedConfigurator.Tests
 
         readonly SLedApplicationController controller = Singleton<SLedApplicationController>.Instance;
         readonly StandInDevice entrance = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.150", Name = "Entrance", Brightness = 80, EnvBrightness = 40, EnergyUsage = 5000, OperatingMinutes = 600 };
-        // a generation 2 light: it has the standardised sensor sensitivity
-        readonly StandInDevice hub = new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.SLC_Hub203, Firmware = "0.111", Name = "Hub", Sensitivity = 30 };
+        // a generation 2 light: it has the standardised sensor sensitivity, a weather station and a DALI-2 ballast
+        readonly StandInDevice hub = new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.SLC_Hub203, Firmware = "0.111", Name = "Hub", Sensitivity = 30,
+            EnvironmentalSensor = new System.Xml.XmlDocument { InnerXml = "<EnvironmentalSensor SensorType='ThebenWeatherStation' BrightnessSouth='12000' BrightnessWest='8500' BrightnessEast='9800' Temperature='18.5' WindSpeed='3.2' Rain='false' />" }.DocumentElement,
+            Ballasts = { new StandInBallast { Type = Dali2EvgTypes.OsramOT40, Functions = Dali2Functionalities.DT8Tc } } };
         // a light with a Galvitor Pure motion sensor: its five settings are registers 0x1C to 0x20
         readonly StandInDevice pure = new StandInDevice { Address = "00A10003", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.175", Name = "Pure", OperationMode = OperationModes.Time, Sensor = ExternalDeviceType.GalvitorPure };
         // a light with a Photinus-PILG solar charge controller
@@ -175,6 +177,38 @@ namespace SLedConfigurator.Tests
                 view.Device = OnlineDevice(Solar);
 
                 WaitUntil(() => Find<Label>(view, "lblPanelVoltageValue").Text == "18.5 V", () => Find<Label>(view, "lblPanelVoltageValue").Text);
+                Settle();
+            }
+        }
+
+        [Fact]
+        public void EnvironmentalSensorPanelShowsTheValuesOfTheLight()
+        {
+            using (var form = new Form())
+            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(view);
+                form.Show();
+                view.Device = OnlineDevice(Hub);
+
+                WaitUntil(() => Find<Control>(view, "panThebenWeatherStation").Visible && Find<Label>(view, "label97").Text == "18.5 °C", () => Find<Label>(view, "label97").Text);
+                Assert.Equal("12000 Lux", Find<Label>(view, "label79").Text);
+                Settle();
+            }
+        }
+
+        [Fact]
+        public void DeviceViewShowsTheDali2BallastOfTheLight()
+        {
+            using (var form = new Form())
+            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(view);
+                form.Show();
+                view.Device = OnlineDevice(Hub);
+
+                WaitUntil(() => Find<Label>(view, "lblEVGTypeNameC1").Text == "OSRAM OT 40", () => Find<Label>(view, "lblEVGTypeNameC1").Text);
+                Assert.Equal("DT8Tc", Find<Label>(view, "lblEvgFuncsC1").Text);
                 Settle();
             }
         }
