@@ -11,10 +11,12 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Xml;
 using System.Xml.Serialization;
 using BridaLio;
 using BridaLio.FirmwareUpdate;
 using BridaLio.OperationMode;
+using BridaLio.Sensors;
 using BridaLio.TeltaDor;
 using BridaLio.TeltaDor.Commands;
 using BridaLio.TeltaDor.DataLink;
@@ -45,13 +47,13 @@ namespace DeviceStandIn
         [XmlAttribute] public bool Motion { get; set; }
         /// <summary>Signal strength at which the stick sees this light.</summary>
         [XmlAttribute] public sbyte Rssi { get; set; } = -70;
-        /// <summary>Sensitivity of the light's motion sensor (its SensorSensitivity config parameter).</summary>
+        /// <summary>Sensitivity of the light's motion sensor (its SensorSensitivity config parameter; of a generation 1 light's DALI motion sensor, the Galsaria request).</summary>
         [XmlAttribute] public byte Sensitivity { get; set; }
         /// <summary>LED operating time and operation time in minutes, energy used (the counters the light reports).</summary>
         [XmlAttribute] public uint LedMinutes { get; set; }
         [XmlAttribute] public uint OperatingMinutes { get; set; }
         [XmlAttribute] public float EnergyUsage { get; set; }
-        /// <summary>The periphery the light reports (its external sensor adds ExternalDevice).</summary>
+        /// <summary>The periphery the light reports (its external sensor, environmental sensor and DALI-2 ballasts add theirs).</summary>
         [XmlAttribute] public AvailableExtPeriphery Periphery { get; set; }
         /// <summary>The external sensor on the light, whose registers are SensorRegisters.</summary>
         [XmlAttribute] public ExternalDeviceType Sensor { get; set; }
@@ -66,7 +68,7 @@ namespace DeviceStandIn
 
         /// <summary>The mode of the last manual override switch setting for the light's groups, with its message id.</summary>
         [XmlIgnore] public APLightSwitchOnlyModes SwitchMode { get; internal set; }
-        internal ushort SwitchMessageId;
+        internal ushort SwitchMessageId, SwitchTimeout;
         internal bool SwitchPersistent;
 
         /// <summary>
@@ -83,6 +85,27 @@ namespace DeviceStandIn
 
         /// <summary>The registers of the external sensor (its identification block from 0, its settings after it).</summary>
         [XmlIgnore] public byte[] SensorRegisters { get; } = new byte[256];
+        /// <summary>Starting values of the external sensor's registers (after its identification block is laid out).</summary>
+        [XmlElement("Registers")] public List<StandInRegisters> Registers { get; set; } = new List<StandInRegisters>();
+
+        /// <summary>
+        /// The environmental sensor of the light: its SensorType and values as attributes named as
+        /// BridaLio's EnvironmentalSensorStatus names them (arrays as lists).
+        /// </summary>
+        [XmlAnyElement("EnvironmentalSensor")] public XmlElement EnvironmentalSensor { get; set; }
+        internal EnvironmentalSensorStatus Environment;
+        /// <summary>The Adnexo sensor, whose status the light reports in its volatile data.</summary>
+        public AdnexoSensorStatus AdnexoSensor { get; set; }
+        /// <summary>The meter of a Switch One (on I2C).</summary>
+        public SwitchOneMeter SwitchOneMeter { get; set; }
+        /// <summary>The DALI-2 ballasts of the light.</summary>
+        [XmlElement("Ballast")] public List<StandInBallast> Ballasts { get; set; } = new List<StandInBallast>();
+        /// <summary>The firmware images the light holds: those its data names, and those uploaded to it.</summary>
+        [XmlElement("StoredFirmware")] public List<StandInFirmware> StoredFirmware { get; set; } = new List<StandInFirmware>();
+        /// <summary>What the tilt sensor reads on X, Y and Z (not given: the light stands level, 64 on Z).</summary>
+        [XmlAttribute] public sbyte[] Acceleration { get; set; }
+        /// <summary>The state of each input of the light (1 closed, 3 open), in its light switch status.</summary>
+        [XmlAttribute(DataType = "hexBinary")] public byte[] Inputs { get; set; }
 
         /// <summary>The clock of the light: it runs with this computer's clock from the time last set.</summary>
         [XmlIgnore] public DateTime Clock => DateTime.Now + ClockOffset;
@@ -119,6 +142,39 @@ namespace DeviceStandIn
 
         /// <summary>Keeps a Set request (BridaLio's Set requests derive from the Get reply whose values they carry).</summary>
         internal void Keep(Command set) => Kept[set.GetType().BaseType] = set.GetData();
+    }
+
+    /// <summary>Values of an external sensor's registers from Start on (hex).</summary>
+    public class StandInRegisters
+    {
+        [XmlAttribute] public byte Start { get; set; }
+        [XmlText(DataType = "hexBinary")] public byte[] Values { get; set; }
+    }
+
+    /// <summary>
+    /// A DALI-2 ballast of a light: its entry in the light's list, maximum power (Wh at 100 %) and
+    /// diagnostics (attributes named as BridaLio's Dali2Diagnostics names them).
+    /// </summary>
+    public class StandInBallast
+    {
+        [XmlAttribute] public byte Index { get; set; }
+        [XmlAttribute] public byte Address { get; set; }
+        [XmlAttribute] public Dali2EvgStatus Status { get; set; } = Dali2EvgStatus.Idle;
+        [XmlAttribute] public Dali2EvgTypes Type { get; set; }
+        [XmlAttribute] public Dali2Functionalities Functions { get; set; }
+        [XmlAttribute] public ushort MaxPower { get; set; }
+        [XmlAnyElement("Diagnostics")] public XmlElement Diagnostics { get; set; }
+    }
+
+    /// <summary>A firmware image a light holds, as it lists it.</summary>
+    public class StandInFirmware
+    {
+        [XmlAttribute] public byte Id { get; set; }
+        [XmlAttribute] public ExternalDeviceType Type { get; set; }
+        [XmlAttribute] public ushort FirmwareId { get; set; }
+        [XmlAttribute] public string Version { get; set; }
+        [XmlAttribute] public ushort SubVersion { get; set; }
+        [XmlAttribute] public ushort SizeKB { get; set; }
     }
 
     [XmlRoot("Devices")]
@@ -186,12 +242,10 @@ namespace DeviceStandIn
             foreach (var d in this.devices.Values)
             {
                 d.Brightnesses = new[] { d.Brightness };
-                // the identification block of the external sensor, as the Galvitor sensors lay it
-                // out: firmware 1.0, its type, hardware 1.0, serial number (the light's address),
-                // memory map version 1
-                d.SensorRegisters[1] = d.SensorRegisters[5] = d.SensorRegisters[11] = 1;
-                d.SensorRegisters[3] = (byte)d.Sensor;
-                BitConverter.GetBytes(d.AddressValue).CopyTo(d.SensorRegisters, 7);
+                Identify(d);
+                foreach (var registers in d.Registers)
+                    registers.Values.CopyTo(d.SensorRegisters, registers.Start);
+                d.Environment = d.EnvironmentalSensor == null ? null : Fill<EnvironmentalSensorStatus>(d.EnvironmentalSensor);
             }
             stick = this.devices[IOHub.USBDONGLE_ADDRESS];
             this.trace = trace;
@@ -283,6 +337,7 @@ namespace DeviceStandIn
             typeof(GetGPSPositionResponse), typeof(GetExtSwitchModeResponse), typeof(GetExtSwitchTimeSlicesResponse),
             typeof(GetPowerProfileResponse), typeof(GetSensorConfigResponse), typeof(GetMaxLedTemperatureResponse),
             typeof(GetLuminousFluxCompensationResponse), typeof(GetOutputConfigResponse), typeof(GetDeviceTypeNameResponse),
+            typeof(GetExtDIOInitConfigResponse),
         };
 
         /// <summary>The reply to a request that gets none (a broadcast the lights only take).</summary>
@@ -330,7 +385,8 @@ namespace DeviceStandIn
                 case GetInitReplyTTLRequest _:
                     return new GetInitReplyTTLResponse { InitReplyTTL = Package.DEFAULT_TTL };
                 // firmware upload: the header starts it, the data blocks follow in order, and the
-                // status request flashes the image: from then on the device reports its version
+                // status request flashes the image: from then on the device reports its version;
+                // the radar status request stores it among the images the light holds
                 case SetFWHeaderInfoRequest r:
                     d.UploadHeader = r;
                     d.Upload = new MemoryStream();
@@ -340,6 +396,8 @@ namespace DeviceStandIn
                     return new SetFWDataResponse { NumberOfReceivedBlocks = (ushort)((d.Upload.Length + 63) / 64) };
                 case FWStatusRequest _ when d.Upload != null:
                     return new FWStatusResponse { Status = Flash(d) };
+                case RadarFWStatusRequest _ when d.Upload != null:
+                    return new RadarFWStatusResponse { Status = Store(d) };
             }
 
             if (d == stick)
@@ -397,8 +455,9 @@ namespace DeviceStandIn
                     combi.InitReplyTTL = Package.DEFAULT_TTL;
                     combi.StartupEnergyCounter = 0;
                     combi.AvailableExtPeriphery = Periphery(d);
-                    combi.EvgTypeId = 0;
-                    combi.DaliFunctionalities = 0;
+                    // the first DALI-2 ballast (a light of one channel has one)
+                    combi.EvgTypeId = d.Ballasts.FirstOrDefault()?.Type ?? Dali2EvgTypes.Undefined;
+                    combi.DaliFunctionalities = d.Ballasts.FirstOrDefault()?.Functions ?? Dali2Functionalities.None;
                     combi.Flags = d.WirelessPassword != 0 ? GetStaticCombiResponse.StaticCombiFlags.WirelessPasswordSet : GetStaticCombiResponse.StaticCombiFlags.None;
                     combi.ExternalDeviceHwType = d.Sensor;
                     return combi;
@@ -414,12 +473,24 @@ namespace DeviceStandIn
                     volatileCombi.HasExtTempearatureSensor = false;
                     volatileCombi.EnvironmentBrightness = volatileCombi.RawEnvironmentBrightness = d.EnvBrightness;
                     volatileCombi.LocalMotionActivity = volatileCombi.RawLocalMotionActivity = d.Motion;
+                    // the Adnexo sensor's status as a config parameter, after the fields before it
+                    if (d.AdnexoSensor != null)
+                    {
+                        volatileCombi.LightSwitchTimeout = d.SwitchTimeout;
+                        volatileCombi.MotionVolumeControlValue = 0;
+                        volatileCombi.AnalogInputVoltage = 0;
+                        volatileCombi.ConfigParams = new ConfigParams(new byte[0]) { AdnexoSensorStatus = d.AdnexoSensor };
+                    }
                     return volatileCombi;
                 case GetAnalogInputVoltageRequest _:
                     return new GetAnalogInputVoltageResponse();
-                // no DALI-2 ballast: its maximum power is not known (0xFFFF)
-                case GetDali2EvgRawRequest _:
-                    return new GetDali2EvgRawResponse { PowerUsageAt100PercentInWh = 0xFFFF };
+                // the first DALI-2 ballast's diagnostics or maximum power (data: memory bank); the
+                // power big-endian, as BridaLio reads it (it writes it little-endian); without a
+                // ballast the power is not known (0xFFFF)
+                case GetDali2EvgRawRequest r when data[0] == (byte)GetDali2EvgMemoryBankRequest.EvgMemoryBank.Diagnostics && d.Ballasts.FirstOrDefault()?.Diagnostics != null:
+                    return new GetDali2EvgRawResponse { Dali2Diagnostics = Fill<Dali2Diagnostics>(d.Ballasts[0].Diagnostics) };
+                case GetDali2EvgRawRequest r:
+                    return new RawReply(r.Id.GetResponseCommandId(), BitConverterBE.GetBytes(d.Ballasts.FirstOrDefault()?.MaxPower ?? 0xFFFF));
                 case GetAvailableExtPeripheryRequest _:
                     return new GetAvailableExtPeripheryResponse { AvailableExtPeriphery = Periphery(d) };
                 // the hashes follow the light's settings: its name and mode, what the host set, and
@@ -441,6 +512,9 @@ namespace DeviceStandIn
                     return new ReadExternalDeviceCommandResponse { StartRegister = r.StartRegister, Reply = d.SensorRegisters.Skip(r.StartRegister).Take(r.RegisterCount).ToArray() };
                 case WriteExternalDeviceCommandRequest r when d.Sensor != ExternalDeviceType.None:
                     r.Data.CopyTo(d.SensorRegisters, r.StartRegister);
+                    // a Ralab sensor clears its counters (0x30 on, 14 of 4 bytes) on 0xEE at 0x2F
+                    if (d.Sensor == ExternalDeviceType.Ralab && r.StartRegister == 0x2F && r.Data[0] == 0xEE)
+                        Array.Clear(d.SensorRegisters, 0x30, 0x38);
                     return new WriteExternalDeviceCommandResponse { StartRegister = r.StartRegister, Status = true };
                 // a factory reset forgets what was set: default channel and password, manual mode
                 case FactoryResetRequest _:
@@ -457,16 +531,22 @@ namespace DeviceStandIn
                         d.SwitchMode = r.LsConfig.Mode;
                         d.SwitchPersistent = r.LsConfig.IsPermanent == true;
                         d.SwitchMessageId = r.MessageId;
+                        d.SwitchTimeout = r.LsConfig.AutomaticDeactivationDelay;
                         if (r.LsConfig.Mode != APLightSwitchOnlyModes.Off)
                             d.Brightnesses = r.LsConfig.ModeConfig.Take(d.Brightnesses.Length).Select(m => m.Brightness ?? 0).ToArray();
                     }
                     return NoReply;
+                // the light switch status: the last setting (with its deactivation delay), then a
+                // block for each of the light's inputs (its state)
                 case ReadLightSwitchStatusRequest _:
-                    var status = new byte[7];
+                    var status = new byte[d.Inputs == null ? 7 : 17];
                     status[0] = SwitchSetting(d);
                     BitConverter.GetBytes(d.SwitchMessageId).CopyTo(status, 1);
                     status[3] = d.Brightnesses[0];
+                    BitConverter.GetBytes(d.SwitchTimeout).CopyTo(status, 4);
                     status[6] = 1;
+                    for (int i = 0; i < Math.Min(d.Inputs?.Length ?? 0, 2); i++)
+                        status[7 + 5 * i] = d.Inputs[i];
                     return new ReadLightSwitchStatusResponse { Reply = status };
                 // the persistent setting in its shortest form: its mode only (BridaLio's writer
                 // always adds a time block)
@@ -525,9 +605,11 @@ namespace DeviceStandIn
                         config.ExternalInputConfiguration = config.ExternalInputConfiguration ?? new ExternalInputConfiguration();
                     config.CommandsToSend = r.DataSelect.Select(id => (SpecificConfigSubCommands)id).ToList();
                     var sections = WithoutRequestCount(config.GetData);
-                    // no DALI control gear: an empty list (BridaLio writes no such section)
+                    // the DALI-2 ballasts: index, address, status, type, functions of each
+                    // (BridaLio writes no such section)
                     if (r.DataSelect.Contains((ushort)SpecificConfigSubCommands.EvgTypeFunction))
-                        sections = sections.Concat(new byte[] { (byte)SpecificConfigSubCommands.EvgTypeFunction, 0, 0 }).ToArray();
+                        sections = sections.Concat(new byte[] { (byte)SpecificConfigSubCommands.EvgTypeFunction, 0, (byte)d.Ballasts.Count })
+                            .Concat(d.Ballasts.SelectMany(b => new[] { b.Index, b.Address, (byte)b.Status }.Concat(BitConverter.GetBytes((ushort)b.Type)).Concat(new[] { (byte)b.Functions }))).ToArray();
                     return sections.Length > 0 ? new RawReply(r.Id.GetResponseCommandId(), sections) : null;
                 case SetConfigParamsRequest r:
                     config = d.ConfigParams;
@@ -559,9 +641,46 @@ namespace DeviceStandIn
                 // the cellular modem of the Gen2 "C" types
                 case CellularCommand r when d.HWType.IsGen2WithCellular():
                     return Cellular(d, r);
-                // the tilt sensor: the light stands level
+                // the tilt sensor
                 case GetAccelerationDataRequest _:
-                    return new GetAccelerationDataResponse { AccelerationData = new sbyte[3] };
+                    return new GetAccelerationDataResponse { AccelerationData = d.Acceleration ?? new sbyte[] { 0, 0, 64 } };
+                case GetEnvironmentalSensorStatusRequest r when d.Environment != null:
+                    return Environmental(d.Environment, r);
+                // the meter of a Switch One: its values as ten big-endian numbers, in the units
+                // BridaLio's SwitchOneMeter reads (data: flags, I2C address, start register)
+                case ReadI2CCommandRequest r when d.SwitchOneMeter != null && data[1] == SwitchOneMeter.REQ_SLAVE_ADDRESS:
+                    var m = d.SwitchOneMeter;
+                    var meter = new[] { m.Voltage * 1000, m.Current, m.Frequency * 1000, m.RealPower * 10000, m.ReactivePower * 10000, m.ApparentPower * 10000,
+                        m.PowerFactor * 1000000, m.ActiveEnergyImport * 100, m.ActiveEnergyExport * 100, m.ReactiveEnergyImport * 100 };
+                    return new RawReply(r.Id.GetResponseCommandId(), data.Take(3).Concat(meter.SelectMany(v => BitConverterBE.GetBytes((uint)(long)v))).ToArray());
+                // the sensitivity of a DALI motion sensor (Galsaria) of a generation 1 light: read
+                // (its value) or write (the request's last byte; the reply's second byte)
+                case GalsariaSensitivityRequest r:
+                    bool write = data.Length > 6;
+                    if (write)
+                        d.Sensitivity = data.Last();
+                    return write ? new RawReply(r.Id.GetResponseCommandId(), 0, d.Sensitivity) : new RawReply(r.Id.GetResponseCommandId(), d.Sensitivity);
+                // identify: the light blinks
+                case LedBlinkRequest _:
+                    trace?.WriteLine("{0:X8} {1} blinks", d.AddressValue, d.Name);
+                    return new LedBlinkResponse();
+                // the firmware images the light holds, from the offset asked
+                case GetFirmwareInfoRequest r:
+                    var infos = new MemoryStream();
+                    var info = new BinaryWriter(infos);
+                    var listed = d.StoredFirmware.Skip(r.Offset).Take(r.Count).ToList();
+                    info.Write((byte)d.StoredFirmware.Count);
+                    info.Write((byte)listed.Count);
+                    foreach (var f in listed)
+                    {
+                        var version = new Version(f.Version);
+                        info.Write(f.Id); info.Write(f.SizeKB); info.Write((ushort)f.Type); info.Write(f.FirmwareId);
+                        info.Write((byte)version.Major); info.Write((byte)version.Minor); info.Write(f.SubVersion);
+                    }
+                    return new RawReply(r.Id.GetResponseCommandId(), infos.ToArray());
+                // deletes all images (0) or the one of the id given (1, id); the reply counts them
+                case DeleteExternalFirmwareRequest r:
+                    return new RawReply(r.Id.GetResponseCommandId(), (byte)d.StoredFirmware.RemoveAll(f => data[0] == 0 || f.Id == data[1]));
             }
             return null;
         }
@@ -638,7 +757,8 @@ namespace DeviceStandIn
         static byte SwitchSetting(StandInDevice d) => (byte)((byte)d.SwitchMode | (d.SwitchPersistent ? 0x80 : 0));
 
         static AvailableExtPeriphery Periphery(StandInDevice d) =>
-            d.Periphery | (d.Sensor != ExternalDeviceType.None ? AvailableExtPeriphery.ExternalDevice : 0);
+            d.Periphery | (d.Sensor != ExternalDeviceType.None ? AvailableExtPeriphery.ExternalDevice : 0)
+            | (d.Environment != null ? AvailableExtPeriphery.EnvironmentalSensor : 0) | (d.Ballasts.Any() ? AvailableExtPeriphery.Dali2Evg : 0);
 
         /// <summary>The MAC address of the light: its address in the low bytes.</summary>
         static byte[] Mac(StandInDevice d) => BitConverter.GetBytes((ulong)d.AddressValue);
@@ -652,6 +772,127 @@ namespace DeviceStandIn
             var device = new slControlDevice(d.AddressValue, d.HWType, d.Name, null);
             typeof(slControlDevice).GetProperty(nameof(slControlDevice.FirmwareVersion)).SetValue(device, new Version(d.Firmware));
             return device.Capabilities;
+        }
+
+        /// <summary>
+        /// The reply of the environmental sensor: as BridaLio writes it, and for the types whose
+        /// values BridaLio does not write (or writes otherwise than it reads them) the values as it
+        /// reads them.
+        /// </summary>
+        static Command Environmental(EnvironmentalSensorStatus s, GetEnvironmentalSensorStatusRequest request)
+        {
+            var values = new MemoryStream();
+            var writer = new BinaryWriter(values);
+            switch (s.SensorType)
+            {
+                case EnvironmentalSensorType.NoiseLevelSensor:
+                    writer.Write(new[] { s.CurrentNoise.Value, s.MinNoise.Value, s.MaxNoise.Value });
+                    break;
+                case EnvironmentalSensorType.SensirionCO2Sensor:
+                    foreach (var value in new[] { s.CarbonDioxid, s.Temperature, s.Humidity * 100 })
+                        writer.Write(BitConverterBE.GetBytes(value.Value));
+                    break;
+                // time (second first, year from 2000), voltage, minimum and maximum of each phase,
+                // currents (1/100 A), powers (1/10 W), energies (100 Wh), switches (a bit each)
+                case EnvironmentalSensorType.IskraPowerMeter:
+                    var time = s.TimeStamp.Value;
+                    writer.Write(new[] { (byte)time.Second, (byte)time.Minute, (byte)time.Hour, (byte)time.Day, (byte)time.Month, (byte)(time.Year - 2000) });
+                    foreach (var voltage in s.Voltages)
+                        writer.Write(new[] { voltage.Voltage, voltage.VoltageMin, voltage.VoltageMax });
+                    foreach (var current in s.Currents)
+                        writer.Write((ushort)Math.Round(current * 100));
+                    foreach (var power in s.Powers)
+                        writer.Write(power * 10);
+                    foreach (var energy in s.Energies)
+                        writer.Write((uint)(energy / 100));
+                    writer.Write((byte)s.SwitchStates.Select((on, i) => on ? 1 << i : 0).Sum());
+                    break;
+                default:
+                    return new GetEnvironmentalSensorStatusResponse { Status = s, DataSelect = request.DataSelect };
+            }
+            return new RawReply(request.Id.GetResponseCommandId(), new[] { (byte)s.SensorType, request.DataSelect }.Concat(values.ToArray()).ToArray());
+        }
+
+        /// <summary>
+        /// Lays out the identification block of the light's external sensor as the reader of its
+        /// type takes it: firmware 1.0, hardware 1.0, its type, serial number (the light's address).
+        /// </summary>
+        static void Identify(StandInDevice d)
+        {
+            byte[] r = d.SensorRegisters, type = BitConverter.GetBytes((ushort)d.Sensor), serial = BitConverter.GetBytes(d.AddressValue);
+            switch (d.Sensor)
+            {
+                // a Galvitor One answers a command (the start register) with a status byte (no
+                // error, no bootloader) and its data: version at 3 (hardware, firmware major and
+                // minor), serial number at 4, identification at 5 (text, its type in hex); as
+                // registers these blocks overlap
+                case ExternalDeviceType.Galvitor:
+                case ExternalDeviceType.GalvitorOne:
+                    r[4] = r[5] = 1;
+                    System.Text.Encoding.ASCII.GetBytes(((ushort)d.Sensor).ToString("X4")).CopyTo(r, 10);
+                    return;
+                // the Nordic converter: type and serial number big-endian, versions minor first
+                // (hardware at 2, firmware at 4, battery firmware at 10)
+                case ExternalDeviceType.NordicFireFlyConverter:
+                    BitConverterBE.GetBytes((ushort)d.Sensor).CopyTo(r, 0);
+                    BitConverterBE.GetBytes(d.AddressValue).CopyTo(r, 6);
+                    r[3] = r[5] = r[11] = 1;
+                    return;
+            }
+            // the others: firmware at 0, type at 3, hardware at 5, serial number at 7
+            type.CopyTo(r, 3);
+            serial.CopyTo(r, 7);
+            switch (d.Sensor)
+            {
+                // firmware as a number (100: 1.0.0), hardware minor first
+                case ExternalDeviceType.Ralab:
+                    r[0] = 100;
+                    r[6] = 1;
+                    break;
+                // versions minor first
+                case ExternalDeviceType.QuazharERS:
+                case ExternalDeviceType.QuazharIRS:
+                    r[1] = r[6] = 1;
+                    break;
+                // the Galvitor Pure: firmware minor first, hardware major first, memory map version 1
+                default:
+                    r[1] = r[5] = r[11] = 1;
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// BridaLio's values object of type T with the values the data gives as attributes named as
+        /// its properties (arrays as lists; voltages as voltage, minimum, maximum of each phase).
+        /// </summary>
+        static T Fill<T>(XmlElement data) where T : new()
+        {
+            var values = new T();
+            foreach (XmlAttribute value in data.Attributes)
+            {
+                var property = typeof(T).GetProperty(value.Name);
+                property.SetValue(values, Parse(property.PropertyType, value.Value));
+            }
+            return values;
+        }
+
+        static object Parse(Type type, string text)
+        {
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            if (type == typeof(VoltagesSample[]))
+            {
+                var v = (byte[])Parse(typeof(byte[]), text);
+                return Enumerable.Range(0, v.Length / 3).Select(i => new VoltagesSample { Voltage = v[3 * i], VoltageMin = v[3 * i + 1], VoltageMax = v[3 * i + 2] }).ToArray();
+            }
+            if (type.IsArray)
+            {
+                var items = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                var array = Array.CreateInstance(type.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++)
+                    array.SetValue(Parse(type.GetElementType(), items[i]), i);
+                return array;
+            }
+            return type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -679,16 +920,40 @@ namespace DeviceStandIn
         /// </summary>
         static FirmwareUpdateStatus Flash(StandInDevice d)
         {
-            byte[] image = d.Upload.ToArray();
-            if (d.UploadHeader.CompressedUpload == true)
-                image = TinyCompress.Decompress(image);
-            d.Upload = null;
-            if (Crc16.ComputeChecksum(new MemoryStream(image)) != d.UploadHeader.Checksum)
+            byte[] image = Uploaded(d);
+            if (image == null)
                 return FirmwareUpdateStatus.CRCError;
             var firmware = new slControlDeviceFirmware();
             firmware.CreateFromRawImage(new MemoryStream(image));
             d.Firmware = firmware.Version.Major + "." + firmware.Version.Minor;
             return FirmwareUpdateStatus.Successful;
+        }
+
+        /// <summary>
+        /// Keeps the uploaded image if its checksum is the header's, as the header describes it,
+        /// under the next free id.
+        /// </summary>
+        static FirmwareUpdateStatus Store(StandInDevice d)
+        {
+            var header = d.UploadHeader;
+            if (Uploaded(d) == null)
+                return FirmwareUpdateStatus.CRCError;
+            d.StoredFirmware.Add(new StandInFirmware
+            {
+                Id = (byte)(d.StoredFirmware.Select(f => f.Id).DefaultIfEmpty().Max() + 1), Type = (ExternalDeviceType)header.Info, FirmwareId = header.FirmwareId ?? 0,
+                Version = header.Version.ToString(2), SubVersion = header.SubVersion ?? 0, SizeKB = (ushort)((header.Size + 1023) / 1024),
+            });
+            return FirmwareUpdateStatus.Successful;
+        }
+
+        /// <summary>The uploaded image (decompressed), or null where its checksum is not the header's.</summary>
+        static byte[] Uploaded(StandInDevice d)
+        {
+            byte[] image = d.Upload.ToArray();
+            if (d.UploadHeader.CompressedUpload == true)
+                image = TinyCompress.Decompress(image);
+            d.Upload = null;
+            return Crc16.ComputeChecksum(new MemoryStream(image)) == d.UploadHeader.Checksum ? image : null;
         }
     }
 }
