@@ -82,7 +82,8 @@ namespace BridaLio.Utils.Threading
 
         private void AddThread()
         {
-            Thread newThread = new Thread(new ThreadStart(TaskExecutionLoop));
+            // A background thread: a pool nobody disposed (a link whose connect failed) does not keep the process alive.
+            Thread newThread = new Thread(new ThreadStart(TaskExecutionLoop)) { IsBackground = true };
             newThread.CurrentUICulture = Thread.CurrentThread.CurrentUICulture;
             lock (workerThreads)
             {
