@@ -55,29 +55,33 @@ namespace SLedConfigurator.Tests
         }
 
         [Fact]
-        public void ChannelMigrationThatALightRefusesKeepsTheStickAndTheSettingOnTheirChannel()
+        public void ChannelMigrationToAChannelThatALightLacksSwitchesNoLightNorTheStickNorTheSetting()
         {
             int port = FreePort();
-            var light = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111" };
-            using (StandIn(port, light))
+            // channel 5: the first light's firmware has 4 channels, the second's 8
+            var lacking = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111" };
+            var able = new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.134" };
+            using (StandIn(port, lacking, able))
             {
                 try
                 {
                     controller.ConnectNetwork("127.0.0.1", port, true);
-                    OnlineDevice(light.AddressValue, true);
+                    var lights = new[] { OnlineDevice(lacking.AddressValue, true), OnlineDevice(able.AddressValue, true) };
                     using (var wizard = new MigrateWirelessChannelWizard())
                     {
                         wizard.Show();
-                        // channel 5, which the light does not support
                         All(wizard).OfType<ComboBox>().Single().SelectedIndex = 5;
 
                         var captions = Answering(wizard, () => wizard.PressButton(Wizard.UI.WizardButtons.Finish));
 
                         Assert.Equal(new[] { wizard.Text }, captions);
                     }
-                    // the stick's channel, read back from the stand-in
-                    Assert.True(controller.USBDongle.GetWirelessChannel(out WirelessChannels channel));
-                    Assert.Equal(WirelessChannels.Channel0, channel);
+                    // the channels of the lights and the stick, read back from the stand-in
+                    foreach (var device in lights.Append(controller.USBDongle))
+                    {
+                        Assert.True(device.GetWirelessChannel(out WirelessChannels channel));
+                        Assert.Equal(WirelessChannels.Channel0, channel);
+                    }
                     Assert.Equal(0, Settings.Default.WirelessChannel);
                 }
                 finally

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using BridaLio;
 using SLedConfigurator.WirelessPasswordMigration;
@@ -10,8 +11,9 @@ namespace SLedConfigurator.WirelessChannelMigration
 {
 	/// <summary>
 	/// Moves the system to another wireless channel: every online device is switched, then the
-	/// USB stick and the settings (a fixed channel, no automatic detection). When a device fails,
-	/// it is listed, and the USB stick and the settings stay on the old channel.
+	/// USB stick and the settings (a fixed channel, no automatic detection). When an online device
+	/// lacks the channel, it is named and nothing is switched. When a device fails, it is listed,
+	/// and the USB stick and the settings stay on the old channel.
 	/// </summary>
 	public class MigrateWirelessChannelWizard : WizardSheet
 	{
@@ -41,6 +43,12 @@ namespace SLedConfigurator.WirelessChannelMigration
 		private void Page_WizardFinish(object sender, CancelEventArgs e)
 		{
 			var channel = (WirelessChannels)(byte)this.cboChannel.SelectedIndex;
+			var lacking = SLedApplicationController.Instance.KnownDevices.Where(d => d.IsOnline && d.HWDeviceClass != HWDeviceClasses.USB_Stick && (byte)channel >= d.Capabilities.SupportedWirelessChannels).Select(d => d.Name).ToList();
+			if (lacking.Count > 0)
+			{
+				MessageBox.Show(this, "These devices lack the chosen channel, so no device is switched:" + Environment.NewLine + string.Join(Environment.NewLine, lacking), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
 			var failed = MigrateWirelessPasswordWizard.ChangeOnlineDevices(this, this.Text, device => device.SetWirelessChannel(channel));
 			if (failed.Count > 0)
 			{
