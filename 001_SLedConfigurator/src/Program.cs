@@ -475,6 +475,7 @@ namespace SLedConfigurator
 
 				Log.Information("Creating application controller instance...");
 				var sCtl = SLedApplicationController.Instance;
+				ApplyConnectionSettings(sCtl);
 				if (cmdArgs.ShowLightSwitchDialog)
 				{
 					Log.Information("LightSwitch: Disabling scanning and auto property loading...");
@@ -659,6 +660,17 @@ namespace SLedConfigurator
 				// so the controller is always disposed.
 				SLedApplicationController.Instance.Dispose();
 			}
+		}
+
+		/// <summary>
+		/// The saved connection settings, before the program connects: the main window and the
+		/// light switch window start with them.
+		/// </summary>
+		private static void ApplyConnectionSettings(SLedApplicationController controller)
+		{
+			controller.IOController.MaxTTL = Properties.Settings.Default.MaxTTL;
+			controller.WirelessChannel = (WirelessChannels)Properties.Settings.Default.WirelessChannel;
+			controller.AutoDetectWirelessChannel = Properties.Settings.Default.AutoWirelessChannel;
 		}
 
 		private static void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)

@@ -168,10 +168,6 @@ namespace SLedConfigurator
 				this.RestoreWindowState(Settings.Default.MainWindowState);
 			}
 
-			// the saved connection settings, before the program connects
-			this.controller.IOController.MaxTTL = Settings.Default.MaxTTL;
-			this.controller.WirelessChannel = (WirelessChannels)Settings.Default.WirelessChannel;
-			this.controller.AutoDetectWirelessChannel = Settings.Default.AutoWirelessChannel;
 			this.controller.KnownDevicesManager.LoadDeviceListConfig(Settings.Default.PinnedDevices);
 			this.controller.KnowDevicesTree.Nodes.ItemAdded += this.Tree_Changed;
 			this.controller.KnowDevicesTree.Nodes.ItemRemoved += this.Tree_Changed;

@@ -288,8 +288,9 @@ namespace SLedConfigurator.Tests
             try
             {
                 using (StandIn(port))
-                using (new frmMain())
                 {
+                    // as the program starts, before it creates the main or the light switch window
+                    typeof(Program).GetMethod("ApplyConnectionSettings", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { controller });
                     controller.ConnectNetwork("127.0.0.1", port, true);
 
                     // the stick's channel, read back from the stand-in
