@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
@@ -173,7 +174,7 @@ namespace SLedConfigurator
 			this.controller.KnowDevicesTree.Nodes.ItemRemoved += this.Tree_Changed;
 			this.controller.KnowDevicesTree.Devices.ItemAdded += this.Tree_Changed;
 			this.controller.KnowDevicesTree.Devices.ItemRemoved += this.Tree_Changed;
-			this.controller.KnownDevices.ItemAdded += this.Device_StatusChanged;
+			this.controller.KnownDevices.ItemAdded += this.Device_OnlineStatusChanged;
 			this.controller.KnownDevices.ItemRemoved += this.Device_Removed;
 			this.controller.KnownDevicesManager.DeviceInRangeStatusUpdated += this.Device_StatusChanged;
 			this.controller.KnownDevicesManager.DeviceIsOnlineStatusUpdated += this.Device_OnlineStatusChanged;
@@ -239,10 +240,12 @@ namespace SLedConfigurator
 				this.controller.KnowDevicesTree.Nodes.ItemRemoved -= this.Tree_Changed;
 				this.controller.KnowDevicesTree.Devices.ItemAdded -= this.Tree_Changed;
 				this.controller.KnowDevicesTree.Devices.ItemRemoved -= this.Tree_Changed;
-				this.controller.KnownDevices.ItemAdded -= this.Device_StatusChanged;
+				this.controller.KnownDevices.ItemAdded -= this.Device_OnlineStatusChanged;
 				this.controller.KnownDevices.ItemRemoved -= this.Device_Removed;
 				this.controller.KnownDevicesManager.DeviceInRangeStatusUpdated -= this.Device_StatusChanged;
 				this.controller.KnownDevicesManager.DeviceIsOnlineStatusUpdated -= this.Device_OnlineStatusChanged;
+				foreach (slControlDeviceListItem item in this.controller.KnownDevices)
+					item.Device.PropertyChanged -= this.Device_StaticDataLoaded;
 				AutoUpdateController.Instance.UpdateCheckStarted -= this.AutoUpdate_UpdateCheckStarted;
 				AutoUpdateController.Instance.UpdateCheckEnded -= this.AutoUpdate_UpdateCheckEnded;
 				FirmwareDownloadController.Instance.FirmwareDownloadStarted -= this.Firmware_DownloadStarted;
@@ -316,14 +319,31 @@ namespace SLedConfigurator
 		}
 
 		/// <summary>
-		/// While the setting is on, a device that comes online is checked for known problems (an RF
-		/// address to replace), off the UI thread.
+		/// While the setting is on, a device that comes online (or is found online) is checked for
+		/// known problems (an RF address to replace) once its static data is loaded.
 		/// </summary>
 		private void Device_OnlineStatusChanged(object sender, slControlDeviceListItem item)
 		{
 			this.Device_StatusChanged(sender, item);
 			if (Settings.Default.AutoDetectKnownProblems && item.IsOnline)
-				new Thread(() => RfAddressFixHelper.CheckAndUpdateDevice(item.Device, out _)) { IsBackground = true }.Start();
+			{
+				item.Device.PropertyChanged -= this.Device_StaticDataLoaded;
+				item.Device.PropertyChanged += this.Device_StaticDataLoaded;
+				this.Device_StaticDataLoaded(item.Device, new PropertyChangedEventArgs(nameof(slControlDevice.StaticDataLoaded)));
+			}
+		}
+
+		/// <summary>
+		/// A device whose static data is loaded is checked once, while still online, off the UI thread.
+		/// </summary>
+		private void Device_StaticDataLoaded(object sender, PropertyChangedEventArgs e)
+		{
+			var device = (slControlDevice)sender;
+			if (e.PropertyName != nameof(slControlDevice.StaticDataLoaded) || !device.StaticDataMinLoaded)
+				return;
+			device.PropertyChanged -= this.Device_StaticDataLoaded;
+			if (device.IsOnline)
+				new Thread(() => RfAddressFixHelper.CheckAndUpdateDevice(device, out _)) { IsBackground = true }.Start();
 		}
 
 		private void Device_Removed(object sender, slControlDeviceListItem item)
