@@ -93,6 +93,9 @@ namespace SLedConfigurator.DeviceListControl
             }
             else if (propertyName == "IsPinned")
             {
+                // Mono's Group setter adds the row to the new group without taking it out of the
+                // old one, so the row leaves its group first.
+                this.Group?.Items.Remove(this);
                 if (Device.IsPinned)
                 {
                     this.Group = owner.Groups["grpPinned"];
