@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using BridaLio;
@@ -250,11 +251,13 @@ namespace SLedConfigurator.Tests
             var tree = Find<TreeView>(window, "deviceTree");
             WaitUntil(() => GroupNode("Street")?.Nodes.Count == 1);
 
+            var remove = window.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "Re&move");
+
             tree.SelectedNode = GroupNode("Street").Nodes[0];
-            RunCommand("RemoveSelectedNode");
+            remove.PerformClick();
             Assert.Empty(street.Devices);
             tree.SelectedNode = GroupNode("Street");
-            RunCommand("RemoveSelectedNode");
+            remove.PerformClick();
             Assert.Empty(controller.KnowDevicesTree.Nodes);
         }
 
@@ -267,16 +270,58 @@ namespace SLedConfigurator.Tests
             street.AddDevice(controller.KnownDevices.GetItem(Entrance));
             var tree = Find<TreeView>(window, "deviceTree");
             WaitUntil(() => GroupNode("Street")?.Nodes.Count == 1 && GroupNode("Park") != null);
-            // what the tree's ItemDrag hands on, dropped on the middle of the group "Park"
-            var drag = DeviceListDragItem.CurrentDragItem = new DeviceListDragItem((DeviceTreeViewNode)GroupNode("Street").Nodes[0]);
             var target = GroupNode("Park").Bounds;
             var at = tree.PointToScreen(new System.Drawing.Point(target.X + target.Width / 2, target.Y + target.Height / 2));
+            bool accepted = false;
+            tree.DragOver += (s, e) => accepted = e.Effect == DragDropEffects.Copy;
+            IntPtr handle = tree.Handle;
+            // while the drag runs, the user moves the pointer onto the middle of the group "Park"
+            // (until the tree takes the drop there) and lets go of the button
+            var user = new Thread(() =>
+            {
+                IntPtr display = X.XOpenDisplay(IntPtr.Zero), root = X.XDefaultRootWindow(display);
+                var sw = Stopwatch.StartNew();
+                for (int i = 0; !accepted && sw.ElapsedMilliseconds < 10000; i++, Thread.Sleep(50))
+                {
+                    X.XWarpPointer(display, IntPtr.Zero, root, 0, 0, 0, 0, at.X + i % 2, at.Y);
+                    X.XFlush(display);
+                }
+                var release = new X.XButtonEvent { type = 5, send_event = 1, display = display, window = handle, root = root, x_root = at.X, y_root = at.Y, state = 1 << 8, button = 1, same_screen = 1 };
+                X.XSendEvent(display, handle, false, (IntPtr)(1 << 3), ref release);
+                X.XCloseDisplay(display);
+            }) { IsBackground = true };
+            user.Start();
 
-            typeof(frmMain).GetMethod("deviceTree_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window,
-                new object[] { tree, new DragEventArgs(new DataObject(drag), 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
+            // the user drags the device's node: the tree's ItemDrag
+            typeof(TreeView).GetMethod("OnItemDrag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { new ItemDragEventArgs(MouseButtons.Left, GroupNode("Street").Nodes[0]) });
+            user.Join();
 
             Assert.Empty(street.Devices);
             Assert.Equal(Entrance, park.Devices.Cast<slControlDeviceListItem>().Single().Device.Address);
+        }
+
+        /// <summary>The X server's pointer and a button release, as the user moves and lets go of the mouse.</summary>
+        static class X
+        {
+            [DllImport("libX11")] public static extern IntPtr XOpenDisplay(IntPtr name);
+            [DllImport("libX11")] public static extern int XCloseDisplay(IntPtr display);
+            [DllImport("libX11")] public static extern int XFlush(IntPtr display);
+            [DllImport("libX11")] public static extern IntPtr XDefaultRootWindow(IntPtr display);
+            [DllImport("libX11")] public static extern int XWarpPointer(IntPtr display, IntPtr src, IntPtr dest, int srcX, int srcY, uint srcWidth, uint srcHeight, int x, int y);
+            [DllImport("libX11")] public static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XButtonEvent e);
+
+            /// <summary>XButtonEvent, in the size of an XEvent.</summary>
+            [StructLayout(LayoutKind.Sequential, Size = 192)]
+            public struct XButtonEvent
+            {
+                public int type;
+                public IntPtr serial;
+                public int send_event;
+                public IntPtr display, window, root, subwindow, time;
+                public int x, y, x_root, y_root;
+                public uint state, button;
+                public int same_screen;
+            }
         }
 
         [Fact]
