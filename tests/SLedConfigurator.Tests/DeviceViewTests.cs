@@ -176,48 +176,28 @@ namespace SLedConfigurator.Tests
         {
             // the status block starts at register 0x10, the solar panel's voltage (in 0.1 V) at offset 6
             photinus.SensorRegisters[0x16] = 185;
-            using (var form = new Form())
-            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
-            {
-                form.Controls.Add(view);
-                form.Show();
-                view.Device = OnlineDevice(Photinus);
-
-                WaitUntil(() => Find<Label>(view, "lblPanelVoltageValue").Text == "18.5 V", () => Find<Label>(view, "lblPanelVoltageValue").Text);
-                Settle();
-            }
+            InView(OnlineDevice(Photinus), view =>
+                WaitUntil(() => Find<Label>(view, "lblPanelVoltageValue").Text == "18.5 V", () => Find<Label>(view, "lblPanelVoltageValue").Text));
         }
 
         [Fact]
         public void EnvironmentalSensorPanelShowsTheValuesOfTheLight()
         {
-            using (var form = new Form())
-            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
+            InView(OnlineDevice(Hub), view =>
             {
-                form.Controls.Add(view);
-                form.Show();
-                view.Device = OnlineDevice(Hub);
-
                 WaitUntil(() => Find<Control>(view, "panThebenWeatherStation").Visible && Find<Label>(view, "label97").Text == "18.5 °C", () => Find<Label>(view, "label97").Text);
                 Assert.Equal("12000 Lux", Find<Label>(view, "label79").Text);
-                Settle();
-            }
+            });
         }
 
         [Fact]
         public void DeviceViewShowsTheDali2BallastOfTheLight()
         {
-            using (var form = new Form())
-            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
+            InView(OnlineDevice(Hub), view =>
             {
-                form.Controls.Add(view);
-                form.Show();
-                view.Device = OnlineDevice(Hub);
-
                 WaitUntil(() => Find<Label>(view, "lblEVGTypeNameC1").Text == "OSRAM OT 40", () => Find<Label>(view, "lblEVGTypeNameC1").Text);
                 Assert.Equal("DT8Tc", Find<Label>(view, "lblEvgFuncsC1").Text);
-                Settle();
-            }
+            });
         }
 
         [Fact]
@@ -392,19 +372,26 @@ namespace SLedConfigurator.Tests
         /// </summary>
         void ShowSensorDialog(uint address, Action<DevicePropertiesControl> open, Action<Form> input)
         {
-            var sensorLight = OnlineDevice(address, true);
+            InView(OnlineDevice(address, true), view => Answering(view, () => open(view), dialog =>
+            {
+                input(dialog);
+                All(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            }));
+        }
+
+        /// <summary>
+        /// The device view of the light in a window, for what the user does and sees there; the
+        /// view's device jobs end before it goes.
+        /// </summary>
+        static void InView(slControlDevice device, Action<DevicePropertiesControl> use)
+        {
             using (var form = new Form())
             using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
             {
                 form.Controls.Add(view);
                 form.Show();
-                view.Device = sensorLight;
-
-                Answering(form, () => open(view), dialog =>
-                {
-                    input(dialog);
-                    All(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-                });
+                view.Device = device;
+                use(view);
                 Settle();
             }
         }
