@@ -345,7 +345,7 @@ namespace SLedConfigurator.Tests
         {
             ShowSensorDialog(Aselight, view => Find<Button>(view, "btnAselightConfig").PerformClick(), dialog =>
             {
-                Number(dialog, "Sensitivity left sensor").Value = 70;
+                Number(dialog, "Sensitivity main sensor").Value = 70;
                 Number(dialog, "Sensitivity right sensor").Value = 90;
             });
 

@@ -13,7 +13,7 @@ namespace evraZo.WinForms.AselightMotionDetector
     {
         private readonly ASELightMotionSensor sensor;
         private readonly ASELightMotionSensorConfig config;
-        private readonly NumericUpDown nudNumberOfSensors, nudMain, nudLeft, nudRight;
+        private readonly NumericUpDown nudNumberOfSensors, nudMain, nudRight;
 
         public AselightMotionDetectorConfigDialog(slControlDevice device, bool serviceMode = false)
         {
@@ -29,7 +29,6 @@ namespace evraZo.WinForms.AselightMotionDetector
             nudNumberOfSensors = AddNumber("Number of sensors", config.NumberOfSensors, 1, 3);
             nudNumberOfSensors.Enabled = serviceMode;
             nudMain = AddNumber("Sensitivity main sensor", config.SensitivityMainSensor, 0, 255);
-            nudLeft = AddNumber("Sensitivity left sensor", config.SensitivityLeftSensor, 0, 255);
             nudRight = AddNumber("Sensitivity right sensor", config.SensitivityRightSensor, 0, 255);
         }
 
@@ -37,7 +36,6 @@ namespace evraZo.WinForms.AselightMotionDetector
         {
             config.NumberOfSensors = (byte)nudNumberOfSensors.Value;
             config.SensitivityMainSensor = (byte)nudMain.Value;
-            config.SensitivityLeftSensor = (byte)nudLeft.Value;
             config.SensitivityRightSensor = (byte)nudRight.Value;
             sensor.Config = config;
             return true;
