@@ -201,6 +201,18 @@ namespace SLedConfigurator.Tests
         }
 
         [Fact]
+        public void DeviceViewListsTheStoredFirmwareOfTheLight()
+        {
+            hub.StoredFirmware.Add(new StandInFirmware { Id = 1, Type = ExternalDeviceType.FenvozoInternal, FirmwareId = 1, Version = "1.58", SizeKB = 212 });
+            InView(OnlineDevice(Hub, true), view =>
+            {
+                var list = All(view).OfType<ListView>().Single(l => l.Parent.Name == "storedFirmware");
+                WaitUntil(() => list.Items.Count == 1);
+                Assert.Equal("1.58", list.Items[0].SubItems[2].Text);
+            });
+        }
+
+        [Fact]
         public void PowerGraphDialogUploadsTheEditedProfile()
         {
             // in service mode, as the view opens it there

@@ -158,7 +158,7 @@ namespace SLedConfigurator.DeviceProperties {
 					if (device.IsOnline) {
 						device.RefreshDevicePropertiesAsync(
 							slControlDevice.AutoLoadDeviceProperties
-							| BridaLio.DeviceProperties.GPS | BridaLio.DeviceProperties.Timezone
+							| BridaLio.DeviceProperties.GPS | BridaLio.DeviceProperties.Timezone | BridaLio.DeviceProperties.FirmwareInfo
 							);
 					} else {
 						device.CheckOnlineStatusAsync(DeviceRefreshScheduler.TaskPriority.Above);
