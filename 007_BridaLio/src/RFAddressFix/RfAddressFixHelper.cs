@@ -14,7 +14,7 @@ namespace BridaLio.RFAddressFix
 
         public static bool AlreadyChecked(slControlDevice device)
         {
-            return CheckedDevices.Contains(device.MacAddress);
+            lock (CheckedDevices) return CheckedDevices.Contains(device.MacAddress);
         }
 
         public static bool IsProblematicDeviceAddress(uint address)
@@ -57,7 +57,7 @@ namespace BridaLio.RFAddressFix
             else
             {
                 //nebolo v zozname pre opravu, pridaj do zoznamu znacky overenych
-                CheckedDevices.Add(device.MacAddress);
+                lock (CheckedDevices) CheckedDevices.Add(device.MacAddress);
             }
 
             return false;
