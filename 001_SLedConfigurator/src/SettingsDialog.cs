@@ -108,9 +108,15 @@ namespace SLedConfigurator
             }
 
             // These are static detection events whose handlers check InvokeRequired, so they may
-            // run off the UI thread. Both handlers marshal themselves back with Invoke.
+            // run off the UI thread. Both handlers marshal themselves back with Invoke, so they are
+            // taken off when the dialog closes.
             Devices.DeviceDetected += Devices_DeviceDetected;
             Devices.DeviceDetectionCompleted += Devices_DeviceDetectionCompleted;
+            this.FormClosed += (s, e) =>
+            {
+                Devices.DeviceDetected -= Devices_DeviceDetected;
+                Devices.DeviceDetectionCompleted -= Devices_DeviceDetectionCompleted;
+            };
         }
 
         //
