@@ -94,7 +94,11 @@ namespace SLedConfigurator.DeviceListControl
             else if (propertyName == "IsPinned")
             {
                 // Mono's Group setter adds the row to the new group without taking it out of the
-                // old one, so the row leaves its group first.
+                // old one, so the row leaves its group first; and Mono's list lays the row out before
+                // the row takes its new group, so the change is one update, which lays the list out
+                // again at its end.
+                ListView list = this.ListView;
+                list?.BeginUpdate();
                 this.Group?.Items.Remove(this);
                 if (Device.IsPinned)
                 {
@@ -104,6 +108,7 @@ namespace SLedConfigurator.DeviceListControl
                 {
                     this.Group = owner.Groups["grpUnpinned"];
                 }
+                list?.EndUpdate();
             }
         }
     }
