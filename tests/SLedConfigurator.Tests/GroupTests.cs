@@ -117,7 +117,7 @@ namespace SLedConfigurator.Tests
                 form.Show();
                 view.Group = Street();
                 var total = Find<Label>(view, "lblCumulatedUsedEnergy");
-                WaitUntil(() => total.Text.StartsWith("5"), () => total.Text);
+                WaitUntil(() => total.Text == "5.000 kWh", () => total.Text);
 
                 Answering(form, () => Find<Button>(view, "btnResetEnergyUsageCounter").PerformClick(), dialog =>
                 {
@@ -127,7 +127,7 @@ namespace SLedConfigurator.Tests
                         dialog.DialogResult = DialogResult.Yes;
                 });
 
-                WaitUntil(() => total.Text.StartsWith("0"), () => total.Text);
+                WaitUntil(() => total.Text == "0.000 kWh", () => total.Text);
                 view.Group = null;
             }
         }

@@ -181,18 +181,21 @@ namespace SLedConfigurator.DeviceProperties {
 			}
 		}
 
+		/// <summary>
+		/// Mono's Binding drops the formattingEnabled argument of its constructor, so the
+		/// formatting the bindings of a view ask for is switched on here (the group view's too).
+		/// </summary>
+		internal static void EnableFormatting(Control parent) {
+			foreach (Control control in parent.Controls) {
+				foreach (Binding binding in control.DataBindings)
+					binding.FormattingEnabled = true;
+				EnableFormatting(control);
+			}
+		}
+
 		public DevicePropertiesControl() {
 			InitializeComponent();
 
-			// Mono's Binding drops the formattingEnabled argument of its constructor, so the
-			// formatting every binding above asks for is switched on here.
-			void EnableFormatting(Control parent) {
-				foreach (Control control in parent.Controls) {
-					foreach (Binding binding in control.DataBindings)
-						binding.FormattingEnabled = true;
-					EnableFormatting(control);
-				}
-			}
 			EnableFormatting(this);
 
 			// The designer also builds this control, and the static GPS event should only be

@@ -108,6 +108,7 @@ namespace SLedConfigurator.GroupProperties
 		public GroupPropertiesControl()
 		{
 			InitializeComponent();
+			DeviceProperties.DevicePropertiesControl.EnableFormatting(this);
 			// Setting this hides the power profile button and shrinks its panel until service mode
 			// is turned on.
 			ServiceMode = false;
