@@ -592,8 +592,8 @@ namespace DeviceStandIn
                     d.ClockOffset = r.DateTime - DateTime.Now;
                     return new SetDateTimeResponse();
                 // the config parameters (Gen2): the light keeps what the host sets in one reply of
-                // BridaLio, and answers the asked sections it has; the sensitivity and the
-                // operation mode are the light's own
+                // BridaLio, and answers the asked sections it has (an empty list where it has none of
+                // them); the sensitivity and the operation mode are the light's own
                 case GetConfigParamsRequest r:
                     var config = d.ConfigParams;
                     config.OperationMode = d.OperationMode;
@@ -610,7 +610,7 @@ namespace DeviceStandIn
                     if (r.DataSelect.Contains((ushort)SpecificConfigSubCommands.EvgTypeFunction))
                         sections = sections.Concat(new byte[] { (byte)SpecificConfigSubCommands.EvgTypeFunction, 0, (byte)d.Ballasts.Count })
                             .Concat(d.Ballasts.SelectMany(b => new[] { b.Index, b.Address, (byte)b.Status }.Concat(BitConverter.GetBytes((ushort)b.Type)).Concat(new[] { (byte)b.Functions }))).ToArray();
-                    return sections.Length > 0 ? new RawReply(r.Id.GetResponseCommandId(), sections) : null;
+                    return new RawReply(r.Id.GetResponseCommandId(), sections);
                 case SetConfigParamsRequest r:
                     config = d.ConfigParams;
                     // a sub-command replaces what the light had of it; the parser resets the inputs
