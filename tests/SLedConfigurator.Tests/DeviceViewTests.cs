@@ -301,24 +301,15 @@ namespace SLedConfigurator.Tests
             pure.SensorRegisters[0x1C] = 20;
             var pureLight = OnlineDevice(Pure, true);
             decimal? shown = null;
-            using (var form = new Form())
-            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
+            InView(pureLight, view => Answering(view, view.ShowGalvitorMotionDetectorConfigDialog, dialog =>
             {
-                form.Controls.Add(view);
-                form.Show();
-                view.Device = pureLight;
-
-                Answering(form, view.ShowGalvitorMotionDetectorConfigDialog, dialog =>
-                {
-                    if (!(dialog is GalvitorPureDialog) || shown != null)
-                        return;
-                    shown = Find<NumericUpDown>(dialog, "nudApproachSensitivity").Value;
-                    Find<NumericUpDown>(dialog, "nudApproachSensitivity").Value = 55;
-                    Find<NumericUpDown>(dialog, "nudLeaveSensitivity").Value = 45;
-                    Find<Button>(dialog, "btnOK").PerformClick();
-                });
-                Settle();
-            }
+                if (!(dialog is GalvitorPureDialog) || shown != null)
+                    return;
+                shown = Find<NumericUpDown>(dialog, "nudApproachSensitivity").Value;
+                Find<NumericUpDown>(dialog, "nudApproachSensitivity").Value = 55;
+                Find<NumericUpDown>(dialog, "nudLeaveSensitivity").Value = 45;
+                Find<Button>(dialog, "btnOK").PerformClick();
+            }));
 
             Assert.Equal(20, shown);
             Assert.Equal(new byte[] { 55, 45 }, pure.SensorRegisters.Skip(0x1C).Take(2));
@@ -328,14 +319,9 @@ namespace SLedConfigurator.Tests
         public void ExternalInputsDialogOfASwitchWritesTheModesOfItsInputs()
         {
             var switchLight = OnlineDevice(Switch, true);
-            using (var form = new Form())
-            using (var view = new DevicePropertiesControl { Dock = DockStyle.Fill })
+            InView(switchLight, view =>
             {
-                form.Controls.Add(view);
-                form.Show();
-                view.Device = switchLight;
-
-                Answering(form, view.ShowExternalInputConfigDialog, dialog =>
+                Answering(view, view.ShowExternalInputConfigDialog, dialog =>
                 {
                     if (!(dialog is Gen2ExternalInputsDialog))
                         return;
@@ -345,8 +331,7 @@ namespace SLedConfigurator.Tests
                 });
                 // the dialog writes on the window's thread once its progress dialog has closed
                 WaitUntil(() => switchLight.ExternalInputConfiguration.Items[1].InputMode == 2);
-                Settle();
-            }
+            });
 
             var held = (GetConfigParamsResponse)controller.IOController.SendRequestPackage(new GetConfigParamsRequest { DataSelect = new[] { (ushort)SpecificConfigSubCommands.ExternalInput } }, Switch);
             Assert.Equal(new byte[] { 1, 2, 0 }, held.ExternalInputConfiguration.Items.Select(i => i.InputMode));
