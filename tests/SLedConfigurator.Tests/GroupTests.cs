@@ -74,19 +74,25 @@ namespace SLedConfigurator.Tests
                 view.Group = Street();
                 Answering(form, () => Find<Button>(view, button).PerformClick(), dialog =>
                 {
-                    if (input(dialog))
-                        return;
-                    if (dialog is TaskProgressDialog tasks)
-                    {
-                        if (tasks.TaskManager.OverallProgress == 100)
-                            Find<Button>(tasks, "btnClose").PerformClick();
-                    }
-                    else
+                    if (!input(dialog) && !AnswerTaskList(dialog))
                         dialog.DialogResult = DialogResult.OK;
                 });
                 // the window lets go of the group before the view goes
                 view.Group = null;
             }
+        }
+
+        /// <summary>
+        /// Whether the dialog is the task list, which is closed once its tasks have run (closed
+        /// before, it stops them).
+        /// </summary>
+        static bool AnswerTaskList(Form dialog)
+        {
+            if (!(dialog is TaskProgressDialog tasks))
+                return false;
+            if (tasks.TaskManager.OverallProgress == 100)
+                Find<Button>(tasks, "btnClose").PerformClick();
+            return true;
         }
 
         [Fact]
@@ -121,9 +127,7 @@ namespace SLedConfigurator.Tests
 
                 Answering(form, () => Find<Button>(view, "btnResetEnergyUsageCounter").PerformClick(), dialog =>
                 {
-                    if (dialog is TaskProgressDialog tasks)
-                        tasks.DialogResult = DialogResult.OK;
-                    else
+                    if (!AnswerTaskList(dialog))
                         dialog.DialogResult = DialogResult.Yes;
                 });
 
