@@ -167,7 +167,7 @@ namespace SLedConfigurator.LightSwitchBoxConfig
             // With force true, the values are read from the device rather than from cache.
             this.lightSwitchBox.RefreshDeviceProperties(BridaLio.DeviceProperties.DeviceName | 
                                                               BridaLio.DeviceProperties.ManualOverrideSwitchGroups |
-                                                              BridaLio.DeviceProperties.APLightSwitchMode |
+                                                              BridaLio.DeviceProperties.APLightSwitchConfig | BridaLio.DeviceProperties.SensorConfig |
                                                               BridaLio.DeviceProperties.APLightSwitchBoxConfig,
                                                               force);
 
