@@ -1,9 +1,9 @@
 // Stand-in for the USB radio stick / network gateway and the lights behind it: no device is here.
 // It listens on 127.0.0.1 with BridaLio's own framing (SLedDefaultFramingDataLink) and packages,
-// answers as the stick and as the lights of its data file, keeps their state (a Set changes what
-// the next Get returns), answers each request in the protocol version it came in (so it follows the
-// host's change to CRC8/CRC32), and sends a failure reply (sub 0xFF) to every request it does not
-// know. It is a plain stand-in of a device, not a rebuilt firmware.
+// answers as the stick (or a light switch box) and as the lights of its data file, keeps their
+// state (a Set changes what the next Get returns), answers each request in the protocol version it
+// came in (so it follows the host's change to CRC8/CRC32), and sends a failure reply (sub 0xFF) to
+// every request it does not know. It is a plain stand-in of a device, not a rebuilt firmware.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -65,6 +65,39 @@ namespace DeviceStandIn
             get => Setting<GetManualOverrideSwitchGroupsResponse>().Groups.RawValue;
             set => Keep(new SetManualOverrideSwitchGroupsRequest { Groups = new ManualOverrideSwitchGroupSelection(value) });
         }
+
+        /// <summary>The sensor setting of the device (the light switch box's gateway light switch among its bits).</summary>
+        [XmlAttribute]
+        public DeviceSensorConfig SensorConfig
+        {
+            get => Setting<GetSensorConfigResponse>().SensorConfig;
+            set => Keep(new SetSensorConfigRequest { SensorConfig = value });
+        }
+
+        /// <summary>
+        /// A light switch box (an access point as F0000001): its switch mode, its constant
+        /// brightness (target in lux, the P of its controller) and its box configuration (hex, as
+        /// the box sends it: brightness, retrigger, timeout, channels, mode).
+        /// </summary>
+        [XmlAttribute]
+        public APLightSwitchModes APLightSwitchMode
+        {
+            get => Setting<GetAPLightSwitchModeResponse>().Mode;
+            set => Keep(new SetAPLightSwitchModeRequest { Mode = value });
+        }
+        [XmlAttribute]
+        public ushort TargetBrightnessLux
+        {
+            get => Setting<GetAPConstantBrightnessConfigResponse>().TargetBrightnessLux;
+            set => Keep(new SetAPConstantBrightnessConfigRequest { TargetBrightnessLux = value, ControlParam = ControlParameter });
+        }
+        [XmlAttribute]
+        public byte ControlParameter
+        {
+            get => Setting<GetAPConstantBrightnessConfigResponse>().ControlParam;
+            set => Keep(new SetAPConstantBrightnessConfigRequest { TargetBrightnessLux = TargetBrightnessLux, ControlParam = value });
+        }
+        [XmlAttribute(DataType = "hexBinary")] public byte[] LightSwitchBoxConfiguration { get; set; } = new byte[7];
 
         /// <summary>The mode of the last manual override switch setting for the light's groups, with its message id.</summary>
         [XmlIgnore] public APLightSwitchOnlyModes SwitchMode { get; internal set; }
@@ -337,7 +370,7 @@ namespace DeviceStandIn
             typeof(GetGPSPositionResponse), typeof(GetExtSwitchModeResponse), typeof(GetExtSwitchTimeSlicesResponse),
             typeof(GetPowerProfileResponse), typeof(GetSensorConfigResponse), typeof(GetMaxLedTemperatureResponse),
             typeof(GetLuminousFluxCompensationResponse), typeof(GetOutputConfigResponse), typeof(GetDeviceTypeNameResponse),
-            typeof(GetExtDIOInitConfigResponse),
+            typeof(GetExtDIOInitConfigResponse), typeof(GetAPLightSwitchModeResponse), typeof(GetAPConstantBrightnessConfigResponse),
         };
 
         /// <summary>The reply to a request that gets none (a broadcast the lights only take).</summary>
@@ -420,7 +453,9 @@ namespace DeviceStandIn
                             InRangeDevices = inRange.Skip(r.Page * pageSize).Take(pageSize).ToArray(),
                         };
                 }
-                return null;
+                // a light switch box (an access point) answers as a light does, its own requests besides
+                if (d.HWType.GetDeviceClass() != HWDeviceClasses.AccessPoint)
+                    return null;
             }
 
             switch (request)
@@ -482,6 +517,11 @@ namespace DeviceStandIn
                         volatileCombi.ConfigParams = new ConfigParams(new byte[0]) { AdnexoSensorStatus = d.AdnexoSensor };
                     }
                     return volatileCombi;
+                case ReadLightSwitchBoxConfigurationRequest _ when d == stick:
+                    return new ReadLightSwitchBoxConfigurationResponse { Reply = d.LightSwitchBoxConfiguration };
+                case WriteLightSwitchBoxConfigurationRequest r when d == stick:
+                    d.LightSwitchBoxConfiguration = r.Data;
+                    return new WriteLightSwitchBoxConfigurationResponse();
                 case GetAnalogInputVoltageRequest _:
                     return new GetAnalogInputVoltageResponse();
                 // the first DALI-2 ballast's diagnostics or maximum power (data: memory bank); the
