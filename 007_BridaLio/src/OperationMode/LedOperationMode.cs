@@ -983,7 +983,8 @@ namespace BridaLio.OperationMode
                         {
                             commandList.Add(new SetConfigParamsRequest
                             {
-                                AstroClockOffsets = acoim
+                                AstroClockOffsets = acoim,
+                                CommandsToSend = { SpecificConfigSubCommands.AstroClockOffsets }
                             });
                         }
                         else
