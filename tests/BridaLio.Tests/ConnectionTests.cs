@@ -69,5 +69,34 @@ namespace BridaLio.Tests
                 }
             }
         }
+
+        [Fact]
+        public void OperationModeWriteWithoutNewConfigParamCommandsCarriesTheAstroClockOffsets()
+        {
+            // a generation 2 light with the astro clock before the new config parameter commands
+            using (StandIn((byte)DeviceStates.Activated, out int port, new StandInDevice { Address = "00A10005", HWType = HWDeviceTypes.SLC_Hub203, Firmware = "1.30" }))
+            {
+                try
+                {
+                    controller.ConnectNetwork("127.0.0.1", port, true);
+                    var light = controller.KnownDevicesManager.AddDeviceByAddress(0x00A10005);
+                    Assert.True(light.CheckOnlineStatus() && light.RefreshDeviceProperties(slControlDevice.AutoLoadDeviceProperties, true));
+                    Assert.True(light.RefreshDeviceProperties(DeviceProperties.LedOperationMode, true));
+                    var mode = light.LedOperationMode.Clone();
+                    mode.AstroClockSunriseOffset = -25;
+                    mode.AstroClockSunsetOffset = 40;
+
+                    light.LedOperationMode = mode;
+
+                    Assert.True(light.RefreshDeviceProperties(DeviceProperties.LedOperationMode, true));
+                    Assert.Equal(-25, light.LedOperationMode.AstroClockSunriseOffset);
+                    Assert.Equal(40, light.LedOperationMode.AstroClockSunsetOffset);
+                }
+                finally
+                {
+                    controller.Disconnect();
+                }
+            }
+        }
     }
 }
