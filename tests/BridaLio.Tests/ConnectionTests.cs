@@ -80,7 +80,7 @@ namespace BridaLio.Tests
                 {
                     controller.ConnectNetwork("127.0.0.1", port, true);
                     var light = controller.KnownDevicesManager.AddDeviceByAddress(0x00A10005);
-                    Assert.True(light.CheckOnlineStatus() && light.RefreshDeviceProperties(slControlDevice.AutoLoadDeviceProperties, true));
+                    Assert.True(light.CheckOnlineStatus() && light.RefreshDeviceProperties(DeviceProperties.StaticDataMin, true));
                     Assert.True(light.RefreshDeviceProperties(DeviceProperties.LedOperationMode, true));
                     var mode = light.LedOperationMode.Clone();
                     mode.AstroClockSunriseOffset = -25;
