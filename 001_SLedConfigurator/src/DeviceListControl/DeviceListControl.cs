@@ -225,13 +225,13 @@ namespace SLedConfigurator.DeviceListControl
 		{
 			this.pinDeviceToolStripMenuItem.Visible = false;
 			this.unpinDeviceToolStripMenuItem.Visible = false;
-			this.addDeviceManualToolStripMenuItem.Visible = false;
+			this.addDeviceManualToolStripMenuItem.Visible = !this.ReadOnly;
 			this.loadConfigurationToolStripMenuItem.Visible = false;
 			this.saveConfigurationToolStripMenuItem.Visible = false;
 			this.toolStripSeparator1.Visible = false;
 			slControlDeviceListItem slControlDeviceListItem = this.SelectedItem;
-			// All entries start hidden, so with no selection or in ReadOnly mode none of them
-			// show.
+			// Manual add shows unless ReadOnly. The other entries start hidden, so with no
+			// selection or in ReadOnly mode none of them show.
 			if (slControlDeviceListItem != null && !this.ReadOnly)
 			{
 				this.pinDeviceToolStripMenuItem.Visible = (this.AllowPinModifications && !slControlDeviceListItem.IsPinned);
