@@ -100,6 +100,7 @@ namespace SLedConfigurator.DeviceListControl
             }
 
             DrawDoubleLineText(e.Graphics, e.Bounds, Tag.ToString(), description, GetTextColor(focused), Color.DarkGray, nameFont, baseFont, 4);
+            nameFont.Dispose();
 
             // Setting this after drawing stops the TreeView from painting the default text over
             // the custom layout.
