@@ -65,7 +65,9 @@ namespace SLedConfigurator.DeviceListControl
 
         ~GroupTreeViewNode()
         {
-            Dispose();
+            TreeView owner = Owner;
+            if (owner != null && owner.IsHandleCreated && !owner.IsDisposed)
+                owner.BeginInvoke(new Action(Dispose));
         }
 
         public override void Dispose()
@@ -249,6 +251,7 @@ namespace SLedConfigurator.DeviceListControl
                 DrawDoubleLineText(e.Graphics, e.Bounds, Tag.ToString(), Resources.Tree_GroupDescription, GetTextColor(focused), System.Drawing.Color.DarkGray, groupFont, baseFont, 4);
             }
 
+            groupFont.Dispose();
             e.DrawDefault = false;
         }
 
