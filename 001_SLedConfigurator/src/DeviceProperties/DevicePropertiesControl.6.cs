@@ -148,9 +148,9 @@ namespace SLedConfigurator.DeviceProperties
                                                                   Device.LightSwitchStatus.IsScheduled); 
 
                 // Determine which time-schedule containers are visible
-                bool isScheduleTimeVisible = lblLightSwitchStatusTimeoutText.Text != string.Empty
-                    && lblLightSwitchStatusTimeout1Value.Text != string.Empty
-                    && lblLightSwitchStatusTimeout2Value.Text != string.Empty;
+                bool isScheduleTimeVisible = lblLightSwitchStatusTimeoutValue.Text != string.Empty
+                    || lblLightSwitchStatusTimeout1Value.Text != string.Empty
+                    || lblLightSwitchStatusTimeout2Value.Text != string.Empty;
 
                 // Layout is suspended while several row heights change so the table is measured
                 // once on resume.
