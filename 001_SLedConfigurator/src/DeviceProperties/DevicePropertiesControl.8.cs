@@ -180,12 +180,16 @@ namespace SLedConfigurator.DeviceProperties
                 // ParticleSize is in tenths of a micrometre, so 5 means 0.5 µm, 10 means 1 µm, 25
                 // means 2.5 µm, 40 means 4 µm and 100 means 10 µm.
                 ParticleMatterSample? pms = particleMatterSamples?.FirstOrDefault(pms => pms is { NumberConcentration: not null } && pms?.ParticleSize == 5);
-                // This flag only controls visibility; the 0.5 µm value text is not set in this
-                // method. The typical particle size labels share this table row, so the row stays
+                // This flag controls visibility and whether the 0.5 µm value text is written.
+                // The typical particle size labels share this table row, so the row stays
                 // visible when either reading is present.
                 bool numberConcentrationSize0_5Active = pms is not null;
                 lblNumberConcentrationPM0_5_Text.Visible = numberConcentrationSize0_5Active;
                 lblNumberConcentrationPM0_5_Value.Visible = numberConcentrationSize0_5Active;
+                if (numberConcentrationSize0_5Active)
+                {
+                    lblNumberConcentrationPM0_5_Value.Text = $@"{pms?.NumberConcentration} #/cm³";
+                }
                 // The typical particle size labels have no row of their own, so that reading keeps
                 // this shared row open.
                 bool rowActive = numberConcentrationSize0_5Active || typicalParticleSizeActive;
