@@ -68,8 +68,9 @@ namespace SLedConfigurator.Export
 		void ckbExportDevices_CheckedChanged(object sender, EventArgs e)
 		{
 			this.cboDevicePrefix.Enabled = this.ckbExportDevices.Checked;
-			// The table is not rebuilt here. Device rows are hidden by the view filter, which both
-			// the grid and the CSV follow.
+			// The table is rebuilt so device rows follow the checkbox. Device rows are also hidden by
+			// the view filter, which both the grid and the CSV follow.
+			this.UpdateResultTable();
 			this.UpdateRowVisibility();
 		}
 
