@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using BridaLio;
 
@@ -176,10 +177,11 @@ namespace SLedConfigurator.FirmwareManagement
                 worker.WorkerSupportsCancellation = true;
                 worker.WorkerReportsProgress = false;
                 // check download
-                downloadResult = CheckAndDownload();
+                var checkTask = Task.Factory.StartNew(() => CheckAndDownload());
                 // show dialog
                 dialogResult = ProgressDialog.ExecuteTaskAndShowProgress(window,
                     Resources.CheckingForFirmware, ProgressDialog.IconTypes.Search, worker);
+                downloadResult = dialogResult == DialogResult.Cancel ? null : checkTask.Result;
             }
             // abort
             if (dialogResult == DialogResult.Cancel || downloadResult == null)
