@@ -197,7 +197,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater {
         /// <param name="abortHandle">Dieses Handle signalisiert eine Abbruchanforderung durch die GUI</param>
         /// <returns>True wenn die Aktualisierung erfolgreich verlaufen ist</returns>
         public bool Execute(slControlDeviceFirmware firmware, WaitHandle abortHandle) {
-            slControlDevice d = Device.Device;
+            slControlDevice d = Device != null ? Device.Device : null;
             // A device that is offline or a task already finished is marked Ignored and not
             // uploaded.
             if(d == null || !d.IsOnline || (State != TaskStates.Pending && State != TaskStates.InProgress)) {
