@@ -397,12 +397,12 @@ namespace SLedConfigurator.GroupProperties
                                 {
                                     mode.MotionLedBrightness = 1;
                                 }
-                                break;
+                                continue;
                             }
-                            if (mode.XtraChannels.BaseLedBrightness[i] > 1 && mode.XtraChannels.BaseLedBrightness[i] <= 100)
-                                mode.XtraChannels.BaseLedBrightness[i] = 1;
-                            if (mode.XtraChannels.MotionLedBrightness[i] > 1 && mode.XtraChannels.MotionLedBrightness[i] <= 100)
-                                mode.XtraChannels.MotionLedBrightness[i] = 1;
+                            if (mode.XtraChannels.BaseLedBrightness[i - 1] > 1 && mode.XtraChannels.BaseLedBrightness[i - 1] <= 100)
+                                mode.XtraChannels.BaseLedBrightness[i - 1] = 1;
+                            if (mode.XtraChannels.MotionLedBrightness[i - 1] > 1 && mode.XtraChannels.MotionLedBrightness[i - 1] <= 100)
+                                mode.XtraChannels.MotionLedBrightness[i - 1] = 1;
                         }
                     }
                     // The external switch mode is always overwritten: it takes the dialog value
