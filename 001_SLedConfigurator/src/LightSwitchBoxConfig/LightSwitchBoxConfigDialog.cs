@@ -591,6 +591,7 @@ namespace SLedConfigurator.LightSwitchBoxConfig
                     }
 
                 // connect
+                this.ComPortSelectionState = ComPortSelectionStates.ManuallySelected;
                 try
                     {
                     ProgressDialog.ExecuteTaskAndShow(this, Resources.CheckingComPort, ProgressDialog.IconTypes.Connect,
@@ -639,11 +640,18 @@ namespace SLedConfigurator.LightSwitchBoxConfig
                 // A null link means the chosen port did not answer as a light switch box.
                 if (this.ioHub.DataLink == null)
                     {
+                    this.ComPortSelectionState = ComPortSelectionStates.ScanningIdle;
                     MessageBox.Show(this, Resources.PortSelectionStatusIdle, Resources.MsgBox_Caption_CommunicationError, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
 
             // After a cancel or failed connect, background polling resumes.
+            this.scanFinishedEvent.Wait();
+            if (this.ComPortSelectionState == ComPortSelectionStates.Scanning)
+                {
+                this.ComPortSelectionState = ComPortSelectionStates.ScanningIdle;
+                }
+
             if (this.ComPortSelectionState == ComPortSelectionStates.ScanningIdle)
                 {
                 this.timCheckComPort.Start();
