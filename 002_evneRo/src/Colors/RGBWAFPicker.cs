@@ -502,7 +502,11 @@ namespace evneRo.Colors {
                 ColorIndex = (byte)newInd;
             }
             else {
-                ColorIndex = (byte) (CustomColors.Count - 1 | 0x80);
+                var lastInd = (byte) (CustomColors.Count - 1 | 0x80);
+                if (lastInd == ColorIndex) {
+                    ColorIndexChanged();
+                }
+                ColorIndex = lastInd;
             }
 
             // Called directly because the mode itself does not change, so the CurrentMode setter
