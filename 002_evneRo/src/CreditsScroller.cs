@@ -37,6 +37,7 @@ namespace evneRo
         private int lastMouseY;
         private bool scrollEnabled;
         private bool loop;
+        private bool bottomReachedRaised;
         private bool bgFadeInEnabled;
         private bool bgFadeOutEnabled;
         private Color borderColor = Color.Black;
@@ -77,7 +78,7 @@ namespace evneRo
         public ContainerItem RootItem { get { return rootItem; } }
 
         [Browsable(true)]
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         public bool ScrollEnabled
         {
             get
@@ -289,6 +290,8 @@ namespace evneRo
 
         private void CheckBoundaries()
         {
+            if (this.curYPosition < this.rootItem.Height)
+                bottomReachedRaised = false;
             // Scrolling backwards stops with the content top at the bottom edge of the control.
             // Below that only blank space would show.
             if (this.curYPosition < -this.ClientRectangle.Height)
@@ -306,13 +309,14 @@ namespace evneRo
                 else
                     this.curYPosition = this.rootItem.Height;
 
-                if (BottomReached != null)
+                if (BottomReached != null && !bottomReachedRaised)
                 {
                     // BottomReached is only raised through Invoke when called off the UI thread,
                     // which is the timer path. When the end is reached by a wheel or drag on the
                     // UI thread, no event is raised.
                     if (InvokeRequired)
                     {
+                        bottomReachedRaised = !this.Loop;
                         Invoke(new Action(() =>
                         {
                             // The handler list is checked again inside the marshalled call because
@@ -493,6 +497,16 @@ namespace evneRo
         #endregion
 
         #region Protected Methods
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && timer != null)
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            base.Dispose(disposing);
+        }
 
         protected override void OnBackgroundImageChanged(EventArgs e)
         {
@@ -748,9 +762,11 @@ namespace evneRo
             XmlSerializerNamespaces emptyNamespaces = new XmlSerializerNamespaces();
             emptyNamespaces.Add(string.Empty, string.Empty);
 
-            // The old root is replaced, but its InvalidateRequired subscription is not moved to
+            // The old root is replaced, and its InvalidateRequired subscription is moved to
             // the new one. A null result from the cast would fail on the next line.
+            rootItem.InvalidateRequired -= RootItem_InvalidateRequired;
             rootItem = serializer.Deserialize(reader) as ContainerItem;
+            rootItem.InvalidateRequired += RootItem_InvalidateRequired;
             // XML may leave the font and colour off the root. The control's own values fill in so
             // that children still inherit something.
             if (rootItem.Font == null)
