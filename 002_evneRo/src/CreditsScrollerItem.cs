@@ -304,7 +304,7 @@ namespace evneRo
             {
                 if (this.Font != null)
                     return Font.SizeInPoints;
-                return default;
+                return fontSize.GetValueOrDefault();
             }
             set
             {
