@@ -207,6 +207,8 @@ namespace evneRo.DragDrop
 			}
 			SourceControl.KeyDown -= SourceControl_KeyDown;
 
+			TargetControl = null;
+
 			//hide drag cursor
 			if (Cursor != null)
 			{
