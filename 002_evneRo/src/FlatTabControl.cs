@@ -598,10 +598,10 @@ namespace evneRo
 				tabRect.Height -= 1;
 				
 				path.AddLine(tabRect.Right - radius, tabRect.Bottom, tabRect.Left + radius, tabRect.Bottom);
-				path.AddArc(tabRect.Left, tabRect.Bottom - diameter, diameter, diameter, 90, 90);
+				if(diameter > 0) path.AddArc(tabRect.Left, tabRect.Bottom - diameter, diameter, diameter, 90, 90);
 				
 				path.AddLine(tabRect.Left, tabRect.Bottom - radius, tabRect.Left, tabRect.Top + radius);
-				path.AddArc(tabRect.Left, tabRect.Top, diameter, diameter, 180, 90);
+				if(diameter > 0) path.AddArc(tabRect.Left, tabRect.Top, diameter, diameter, 180, 90);
 				
 				path.AddLine(tabRect.Left + radius, tabRect.Y, tabRect.Right - radius, tabRect.Y);
 		
@@ -610,16 +610,16 @@ namespace evneRo
 				// straight to the page top.
 				if(tabRect.Top > pageRect.Top + diameter)
 				{
-					path.AddArc(tabRect.Right - diameter, tabRect.Y - diameter, diameter, diameter, 90, -90);
+					if(diameter > 0) path.AddArc(tabRect.Right - diameter, tabRect.Y - diameter, diameter, diameter, 90, -90);
 					path.AddLine(tabRect.Right, tabRect.Top - radius, tabRect.Right, pageRect.Top + radius);
-					path.AddArc(tabRect.Right, pageRect.Top, diameter, diameter, 180, 90);
+					if(diameter > 0) path.AddArc(tabRect.Right, pageRect.Top, diameter, diameter, 180, 90);
 				}
 				
 				path.AddLine(tabRect.Right + radius, pageRect.Top, pageRect.Right - radius, pageRect.Top);
-				path.AddArc(pageRect.Right - diameter, pageRect.Top, diameter, diameter, 270, 90);
+				if(diameter > 0) path.AddArc(pageRect.Right - diameter, pageRect.Top, diameter, diameter, 270, 90);
 				
 				path.AddLine(pageRect.Right, pageRect.Top + radius, pageRect.Right, pageRect.Bottom - radius);
-				path.AddArc(pageRect.Right - diameter, pageRect.Bottom - diameter, diameter, diameter, 0, 90);
+				if(diameter > 0) path.AddArc(pageRect.Right - diameter, pageRect.Bottom - diameter, diameter, diameter, 0, 90);
 				
 				path.AddLine(pageRect.Right - radius, pageRect.Bottom, tabRect.Right + radius, pageRect.Bottom);
 				
@@ -627,9 +627,9 @@ namespace evneRo
 				// straight edge instead.
 				if(tabRect.Bottom < pageRect.Bottom - diameter)
 				{
-					path.AddArc(tabRect.Right, pageRect.Bottom - diameter, diameter, diameter, 90, 90);
+					if(diameter > 0) path.AddArc(tabRect.Right, pageRect.Bottom - diameter, diameter, diameter, 90, 90);
 					path.AddLine(tabRect.Right, pageRect.Bottom - radius, tabRect.Right, tabRect.Bottom + radius);
-					path.AddArc(tabRect.Right - diameter, tabRect.Bottom, diameter, diameter, 0, -90);
+					if(diameter > 0) path.AddArc(tabRect.Right - diameter, tabRect.Bottom, diameter, diameter, 0, -90);
 				}
 				
 				path.CloseFigure();
