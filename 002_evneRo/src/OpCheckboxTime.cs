@@ -237,8 +237,8 @@ namespace evneRo
             // the pickers show the properties.
             dtpFrom.Value = TimeFrom.ToOpModeDateTime();
             dtpTo.Value = TimeTo.ToOpModeDateTime();
-            dtpFrom.Enabled = _checked;
-            dtpTo.Enabled = _checked;
+            dtpFrom.Enabled = _checked && controlsEnabled;
+            dtpTo.Enabled = _checked && controlsEnabled;
             // This is read after resources are applied, so leaving a hover restores the title
             // colour the button had at load.
             TitleColor = flatButton1.ForeColor;
