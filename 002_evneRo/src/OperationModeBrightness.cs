@@ -27,15 +27,16 @@ namespace evneRo
         [Browsable(true)]
         public int Channel { get; set; }
         /// <summary>
-        /// The first assignment narrows the slider from 0–255 to 0–100, and nothing here widens it
-        /// again.
+        /// An assignment of 100 or less narrows the slider from 0–255 to 0–100, and nothing here
+        /// widens it again.
         /// </summary>
         public byte Value
         {
             get => (byte)sliderBrightness.Value;
             set
             {
-                sliderBrightness.Maximum = 100;
+                if (value <= 100)
+                    sliderBrightness.Maximum = 100;
                 sliderBrightness.Value = value;
                 // The image blend maps 1–100 onto 40–100 and keeps 0 at 0. For example, 50 gives
                 // 70 and 1 gives 40.
@@ -87,7 +88,7 @@ namespace evneRo
         {
             InitializeComponent();
 
-            // This widens the designer's 0–100 range until Value is first assigned.
+            // This widens the designer's 0–100 range until Value is assigned 100 or less.
             this.sliderBrightness.Minimum = 0;
             this.sliderBrightness.Maximum = 255;
         }
