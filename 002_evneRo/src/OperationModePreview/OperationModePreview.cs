@@ -363,6 +363,11 @@ namespace evneRo.OperationModePreview
 
 		private void BrightnessChanged(object sender, OperationModeBrightness.BrightnessEventArgs e)
 		{
+			if (Device is null)
+			{
+				return;
+			}
+
 			byte[] brightnesses = Device.LedBrightnesses;
 			byte brightness = e.Brightness;
 			if (brightness == brightnesses[e.Channel])
@@ -378,6 +383,11 @@ namespace evneRo.OperationModePreview
 
 		private void StateChanged(object sender, OperationModeRelay.StateChangedEventArgs e)
 		{
+			if (Device is null)
+			{
+				return;
+			}
+
 			byte[] brightnesses = Device.LedBrightnesses;
 			// On is stored as 1 and off as 0.
 			byte brightness = Convert.ToByte(e.State);
