@@ -595,8 +595,9 @@ namespace evneRo
 
 			// Initialize Locations and Sizes
 			leftLine.Location = new Point(0, 0);
-			// These are placeholder positions. Handles reach their value positions on a value
-			// change or resize, and the segments size themselves in Slider_LocationChanged.
+			// These are placeholder positions. Handles reach their value positions once sized
+			// below and again on a value change or resize, and the segments size themselves in
+			// Slider_LocationChanged.
 			leftLine.Size = new Size(1, Height);
 
 			leftSlider.Location = new Point(1, (Height - SliderHeight) / 2);
@@ -610,6 +611,8 @@ namespace evneRo
 
 			rightLine.Location = new Point(4, 0);
 			rightLine.Size = new Size(1, Height);
+
+			RangeSlider_SizeChanged(this, EventArgs.Empty);
 		}
 
 		/// <summary>
