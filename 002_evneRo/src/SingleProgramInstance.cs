@@ -135,7 +135,15 @@ namespace evneRo
             // here.
             if (_owned)
             {
-                this._processSync.ReleaseMutex();
+                try
+                {
+                    this._processSync.ReleaseMutex();
+                }
+                catch (ApplicationException)
+                {
+                    // The finalizer thread does not own the mutex; the system releases it when
+                    // the owning thread exits.
+                }
                 _owned = false;
             }
             _lockFile?.Dispose();
