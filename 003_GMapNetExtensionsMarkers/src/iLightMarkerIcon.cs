@@ -217,7 +217,7 @@ namespace GMap.Net.Extensions.Markers
 
         internal string OffsetAsString
         {
-            get { return string.Format("{0},{1}", Offset.X, Offset.Y); }
+            get { return string.Format("{0},{1}", -Offset.X, -Offset.Y); }
             set
             {
                 if (!string.IsNullOrEmpty(value))
@@ -252,7 +252,7 @@ namespace GMap.Net.Extensions.Markers
         public override bool Equals(object obj)
         {
             return (obj is iLightMarkerIcon) &&
-                   (((iLightMarkerIcon)obj).Id == this.Id || (((iLightMarkerIcon)obj).Image.Equals(this.Image) && ((iLightMarkerIcon)obj).Offset.Equals(this.Offset)));
+                   ((this.Id != null && ((iLightMarkerIcon)obj).Id == this.Id) || (object.Equals(((iLightMarkerIcon)obj).Image, this.Image) && ((iLightMarkerIcon)obj).Offset.Equals(this.Offset)));
         }
 
         public override int GetHashCode()
