@@ -124,56 +124,48 @@ namespace evraZo.WinForms.BrightnessSensor
 
         /// <summary>
         /// Device properties are written only on the UI thread. When called from any other thread,
-        /// the call is re-posted there with BeginInvoke and this invocation returns without
-        /// writing.
+        /// the call is marshalled there with Invoke and this invocation waits until it completes.
         /// </summary>
         private void SaveValues_Worker()
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new Action(() => { SaveValues_Worker(); }));
+                Invoke(new Action(() => { SaveValues_Worker(); }));
                 return;
             }
 
             if (device != null)
             {
-                try
-                {
-                    device.IsEnvBrightnessMaster = this.brightnessSensorControl.Mode == EnvBrightnessSensorConfig.Master;
+                device.IsEnvBrightnessMaster = this.brightnessSensorControl.Mode == EnvBrightnessSensorConfig.Master;
 
-                    if (!this.brightnessSensorControl.SupportsOffMode)
+                if (!this.brightnessSensorControl.SupportsOffMode)
+                {
+                    device.IsEnvBrightnessSensorActive = true;
+                }
+                else
+                {
+                    device.IsEnvBrightnessSensorActive = this.brightnessSensorControl.Sensor == EnvBrightnessSensorSensor.Enabled;
+                }
+                if (brightnessSensorControl.SupportsFiltering)
+                {
+                    // A null Filtering leaves the device's current filtering setting
+                    // untouched.
+                    if (this.brightnessSensorControl.Filtering.HasValue)
                     {
-                        device.IsEnvBrightnessSensorActive = true;
-                    }
-                    else
-                    {
-                        device.IsEnvBrightnessSensorActive = this.brightnessSensorControl.Sensor == EnvBrightnessSensorSensor.Enabled;
-                    }
-                    if (brightnessSensorControl.SupportsFiltering)
-                    {
-                        // A null Filtering leaves the device's current filtering setting
-                        // untouched.
-                        if (this.brightnessSensorControl.Filtering.HasValue)
-                        {
-                            device.IsEnvBrightnessSensorFiltering = this.brightnessSensorControl.Filtering.Value;
-                        }
-                    }
-                    if (brightnessSensorControl.SupportsTimeout)
-                    {
-                        if (this.brightnessSensorControl.Timeout.HasValue)
-                        {
-                            // The timeout is changed on a copy and the whole mode is assigned
-                            // back, so the LedOperationMode setter sees the change. Editing the
-                            // returned object in place would bypass that setter.
-                            var tempOpMode = device.LedOperationMode.Clone();
-                            tempOpMode.EnvBrightnessSyncTimeout = this.brightnessSensorControl.Timeout.Value;
-                            device.LedOperationMode = tempOpMode;
-                        }
+                        device.IsEnvBrightnessSensorFiltering = this.brightnessSensorControl.Filtering.Value;
                     }
                 }
-                catch (Exception ex)
+                if (brightnessSensorControl.SupportsTimeout)
                 {
-                    System.Windows.Forms.MessageBox.Show(this, ex.Message, Resources.MsgBox_Caption_CommunicationError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    if (this.brightnessSensorControl.Timeout.HasValue)
+                    {
+                        // The timeout is changed on a copy and the whole mode is assigned
+                        // back, so the LedOperationMode setter sees the change. Editing the
+                        // returned object in place would bypass that setter.
+                        var tempOpMode = device.LedOperationMode.Clone();
+                        tempOpMode.EnvBrightnessSyncTimeout = this.brightnessSensorControl.Timeout.Value;
+                        device.LedOperationMode = tempOpMode;
+                    }
                 }
             }
         }
