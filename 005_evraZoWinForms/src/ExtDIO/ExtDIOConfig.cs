@@ -194,7 +194,7 @@ namespace evraZo.WinForms.ExtDIO
                         i.OutputRadioButton.Checked = false;
                         i.InitStatusHighRadioButton.Visible = false;
                         i.InitStatusHighRadioButton.Checked = false;
-                        i.InitStatusLowRadioButton.Enabled = false;
+                        i.InitStatusLowRadioButton.Visible = false;
                         i.InitStatusLowRadioButton.Checked = false;
                     }
                 }
