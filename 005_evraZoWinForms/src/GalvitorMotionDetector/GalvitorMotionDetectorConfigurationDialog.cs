@@ -345,26 +345,19 @@ namespace evraZo.WinForms.GalvitorMotionDetector
 
         private void SaveValues_Worker()
         {
-            // The assignment is routed to the UI thread because the catch below shows a message
-            // box owned by this form.
+            // The assignment is routed to the UI thread and waited for, so an error it raises
+            // reaches SaveValues, which shows it.
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Action(() => SaveValues_Worker()));
+                this.Invoke(new Action(() => SaveValues_Worker()));
                 return;
             }
 
-            try
+            // A clone is assigned so that later edits in the dialog do not alias the device's
+            // config.
+            if (this.sensorConfigWorkingCopy != null)
             {
-                // A clone is assigned so that later edits in the dialog do not alias the device's
-                // config.
-                if (this.sensorConfigWorkingCopy != null)
-                {
-                    sensor.Config = this.sensorConfigWorkingCopy.Clone();
-                }
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(this, ex.Message, Resources.MsgBox_Caption_CommunicationError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                sensor.Config = this.sensorConfigWorkingCopy.Clone();
             }
         }
     }
