@@ -263,14 +263,14 @@ namespace evraZo.WinForms.Gen2Cellular
 
     private void SaveValues_Worker()
     {
-      // Control values must be read on the UI thread, so a call from another thread is re-posted
-      // there.
+      // Control values must be read on the UI thread, so a call from another thread is run there
+      // and waited for.
       if (this.InvokeRequired)
       {
         //
         // Check if called from different Thread
         //
-        this.BeginInvoke(new Action(() => { SaveValues_Worker(); }));
+        this.Invoke(new Action(() => { SaveValues_Worker(); }));
         return;
       }
       if (this.device != null && this.config != null)
@@ -338,20 +338,9 @@ namespace evraZo.WinForms.Gen2Cellular
         this.config.PublishTopics.Clear();
         this.config.PublishTopics = lstPublishTopics;
 
-        try
-        {
-          // The device receives its own clone, so later edits in this dialog do not alter what was
-          // assigned. Errors raised by the assignment are shown here and not passed on.
-          this.device.Gen2Cellular = this.config.Clone();
-        }
-        catch (Exception ex)
-        {
-          MessageBox.Show(
-            this, ex.Message,
-            Resources.MsgBox_Caption_CommunicationError,
-            MessageBoxButtons.OK,
-            MessageBoxIcon.Error);
-        }
+        // The device receives its own clone, so later edits in this dialog do not alter what was
+        // assigned. Errors raised by the assignment are passed on to SaveValues, which shows them.
+        this.device.Gen2Cellular = this.config.Clone();
       }
     }
 
