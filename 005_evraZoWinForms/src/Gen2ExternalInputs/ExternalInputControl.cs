@@ -358,9 +358,17 @@ namespace evraZo.WinForms.Gen2ExternalInputs
             {
                 m_states[numChild] = 0x65;
             }
+            else if (m_viewModes[numChild] == ViewMode.Scene)
+            {
+                // Re-enabling in Scene mode keeps a stored scene value, or else stores the selected scene.
+                if (m_states[numChild] == 0x65)
+                {
+                    m_states[numChild] = (m_sceneCbxs[numChild].SelectedItem as LedOperationMode.Shared.ComboboxItemEx<byte>)?.Value ?? 0;
+                }
+            }
             else
             {
-                // Re-enabling stores 1 or 0 from the ON button, whatever the view mode.
+                // Re-enabling in Relay mode stores 1 or 0 from the ON button.
                 m_states[numChild] = Convert.ToByte(m_onButtons[numChild].Checked);
             }
 
