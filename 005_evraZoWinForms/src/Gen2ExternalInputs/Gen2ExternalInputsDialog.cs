@@ -317,38 +317,33 @@ namespace evraZo.WinForms.Gen2ExternalInputs {
         private void SaveValues_Worker() {
             if (this.InvokeRequired) {
                 // The body reads combo boxes and relay controls, so it has to run on the UI
-                // thread. When called from another thread it is queued there with BeginInvoke, and
-                // this call returns without waiting for it.
-                this.BeginInvoke((Action)this.SaveValues_Worker);
+                // thread. When called from another thread it is run there with Invoke, and this
+                // call waits for it to finish.
+                this.Invoke((Action)this.SaveValues_Worker);
                 return;
             }
 
             if (this.device != null) {
-                try {
-                    ExternalInputConfiguration external = null;
-                    if (device?.ExternalInputConfiguration != null) {
-                        external = device.ExternalInputConfiguration;
-                    } else {
-                        external = new ExternalInputConfiguration();
-                    }
-
-                    // Items are built in m_outputRelays order, so index i lines up with
-                    // In(i+1)Mode and In(i+1)IsInverted, with i from 0 to 2.
-                    external.Items = this.m_outputRelays.Select((control, i) => new ExternalInputConfigItem {
-                        IsInverted = GetInIsInverted(i) ?? false,
-                        InputMode = (byte)(GetInMode(i) ?? default(ExternalInputInputModes)),
-                        InputModeDependentConfig = GetInMode(i) == ExternalInputInputModes.ManualSwitchControl ? control.States : Enumerable.Repeat<byte>(101, 4).ToArray()
-                    }).ToArray();
-
-                    // The clone is written to the device only when it reports
-                    // SupportsExternalInputsGen2; otherwise the configuration built here is not
-                    // assigned.
-                    if (device.Capabilities.SupportsExternalInputsGen2) {
-                        device.ExternalInputConfiguration = external.Clone();
-                    }
+                ExternalInputConfiguration external = null;
+                if (device?.ExternalInputConfiguration != null) {
+                    external = device.ExternalInputConfiguration;
+                } else {
+                    external = new ExternalInputConfiguration();
                 }
-                catch (Exception ex) {
-                    MessageBox.Show(this, ex.Message, Resources.MsgBox_Caption_CommunicationError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                // Items are built in m_outputRelays order, so index i lines up with
+                // In(i+1)Mode and In(i+1)IsInverted, with i from 0 to 2.
+                external.Items = this.m_outputRelays.Select((control, i) => new ExternalInputConfigItem {
+                    IsInverted = GetInIsInverted(i) ?? false,
+                    InputMode = (byte)(GetInMode(i) ?? default(ExternalInputInputModes)),
+                    InputModeDependentConfig = GetInMode(i) == ExternalInputInputModes.ManualSwitchControl ? control.States : Enumerable.Repeat<byte>(101, 4).ToArray()
+                }).ToArray();
+
+                // The clone is written to the device only when it reports
+                // SupportsExternalInputsGen2; otherwise the configuration built here is not
+                // assigned.
+                if (device.Capabilities.SupportsExternalInputsGen2) {
+                    device.ExternalInputConfiguration = external.Clone();
                 }
             }
         }
