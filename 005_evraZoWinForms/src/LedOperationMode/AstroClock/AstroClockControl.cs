@@ -539,11 +539,13 @@ namespace evraZo.WinForms.LedOperationMode.AstroClock
                         { new[] { nameof(this.AstroClockSunrise), nameof(this.SunriseOffset) }, () => lblSunriseOffsetCalculated.Text = AstroClockSunrise?.AddMinutes(SunriseOffset).ToString("HH:mm") },
                         { new[] { nameof(this.AstroClockSunset), nameof(this.SunsetOffset) }, () => lblSunsetOffsetCalculated.Text = AstroClockSunset?.AddMinutes(SunsetOffset).ToString("HH:mm") },
                         { new[] { nameof(this.GPS), nameof(this.DeviceTime) }, () => {
-                                // Once both times exist they are never recalculated, even if GPS
-                                // or DeviceTime changes later. A new calculation happens only
-                                // while at least one of them is null.
+                                // Once both times exist they are recalculated only when a device
+                                // time or a GPS position with a fix is available. Otherwise the
+                                // stored times are kept.
                                 if (AstroClockSunrise != null
-                                    && AstroClockSunset != null)
+                                    && AstroClockSunset != null
+                                    && DeviceTime == null
+                                    && GPS?.HasPosition != true)
                                     return;
                                 // Without a device time it uses the local clock of this PC.
                                 // Without a GPS position it uses the fixed default coordinates.
