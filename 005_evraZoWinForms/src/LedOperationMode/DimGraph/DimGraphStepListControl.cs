@@ -125,7 +125,7 @@ namespace evraZo.WinForms.LedOperationMode.DimGraph {
             dtpStepEndTime.Enabled = selectedItemNotNull;
             tbStepLedPower.Enabled = selectedItemNotNull;
             tbStepMotionPower.Enabled = selectedItemNotNull && SelectedItem?.DisableMotionDetection == false;
-            ckbStepMotionDetection.Enabled = selectedItemNotNull;
+            ckbStepMotionDetection.Enabled = selectedItemNotNull && MotionStepsEnabled;
 
 
             UpdateMotionControlVisibility(ckbStepMotionDetection.Visible);
