@@ -417,11 +417,13 @@ namespace evraZo.WinForms.LedOperationMode.FourChannelDimGraph {
 
         public bool ShowCalendar {
             set {
+                showCalendar = value;
                 foreach (var tabPage in tabPages) {
                     tabPage.ShowCalendar = value;
                 }
             }
         }
+        private bool showCalendar = true;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -453,6 +455,7 @@ namespace evraZo.WinForms.LedOperationMode.FourChannelDimGraph {
             tabPage.ShowColor = showColor;
             tabPage.ColorDropDown = colorDropDown;
             tabPage.CalendarConfig = CalendarConfig;
+            tabPage.ShowCalendar = showCalendar;
 
             this.tabControl.Controls.Add(tabPage);
             tabPages.Add(tabPage);
@@ -472,6 +475,7 @@ namespace evraZo.WinForms.LedOperationMode.FourChannelDimGraph {
                 EmptyCollectorTab = null;
             }
             page.Dispose();
+            UpdateDimItemCount();
             UpdateCanAddNewDimItems();
         }
 
