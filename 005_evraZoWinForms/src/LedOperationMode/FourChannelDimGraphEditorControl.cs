@@ -658,6 +658,11 @@ namespace evraZo.WinForms.LedOperationMode
 
                     double newYValue = MyPixelPositionToValue(axisY, y);
 
+                    if (newYValue < axisY.Minimum)
+                        newYValue = axisY.Minimum;
+                    else if (newYValue > axisY.Maximum)
+                        newYValue = axisY.Maximum;
+
                     if (GetMagneticStepValue(ref newYValue, this.curDraggingStep, this.curDraggingStepMotionLine)) // draw magnetic line and shift y if near other steps
                     {
                         this.magneticLine.Y = newYValue;
@@ -676,14 +681,14 @@ namespace evraZo.WinForms.LedOperationMode
                         curDraggingStep.IsAttachedToBaseMotionBrightness = newYValue == this.BaseMotionBrightness;
 
                         if (curDraggingStep.IsBaseMotionBrightnessStep)
-                            BaseMotionBrightness = (byte)newYValue;
+                            BaseMotionBrightness = curDraggingStep.MotionYValue;
                     }
                     else
                     {
                         curDraggingStep.SetYValue(newYValue);
 
                         if (curDraggingStep.IsBaseBrightnessStep)
-                            BaseBrightness = (byte)newYValue;
+                            BaseBrightness = curDraggingStep.YValue;
                     }
                 }
             }
@@ -903,7 +908,7 @@ namespace evraZo.WinForms.LedOperationMode
                 double minDistance = double.MaxValue;
 
 
-                foreach (Step s in this.steps)
+                foreach (Step s in this.steps ?? new Step[0])
                 {
                     if (s.Start <= xnear2 && s.End >= xnear1)
                     {
@@ -988,7 +993,7 @@ namespace evraZo.WinForms.LedOperationMode
                 chart1.Annotations.Clear();
                 chart1.Annotations.Add(magneticLine);
 
-                foreach (Step item in steps)
+                foreach (Step item in steps ?? new Step[0])
                 {
                     // New points are created on each refresh. The steps keep references to them,
                     // so later edits move the plotted points directly.
@@ -1025,7 +1030,7 @@ namespace evraZo.WinForms.LedOperationMode
 
                 // One boundary line goes between each pair of consecutive steps, so n steps give n
                 // − 1 lines.
-                foreach (Step item in steps)
+                foreach (Step item in steps ?? new Step[0])
                 {
                     if (lastStep != null)
                     {
@@ -1089,7 +1094,7 @@ namespace evraZo.WinForms.LedOperationMode
                 {
                     this.baseBrightness = value;
                     // Only base steps follow; steps from entries keep their own levels.
-                    foreach (Step item in this.steps)
+                    foreach (Step item in this.steps ?? new Step[0])
                         if (item.IsBaseBrightnessStep)
                             item.SetYValue(this.baseBrightness);
 
@@ -1109,7 +1114,7 @@ namespace evraZo.WinForms.LedOperationMode
                     this.baseMotionBrightness = value;
                     NotifyPropertyChanged("BaseMotionBrightness");
 
-                    foreach (Step step in this.steps)
+                    foreach (Step step in this.steps ?? new Step[0])
                     {
                         // For a step with no entry, IsAttachedToBaseMotionBrightness equals its
                         // IsBaseMotionBrightnessStep, so base steps always follow.
