@@ -345,7 +345,7 @@ namespace evraZo.WinForms.LedOperationMode.LightSwitch
 			// The worker reads the picker, so it must run on the UI thread.
 			if (InvokeRequired)
 			{
-				BeginInvoke((Action)(() => { SaveValues_Worker(); }));
+				Invoke((Action)(() => { SaveValues_Worker(); }));
 				return;
 			}
 
