@@ -31,6 +31,11 @@ namespace evraZo.WinForms.LedOperationMode.MotionVolume
                 {
                     Steps = savedSteps;
                     savedSteps = null;
+                    if (savedColorIndexes != null)
+                    {
+                        ColorIndexes = savedColorIndexes;
+                        savedColorIndexes = null;
+                    }
                 }
             }
         }
@@ -47,6 +52,11 @@ namespace evraZo.WinForms.LedOperationMode.MotionVolume
             {
                 // Null or empty input is ignored. Missing entries become 0 and extra entries are
                 // dropped: for three steps, {5} gives {5, 0, 0}.
+                if (ColorDropDown == null && savedSteps != null)
+                {
+                    savedColorIndexes = value;
+                    return;
+                }
                 if (value != null && value.Any())
                 {
                     lstSteps.DataSource = motionGraph.DimItems.Select((step, i) =>
@@ -108,6 +118,7 @@ namespace evraZo.WinForms.LedOperationMode.MotionVolume
 
 
         private GraphDimStepList savedSteps;
+        private byte[] savedColorIndexes;
 
         public ColoringMotionVolumeControl()
         {
