@@ -139,7 +139,7 @@ namespace evraZo.WinForms.LedOperationMode.MotionVolume
 
                     // SetItems always puts the base step first. It has no DimItem, so this
                     // property is its only way out.
-                    steps[0].SetYValue(baseBrightness);
+                    steps?[0].SetYValue(baseBrightness);
 
                     NotifyPropertyChanged(nameof(BaseBrightness));
                 }
@@ -614,7 +614,7 @@ namespace evraZo.WinForms.LedOperationMode.MotionVolume
 
         private void ReloadDimStepsList()
         {
-            SetItems(dimItems.ToList(), baseBrightness);
+            SetItems(dimItems?.ToList() ?? new List<DimGraphStep>(), baseBrightness);
         }
 
         private void chart_Paint(object sender, PaintEventArgs e)
@@ -764,7 +764,7 @@ namespace evraZo.WinForms.LedOperationMode.MotionVolume
                             // passed on through BaseBrightness, which raises PropertyChanged.
                             if (curDraggingStep.IsBaseBrightnessStep)
                             {
-                                BaseBrightness = (byte)newYValue;
+                                BaseBrightness = curDraggingStep.YValue;
                             }
                         }
 
