@@ -81,7 +81,7 @@ namespace evraZo.WinForms.LedOperationMode.MotionVolume
 			// Without force, skip while nothing is selected in a non-empty list, or while the same
 			// step is still selected. ListChanged always forces a refresh.
 			if(!force &&
-				((selectedItem == null && items.Count > 0) ||
+				((selectedItem == null && items != null && items.Count > 0) ||
 				(prevSelectedItem == selectedItem) && selectedItem != null))
 			{
 				return;
@@ -230,7 +230,7 @@ namespace evraZo.WinForms.LedOperationMode.MotionVolume
 					}
 					catch(ArgumentOutOfRangeException)
 					{
-						nudVolumeCount.Value = decimal.Zero;
+						nudVolumeCount.Value = Math.Max(nudVolumeCount.Minimum, Math.Min(nudVolumeCount.Maximum, item.CounterVolume));
 					}
 					break;
 			}
