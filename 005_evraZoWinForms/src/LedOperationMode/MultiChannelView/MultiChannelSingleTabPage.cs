@@ -1227,6 +1227,9 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
         /// </summary>
         private void CbBaseState_SelectedValueChanged(object sender, EventArgs e)
         {
+            if (cbBaseState.SelectedIndex == -1)
+                return;
+
             m_baseValue.State = BaseStateCbxValues.ElementAt(cbBaseState.SelectedIndex).Value;
         }
 
@@ -1377,7 +1380,7 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
             // Tag remembers the last accepted text for the fallback above.
             textBox.Tag = newText;
 
-            return value;
+            return int.Parse(newText);
         }
 
         /// <summary>
