@@ -538,6 +538,7 @@ namespace evraZo.WinForms.LedOperationMode.SmartWireGraph
             this.ckbStepMotionDetection.MouseOverForeColor = System.Drawing.Color.FromArgb(66, 142, 255);
             this.ckbStepMotionDetection.Name = "ckbStepMotionDetection";
             this.ckbStepMotionDetection.UseVisualStyleBackColor = false;
+            this.ckbStepMotionDetection.CheckedChanged += new System.EventHandler(this.ckbStepMotionDetection_CheckedChanged);
             // 
             // lblMotionScene
             // 
