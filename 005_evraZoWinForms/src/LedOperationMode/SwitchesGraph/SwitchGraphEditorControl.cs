@@ -65,7 +65,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
                 if (value != baseStates)
                 {
                     baseStates = value;
-                    foreach (Step step in steps)
+                    foreach (Step step in steps ?? Enumerable.Empty<Step>())
                     {
                         if (step.IsBaseStatesStep)
                         {
@@ -94,7 +94,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
                 {
                     baseMotionStates = value;
                     NotifyPropertyChanged("BaseMotionStates");
-                    foreach (Step step in steps)
+                    foreach (Step step in steps ?? Enumerable.Empty<Step>())
                     {
                         if (step.IsBaseStatesStep)
                         {
