@@ -229,7 +229,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
             //in case we dont need to force update and either the last selected item is the same as
             //the new one, or there is no item selected and the list has items in it - return without updating
             if (!forceUpdate &&
-                (((selectedItem == null) && (items.Count > 0)) ||
+                (((selectedItem == null) && (items != null) && (items.Count > 0)) ||
                 ((prevSelectedItem == selectedItem) && (selectedItem != null))))
             {
                 //no need to update states
