@@ -201,10 +201,12 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
                 }
             }
         }
+        private bool showCalendar = true;
         public bool ShowCalendar
         {
             set
             {
+                showCalendar = value;
                 foreach (var page in tabPages)
                 {
                     page.ShowCalendar = value;
@@ -352,7 +354,9 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
             page.RelayItems.NewItemCreated += RelayItems_NewItemCreated;
             page.RelayItems.NewItemLoaded += RelayItems_NewItemLoaded;
             page.ShowMotionSteps = ShowMotionSteps;
+            page.StateVisibilityMask = StateVisibilityMask;
             page.CalendarConfig = CalendarConfig;
+            page.ShowCalendar = showCalendar;
 
             this.tabControl.Controls.Add(page);
             this.tabPages.Add(page);
@@ -377,6 +381,8 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
             }
 
             page.Dispose();
+
+            this.UpdateRelayItemCount();
 
             this.UpdateCanAddNewRelayItems();
         }
