@@ -371,7 +371,7 @@ namespace Logging
             // If we hit a log file that is about to be rotated and
             // we're the maximum, delete the file now instead of
             // renaming it.  This is an optimization.
-            for (int i = this.RotationBackupFileCount; i >= 1 ; i--)
+            for (int i = Math.Max((int)this.RotationBackupFileCount, 1); i >= 1 ; i--)
             {
                 // The default format gives "app.log.3" for i = 3.
                 string backupFileName = string.Format(this.RotationBackupFileFormat, this.FileName, i);
@@ -379,8 +379,8 @@ namespace Logging
                 {
                     // Counting down means slot i+1 has already been moved or deleted before slot i
                     // is moved into it, so File.Move never hits an existing target. With a count
-                    // of 0 no backups are kept and the move to ".1" below is never cleared on the
-                    // next rotation.
+                    // of 0 the loop still visits slot 1, so the previous ".1" is deleted before
+                    // the move below.
                     if (i >= this.RotationBackupFileCount)
                     {
                         // This will go above the maximum allowed
@@ -400,7 +400,7 @@ namespace Logging
             // This step should be skipped if for some reason the log file doesn't exist
             if (File.Exists(this.FileName))
             {
-                // Slot 1 was emptied by the loop when the count is at least 1.
+                // Slot 1 was emptied by the loop.
                 File.Move(this.FileName, string.Format(this.RotationBackupFileFormat, this.FileName, 1));
             }
 
