@@ -76,7 +76,7 @@ namespace Logging
                     // Parts are never empty, because EnterIndentBlock swaps null or empty input
                     // for DefaultIndentation. The last character therefore always exists, unless
                     // DefaultIndentation itself was set to an empty string.
-                    if (!char.IsWhiteSpace(builder[builder.Length - 1]))
+                    if (builder.Length > 0 && !char.IsWhiteSpace(builder[builder.Length - 1]))
                     {
                         // The last character was not a space, so insert a space
                         builder.Append(" ");
