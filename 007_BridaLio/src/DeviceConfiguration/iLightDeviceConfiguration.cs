@@ -201,8 +201,8 @@ public class iLightDeviceConfiguration : XmlConfiguration<iLightDeviceConfigurat
         // ChannelCount is kept from before when the device has no capabilities.
         if (device?.Capabilities != null)
             ChannelCount = device.Capabilities.SupportedChannelCount;
-        // Requires device.LedOperationMode to be non-null when BrightnessSensor is selected.
-        BrightnessSensorConfig = properties.HasFlag(Properties.BrightnessSensor) ? new BrightnessSensorConfig(device.SensorConfig, device.LedOperationMode.EnvBrightnessSyncTimeout) : null;
+        // Left null when device.LedOperationMode is null, since the sync timeout is taken from it.
+        BrightnessSensorConfig = properties.HasFlag(Properties.BrightnessSensor) && device.LedOperationMode != null ? new BrightnessSensorConfig(device.SensorConfig, device.LedOperationMode.EnvBrightnessSyncTimeout) : null;
         LightSwitchInputConfig = properties.HasFlag(Properties.LightSwitchInputs) ? new LightSwitchInputConfig(device.SensorConfig) : null;
         this.ExternalInputConfig = properties.HasFlag(Properties.ExternalInputConfig) ? device.ExternalInputConfiguration.Clone() : null;
         // Local time of the read, not of saving.
