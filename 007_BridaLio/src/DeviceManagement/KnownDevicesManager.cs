@@ -423,25 +423,30 @@ namespace BridaLio.DeviceManagement
                 return;
             }
 
-            Scan();
-
-            // remove devices which should not be shown (pinned=no, online=no, inRange=no, not in device tree)
-            CleanUnpinnedDevices();
-
-            // refresh the properties of all online devices every 6th time
-            if (devRefreshStateCounter >= 5)
+            try
             {
-                CheckDeviceRefreshState();
+                Scan();
 
-                devRefreshStateCounter = 0;
+                // remove devices which should not be shown (pinned=no, online=no, inRange=no, not in device tree)
+                CleanUnpinnedDevices();
+
+                // refresh the properties of all online devices every 6th time
+                if (devRefreshStateCounter >= 5)
+                {
+                    CheckDeviceRefreshState();
+
+                    devRefreshStateCounter = 0;
+                }
+                else
+                {
+                    devRefreshStateCounter++;
+                }
             }
-            else
+            finally
             {
-                devRefreshStateCounter++;
+                // Released with a plain write; only the owning tick ever clears it.
+                scanTimerLock = 0;
             }
-
-            // Released with a plain write; only the owning tick ever clears it.
-            scanTimerLock = 0;
         }
 
         private int scanBroadcastTimerLock = 0;
@@ -454,12 +459,18 @@ namespace BridaLio.DeviceManagement
 
             // Nothing is broadcast until the dongle firmware version is known, because legacy mode
             // and channel handling depend on it.
-            if (IOHub.IsConnected && USBDongle.FirmwareVersion != null)
+            try
             {
-                ProcessChannelScan();
-                SendScanPackage();
+                if (IOHub.IsConnected && USBDongle.FirmwareVersion != null)
+                {
+                    ProcessChannelScan();
+                    SendScanPackage();
+                }
             }
-            scanBroadcastTimerLock = 0;
+            finally
+            {
+                scanBroadcastTimerLock = 0;
+            }
         }
 
         private DeviceInRangeInfo[] prevScanInRangeDevices = null;
@@ -694,8 +705,14 @@ namespace BridaLio.DeviceManagement
                             // it is taken again before the lock block ends so the Monitor count
                             // stays balanced.
                             Monitor.Exit(channelScanLock);
-                            USBDongle.SetWirelessChannel(curChannel);
-                            Monitor.Enter(channelScanLock);
+                            try
+                            {
+                                USBDongle.SetWirelessChannel(curChannel);
+                            }
+                            finally
+                            {
+                                Monitor.Enter(channelScanLock);
+                            }
 
                             // Reset after the switch so the count starts fresh on the new channel.
                             channelScanCurrentChannelBroadcastCount = 0;
