@@ -156,7 +156,7 @@ namespace BridaLio.DeviceManagement
 		private int waitingTriggerCount = 0;
 		private volatile bool lazyTriggered = false;
 		private ManualResetEvent scanStartedEvent = new ManualResetEvent(false);
-		private ManualResetEvent scanFinishedEvent = new ManualResetEvent(false);
+		private ManualResetEvent scanFinishedEvent = new ManualResetEvent(true);
 		private ScanContext currentScanContext = null;
 		private ManualResetEvent disposedEvent = new ManualResetEvent(false);
 		private ThreadTimer timer;
@@ -431,7 +431,7 @@ namespace BridaLio.DeviceManagement
 					
 					timer.Enabled = true;
 				}
-				else
+				else if (!lazyTriggered)
 					timer.Stop();
 			}
 		}
