@@ -74,10 +74,8 @@ namespace BridaLio
 
         public override int GetHashCode()
         {
-            // A product of factors; uses more fields than Equals, so two equal objects can have
-            // different hashes.
-            return 17 * (23 + this.Index.GetHashCode()) * (23 + ((byte)this.Address).GetHashCode()) * (23 + this.Status.GetHashCode())
-                            * (23 + this.Functionalities.GetHashCode()) * (23 + this.Type.GetHashCode());
+            // A product of factors over the same fields that Equals compares.
+            return 17 * (23 + this.Functionalities.GetHashCode()) * (23 + this.Type.GetHashCode());
         }
 
         public override bool Equals(object obj)
