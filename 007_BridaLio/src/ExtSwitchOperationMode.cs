@@ -181,8 +181,8 @@ public class ExtSwitchOperationMode : ICloneable<ExtSwitchOperationMode>
                     break;
             }
 
-            // Only On, Time, EnvBrightness and TimeEnvBrightness send time slices. The other modes
-            // send only the mode command.
+            // Only On, Time, EnvBrightness and TimeEnvBrightness send time slices. Off, EVG and the
+            // dim modes send the time-slice command with no slices.
             if (setTimeSlices)
             {
                 ExtSwitchConfig outputStates = ExtSwitchConfig.None;
@@ -194,13 +194,11 @@ public class ExtSwitchOperationMode : ICloneable<ExtSwitchOperationMode>
                     for (int i = 0; i < timeSlices.Length; i++)
                     {
                         timeSlicesCmd.TimeSlices[i] = timeSlices[i].ToRawTimeSlice();
-                        // Each further slice moves the bits collected so far up one place before
-                        // its own state goes in at SwitchStateDim0. With three slices the first
-                        // slice's bit ends two places above the last one's.
-                        outputStates = (ExtSwitchConfig)(UInt16)((UInt16)outputStates << 1);
+                        // Slice i puts its state i places above SwitchStateDim0, matching how
+                        // the states are read back.
                         if (timeSlices[i].OutputState)
                         {
-                            outputStates |= ExtSwitchConfig.SwitchStateDim0;
+                            outputStates |= (ExtSwitchConfig)(UInt16)((UInt16)ExtSwitchConfig.SwitchStateDim0 << i);
                         }
                     }
                 }
