@@ -190,6 +190,7 @@ namespace BridaLio.FirmwareUpdate
 
             // Create a new data stream.
             Data = new MemoryStream();
+            offsetAddr = 0;
 
             StreamReader reader = new StreamReader(inStream, Encoding.ASCII);
             String curLine;
