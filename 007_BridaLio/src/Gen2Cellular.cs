@@ -615,9 +615,9 @@ namespace BridaLio
                 // A publish request carries at most 8 topics at once. Example: 11 topics go out as
                 // 8 at offset 0, then 3 at offset 8. Every topic past the first 8 goes into that
                 // second request.
-                if (publishTopics.Count <= 8)
+                if (publishTopics == null || publishTopics.Count <= 8)
                 {
-                    cmd.Add(new SetMqttPublishTopicsRequest { TopicCount = (byte)publishTopics.Count, TopicOffset = 0, Topics = publishTopics });
+                    cmd.Add(new SetMqttPublishTopicsRequest { TopicCount = (byte)(publishTopics == null ? 0 : publishTopics.Count), TopicOffset = 0, Topics = publishTopics ?? new List<PublishTopic>() });
                 }
                 else
                 {
@@ -634,9 +634,9 @@ namespace BridaLio
                 // A subscribe request carries at most 10 topics at once. Example: 13 topics become
                 // 10 at offset 0, then 3 at offset 10. Everything past the first 10 goes into the
                 // second request.
-                if (subscribeTopics.Count <= 10)
+                if (subscribeTopics == null || subscribeTopics.Count <= 10)
                 {
-                    cmd.Add(new SetMqttSubscribeTopicsRequest { TopicCount = (byte)subscribeTopics.Count, TopicOffset = 0, Topics = subscribeTopics });
+                    cmd.Add(new SetMqttSubscribeTopicsRequest { TopicCount = (byte)(subscribeTopics == null ? 0 : subscribeTopics.Count), TopicOffset = 0, Topics = subscribeTopics ?? new List<SubscribeTopic>() });
                 }
                 else
                 {
@@ -818,7 +818,7 @@ namespace BridaLio
         public Gen2Cellular Clone()
         {
             Gen2Cellular result = new Gen2Cellular(Owner);
-            result.status = status.Clone();
+            result.status = status == null ? null : status.Clone();
             result.customerId = customerId;
             result.serverSelector = serverSelector;
             result.servers = new List<ServerSettings>();
