@@ -297,7 +297,7 @@ namespace BridaLio
 
             r.Mode = this.Mode;
             r.IsPermanent = this.IsPermanent;
-            Array.Copy(this.ModeConfig, r.ModeConfig, this.ModeConfig.Length);
+            r.ModeConfig = this.ModeConfig.Select(m => m.Clone()).ToArray();
             r.Groups = this.Groups;
             r.AutomaticDeactivationDelay = this.AutomaticDeactivationDelay;
             r.EnableAutomaticDeactivation = this.EnableAutomaticDeactivation;
