@@ -670,6 +670,13 @@ namespace BridaLio.OperationMode
 
                 if (supportsNewConfigParamCommands && !areAdvancedOperationModesActive)
                 {
+                    // Without a volume-control config, VolumeControl is switched to DimItems, as
+                    // on the four-channel path.
+                    if (ProfileMode == OpModeProfileModes.VolumeControl && MotionVolumeControl == null)
+                    {
+                        ProfileMode = OpModeProfileModes.DimItems;
+                    }
+
                     // LightSwitchMode is not sent as a profile mode on this path, so the device
                     // keeps whatever profile mode it had.
                     if (ProfileMode != OpModeProfileModes.LightSwitchMode)
@@ -1479,7 +1486,7 @@ namespace BridaLio.OperationMode
                             // Entries with Days equal to 0 are skipped. For every kept entry
                             // exactly one extra-channel item is added, with defaults when any
                             // extra channel is missing, so both lists stay aligned by index.
-                            if (item.Channel0AndTime?.Days != 0)
+                            if (item.Channel0AndTime != null && item.Channel0AndTime.Days != 0)
                             {
                                 ExtDimItems.Add(new LedOpModeDimItem()
                                 {
