@@ -262,9 +262,10 @@ namespace BridaLio.Sensors.Galvitor
                 GalvitorPureConfig tmpConfig = GalvitorPureConfig.CreateFromCommand(cmd);
                 if (tmpConfig != null)
                 {
-                    // Assigns the config cache directly with no PropertyChanged notification,
-                    // unlike the InternalConfig setter.
-                    _config = tmpConfig;
+                    // Updates the config cache in place and raises the change for Config, like
+                    // the InternalConfig setter.
+                    _config.SetValue(tmpConfig);
+                    NotifyPropertyChanged(nameof(Config));
                 }
                 else
                 {
