@@ -101,7 +101,7 @@ namespace BridaLio.Sensors
         public override Int32 MIN_FWLENGTH => 8 * 1024;
         public override String VersionString
         {
-            get { return string.Format("{0}.{1}", Version.Major, Version.Minor); }
+            get { return Version == null ? "" : string.Format("{0}.{1}", Version.Major, Version.Minor); }
             set
             {
                 if (value != null && value != "")
