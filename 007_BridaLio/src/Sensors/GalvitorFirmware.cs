@@ -34,9 +34,7 @@ namespace BridaLio.Sensors
                 {
                     firmware.Stream.Position = HW_VERSION_OFFSET;
                     BinaryReader reader = new BinaryReader(firmware.Stream);
-                    // Skips six more bytes, so the hardware ID is actually read from offset 12 and
-                    // 13, not 6.
-                    reader.ReadBytes(6);
+                    // The hardware ID is read from offsets 6 and 7.
                     return BitConverterBE.ToUInt16(reader.ReadBytes(2), 0);
                 }
             }
@@ -84,7 +82,7 @@ namespace BridaLio.Sensors
         public override Int32 MIN_FWLENGTH => 8 * 1024;
         public override String VersionString
         {
-            get { return string.Format("{0}.{1}", Version.Major, Version.Minor); }
+            get { return Version == null ? "" : string.Format("{0}.{1}", Version.Major, Version.Minor); }
             set
             {
                 if (value != null && value != "")
