@@ -165,9 +165,10 @@ namespace BridaLio.Sensors
                 PhotinusPilgConfig config = PhotinusPilgConfig.CreateFromCommand(cmd);
                 if (config != null)
                 {
-                    // Assigns through the Config setter, so a config that has just been read is
-                    // also written back to the device.
-                    Config = config;
+                    // Caches the config that has just been read without writing it back to the
+                    // device.
+                    this.config.SetValue(config);
+                    NotifyPropertyChanged(nameof(Config));
                     return true;
                 }
             }
