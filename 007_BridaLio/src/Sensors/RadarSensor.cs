@@ -332,13 +332,27 @@ namespace BridaLio.Sensors
 		/// </summary>
 		public static RadarFirmware Load(Stream stream)
 		{
-			var serializer = new XmlSerializer(typeof(slControlDeviceFirmware));
-			return (RadarFirmware)serializer.Deserialize(stream);
+			return Load(XmlReader.Create(stream));
+		}
+
+		private static XmlSerializer CreateSerializer(XmlReader reader)
+		{
+			reader.MoveToContent();
+			switch (reader.LocalName)
+			{
+				case "RalabFirmware": return new XmlSerializer(typeof(RalabFirmware));
+				case "QuazharERSFirmware": return new XmlSerializer(typeof(QuazharERSFirmware));
+				case "QuazharIRSFirmware": return new XmlSerializer(typeof(QuazharIRSFirmware));
+				case "GalvitorFirmware": return new XmlSerializer(typeof(GalvitorFirmware));
+				case "Galvitor2Firmware": return new XmlSerializer(typeof(Galvitor2Firmware));
+				case "AselightFirmware": return new XmlSerializer(typeof(AselightFirmware));
+				default: return new XmlSerializer(typeof(slControlDeviceFirmware));
+			}
 		}
 
 		public static RadarFirmware Load(XmlReader writer)
 		{
-			var serializer = new XmlSerializer(typeof(slControlDeviceFirmware));
+			var serializer = CreateSerializer(writer);
 			return (RadarFirmware)serializer.Deserialize(writer);
 		}
 
@@ -469,7 +483,7 @@ namespace BridaLio.Sensors
 		{
 			get
 			{
-				return string.Format("{0}.{1}.{2}", Version.Major, Version.Minor, Version.Build);
+				return Version == null ? "" : string.Format("{0}.{1}.{2}", Version.Major, Version.Minor, Version.Build);
 			}
 			set
 			{
@@ -639,7 +653,7 @@ namespace BridaLio.Sensors
 		{
 			get
 			{
-				return string.Format("{0}.{1}", Version.Major, Version.Minor);
+				return Version == null ? "" : string.Format("{0}.{1}", Version.Major, Version.Minor);
 			}
 			set
 			{
@@ -817,7 +831,7 @@ namespace BridaLio.Sensors
 		{
 			get
 			{
-				return string.Format("{0}.{1}", Version.Major, Version.Minor);
+				return Version == null ? "" : string.Format("{0}.{1}", Version.Major, Version.Minor);
 			}
 			set
 			{
