@@ -129,7 +129,7 @@ namespace BridaLio.Sensors
             if (cmd.StartRegister == 0 && cmd.Reply.Length == 14)
             {
                 byte[] buffer = new byte[(byte)OFFSETS.WHITE + 1];
-                Array.Copy(cmd.Reply, 16, buffer, 0, (byte)OFFSETS.WHITE + 1);
+                Array.Copy(cmd.Reply, (int)RgbwController.LENGTH.STATIC_DATA, buffer, 0, (byte)OFFSETS.WHITE + 1);
                 return new RgbwControllerConfig(buffer);
             }
             // A four-byte reply read from register 16 is wrapped without copying, so the config
