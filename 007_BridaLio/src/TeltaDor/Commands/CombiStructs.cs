@@ -52,6 +52,7 @@ namespace BridaLio.TeltaDor.Commands
         {
             return Enabled == other.Enabled
                 && DisableLocalSensor == other.DisableLocalSensor
+                && DisableDebouncing == other.DisableDebouncing
                 && MotionWhileLowSignal == other.MotionWhileLowSignal
                 && HoldTime == other.HoldTime
                 && (LedBrightness == other.LedBrightness
@@ -104,6 +105,7 @@ namespace BridaLio.TeltaDor.Commands
         {
             return Enabled == other.Enabled 
                 && DisableLocalSensor == other.DisableLocalSensor
+                && DisableDebouncing == other.DisableDebouncing
                 && MotionWhileLowSignal == other.MotionWhileLowSignal
                 && HoldTime == other.HoldTime
                 && LedBrightness == other.LedBrightness
