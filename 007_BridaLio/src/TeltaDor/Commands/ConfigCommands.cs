@@ -471,6 +471,21 @@ namespace BridaLio.TeltaDor.Commands
     public class GetVolatileCombi2Response : GetVolatileCombiResponse
     {
         public byte Version { get; set; }
+
+        public override byte[] GetData()
+        {
+            using (MemoryStream ms = new MemoryStream(100))
+            using (BinaryWriter writer = new BinaryWriter(ms))
+            {
+                writer.Write(Version);
+                if (ConfigParams != null)
+                {
+                    ConfigParams.WriteData(writer);
+                }
+                return ms.ToArray();
+            }
+        }
+
         protected override void DeserializeData(byte[] data)
         {
             AssertDataSizeMin(data, 1);
