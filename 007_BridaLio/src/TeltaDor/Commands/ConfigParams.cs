@@ -153,10 +153,9 @@ namespace BridaLio.TeltaDor.Commands
             if (this.CellularProvider != null && this.CellularNetworkMode.HasValue && this.CellularRssiQualtity.HasValue)
             {
                 bw.Write((byte)ConfigParameterId.CellularData);
-                // The length byte counts characters, while the bytes written are UTF-8, so the two
-                // agree only for single-byte characters; names over 255 characters wrap in the
+                // The length byte counts the UTF-8 bytes written; names over 255 bytes wrap in the
                 // cast.
-                bw.Write((byte)CellularProvider.Length);
+                bw.Write((byte)Encoding.UTF8.GetByteCount(CellularProvider));
                 bw.Write(Encoding.UTF8.GetBytes(CellularProvider));
                 bw.Write(this.CellularNetworkMode.Value);
                 bw.Write(this.CellularRssiQualtity.Value);
@@ -304,8 +303,8 @@ namespace BridaLio.TeltaDor.Commands
                         break;
                     case ConfigParameterId.EvgTypeFunction:
                         // A single-gear entry is 6 bytes (index, address, status, 2-byte type,
-                        // functionalities), but only 4 are checked here.
-                        if (data.Length - br.BaseStream.Position >= 4)
+                        // functionalities).
+                        if (data.Length - br.BaseStream.Position >= 6)
                         {
                             EvgTypeFunctions = new[]
                             {
@@ -355,7 +354,7 @@ namespace BridaLio.TeltaDor.Commands
                             // When the announced length is longer than the bytes left, nothing is
                             // read and valid stays true, so the next loop reads the following byte
                             // as an id.
-                            if (data.Length - br.BaseStream.Position >= peripheralStatusDataLen)
+                            if (data.Length - br.BaseStream.Position >= peripheralStatusDataLen && peripheralStatusDataLen > 0)
                             {
                                 // As long as there was only one periphery error, we read the first value only
                                 this.PeripheryError = (ExtPeripheryHwStatus)br.ReadBytes(peripheralStatusDataLen).First();
