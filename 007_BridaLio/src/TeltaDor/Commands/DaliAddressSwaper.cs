@@ -9,7 +9,12 @@ namespace BridaLio.TeltaDor.Commands
         public static DaliCommandEvgRequest CreateCommand(Dictionary<EvgTypeFunction, EvgAddress> changes)
         {
             // Works on the raw address bytes; a duplicate raw address throws in ToDictionary.
-            var swaps = GenerateSwaps(changes.ToDictionary(kv => kv.Key.Address.Address, kv => kv.Value.Address));
+            var mapping = changes.ToDictionary(kv => kv.Key.Address.Address, kv => kv.Value.Address);
+            var used = new HashSet<byte>(mapping.Keys.Concat(mapping.Values));
+            byte substitute = 5;
+            while (used.Contains(substitute))
+                substitute++;
+            var swaps = GenerateSwaps(mapping, substitute);
             // Puts the address into bits 1-7 with bit 0 set, e.g. 3 becomes 0x07.
             byte Shift(byte val) => (byte)((val << 1) | 1);
             using (var buffer = new System.IO.MemoryStream())
