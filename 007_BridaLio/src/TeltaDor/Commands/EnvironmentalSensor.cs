@@ -96,7 +96,7 @@ namespace BridaLio.TeltaDor.Commands
 							writer.Write(status.BrightnessSouth.Value);
 							writer.Write(status.BrightnessWest.Value);
 							writer.Write(status.BrightnessEast.Value);
-							writer.Write((UInt16)(status.Temperature.Value * 10));
+							writer.Write((Int16)(status.Temperature.Value * 10));
 							writer.Write((UInt16)(status.WindSpeed.Value * 10));
 							writer.Write((byte)(status.Rain.Value ? 1 : 0));
 							break;
@@ -218,9 +218,9 @@ namespace BridaLio.TeltaDor.Commands
 						}
 					case EnvironmentalSensorType.SensirionCO2Sensor:
 						{
-							writer.Write(BitConverterBE.GetBytes((UInt16)status.CarbonDioxid.Value));
-							writer.Write(BitConverterBE.GetBytes((UInt16)status.Temperature.Value));
-							writer.Write(BitConverterBE.GetBytes((UInt16)status.Humidity.Value * 100f));
+							writer.Write(BitConverterBE.GetBytes((float)status.CarbonDioxid.Value));
+							writer.Write(BitConverterBE.GetBytes((float)status.Temperature.Value));
+							writer.Write(BitConverterBE.GetBytes((float)(status.Humidity.Value * 100f)));
 							break;
 						}
 					case EnvironmentalSensorType.HolykellWaterLevelSensor:
@@ -420,13 +420,13 @@ namespace BridaLio.TeltaDor.Commands
 							BitConverterLE.ToUInt32(data, i + 8) / 10u
 						};
 						i += 12;
-						// Energies are scaled by 100 into a ulong. The multiplication is done in
-						// uint arithmetic before widening.
+						// Energies are scaled by 100 into a ulong. The value is widened before
+						// the multiplication.
 						status.Energies = new ulong[]
 						{
-							BitConverterLE.ToUInt32(data, i + 0) * 100u,
-							BitConverterLE.ToUInt32(data, i + 4) * 100u,
-							BitConverterLE.ToUInt32(data, i + 8) * 100u
+							(ulong)BitConverterLE.ToUInt32(data, i + 0) * 100u,
+							(ulong)BitConverterLE.ToUInt32(data, i + 4) * 100u,
+							(ulong)BitConverterLE.ToUInt32(data, i + 8) * 100u
 						};
 						i += 12;
 						// Bits 0 to 2 of the last byte give the three switch states. Other bits
@@ -476,9 +476,9 @@ namespace BridaLio.TeltaDor.Commands
 						i += 12;
 						status.Energies = new ulong[]
 						{
-							BitConverterLE.ToUInt32(data, i + 0) * 100u,
-							BitConverterLE.ToUInt32(data, i + 4) * 100u,
-							BitConverterLE.ToUInt32(data, i + 8) * 100u
+							(ulong)BitConverterLE.ToUInt32(data, i + 0) * 100u,
+							(ulong)BitConverterLE.ToUInt32(data, i + 4) * 100u,
+							(ulong)BitConverterLE.ToUInt32(data, i + 8) * 100u
 						};
 						i += 12;
 						status.AlarmCode2 = BitConverterLE.ToUInt32(data, i);
