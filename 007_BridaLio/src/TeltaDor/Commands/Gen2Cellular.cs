@@ -238,19 +238,19 @@ namespace BridaLio.TeltaDor.Commands
             dataStream.Write(Server.Port);
             // Each string is preceded by a one-byte length, so the wire format cannot describe a
             // string longer than 255.
-            dataStream.Write((byte)Server.Url.Length);
+            dataStream.Write((byte)Encoding.UTF8.GetByteCount(Server.Url));
             if (Server.Url.Length > 0)
             {
                 dataStream.Write(Encoding.UTF8.GetBytes(Server.Url));
             }
 
-            dataStream.Write((byte)Server.User.Length);
+            dataStream.Write((byte)Encoding.UTF8.GetByteCount(Server.User));
             if (Server.User.Length > 0)
             {
                 dataStream.Write(Encoding.UTF8.GetBytes(Server.User));
             }
 
-            dataStream.Write((byte)Server.Password.Length);
+            dataStream.Write((byte)Encoding.UTF8.GetByteCount(Server.Password));
             if (Server.Password.Length > 0)
             {
                 dataStream.Write(Encoding.UTF8.GetBytes(Server.Password));
