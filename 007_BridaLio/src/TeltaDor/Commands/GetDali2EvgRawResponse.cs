@@ -78,12 +78,11 @@ namespace BridaLio.TeltaDor.Commands
                 // filled in.
                 if (PowerUsageAt100PercentInWh != null)
                 {
-                    writer.Write(PowerUsageAt100PercentInWh.Value);
+                    writer.Write(BitConverterBE.GetBytes(PowerUsageAt100PercentInWh.Value));
                 }
                 else if (dali2Diagnostics.OperatingTimeInSeconds != null)
                 {// Not Max Power
-                    // Diagnostics fields are big-endian, unlike the little-endian max power value
-                    // written by BinaryWriter above.
+                    // Diagnostics fields are big-endian, like the max power value above.
                     writer.Write(BitConverterBE.GetBytes(dali2Diagnostics.OperatingTimeInSeconds.Value));
                     // The start count is 24 bits written high byte first; bits above 24 are
                     // dropped.
@@ -136,8 +135,7 @@ namespace BridaLio.TeltaDor.Commands
             switch (data.Length)
             {
                 case 0x02:
-                    // The max power value is read big-endian here but written little-endian by
-                    // GetData, so a round trip swaps the bytes.
+                    // The max power value is big-endian, as written by GetData.
                     PowerUsageAt100PercentInWh = BitConverterBE.ToUInt16(data, 0);
                     // 0 and 0xFFFF both mean the value is unavailable.
                     if ((PowerUsageAt100PercentInWh == 0) || (PowerUsageAt100PercentInWh == 0xFFFF))
