@@ -29,18 +29,18 @@ namespace BridaLio.TeltaDor.Commands
             {
                 using (var writer = new BinaryWriter(buffer))
                 {
-                    // Each value is written only when present, so a missing value shifts every
-                    // later value forward and the reader then assigns them to the wrong fields.
-                    if (PowerUsage.HasValue)
+                    // Values are positional; a missing value is written as zero when a later value
+                    // is present, so the later values keep their positions for the reader.
+                    if (PowerUsage.HasValue || SecondaryCurrent.HasValue || SecondaryVoltage.HasValue)
                     {
                         // Scaled to tenths and truncated, e.g. 12.37 becomes 123 and reads back as
                         // 12.3; values above 6553.5 overflow the UInt16.
-                        writer.Write((UInt16)(PowerUsage * 10.0));
+                        writer.Write((UInt16)((PowerUsage ?? 0) * 10.0));
                     }
-                    if (SecondaryCurrent.HasValue)
+                    if (SecondaryCurrent.HasValue || SecondaryVoltage.HasValue)
                     {
                         // Current is carried in thousandths, e.g. 0.35 becomes 350.
-                        writer.Write((UInt16)(SecondaryCurrent.Value * 1000.0));
+                        writer.Write((UInt16)((SecondaryCurrent ?? 0) * 1000.0));
                     }
                     if (SecondaryVoltage.HasValue)
                     {
