@@ -165,7 +165,7 @@ namespace BridaLio.TeltaDor.Commands
         public List<LightSwitchItem> LightSwitchItems { get; } = new List<LightSwitchItem>(2);
 
         /// <summary>
-        /// Both slots hold the same instance, so changing one changes the other.
+        /// Each slot holds its own instance, so the switches can be changed independently.
         /// </summary>
         public void AddDefaultLightSwitchItems()
         {
@@ -173,7 +173,7 @@ namespace BridaLio.TeltaDor.Commands
 
             LightSwitchItems.Clear();
             LightSwitchItems.Add(defaultItem);
-            LightSwitchItems.Add(defaultItem);
+            LightSwitchItems.Add(new LightSwitchItem());
         }
 
         public LightSwitchConfig Clone()
