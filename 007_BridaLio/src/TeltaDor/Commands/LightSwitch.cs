@@ -157,7 +157,7 @@ namespace BridaLio.TeltaDor.Commands
                 lsSerializationSize += 14;
             else if (hasDateSetting)
                 lsSerializationSize += 11;
-            else if (!hasTimeFullyRepeatingSetting || hasTimeEveryDaySetting)
+            else if ((hasTimeSetting && !hasTimeFullyRepeatingSetting) || hasTimeEveryDaySetting)
                 lsSerializationSize += 6;
             else if (hasRequestMainModeSetting)
                 lsSerializationSize += 1;
@@ -182,7 +182,7 @@ namespace BridaLio.TeltaDor.Commands
 
             // When the size already covers the timer block, TimeConfig must be non-null here or
             // this dereference throws.
-            if (!hasTimeFullyRepeatingSetting || hasTimeEveryDaySetting)
+            if ((hasTimeSetting && !hasTimeFullyRepeatingSetting) || hasTimeEveryDaySetting)
             {
                 writer.Write((byte)LsConfig.TimeConfig.Start.Hours);
                 writer.Write((byte)LsConfig.TimeConfig.Start.Minutes);
@@ -200,11 +200,11 @@ namespace BridaLio.TeltaDor.Commands
                 writer.Write((byte)LsConfig.DateConfig.End.Day);
                 writer.Write((byte)LsConfig.DateConfig.End.Month);
 
-                // Only the two-digit end year is sent; bit 7 carries the repeat flag. For example
-                // 2031 with repeat gives 31 | 0x80 = 0x9F.
+                // Only the two-digit end year is sent, e.g. 2031 gives 31; a repeating window is
+                // sent as year 99 with bit 7 set (0xE3), which the reader takes as 2099.
                 byte dateLastByte = (byte)(LsConfig.DateConfig.End.Year % 100);
                 if (LsConfig.DateConfig.Repeat)
-                    dateLastByte |= 0x80;
+                    dateLastByte = 99 | 0x80;
                 writer.Write(dateLastByte);
             }
             else if (lsSerializationSize >= 12) // Date setting not available but still delivered
@@ -251,47 +251,39 @@ namespace BridaLio.TeltaDor.Commands
             }
             if (size >= 7)
             {
-                // The timer and date blocks are only consumed when the permanent bit is set;
-                // otherwise the reader does not advance past them, so later alternate levels are
-                // read from those positions.
-                if (LsConfig.IsPermanent.GetValueOrDefault())
-                {
-                    var timer = reader.ReadBytes(5);
-                    // An all-zero timer block is padding and leaves TimeConfig unset.
-                    if (timer.Any(x => x != 0))
-                        LsConfig.TimeConfig = new LightSwitchSetting.TimeSettings()
-                        {
-                            Start = new TimeSpan(timer[0], timer[1], 0),
-                            End = new TimeSpan(timer[2], timer[3], 0),
-                            WeekDays = (WeekDays)timer[4]
-                        };
-                }
+                // The timer and date blocks are always consumed, so later alternate levels are
+                // read from their own positions.
+                var timer = reader.ReadBytes(5);
+                // An all-zero timer block is padding and leaves TimeConfig unset.
+                if (timer.Any(x => x != 0))
+                    LsConfig.TimeConfig = new LightSwitchSetting.TimeSettings()
+                    {
+                        Start = new TimeSpan(timer[0], timer[1], 0),
+                        End = new TimeSpan(timer[2], timer[3], 0),
+                        WeekDays = (WeekDays)timer[4]
+                    };
             }
             if (size >= 12)
             {
-                if (LsConfig.IsPermanent.GetValueOrDefault())
-                {
-                    byte startDay   = reader.ReadByte();
-                    byte startMonth = reader.ReadByte();
-                    byte endDay     = reader.ReadByte();
-                    byte endMonth   = reader.ReadByte();
-                    byte lastByte   = reader.ReadByte();
+                byte startDay   = reader.ReadByte();
+                byte startMonth = reader.ReadByte();
+                byte endDay     = reader.ReadByte();
+                byte endMonth   = reader.ReadByte();
+                byte lastByte   = reader.ReadByte();
 
-                    if (startDay != 0 && startMonth != 0 && endDay != 0 && endMonth != 0)
-                    {
-                        LsConfig.DateConfig = new LightSwitchSetting.DateSettings();
-                        int endYear = (lastByte & 0x7f);
-                        // The two-digit year is moved into the current or a later century, e.g. 31
-                        // read in 2025 becomes 2031, and 20 becomes 2120.
-                        while (endYear < DateTime.Now.Year)
-                            endYear += 100;
-                        // Repeat is inferred only from the year 2099, while the repeat bit 7 is
-                        // discarded by the mask above.
-                        LsConfig.DateConfig.Repeat = (endYear == 2099);
-                        // The start year is not transmitted, so it is fixed to 2000.
-                        LsConfig.DateConfig.Start  = new DateTime(2000, startMonth, startDay);
-                        LsConfig.DateConfig.End    = new DateTime(endYear, endMonth, endDay);
-                    }
+                if (startDay != 0 && startMonth != 0 && endDay != 0 && endMonth != 0)
+                {
+                    LsConfig.DateConfig = new LightSwitchSetting.DateSettings();
+                    int endYear = (lastByte & 0x7f);
+                    // The two-digit year is moved into the current or a later century, e.g. 31
+                    // read in 2025 becomes 2031, and 20 becomes 2120.
+                    while (endYear < DateTime.Now.Year)
+                        endYear += 100;
+                    // Repeat is inferred from the year 2099; bit 7 is masked off above.
+                    LsConfig.DateConfig.Repeat = (endYear == 2099);
+                    // The start year is not transmitted, so it is fixed to 2000.
+                    LsConfig.DateConfig.Start  = new DateTime(2000, startMonth, startDay);
+                    LsConfig.DateConfig.End    = new DateTime(endYear, endMonth, endDay);
                 }
             }
             if (size >= 13)
