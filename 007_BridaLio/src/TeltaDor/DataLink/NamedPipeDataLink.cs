@@ -38,10 +38,21 @@ namespace BridaLio.TeltaDor.DataLink
 
         private void ConnectCallback(object target)
         {
+            try
+            {
            if (pipe is NamedPipeClientStream)
             ((NamedPipeClientStream)pipe).Connect();
             else
                 ((NamedPipeServerStream)pipe).WaitForConnection();
+            }
+            catch (System.ObjectDisposedException)
+            {
+                // The link was closed before a peer connected.
+            }
+            catch (System.IO.IOException)
+            {
+                // The link was closed before a peer connected.
+            }
         }
 
         public override void Close()
