@@ -9,6 +9,7 @@ namespace BridaLio.TeltaDor.DataLink
     {
         private TcpListener tcpListener;
         private List<NetworkDataLinkClient> clients = new List<NetworkDataLinkClient>();
+        private List<TcpClient> tcpClients = new List<TcpClient>();
         TcpClient tcpClient;
         bool isClosing = false;
 
@@ -50,6 +51,7 @@ namespace BridaLio.TeltaDor.DataLink
                 {
                     lock (clients)
                     {
+                        tcpClients.Add(tcpClient);
                         clients.Add(new NetworkDataLinkClient(tcpClient, this));
                     }
                 }
@@ -69,6 +71,15 @@ namespace BridaLio.TeltaDor.DataLink
             {
                 tcpClient.Close();
                 tcpClient = null;
+            }
+            lock (clients)
+            {
+                foreach (TcpClient acceptedClient in tcpClients)
+                {
+                    acceptedClient.Close();
+                }
+                tcpClients.Clear();
+                clients.Clear();
             }
             tcpListener.Stop();
         }
