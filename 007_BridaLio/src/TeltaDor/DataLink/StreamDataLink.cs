@@ -29,7 +29,7 @@ namespace BridaLio.TeltaDor.DataLink
 
         public StreamDataLink()
         {
-            // A Thread can only be started once, so this link supports a single Open.
+            // A Thread can only be started once, so Open creates a new one each time.
             readThread = new Thread(ReadThreadWorkerMethod);
         }      
        
@@ -46,16 +46,22 @@ namespace BridaLio.TeltaDor.DataLink
             {
                 if (IsOpen)
                 {
-                    // Reads only when Length exceeds Position, which requires a seekable stream;
-                    // otherwise the loop spins without sleeping while open.
-                    if (stream.Length > stream.Position)
+                    // Seekable streams are read only when Length exceeds Position;
+                    // other streams block in Read until data arrives.
+                    if (!stream.CanSeek || stream.Length > stream.Position)
                     {
-                        if (stream.Read(buffer, 0, buffer.Length) > 0)
+                        int count = stream.Read(buffer, 0, buffer.Length);
+                        if (count > 0)
                         {
-                            // The whole 255-byte buffer is processed regardless of how many bytes
-                            // Read returned.
-                            ProcessReceivedData(buffer);
+                            // Only the bytes returned by Read are processed.
+                            byte[] received = new byte[count];
+                            Array.Copy(buffer, received, count);
+                            ProcessReceivedData(received);
                         }
+                    }
+                    else
+                    {
+                        Thread.Sleep(100);
                     }
                 }
                 else
@@ -73,6 +79,7 @@ namespace BridaLio.TeltaDor.DataLink
             if (stream == null)
                 throw new ArgumentNullException("stream");
             base.Open();
+            readThread = new Thread(ReadThreadWorkerMethod);
             readThread.Start();
         }
 
@@ -81,12 +88,12 @@ namespace BridaLio.TeltaDor.DataLink
         /// </summary>
         public override void Close()
         {
-            // A thread that is never started cannot be joined, so Close before Open fails.
-            if (readThread.ThreadState == ThreadState.Running)
+            // A thread that was never started is not alive and is not joined.
+            if (readThread.IsAlive)
             {
                 readThread.Abort();
+                readThread.Join();
             }
-            readThread.Join();
             base.Close();
         }
 
