@@ -156,8 +156,11 @@ namespace BridaLio.TeltaDor
 
             set
             {
-                // Assigning either true or false marks the package as a failure reply.
-                Command = 0xFF;
+                // Assigning true marks the package as a failure reply; false leaves the command as it is.
+                if (value)
+                {
+                    Command = 0xFF;
+                }
             }
         }
 
