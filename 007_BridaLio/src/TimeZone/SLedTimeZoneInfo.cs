@@ -55,6 +55,9 @@ namespace BridaLio.TimeZone
         /// rather than throwing.
         /// </summary>
         private static Lazy<Dictionary<string, SLedTimeZoneInfo>> linuxIdDic = new Lazy<Dictionary<string, SLedTimeZoneInfo>>(CreateLinuxDic, LazyThreadSafetyMode.ExecutionAndPublication);
+
+        private static readonly XmlSerializer startRuleSerializer = new XmlSerializer(typeof(DaylightSavingAdjustmentRule), new XmlRootAttribute("StartRule"));
+        private static readonly XmlSerializer endRuleSerializer = new XmlSerializer(typeof(DaylightSavingAdjustmentRule), new XmlRootAttribute("EndRule"));
         #endregion
 
         #region structs
@@ -450,7 +453,7 @@ namespace BridaLio.TimeZone
                         bool isStart = (reader.Name == "StartRule");
                         // The XML root name is the element's own name, so one struct type serves
                         // both StartRule and EndRule.
-                        XmlSerializer serializer = new XmlSerializer(typeof(DaylightSavingAdjustmentRule), new XmlRootAttribute(reader.Name));
+                        XmlSerializer serializer = isStart ? startRuleSerializer : endRuleSerializer;
                         rule = (DaylightSavingAdjustmentRule)serializer.Deserialize(reader.ReadSubtree());
 
                         if (isStart)
@@ -502,10 +505,10 @@ namespace BridaLio.TimeZone
                 writer.WriteStartElement("DaylightSaving");
                 writer.WriteElementString("AdjustmentDelta", AdjustmentDelta.ToString(CultureInfo.InvariantCulture));
 
-                XmlSerializer serializer = new XmlSerializer(typeof(DaylightSavingAdjustmentRule), new XmlRootAttribute("StartRule"));
+                XmlSerializer serializer = startRuleSerializer;
                 serializer.Serialize(writer, AdjustmentStartRule);
 
-                serializer = new XmlSerializer(typeof(DaylightSavingAdjustmentRule), new XmlRootAttribute("EndRule"));
+                serializer = endRuleSerializer;
                 serializer.Serialize(writer, AdjustmentEndRule);
 
                 // close daylight saving element
