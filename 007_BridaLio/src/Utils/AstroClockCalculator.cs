@@ -121,10 +121,10 @@ namespace BridaLio.Utils
             set = Sunset(ln, declination, jdn, lw * -1, trueAnomaly);
             double sunsetFraction = set - ((int)set) > 0.5 ? set - ((int)set) - 0.5 : set - ((int)set) + 0.5;
 
-            // The time is placed on today's UTC date, not on localDate, and then converted to
-            // local time.
-            outAstroSunrise = Double.IsNaN(sunriseFraction) ? default(DateTime?) : DateTime.UtcNow.Date.Add(TimeSpan.FromDays(sunriseFraction % 1)).ToLocalTime();
-            outAstroSunset = Double.IsNaN(sunsetFraction) ? default(DateTime?) : DateTime.UtcNow.Date.Add(TimeSpan.FromDays(sunsetFraction % 1)).ToLocalTime();
+            // The time is placed on the calendar date of localDate, taken as UTC, and then
+            // converted to local time.
+            outAstroSunrise = Double.IsNaN(sunriseFraction) ? default(DateTime?) : DateTime.SpecifyKind(localDate.Date, DateTimeKind.Utc).Add(TimeSpan.FromDays(sunriseFraction % 1)).ToLocalTime();
+            outAstroSunset = Double.IsNaN(sunsetFraction) ? default(DateTime?) : DateTime.SpecifyKind(localDate.Date, DateTimeKind.Utc).Add(TimeSpan.FromDays(sunsetFraction % 1)).ToLocalTime();
         }
     }
 }
