@@ -214,9 +214,8 @@ namespace BridaLio.Utils.Collections
 
 		protected virtual bool InternalDeleteItem(T item)
 		{
-			// Short-circuit: the storage delete runs only when the key was not in the cache. A
-			// cached item is removed from memory only.
-			bool ret = items.Remove(item.Key) || storage.DeleteItem(item.Key);
+			// The item is removed from memory and the storage delete always runs as well.
+			bool ret = items.Remove(item.Key) | storage.DeleteItem(item.Key);
 			OnItemRemoved(item);
 			return ret;
 		}
@@ -300,9 +299,8 @@ namespace BridaLio.Utils.Collections
 			if (key == null)
 				throw new ArgumentNullException(nameof(key));
 
-			// BeginUpdate comes before the lock, and EndUpdate runs before the lock is released.
-			// ItemAdded is therefore raised while the upgradeable lock is still held, so handlers
-			// must not call back into methods that take rwLock.
+			// BeginUpdate comes before the lock, and EndUpdate runs after the lock is released, so
+			// ItemAdded is raised once the lock is free.
 			BeginUpdate();
 
 			// first acquire read lock, no one else can write
@@ -338,8 +336,8 @@ namespace BridaLio.Utils.Collections
 			}
 			finally
 			{
-				EndUpdate();
 				rwLock.ExitUpgradeableReadLock();
+				EndUpdate();
 			}
 		}
 		
@@ -397,7 +395,7 @@ namespace BridaLio.Utils.Collections
 			finally
 			{
 				// Here the lock is released before EndUpdate, so queued events fire after the lock
-				// is free, unlike GetOrCreate.
+				// is free.
 				rwLock.ExitUpgradeableReadLock();
 				EndUpdate();
 			}
@@ -448,8 +446,7 @@ namespace BridaLio.Utils.Collections
 		}
 
 		/// <summary>
-		/// Removes from the cache if the item is present; only otherwise does it delete from
-		/// storage.
+		/// Removes from the cache if the item is present, and deletes it from storage.
 		/// </summary>
 		public bool Delete(T item)
 		{
@@ -813,6 +810,8 @@ namespace BridaLio.Utils.Collections
 			if (key == null)
 				throw new ArgumentNullException(nameof(key));
 
+			BeginUpdate();
+
 			// first acquire read lock, no one else can write
 			rwLock.EnterUpgradeableReadLock();
 
@@ -845,6 +844,7 @@ namespace BridaLio.Utils.Collections
 			finally
 			{
 				rwLock.ExitUpgradeableReadLock();
+				EndUpdate();
 			}
 		}
 		
@@ -868,6 +868,8 @@ namespace BridaLio.Utils.Collections
 		{
 			if (key == null)
 				throw new ArgumentNullException(nameof(key));
+
+			BeginUpdate();
 
 			rwLock.EnterUpgradeableReadLock();
 			try
@@ -900,6 +902,7 @@ namespace BridaLio.Utils.Collections
 			finally
 			{
 				rwLock.ExitUpgradeableReadLock();
+				EndUpdate();
 			}
 		}
 		
