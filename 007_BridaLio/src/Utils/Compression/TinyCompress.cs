@@ -693,6 +693,18 @@ namespace BridaLio.Utils.Compression
 			return (int)tmp.Length;
 		}
 
+		private static int ReadFully(Stream input, byte[] buffer, int count) {
+			int total = 0;
+			while(total < count) {
+				int n = input.Read(buffer, total, count - total);
+				if(n <= 0) {
+					break;
+				}
+				total += n;
+			}
+			return total;
+		}
+
 		/// <summary>Decompress the specified compressed input stream.</summary>
 		/// <param name="input">Input Stream with compressed data</param>
 		/// <returns>Decompressed data</returns>
@@ -712,7 +724,7 @@ namespace BridaLio.Utils.Compression
 				switch(tag.TagType) {
 				case TagTypes.Literal:
 					buffer = new byte[tag.BodySize];
-					if(input.Read(buffer, 0, tag.BodySize) != tag.BodySize) {
+					if(ReadFully(input, buffer, tag.BodySize) != tag.BodySize) {
 						throw new Exception("Unexpected end of input stream!");
 					}
 
@@ -721,7 +733,7 @@ namespace BridaLio.Utils.Compression
 
 				case TagTypes.RLE:
 					buffer = new byte[tag.BodySize];
-					if(input.Read(buffer, 0, tag.BodySize) != tag.BodySize) {
+					if(ReadFully(input, buffer, tag.BodySize) != tag.BodySize) {
 						throw new Exception("Unexpected end of input stream!");
 					}
 
@@ -1049,7 +1061,7 @@ namespace BridaLio.Utils.Compression
 						input.Seek((long)tag.BodySize, SeekOrigin.Current);
 					} else {
 						var body = new byte[tag.BodySize];
-						if(input.Read(body, 0, tag.BodySize) != tag.BodySize) {
+						if(ReadFully(input, body, tag.BodySize) != tag.BodySize) {
 							throw new Exception("Unexpected end of input stream");
 						}
 					}
