@@ -59,10 +59,10 @@ namespace BridaLio.Utils
                     attribute = fi.GetCustomAttributes(typeof(DescriptionExAttribute), false).Where(i => ((DescriptionExAttribute)i).Language.Equals(language.TwoLetterISOLanguageName, StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault() as DescriptionExAttribute;
             }
 
-            // DescriptionExAttribute is also a DescriptionAttribute, so this fallback may return a
-            // language-specific text if one is declared before the plain one.
+            // DescriptionExAttribute is also a DescriptionAttribute, so this fallback prefers the plain
+            // one and returns a language-specific text only when no plain one is declared.
             if (attribute == null)
-                attribute = fi.GetCustomAttributes(typeof(DescriptionAttribute), false).FirstOrDefault() as DescriptionAttribute;
+                attribute = fi.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().OrderBy(i => i is DescriptionExAttribute).FirstOrDefault();
 
             if (attribute == null)
                 return null;
