@@ -198,7 +198,14 @@ namespace BridaLio.Utils.Threading
                     {
                         // Thread.Abort raises ThreadAbortException in the workers, which WorkLoop
                         // handles by breaking out.
-                        i.Abort();
+                        try
+                        {
+                            i.Abort();
+                        }
+                        catch (PlatformNotSupportedException)
+                        {
+                            // Where Abort is unavailable, workers end through the terminate flag and event.
+                        }
                     }
                 }
 
