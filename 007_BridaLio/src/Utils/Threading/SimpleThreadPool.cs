@@ -110,13 +110,19 @@ namespace BridaLio.Utils.Threading
                 }
                 // Each thread drains the queue, so the queue order sets the start order but not
                 // the finish order across threads.
-                while (tasks.TryDequeue(out Action t))
+                while (true)
                 {
+                    // The counter is raised before the dequeue, so a taken task is always counted.
+                    Interlocked.Increment(ref workingThreadCount);
+                    if (!tasks.TryDequeue(out Action t))
+                    {
+                        Interlocked.Decrement(ref workingThreadCount);
+                        break;
+                    }
                     try
                     {
-                        // The counter is raised before Invoke and lowered in finally, so an
-                        // exception still leaves the count balanced.
-                        Interlocked.Increment(ref workingThreadCount);
+                        // The counter is lowered in finally, so an exception still leaves the
+                        // count balanced.
                         try
                         {
 
@@ -159,9 +165,12 @@ namespace BridaLio.Utils.Threading
                 {
                     // An empty queue plus no running task triggers self-disposal. Dispose sets
                     // terminateEvent, which wakes the other threads so they exit too.
-                    if (workingThreadCount == 0)
+                    lock (tasks)
                     {
-                        this.Dispose();
+                        if (tasks.IsEmpty && Volatile.Read(ref workingThreadCount) == 0)
+                        {
+                            this.Dispose();
+                        }
                     }
                 }
             }
@@ -184,7 +193,13 @@ namespace BridaLio.Utils.Threading
                 throw new Exception("Adding of new Tasks blocked.");
             }
 
-            tasks.Enqueue(callback);
+            lock (tasks)
+            {
+                if (disposed)
+                    return;
+
+                tasks.Enqueue(callback);
+            }
 
             // The event wakes one waiting worker.
             workNotifyEvent.Set();
