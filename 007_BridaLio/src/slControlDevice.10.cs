@@ -345,6 +345,19 @@ namespace BridaLio
             if (FirmwareVersion < new Version(0, 121))
                 throw new DeviceFWPropertyNotSupportedException(this, "Distributor Password");
 
+            // if mac is null, get it first
+            if (MacAddress == null)
+            {
+                var macResp = SendCommand(new GetMacAddressRequest()) as GetMacAddressResponse;
+                if (macResp is null || macResp.IsInvalidOrFailureResponse)
+                    return false;
+
+                var macAddressBytes = new byte[macResp.Mac!.Length];
+                Array.Copy(macResp.Mac, macAddressBytes, macResp.Mac.Length);
+                Array.Reverse(macAddressBytes);
+                MacAddress = new PhysicalAddress(macAddressBytes);
+            }
+
             var req = new SetDistributorPasswordRequest()
             {
                 Hash = CalcDistributorPasswordHash(password, MacAddress!.GetAddressBytes()),
