@@ -109,8 +109,9 @@ namespace BridaLio
         public (bool active, DaliComissioiningMode mode, byte comissionedDeviceCount) GetDaliComissionigStatus()
         {
             var resp = SendCommand(new DaliComissioningStatusRequest()) as DaliComissioningStatusResponse;
-            // A missing or mistyped reply leaves resp null and throws here instead of returning a
-            // status.
+            // A missing or mistyped reply leaves resp null and is reported as an inactive status.
+            if (resp == null)
+                return (false, default(DaliComissioiningMode), 0);
             return (resp.ComissioningActive, resp.Mode, resp.ComissionedDeviceCount);
         }
 
