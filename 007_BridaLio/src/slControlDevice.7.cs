@@ -20,8 +20,8 @@ namespace BridaLio
         /// Uploads firmware to the device's stored-firmware area in 64-byte packages, then starts
         /// flashing and polls the device until it answers again. A checkpoint that matches the same
         /// firmware lets an interrupted upload resume. The indent block is always left and
-        /// exclusive mode is always released in the outer finally, but only on paths that reach the
-        /// try.
+        /// exclusive mode is always released in the outer finally; the unknown-type return before
+        /// the try releases exclusive mode itself.
         /// </summary>
         FirmwareUpdateResult StoreFirmwareInternal(IFirmware firmware, ProgressChangedEventHandler progressChangeCallback, bool enableExclusiveMode)
         {
@@ -32,8 +32,7 @@ namespace BridaLio
             }
 
             // Exclusive mode is enabled before the firmware type check. The unknown-type return
-            // below happens before the try, so the finally that disables exclusive mode does not
-            // run on that path.
+            // below happens before the try, so that path disables exclusive mode itself.
             if (enableExclusiveMode)
             { 
                 IOHub.EnableExclusiveMode(this.Address);
@@ -50,6 +49,10 @@ namespace BridaLio
             else
             {
                 Log.Error("Unknown Firmware type!");
+                if (enableExclusiveMode)
+                {
+                    IOHub.TryDisableExclusiveMode(this.Address);
+                }
                 return FirmwareUpdateResult.ErrorIncompatible;
             }
 
