@@ -643,9 +643,9 @@ namespace BridaLio
 		{
 			lock (packageReplyHistoryLock)
 			{
-				while (packageReplyHistory.Count >= MAX_REPLYTIME_HISTORY_PACKAGE_COUNT)
+				if (packageReplyHistory.Count >= MAX_REPLYTIME_HISTORY_PACKAGE_COUNT)
 				{
-					packageReplyHistory.Pop();
+					packageReplyHistory = new Stack<PackageReplyHistoryItem>(packageReplyHistory.Take(MAX_REPLYTIME_HISTORY_PACKAGE_COUNT - 1).Reverse().ToArray());
 				}
 
 				PackageReplyHistoryItem item;
@@ -660,17 +660,10 @@ namespace BridaLio
 			lock (packageReplyHistoryLock)
 			{
 				var now = Stopwatch.GetTimestamp();
-				while (packageReplyHistory.Count > 0)
-				{
-					var item = packageReplyHistory.Peek();
-					// Item age converted from Stopwatch ticks to ms. Items at least 2 minutes old
-					// are dropped.
-					if ((int)(((now - item.ItemTimeStamp) * 1000) / Stopwatch.Frequency) < MAX_REPLYTIME_HISTORY_TIME)
-					{
-						break;
-					}
-					packageReplyHistory.Pop();
-				}
+				// Item age converted from Stopwatch ticks to ms. Items at least 2 minutes old
+				// are dropped.
+				var kept = packageReplyHistory.Where(item => (int)(((now - item.ItemTimeStamp) * 1000) / Stopwatch.Frequency) < MAX_REPLYTIME_HISTORY_TIME).Reverse().ToArray();
+				packageReplyHistory = new Stack<PackageReplyHistoryItem>(kept);
 			}
 		}
 
