@@ -452,14 +452,14 @@ namespace SLedConfigurator.LoadSaveConfiguration
                                 }
                                 else
                                 {
-                                    if (operationMode.XtraChannels.BaseLedBrightness[i] > 1 && operationMode.XtraChannels.BaseLedBrightness[i] <= 100)
+                                    if (operationMode.XtraChannels.BaseLedBrightness[i - 1] > 1 && operationMode.XtraChannels.BaseLedBrightness[i - 1] <= 100)
                                     {
-                                        operationMode.XtraChannels.BaseLedBrightness[i] = 1;
+                                        operationMode.XtraChannels.BaseLedBrightness[i - 1] = 1;
                                     }
 
-                                    if (operationMode.XtraChannels.MotionLedBrightness[i] > 1 && operationMode.XtraChannels.MotionLedBrightness[i] <= 100)
+                                    if (operationMode.XtraChannels.MotionLedBrightness[i - 1] > 1 && operationMode.XtraChannels.MotionLedBrightness[i - 1] <= 100)
                                     {
-                                        operationMode.XtraChannels.MotionLedBrightness[i] = 1;
+                                        operationMode.XtraChannels.MotionLedBrightness[i - 1] = 1;
                                     }
                                 }
                             }
