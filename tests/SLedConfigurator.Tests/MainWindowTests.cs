@@ -139,6 +139,29 @@ namespace SLedConfigurator.Tests
         }
 
         [Fact]
+        public void DeviceListMenuAddsADeviceByItsAddress()
+        {
+            var list = Find<ListView>(Find<DeviceListControl.DeviceListControl>(window, "deviceList"), "listView");
+            var add = list.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Name == "addDeviceManualToolStripMenuItem");
+            list.ContextMenuStrip.Show(list, System.Drawing.Point.Empty);
+            try
+            {
+                Assert.True(add.Visible);
+                Answering(window, add.PerformClick, dialog =>
+                {
+                    Find<TextBox>(dialog, "txtAddress").Text = "00A10009";
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                Assert.NotNull(controller.KnownDevices[0x00A10009]);
+            }
+            finally
+            {
+                list.ContextMenuStrip.Close();
+                controller.KnownDevices.Remove(controller.KnownDevices[0x00A10009]);
+            }
+        }
+
+        [Fact]
         public void ConnectingToAGatewayThatDoesNotAnswerIsReported()
         {
             var captions = RunCommand("ConnectNetworkGateway", "127.0.0.1", FreePort().ToString());
