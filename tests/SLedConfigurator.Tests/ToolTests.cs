@@ -125,5 +125,31 @@ namespace SLedConfigurator.Tests
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void GroupExportListsTheDevicesAgainWhenTheyAreCheckedAgain()
+        {
+            controller.KnownDevicesManager.AddDeviceByAddress(0x00B20003);
+            var street = controller.KnowDevicesTree.AddSubGroup("Street");
+            street.AddDevice(controller.KnownDevices.GetItem(0x00B20003));
+            try
+            {
+                using (var dialog = new ExportGroupDataDialog(street))
+                {
+                    dialog.Show();
+                    var devices = Find<CheckBox>(dialog, "ckbExportDevices");
+                    devices.Checked = false;
+                    Find<ComboBox>(dialog, "cboSubGroupIndent").Text = "<TAB>";
+                    devices.Checked = true;
+
+                    // the group's row and its device's row
+                    Assert.Equal(2, Find<DataGridView>(dialog, "tableViewPreview").Rows.Count);
+                }
+            }
+            finally
+            {
+                controller.KnowDevicesTree.Nodes.Clear();
+            }
+        }
     }
 }
