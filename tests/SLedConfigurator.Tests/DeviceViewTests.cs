@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using BridaLio;
+using BridaLio.DeviceConfiguration;
 using BridaLio.OperationMode;
 using BridaLio.Sensors;
 using BridaLio.TeltaDor.Commands;
@@ -39,7 +40,7 @@ namespace SLedConfigurator.Tests
     [Collection("SLedApplicationController")]
     public class DeviceViewTests : IDisposable
     {
-        const uint Entrance = 0x00A10001, Hub = 0x00A10002, Pure = 0x00A10003, Path = 0x00A30001, Switch = 0x00A40001, Ralab = 0x00A40002, Photinus = 0x00A40003, Aselight = 0x00A40004;
+        const uint Entrance = 0x00A10001, Hub = 0x00A10002, Pure = 0x00A10003, Path = 0x00A30001, Switch = 0x00A40001, Ralab = 0x00A40002, Photinus = 0x00A40003, Aselight = 0x00A40004, Remote = 0x00A40005;
 
         readonly SLedApplicationController controller = Singleton<SLedApplicationController>.Instance;
         readonly StandInDevice entrance = new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.150", Name = "Entrance", Brightness = 80, EnvBrightness = 40, EnergyUsage = 5000, OperatingMinutes = 600 };
@@ -59,13 +60,15 @@ namespace SLedConfigurator.Tests
         readonly StandInDevice ralab = new StandInDevice { Address = "00A40002", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.175", Name = "Radar", Sensor = ExternalDeviceType.Ralab };
         readonly StandInDevice photinus = new StandInDevice { Address = "00A40003", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.175", Name = "Solar", Sensor = ExternalDeviceType.PhotinusPilg };
         readonly StandInDevice aselight = new StandInDevice { Address = "00A40004", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.175", Name = "Ase", Sensor = ExternalDeviceType.AsetronicsAselight };
+        // a remote switch of three channels
+        readonly StandInDevice remote = new StandInDevice { Address = "00A40005", HWType = HWDeviceTypes.SLC_RC203C, Firmware = "1.50", Name = "Remote" };
         readonly StandInServer standIn;
         readonly slControlDevice light;
 
         public DeviceViewTests()
         {
             int port = FreePort();
-            standIn = StandIn(port, entrance, hub, pure, path, switchOne, ralab, photinus, aselight);
+            standIn = StandIn(port, entrance, hub, pure, path, switchOne, ralab, photinus, aselight, remote);
             controller.ConnectNetwork("127.0.0.1", port, true);
 
             light = OnlineDevice(Entrance, true);
@@ -456,6 +459,45 @@ namespace SLedConfigurator.Tests
             // the name as the program knows the light (another test may have renamed it)
             Assert.Equal(light.Name, pure.Name);
             Assert.Equal(entrance.OperationMode, pure.OperationMode);
+        }
+
+        [Fact]
+        public void OperationModeFileLoadsIntoARemoteSwitchAtOnePercentOnEachChannel()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".iLightOpMode");
+            var mode = new LedOperationMode { BaseLedBrightness = 50, XtraChannels = new ExtraChannelAdditions { BaseLedBrightness = new byte[] { 50, 50, 50 } } };
+            new LedOperationModeConfiguration(mode, ExtSwitchOperationMode.Default.Clone(), false).Save(file);
+            var remoteLight = OnlineDevice(Remote, true);
+            try
+            {
+                using (var owner = new Form())
+                {
+                    owner.Show();
+                    Answering(owner, () => Assert.Equal(DialogResult.OK, ShowAndDo(new LoadDeviceConfigurationDialog(remoteLight), d =>
+                    {
+                        Find<Button>(d, "btnSelectAll").PerformClick();
+                        Find<Button>(d, "btnLoad").PerformClick();
+                        if (d.DialogResult == DialogResult.None)
+                            d.Close();
+                    })), box =>
+                    {
+                        if (box.GetType().DeclaringType == typeof(MessageBox))
+                            box.DialogResult = DialogResult.OK;
+                        else if (box.GetType().Name == "DialogForm")
+                        {
+                            var label = All(box).OfType<Label>().Single(l => l.Text == "File name:");
+                            All(box).OfType<ComboBox>().Single(c => c.Top == label.Top).Text = file;
+                            All(box).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                        }
+                    });
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+
+            Assert.Equal(new byte[] { 1, 1, 1 }, remoteLight.LedOperationMode.XtraChannels.BaseLedBrightness);
         }
 
         [Fact]
