@@ -194,6 +194,20 @@ namespace SLedConfigurator.Tests
         }
 
         [Fact]
+        public void LightSwitchStatusShowsTheTimeoutOfTheLightsOwnMode()
+        {
+            // the light's last manual override switch setting: fixed brightness for 60 s
+            typeof(StandInDevice).GetProperty(nameof(StandInDevice.SwitchMode)).SetValue(pure, APLightSwitchOnlyModes.BurningFixed);
+            typeof(StandInDevice).GetField("SwitchTimeout", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(pure, (ushort)60);
+            InView(OnlineDevice(Pure, true), view =>
+            {
+                WaitUntil(() => Find<Label>(view, "lblLightSwitchStatusTimeoutValue").Text == "60 s", () => Find<Label>(view, "lblLightSwitchStatusTimeoutValue").Text);
+                var table = Find<TableLayoutPanel>(view, "tlpLightSwitchStatus");
+                Assert.Equal(20f, table.RowStyles[table.GetRow(Find<Label>(view, "lblLightSwitchStatusTimeoutText"))].Height);
+            });
+        }
+
+        [Fact]
         public void DeviceViewShowsTheDali2BallastOfTheLight()
         {
             InView(OnlineDevice(Hub), view =>
