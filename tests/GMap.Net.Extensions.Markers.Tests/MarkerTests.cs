@@ -47,4 +47,14 @@ public class MarkerTests
             Assert.Same(icon, (iLightMarkerIcon)RoundTrip<iLightMarkerIconSerializeWrapper>(icon));
         }
     }
+
+    [Fact]
+    public void StoredImageMarkerKeepsItsOffset()
+    {
+        var icon = new iLightMarkerIcon(new System.Drawing.Bitmap(20, 24));
+
+        var read = (iLightMarkerIcon)RoundTrip<iLightMarkerIconSerializeWrapper>(icon);
+
+        Assert.Equal(icon.Offset, read.Offset);
+    }
 }
