@@ -99,6 +99,19 @@ namespace evneRo.Tests
         }
 
         [Fact]
+        public void OperationModePreview_TakesASliderMoveBeforeAnyDevice()
+        {
+            using (var preview = new evneRo.OperationModePreview.OperationModePreview())
+            {
+                var slider = (MediaSlider.MediaSlider)preview.Controls.Find("sliderBrightness", true).First();
+
+                slider.Value = 50;
+
+                Assert.Null(preview.Device);
+            }
+        }
+
+        [Fact]
         public void InputBox_ReturnsTheValueTypedWhenOkIsPressed()
         {
             string value = "old";
