@@ -64,6 +64,32 @@ namespace evneRo.Tests
         }
 
         [Fact]
+        public void RGBWAFPicker_ShowsTheRemainingCustomColorWhenTheFirstIsRemoved()
+        {
+            var first = new RGBWAFColor(new RGB(1, 2, 3), WAF.Off);
+            var second = new RGBWAFColor(new RGB(4, 5, 6), WAF.Off);
+            using (var picker = new RGBWAFPicker { DefaultColors = ColorHelper.DefaultColors, CustomColors = new System.Collections.Generic.List<RGBWAFColor> { first, second } })
+            {
+                picker.ColorIndex = 0x80;
+                // Answers the question whether to remove the colour with Yes.
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault();
+                    if (box == null) return;
+                    timer.Stop();
+                    box.DialogResult = DialogResult.Yes;
+                };
+                timer.Start();
+
+                typeof(RGBWAFPicker).GetMethod("BtnRemove_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(picker, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(second, picker.CurrentColor);
+            }
+        }
+
+        [Fact]
         public void ColorHelper_NamesIndicesAndConvertsKelvin()
         {
             Assert.Equal("C3", ColorHelper.GetShortText(130));
