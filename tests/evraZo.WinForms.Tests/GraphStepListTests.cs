@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using BridaLio;
 using BridaLio.TeltaDor.Commands;
 using evraZo.WinForms.LedOperationMode.FourChannelDimGraph;
@@ -33,6 +34,26 @@ namespace evraZo.WinForms.Tests
             Assert.Equal(3, step.ColorMotion);
             Assert.Equal(new TimeSpan(20, 0, 0), step.StartTime.TimeOfDay);
             Assert.Equal(new TimeSpan(5, 30, 0), step.EndTime.TimeOfDay);
+        }
+
+        [Fact]
+        public void FourChannelDimGraphTabControl_StopsCountingTheStepsOfADeletedTab()
+        {
+            using (var graph = new FourChannelDimGraphTabControl { MaxStepsCount = 2 })
+            {
+                graph.LoadDimSteps(new List<LedOpModeDimItem>
+                {
+                    new LedOpModeDimItem { Days = WeekDays.Monday, TurnOnTime = new TimeSpan(19, 0, 0), TurnOffTime = new TimeSpan(23, 0, 0), LedBrightness = 50 },
+                    new LedOpModeDimItem { Days = WeekDays.Tuesday, TurnOnTime = new TimeSpan(20, 0, 0), TurnOffTime = new TimeSpan(23, 0, 0), LedBrightness = 30 }
+                });
+                Func<Control, IEnumerable<Control>> all = null;
+                all = c => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+
+                // the user unchecks the only day of the Monday tab, which deletes the tab
+                all(graph).OfType<evneRo.FlatCheckBox>().Single(c => c.Checked && c.Tag is WeekDays d && d == WeekDays.Monday).Checked = false;
+
+                Assert.Equal(1, graph.DimItemCount);
+            }
         }
 
         [Fact]
