@@ -7,6 +7,7 @@ using BridaLio;
 using BridaLio.DeviceConfiguration;
 using BridaLio.Utils;
 using DeviceStandIn;
+using evraZo.WinForms.BrightnessSensor;
 using evraZo.WinForms.LedOperationMode;
 using Xunit;
 
@@ -56,6 +57,61 @@ namespace evraZo.WinForms.Tests
                 {
                     controller.Disconnect();
                 }
+            }
+        }
+
+        [Fact]
+        public void BrightnessSensorDialogStaysOpenWhenTheLightTakesNoChange()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var controller = Singleton<SLedApplicationController>.Instance;
+            var standIn = new StandInServer(port, new[]
+            {
+                new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" },
+                new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.150", Name = "Corridor" },
+            });
+            standIn.Start();
+            controller.ConnectNetwork("127.0.0.1", port, true);
+            try
+            {
+                var light = controller.KnownDevicesManager.AddDeviceByAddress(0x00A10002);
+                Assert.True(light.CheckOnlineStatus());
+                light.RefreshDeviceProperties(slControlDevice.AutoLoadDeviceProperties, true);
+
+                using (var dialog = new BrightnessSensorDialog(light, false))
+                {
+                    dialog.Show();
+                    ((ComboBox)dialog.Controls.Find("cboEnvSensorMode", true).Single()).SelectedValue = BrightnessSensorControl.EnvBrightnessSensorConfig.Master;
+                    // the light no longer answers
+                    standIn.Dispose();
+                    // the error's message box is closed as the user closes it
+                    using (var done = new System.Threading.ManualResetEventSlim())
+                    {
+                        var closer = new System.Threading.Thread(() =>
+                        {
+                            while (!done.Wait(50))
+                                dialog.BeginInvoke(new Action(() =>
+                                {
+                                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().DeclaringType == typeof(MessageBox)).ToArray())
+                                        box.DialogResult = DialogResult.OK;
+                                }));
+                        });
+                        closer.Start();
+                        ((Button)dialog.Controls.Find("btnOk", true).Single()).PerformClick();
+                        done.Set();
+                        closer.Join();
+                    }
+
+                    Assert.Equal(DialogResult.None, dialog.DialogResult);
+                }
+            }
+            finally
+            {
+                standIn.Dispose();
+                controller.Disconnect();
             }
         }
 
