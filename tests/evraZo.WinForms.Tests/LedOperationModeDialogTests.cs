@@ -9,6 +9,7 @@ using BridaLio.Utils;
 using DeviceStandIn;
 using evraZo.WinForms.BrightnessSensor;
 using evraZo.WinForms.LedOperationMode;
+using evraZo.WinForms.LedOperationMode.MultiChannelView;
 using Xunit;
 
 namespace evraZo.WinForms.Tests
@@ -112,6 +113,17 @@ namespace evraZo.WinForms.Tests
             {
                 standIn.Dispose();
                 controller.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void ClearedSwitchPointBoxGetsItsLastValueBack()
+        {
+            using (var page = new MultiChannelSingleTabPage { BrightnessSwitchOnPoint = 66 })
+            {
+                ((TextBox)page.Controls.Find("tbxSwitchOn", true).Single()).Text = "";
+
+                Assert.Equal(66u, page.BrightnessSwitchOnPoint);
             }
         }
 
