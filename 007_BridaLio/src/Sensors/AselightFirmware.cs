@@ -89,8 +89,8 @@ namespace BridaLio.Sensors
         public override Int32 MIN_FWLENGTH => 8 * 1024;
         public override String VersionString
         {
-            // Only major and minor are emitted; a null Version makes this getter throw.
-            get { return string.Format("{0}.{1}", Version.Major, Version.Minor); }
+            // Only major and minor are emitted; a null Version gives an empty string.
+            get { return Version == null ? "" : string.Format("{0}.{1}", Version.Major, Version.Minor); }
             set
             {
                 // An empty or null string clears the version instead of failing in the Version
