@@ -85,7 +85,7 @@ namespace BridaLio.FirmwareUpdate
 		[XmlElement("Version")]
 		public string VersionString
 		{
-			get { return $"{Version.Major}.{Version.Minor}"; }
+			get { return Version == null ? "" : $"{Version.Major}.{Version.Minor}"; }
 			set
 			{
 				if (value != null && value != "")
