@@ -63,5 +63,26 @@ namespace Logging.Tests
             Assert.Single(lines);
             Assert.EndsWith("new line", lines[0]);
         }
+
+        [Fact]
+        public void SizePolicyWithNoBackupCountKeepsRotating()
+        {
+            var file = Path.Combine(dir, "app.log");
+            var writer = new FileLogWriter(file, LogLevel.Debug, new LogRotationPolicy(1u), 0);
+            Log.AddLogWriter(writer);
+            try
+            {
+                Log.Warning("first");
+                Log.Warning("second");
+                Log.Warning("third");
+            }
+            finally
+            {
+                Log.RemoveLogWriter(writer);
+            }
+
+            Assert.EndsWith("second", Assert.Single(File.ReadAllLines(file + ".1")));
+            Assert.EndsWith("third", Assert.Single(File.ReadAllLines(file)));
+        }
     }
 }
