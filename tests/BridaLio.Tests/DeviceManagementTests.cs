@@ -80,6 +80,16 @@ namespace BridaLio.Tests
 
             Assert.Equal(new[] { "kept" }, order);
         }
+
+        [Fact]
+        public void BlockingNetScanTriggerBeforeAnyScanReturnsOnceTheScanRan()
+        {
+            using (var hub = new IOHub())
+            using (var scanner = new NetDeepScanner(hub, new slControlDeviceList(), scheduler, null))
+            {
+                Assert.True(scanner.TriggerScan(null, 5000));
+            }
+        }
     }
 
     public class DeviceRefreshSchedulerQuotaTests
