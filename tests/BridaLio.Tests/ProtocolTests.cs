@@ -170,5 +170,28 @@ namespace BridaLio.Tests
             Assert.Equal(new object[] { true, false, true, true, (ushort)300, (byte)80, new TimeSpan(18, 30, 0), new TimeSpan(6, 15, 0) },
                 new object[] { cmd.Enabled, cmd.DisableLocalSensor, cmd.DisableDebouncing, cmd.MotionWhileLowSignal, cmd.HoldTime, cmd.LedBrightness, cmd.TurnOnTime, cmd.TurnOffTime });
         }
+
+        [Fact]
+        public void ExtSwitchTimeSliceStatesComeBackInTheirOrder()
+        {
+            var on = new ExtSwitchTimeSlice(new TimeSpan(18, 0, 0), new TimeSpan(22, 0, 0), WeekDays.Everyday, false, true);
+            var off = new ExtSwitchTimeSlice(new TimeSpan(22, 0, 0), new TimeSpan(6, 0, 0), WeekDays.Everyday, false, false);
+            var sent = new ExtSwitchOperationMode { Mode = ExtSwitchOperationMode.ExtSwitchModes.Time, TimeSlices = new[] { on, off, off } };
+
+            var read = new ExtSwitchOperationMode();
+            foreach (ExtSwitchCommand cmd in sent.GetUpdateCommands())
+                read.SetParamsFromCommand(cmd);
+
+            Assert.Equal(new[] { true, false, false }, Array.ConvertAll(read.TimeSlices, slice => slice.OutputState));
+        }
+
+        [Fact]
+        public void SingleChannelVolumeControlWithoutItsConfigIsWrittenAsDimItems()
+        {
+            var mode = new OperationMode.LedOperationMode { Mode = OperationMode.OperationModes.Time, ProfileMode = OpModeProfileModes.VolumeControl };
+
+            Assert.NotEmpty(mode.GetUpdateCommands(true, true, true, true, true, true, true, true, false, true));
+            Assert.Equal(OpModeProfileModes.DimItems, mode.ProfileMode);
+        }
     }
 }
