@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -192,6 +193,18 @@ namespace BridaLio.Tests
 
             Assert.NotEmpty(mode.GetUpdateCommands(true, true, true, true, true, true, true, true, false, true));
             Assert.Equal(OpModeProfileModes.DimItems, mode.ProfileMode);
+        }
+
+        [Fact]
+        public void PersistentLightSwitchThatIsNotPermanentKeepsItsTimerAndLevels()
+        {
+            // size 15: mode (not permanent), main level, timer, date, three alternate levels
+            var reply = new ReadPersistentLightSwitchConfigurationResponse();
+            Assert.True(reply.SetData(new byte[] { 15, (byte)APLightSwitchOnlyModes.BrightnessAbsolute, 50, 18, 30, 6, 0, 0x7F, 1, 4, 30, 9, 30, 20, 30, 40 }));
+
+            var setting = reply.LsConfig;
+            Assert.Equal(new TimeSpan(18, 30, 0), setting.TimeConfig.Start);
+            Assert.Equal(new byte?[] { 50, 20, 30, 40 }, setting.ModeConfig.Select(m => m.Brightness));
         }
     }
 }
