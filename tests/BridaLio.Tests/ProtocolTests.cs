@@ -206,5 +206,17 @@ namespace BridaLio.Tests
             Assert.Equal(new TimeSpan(18, 30, 0), setting.TimeConfig.Start);
             Assert.Equal(new byte?[] { 50, 20, 30, 40 }, setting.ModeConfig.Select(m => m.Brightness));
         }
+
+        [Fact]
+        public void ServerSettingsWithNonAsciiTextComeBackAsSent()
+        {
+            var sent = new SetServerSettingsRequest();
+            sent.Server = new Gen2Cellular.ServerSettings { Id = 1, AuthenticationSettings = new Gen2Cellular.AuthenticationSettings(), Port = 8883, Url = "mqtt.example.com", User = "Jörg", Password = "Passwört" };
+
+            var received = new SetServerSettingsRequest();
+            Assert.True(received.SetData(sent.GetData()));
+
+            Assert.Equal(new[] { "mqtt.example.com", "Jörg", "Passwört" }, new[] { received.Server.Url, received.Server.User, received.Server.Password });
+        }
     }
 }
