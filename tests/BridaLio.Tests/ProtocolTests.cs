@@ -218,5 +218,16 @@ namespace BridaLio.Tests
 
             Assert.Equal(new[] { "mqtt.example.com", "Jörg", "Passwört" }, new[] { received.Server.Url, received.Server.User, received.Server.Password });
         }
+
+        [Fact]
+        public void DefaultLightSwitchItemsAreSetIndependently()
+        {
+            var config = new LightSwitchConfig();
+            config.AddDefaultLightSwitchItems();
+
+            config.LightSwitchItems[1].Brightness = 80;
+
+            Assert.Equal(0, config.LightSwitchItems[0].Brightness);
+        }
     }
 }
