@@ -229,5 +229,14 @@ namespace BridaLio.Tests
 
             Assert.Equal(0, config.LightSwitchItems[0].Brightness);
         }
+
+        [Fact]
+        public void ConfigParamsReadOnAfterAnEmptyPeripheryError()
+        {
+            var config = new ConfigParams(new byte[] { (byte)ConfigParams.ConfigParameterId.PeripheryError, 0, (byte)ConfigParams.ConfigParameterId.FirmwareId, 1, 0 });
+
+            Assert.Null(config.PeripheryError);
+            Assert.Equal(FirmwareIdentification.Gen2Cellular, config.FirmwareId);
+        }
     }
 }
