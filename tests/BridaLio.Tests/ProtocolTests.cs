@@ -238,5 +238,14 @@ namespace BridaLio.Tests
             Assert.Null(config.PeripheryError);
             Assert.Equal(FirmwareIdentification.Gen2Cellular, config.FirmwareId);
         }
+
+        [Fact]
+        public void SunriseAndSunsetFallOnTheRequestedDay()
+        {
+            Utils.AstroClockCalculator.CalculateSunriseSunsetUniversalTime(new DateTime(2020, 6, 21, 12, 0, 0), 8.5065, 47.38162, out var sunrise, out var sunset);
+
+            Assert.Equal(new DateTime(2020, 6, 21), sunrise.Value.ToUniversalTime().Date);
+            Assert.Equal(new DateTime(2020, 6, 21), sunset.Value.ToUniversalTime().Date);
+        }
     }
 }
