@@ -225,7 +225,7 @@ namespace DeviceStandIn
     /// <summary>
     /// One host connection, framed by BridaLio's SLedDefaultFramingDataLink. (BridaLio's
     /// NetworkDataLinkServer is not used: its connections keep reading in a loop once the host has
-    /// closed, and its Close leaves them open.)
+    /// closed.)
     /// </summary>
     class StandInConnection : SLedDefaultFramingDataLink
     {
@@ -588,8 +588,7 @@ namespace DeviceStandIn
                     for (int i = 0; i < Math.Min(d.Inputs?.Length ?? 0, 2); i++)
                         status[7 + 5 * i] = d.Inputs[i];
                     return new ReadLightSwitchStatusResponse { Reply = status };
-                // the persistent setting in its shortest form: its mode only (BridaLio's writer
-                // always adds a time block)
+                // the persistent setting in its shortest form: its mode only
                 case ReadPersistentLightSwitchConfigurationRequest r:
                     return new RawReply(r.Id.GetResponseCommandId(), 1, SwitchSetting(d));
                 // the counters: LED operating time, operation time, energy
@@ -816,8 +815,7 @@ namespace DeviceStandIn
 
         /// <summary>
         /// The reply of the environmental sensor: as BridaLio writes it, and for the types whose
-        /// values BridaLio does not write (or writes otherwise than it reads them) the values as it
-        /// reads them.
+        /// values BridaLio does not write the values as it reads them.
         /// </summary>
         static Command Environmental(EnvironmentalSensorStatus s, GetEnvironmentalSensorStatusRequest request)
         {
@@ -827,10 +825,6 @@ namespace DeviceStandIn
             {
                 case EnvironmentalSensorType.NoiseLevelSensor:
                     writer.Write(new[] { s.CurrentNoise.Value, s.MinNoise.Value, s.MaxNoise.Value });
-                    break;
-                case EnvironmentalSensorType.SensirionCO2Sensor:
-                    foreach (var value in new[] { s.CarbonDioxid, s.Temperature, s.Humidity * 100 })
-                        writer.Write(BitConverterBE.GetBytes(value.Value));
                     break;
                 // time (second first, year from 2000), voltage, minimum and maximum of each phase,
                 // currents (1/100 A), powers (1/10 W), energies (100 Wh), switches (a bit each)
