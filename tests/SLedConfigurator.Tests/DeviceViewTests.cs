@@ -283,7 +283,6 @@ namespace SLedConfigurator.Tests
             });
 
             Assert.Equal(DialogResult.OK, result);
-            // the dialog writes on the window's thread once its progress dialog has closed
             WaitUntil(() => entrance.Setting<GetSensorConfigResponse>().SensorConfig.HasFlag(DeviceSensorConfig.IsEnvBrightnessMaster));
         }
 
@@ -307,7 +306,6 @@ namespace SLedConfigurator.Tests
 
             Assert.Equal("broker.example.net", shown);
             Assert.Equal(DialogResult.OK, result);
-            // the dialog writes on the window's thread once its progress dialog has closed
             WaitUntil(() => path.PublishTopics.Select(t => t.Name).SequenceEqual(new[] { "sta2" }));
             Assert.Equal("mqtt.example.org", path.Servers.Single(s => s.Id == 0).Url);
         }
@@ -346,7 +344,6 @@ namespace SLedConfigurator.Tests
                     Find<ComboBox>(dialog, "coboIn2Mode").SelectedValue = Gen2ExternalInputsDialog.ExternalInputInputModes.BrightnessReferenceValue;
                     Find<Button>(dialog, "btnOk").PerformClick();
                 });
-                // the dialog writes on the window's thread once its progress dialog has closed
                 WaitUntil(() => switchLight.ExternalInputConfiguration.Items[1].InputMode == 2);
             });
 
