@@ -442,23 +442,12 @@ namespace SLedConfigurator.Tests
                     owner.Show();
                     foreach (var (dialog, button) in new (Form, string)[] { (new SaveDeviceConfigurationDialog(light), "btnSave"), (new LoadDeviceConfigurationDialog(pureLight), "btnLoad") })
                     {
-                        // the file dialog takes the file's name, then Save or Open; a message box is closed
                         Answering(owner, () => Assert.Equal(DialogResult.OK, ShowAndDo(dialog, d =>
                         {
                             Find<Button>(d, button).PerformClick();
                             if (d.DialogResult == DialogResult.None)
                                 d.Close();
-                        })), box =>
-                        {
-                            if (box.GetType().DeclaringType == typeof(MessageBox))
-                                box.DialogResult = DialogResult.OK;
-                            else if (box.GetType().Name == "DialogForm")
-                            {
-                                var label = All(box).OfType<Label>().Single(l => l.Text == "File name:");
-                                All(box).OfType<ComboBox>().Single(c => c.Top == label.Top).Text = file;
-                                All(box).OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
-                            }
-                        });
+                        })), FileDialogAnswer(file));
                     }
                 }
             }
@@ -471,6 +460,21 @@ namespace SLedConfigurator.Tests
             Assert.Equal(light.Name, pure.Name);
             Assert.Equal(entrance.OperationMode, pure.OperationMode);
         }
+
+        /// <summary>
+        /// Answers the file dialog with the file's name, then Save or Open; a message box is closed.
+        /// </summary>
+        static Action<Form> FileDialogAnswer(string file) => box =>
+        {
+            if (box.GetType().DeclaringType == typeof(MessageBox))
+                box.DialogResult = DialogResult.OK;
+            else if (box.GetType().Name == "DialogForm")
+            {
+                var label = All(box).OfType<Label>().Single(l => l.Text == "File name:");
+                All(box).OfType<ComboBox>().Single(c => c.Top == label.Top).Text = file;
+                All(box).OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            }
+        };
 
         [Fact]
         public void OperationModeFileLoadsIntoARemoteSwitchAtOnePercentOnEachChannel()
@@ -490,17 +494,7 @@ namespace SLedConfigurator.Tests
                         Find<Button>(d, "btnLoad").PerformClick();
                         if (d.DialogResult == DialogResult.None)
                             d.Close();
-                    })), box =>
-                    {
-                        if (box.GetType().DeclaringType == typeof(MessageBox))
-                            box.DialogResult = DialogResult.OK;
-                        else if (box.GetType().Name == "DialogForm")
-                        {
-                            var label = All(box).OfType<Label>().Single(l => l.Text == "File name:");
-                            All(box).OfType<ComboBox>().Single(c => c.Top == label.Top).Text = file;
-                            All(box).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
-                        }
-                    });
+                    })), FileDialogAnswer(file));
                 }
             }
             finally

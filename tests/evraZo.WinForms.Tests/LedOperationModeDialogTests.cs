@@ -16,21 +16,30 @@ namespace evraZo.WinForms.Tests
 {
     public class LedOperationModeDialogTests
     {
-        [Fact]
-        public void LoadsTheModeOfALightAndSavesAChangedValueBack()
+        /// <summary>
+        /// The device stand-in on 127.0.0.1 and a free port: the USB stick and the light.
+        /// </summary>
+        static StandInServer StandIn(StandInDevice light, out int port)
         {
             var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             listener.Start();
-            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            var controller = Singleton<SLedApplicationController>.Instance;
-            using (var standIn = new StandInServer(port, new[]
+            var standIn = new StandInServer(port, new[]
             {
                 new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" },
-                new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Entrance" },
-            }))
+                light,
+            });
+            standIn.Start();
+            return standIn;
+        }
+
+        [Fact]
+        public void LoadsTheModeOfALightAndSavesAChangedValueBack()
+        {
+            var controller = Singleton<SLedApplicationController>.Instance;
+            using (var standIn = StandIn(new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Entrance" }, out int port))
             {
-                standIn.Start();
                 controller.ConnectNetwork("127.0.0.1", port, true);
                 try
                 {
@@ -64,17 +73,8 @@ namespace evraZo.WinForms.Tests
         [Fact]
         public void BrightnessSensorDialogStaysOpenWhenTheLightTakesNoChange()
         {
-            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
             var controller = Singleton<SLedApplicationController>.Instance;
-            var standIn = new StandInServer(port, new[]
-            {
-                new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" },
-                new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.150", Name = "Corridor" },
-            });
-            standIn.Start();
+            var standIn = StandIn(new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.150", Name = "Corridor" }, out int port);
             controller.ConnectNetwork("127.0.0.1", port, true);
             try
             {
