@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -169,6 +170,82 @@ namespace BridaLio.Tests
             Assert.False(cmd.IsInvalid);
             Assert.Equal(new object[] { true, false, true, true, (ushort)300, (byte)80, new TimeSpan(18, 30, 0), new TimeSpan(6, 15, 0) },
                 new object[] { cmd.Enabled, cmd.DisableLocalSensor, cmd.DisableDebouncing, cmd.MotionWhileLowSignal, cmd.HoldTime, cmd.LedBrightness, cmd.TurnOnTime, cmd.TurnOffTime });
+        }
+
+        [Fact]
+        public void ExtSwitchTimeSliceStatesComeBackInTheirOrder()
+        {
+            var on = new ExtSwitchTimeSlice(new TimeSpan(18, 0, 0), new TimeSpan(22, 0, 0), WeekDays.Everyday, false, true);
+            var off = new ExtSwitchTimeSlice(new TimeSpan(22, 0, 0), new TimeSpan(6, 0, 0), WeekDays.Everyday, false, false);
+            var sent = new ExtSwitchOperationMode { Mode = ExtSwitchOperationMode.ExtSwitchModes.Time, TimeSlices = new[] { on, off, off } };
+
+            var read = new ExtSwitchOperationMode();
+            foreach (ExtSwitchCommand cmd in sent.GetUpdateCommands())
+                read.SetParamsFromCommand(cmd);
+
+            Assert.Equal(new[] { true, false, false }, Array.ConvertAll(read.TimeSlices, slice => slice.OutputState));
+        }
+
+        [Fact]
+        public void SingleChannelVolumeControlWithoutItsConfigIsWrittenAsDimItems()
+        {
+            var mode = new OperationMode.LedOperationMode { Mode = OperationMode.OperationModes.Time, ProfileMode = OpModeProfileModes.VolumeControl };
+
+            Assert.NotEmpty(mode.GetUpdateCommands(true, true, true, true, true, true, true, true, false, true));
+            Assert.Equal(OpModeProfileModes.DimItems, mode.ProfileMode);
+        }
+
+        [Fact]
+        public void PersistentLightSwitchThatIsNotPermanentKeepsItsTimerAndLevels()
+        {
+            // size 15: mode (not permanent), main level, timer, date, three alternate levels
+            var reply = new ReadPersistentLightSwitchConfigurationResponse();
+            Assert.True(reply.SetData(new byte[] { 15, (byte)APLightSwitchOnlyModes.BrightnessAbsolute, 50, 18, 30, 6, 0, 0x7F, 1, 4, 30, 9, 30, 20, 30, 40 }));
+
+            var setting = reply.LsConfig;
+            Assert.Equal(new TimeSpan(18, 30, 0), setting.TimeConfig.Start);
+            Assert.Equal(new byte?[] { 50, 20, 30, 40 }, setting.ModeConfig.Select(m => m.Brightness));
+        }
+
+        [Fact]
+        public void ServerSettingsWithNonAsciiTextComeBackAsSent()
+        {
+            var sent = new SetServerSettingsRequest();
+            sent.Server = new Gen2Cellular.ServerSettings { Id = 1, AuthenticationSettings = new Gen2Cellular.AuthenticationSettings(), Port = 8883, Url = "mqtt.example.com", User = "Jörg", Password = "Passwört" };
+
+            var received = new SetServerSettingsRequest();
+            Assert.True(received.SetData(sent.GetData()));
+
+            Assert.Equal(new[] { "mqtt.example.com", "Jörg", "Passwört" }, new[] { received.Server.Url, received.Server.User, received.Server.Password });
+        }
+
+        [Fact]
+        public void DefaultLightSwitchItemsAreSetIndependently()
+        {
+            var config = new LightSwitchConfig();
+            config.AddDefaultLightSwitchItems();
+
+            config.LightSwitchItems[1].Brightness = 80;
+
+            Assert.Equal(0, config.LightSwitchItems[0].Brightness);
+        }
+
+        [Fact]
+        public void ConfigParamsReadOnAfterAnEmptyPeripheryError()
+        {
+            var config = new ConfigParams(new byte[] { (byte)ConfigParams.ConfigParameterId.PeripheryError, 0, (byte)ConfigParams.ConfigParameterId.FirmwareId, 1, 0 });
+
+            Assert.Null(config.PeripheryError);
+            Assert.Equal(FirmwareIdentification.Gen2Cellular, config.FirmwareId);
+        }
+
+        [Fact]
+        public void SunriseAndSunsetFallOnTheRequestedDay()
+        {
+            Utils.AstroClockCalculator.CalculateSunriseSunsetUniversalTime(new DateTime(2020, 6, 21, 12, 0, 0), 8.5065, 47.38162, out var sunrise, out var sunset);
+
+            Assert.Equal(new DateTime(2020, 6, 21), sunrise.Value.ToUniversalTime().Date);
+            Assert.Equal(new DateTime(2020, 6, 21), sunset.Value.ToUniversalTime().Date);
         }
     }
 }

@@ -7,28 +7,39 @@ using BridaLio;
 using BridaLio.DeviceConfiguration;
 using BridaLio.Utils;
 using DeviceStandIn;
+using evraZo.WinForms.BrightnessSensor;
 using evraZo.WinForms.LedOperationMode;
+using evraZo.WinForms.LedOperationMode.MultiChannelView;
 using Xunit;
 
 namespace evraZo.WinForms.Tests
 {
     public class LedOperationModeDialogTests
     {
-        [Fact]
-        public void LoadsTheModeOfALightAndSavesAChangedValueBack()
+        /// <summary>
+        /// The device stand-in on 127.0.0.1 and a free port: the USB stick and the light.
+        /// </summary>
+        static StandInServer StandIn(StandInDevice light, out int port)
         {
             var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             listener.Start();
-            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            var controller = Singleton<SLedApplicationController>.Instance;
-            using (var standIn = new StandInServer(port, new[]
+            var standIn = new StandInServer(port, new[]
             {
                 new StandInDevice { Address = "F0000001", RfAddress = "00C0FFEE", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Name = "USB-Stick" },
-                new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Entrance" },
-            }))
+                light,
+            });
+            standIn.Start();
+            return standIn;
+        }
+
+        [Fact]
+        public void LoadsTheModeOfALightAndSavesAChangedValueBack()
+        {
+            var controller = Singleton<SLedApplicationController>.Instance;
+            using (var standIn = StandIn(new StandInDevice { Address = "00A10001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.111", Name = "Entrance" }, out int port))
             {
-                standIn.Start();
                 controller.ConnectNetwork("127.0.0.1", port, true);
                 try
                 {
@@ -56,6 +67,63 @@ namespace evraZo.WinForms.Tests
                 {
                     controller.Disconnect();
                 }
+            }
+        }
+
+        [Fact]
+        public void BrightnessSensorDialogStaysOpenWhenTheLightTakesNoChange()
+        {
+            var controller = Singleton<SLedApplicationController>.Instance;
+            var standIn = StandIn(new StandInDevice { Address = "00A10002", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.150", Name = "Corridor" }, out int port);
+            controller.ConnectNetwork("127.0.0.1", port, true);
+            try
+            {
+                var light = controller.KnownDevicesManager.AddDeviceByAddress(0x00A10002);
+                Assert.True(light.CheckOnlineStatus());
+                light.RefreshDeviceProperties(slControlDevice.AutoLoadDeviceProperties, true);
+
+                using (var dialog = new BrightnessSensorDialog(light, false))
+                {
+                    dialog.Show();
+                    ((ComboBox)dialog.Controls.Find("cboEnvSensorMode", true).Single()).SelectedValue = BrightnessSensorControl.EnvBrightnessSensorConfig.Master;
+                    // the light no longer answers
+                    standIn.Dispose();
+                    // the error's message box is closed as the user closes it
+                    using (var done = new System.Threading.ManualResetEventSlim())
+                    {
+                        var closer = new System.Threading.Thread(() =>
+                        {
+                            while (!done.Wait(50))
+                                dialog.BeginInvoke(new Action(() =>
+                                {
+                                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().DeclaringType == typeof(MessageBox)).ToArray())
+                                        box.DialogResult = DialogResult.OK;
+                                }));
+                        });
+                        closer.Start();
+                        ((Button)dialog.Controls.Find("btnOk", true).Single()).PerformClick();
+                        done.Set();
+                        closer.Join();
+                    }
+
+                    Assert.Equal(DialogResult.None, dialog.DialogResult);
+                }
+            }
+            finally
+            {
+                standIn.Dispose();
+                controller.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void ClearedSwitchPointBoxGetsItsLastValueBack()
+        {
+            using (var page = new MultiChannelSingleTabPage { BrightnessSwitchOnPoint = 66 })
+            {
+                ((TextBox)page.Controls.Find("tbxSwitchOn", true).Single()).Text = "";
+
+                Assert.Equal(66u, page.BrightnessSwitchOnPoint);
             }
         }
 
