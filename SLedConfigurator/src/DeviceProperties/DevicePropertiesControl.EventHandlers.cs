@@ -554,10 +554,10 @@ namespace SLedConfigurator.DeviceProperties
         {
             // Enter accepts the edit and Esc discards it. Marking the key as handled stops the
             // default beep and any further processing.
-            if (e.KeyChar == (char)'\r' ||  // 'Enter' key
+            if (e.KeyChar == '\r' ||        // 'Enter' key
                 e.KeyChar == (char)27)      // 'Esc' key
             {
-                if (e.KeyChar == (char)'\r')    // 'Enter' key
+                if (e.KeyChar == '\r')          // 'Enter' key
                 {
                     AcceptDeviceNameChange();
                     e.Handled = true;
@@ -682,10 +682,10 @@ namespace SLedConfigurator.DeviceProperties
 
         private void nudPositionLatitude_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)'\r' ||  // 'Enter' key
+            if (e.KeyChar == '\r' ||        // 'Enter' key
                 e.KeyChar == (char)27)      // 'Esc' key
             {
-                if (e.KeyChar == (char)'\r')    // 'Enter' key
+                if (e.KeyChar == '\r')          // 'Enter' key
                 {
                     AcceptPositionCoordinatesChange();
                     e.Handled = true;
@@ -701,10 +701,10 @@ namespace SLedConfigurator.DeviceProperties
 
         private void nudPositionLongitude_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)'\r' ||  // 'Enter' key
+            if (e.KeyChar == '\r' ||        // 'Enter' key
                 e.KeyChar == (char)27)      // 'Esc' key
             {
-                if (e.KeyChar == (char)'\r')    // 'Enter' key
+                if (e.KeyChar == '\r')          // 'Enter' key
                 {
                     AcceptPositionCoordinatesChange();
                     e.Handled = true;

@@ -180,7 +180,7 @@ namespace SLedConfigurator.DeviceProperties
         /// </summary>
         private void RefreshMotionVolumeControl()
         {
-            slControlDevice device = Device as slControlDevice;
+            slControlDevice device = Device;
             bool supportsMotion = false;
 
             if (device != null && device.Capabilities.SupportsLedOpMotionVolumeControl && device.LedOperationMode != null)
