@@ -249,9 +249,7 @@ namespace SLedConfigurator.DeviceProperties
 
 			format.SetMeasurableCharacterRanges(ranges);
 			// Only one character range is set, so the result always holds exactly one region.
-			RectangleF rectf = graphics.MeasureCharacterRanges(text, font, rect, format)[0].GetBounds(graphics);
-
-			return rectf;
+			return graphics.MeasureCharacterRanges(text, font, rect, format)[0].GetBounds(graphics);
 		}
 
 		private void RefreshLightSwitch_Click(object sender, EventArgs e)

@@ -123,9 +123,7 @@ namespace SLedConfigurator.DeviceProperties
 
             // A hub (USB stick) counts as a device but not as a remote-controlled one, so it gets
             // only the title, name and information panels.
-            bool isDevNoUStick = isDevice && device.HWDeviceClass != HWDeviceClasses.USB_Stick;
-
-            bool isRcDevice = isDevNoUStick;
+            bool isRcDevice = isDevice && device.HWDeviceClass != HWDeviceClasses.USB_Stick;
 
             btnFlash.Visible = isRcDevice;
             panDeviceOperation.Visible = isRcDevice;
