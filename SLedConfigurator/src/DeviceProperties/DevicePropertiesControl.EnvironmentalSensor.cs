@@ -33,13 +33,13 @@ namespace SLedConfigurator.DeviceProperties
             {
                 // Device is read here without a null check, unlike the status lookup below, so
                 // this block expects a device whenever the noise panel is visible.
-                DateTime secondsOffset2 = Device.DateTime;
+                DateTime deviceTime = Device.DateTime;
                 // Rounds the device time down to the start of its quarter hour, so 10:47 becomes
                 // 10:45. Seconds are not cleared, but the HH:mm format drops them.
-                DateTime dateTime2 = secondsOffset2.AddMinutes(-(secondsOffset2.Minute % 15));
-                string secondsOffset = dateTime2.ToString(@"HH:mm");
-                lblMinNoiseLevelTitle.Text = string.Format(Strings.MinNoiseLevelTitle, secondsOffset);
-                lblMaxNoiseLevelTitle.Text = string.Format(Strings.MaxNoiseLevelTitle, secondsOffset);
+                DateTime quarterHourStart = deviceTime.AddMinutes(-(deviceTime.Minute % 15));
+                string quarterHourText = quarterHourStart.ToString(@"HH:mm");
+                lblMinNoiseLevelTitle.Text = string.Format(Strings.MinNoiseLevelTitle, quarterHourText);
+                lblMaxNoiseLevelTitle.Text = string.Format(Strings.MaxNoiseLevelTitle, quarterHourText);
             }
 
             var environmentalSensorStatus = Device?.EnvironmentalSensorStatus;
