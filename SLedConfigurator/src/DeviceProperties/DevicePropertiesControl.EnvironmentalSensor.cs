@@ -238,7 +238,7 @@ namespace SLedConfigurator.DeviceProperties
                     ToolTipFineDust.SetToolTip(lblMassConcentrationPM2_5_Value, Strings.ToolTipFineDust_Text);
                     // The threshold is 25 for PM2.5 and 40 for PM10. It is passed to the signal
                     // helper together with the picture box and label that show the warning.
-                    HelperFunction_Signal(pms!.Value.MassConcentration!.Value, 25.0f, pb_MassConcPM2_5, lblMassConcentrationPM2_5_Value);
+                    ShowTrafficLight(pms!.Value.MassConcentration!.Value, 25.0f, pb_MassConcPM2_5, lblMassConcentrationPM2_5_Value);
                 }
 
                 // number concentration (particle size = 2.5 µm)
@@ -288,7 +288,7 @@ namespace SLedConfigurator.DeviceProperties
                     ToolTipFineDust.SetToolTip(pb_MassConcPM10, Strings.ToolTipFineDust_Text);
                     ToolTipFineDust.SetToolTip(lblMassConcentrationPM10_Text, Strings.ToolTipFineDust_Text);
                     ToolTipFineDust.SetToolTip(lblMassConcentrationPM10_Value, Strings.ToolTipFineDust_Text);
-                    HelperFunction_Signal(pms!.Value.MassConcentration!.Value, 40.0f, pb_MassConcPM10, lblMassConcentrationPM10_Value);
+                    ShowTrafficLight(pms!.Value.MassConcentration!.Value, 40.0f, pb_MassConcPM10, lblMassConcentrationPM10_Value);
                 }
 
                 // number concentration (particle size = 10 µm)

@@ -59,7 +59,7 @@ namespace SLedConfigurator.DeviceProperties
             }
         }
 
-        private void HelperFunction_Signal(float value, float max, PictureBox pb, Label lb)
+        private void ShowTrafficLight(float value, float max, PictureBox pb, Label lb)
         {
 
             // The traffic-light colouring is applied only to sensor types listed in
