@@ -313,7 +313,7 @@ namespace SLedConfigurator.DeviceProperties
             var devStatus = this.device?.ExtDIOStatus ?? default;
             const int lastPinIndex = 3;
 
-            var l = new[]
+            var pinRows = new[]
             {
                 (nameLabel: lblDIONameDIO0, statusLabel: lblDIOStatusDIO0, statusMsgLabel: lblDIOStatusMsgDIO0, statusPic : picDIOStatusDIO0), 
                 (nameLabel: lblDIONameDIO1, statusLabel: lblDIOStatusDIO1, statusMsgLabel: lblDIOStatusMsgDIO1, statusPic: picDIOStatusDIO1),
@@ -322,7 +322,7 @@ namespace SLedConfigurator.DeviceProperties
             };
             var pin = ExtDIOPin.P0_0;
             int pos = 0;
-            foreach (var x in l)
+            foreach (var x in pinRows)
             {
                 // Skip inactive pins
                 for (; (int)pin <= lastPinIndex; pin++)
