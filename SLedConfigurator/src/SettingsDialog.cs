@@ -1028,7 +1028,7 @@ namespace SLedConfigurator
                 MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
             if (result != System.Windows.Forms.DialogResult.Yes) return;
 
-            this.SetSystemPassword(0);
+            this.SetSystemPassword(BridaLio.Configuration.WirelessPassword.None);
         }
 
         private void ckbAutoDetectKnownProblems_CheckedChanged(object sender, EventArgs e)

@@ -554,15 +554,15 @@ namespace SLedConfigurator.DeviceProperties
         {
             // Enter accepts the edit and Esc discards it. Marking the key as handled stops the
             // default beep and any further processing.
-            if (e.KeyChar == '\r' ||        // 'Enter' key
-                e.KeyChar == (char)27)      // 'Esc' key
+            if (e.KeyChar == '\r' ||            // 'Enter' key
+                e.KeyChar == (char)Keys.Escape) // 'Esc' key
             {
-                if (e.KeyChar == '\r')          // 'Enter' key
+                if (e.KeyChar == '\r')                   // 'Enter' key
                 {
                     AcceptDeviceNameChange();
                     e.Handled = true;
                 }
-                else if (e.KeyChar == (char)27) // 'Esc' key
+                else if (e.KeyChar == (char)Keys.Escape) // 'Esc' key
                 {
                     CancelDeviceNameChange();
                     e.Handled = true;
@@ -682,15 +682,15 @@ namespace SLedConfigurator.DeviceProperties
 
         private void nudPositionLatitude_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == '\r' ||        // 'Enter' key
-                e.KeyChar == (char)27)      // 'Esc' key
+            if (e.KeyChar == '\r' ||            // 'Enter' key
+                e.KeyChar == (char)Keys.Escape) // 'Esc' key
             {
-                if (e.KeyChar == '\r')          // 'Enter' key
+                if (e.KeyChar == '\r')                   // 'Enter' key
                 {
                     AcceptPositionCoordinatesChange();
                     e.Handled = true;
                 }
-                else if (e.KeyChar == (char)27) // 'Esc' key
+                else if (e.KeyChar == (char)Keys.Escape) // 'Esc' key
                 {
                     CancelPositionCoordinatesChange();
                     e.Handled = true;
@@ -701,15 +701,15 @@ namespace SLedConfigurator.DeviceProperties
 
         private void nudPositionLongitude_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == '\r' ||        // 'Enter' key
-                e.KeyChar == (char)27)      // 'Esc' key
+            if (e.KeyChar == '\r' ||            // 'Enter' key
+                e.KeyChar == (char)Keys.Escape) // 'Esc' key
             {
-                if (e.KeyChar == '\r')          // 'Enter' key
+                if (e.KeyChar == '\r')                   // 'Enter' key
                 {
                     AcceptPositionCoordinatesChange();
                     e.Handled = true;
                 }
-                else if (e.KeyChar == (char)27) // 'Esc' key
+                else if (e.KeyChar == (char)Keys.Escape) // 'Esc' key
                 {
                     CancelPositionCoordinatesChange();
                     e.Handled = true;

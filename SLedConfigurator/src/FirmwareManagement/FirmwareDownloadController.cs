@@ -236,7 +236,7 @@ namespace SLedConfigurator.FirmwareManagement
             return GetFirmware(device.HWDeviceClass, device.RawHWDeviceType, device.ExternalDeviceHardwareType);
         }
 
-        public FirmwareVersion GetFirmware(HWDeviceClasses deviceClass, HWDeviceTypes deviceType = (HWDeviceTypes)0xFFFF, ExternalDeviceType externalDeviceType = 0)
+        public FirmwareVersion GetFirmware(HWDeviceClasses deviceClass, HWDeviceTypes deviceType = HWDeviceTypes.Unknown, ExternalDeviceType externalDeviceType = ExternalDeviceType.None)
         {
             return FirmwareVersionHelper.FindMatchingVersion(LatestInstalledFirmware, deviceClass, deviceType, externalDeviceType);
         }
