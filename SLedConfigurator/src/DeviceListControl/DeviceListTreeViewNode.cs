@@ -37,7 +37,6 @@ namespace SLedConfigurator.DeviceListControl
         /// </summary>
         protected Color GetTextColor(bool isFocused)
         {
-            Color textColor = ForeColor;
             if (!ForeColor.IsEmpty)
             {
                 return ForeColor;

@@ -117,8 +117,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
       if (firmwares == null || device == null)
         return null;
 
-      var deviceType = device.HWDeviceClass;
-      switch (deviceType)
+      switch (device.HWDeviceClass)
       {
         case HWDeviceClasses.LightPoint:
           return firmwares[FirmwareType.Gen1];
@@ -146,8 +145,7 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
       foreach (DeviceUpdateTask task in Tasks)
       {
         var device = task.Device;
-        var state = task.State;
-        switch (state)
+        switch (task.State)
         {
           case Task.TaskStates.Pending:
             if (device != null && device.Device.StaticDataLoaded && device.Device.FirmwareVersion >= GetFirmwareForDevice(device.Device).Version)
