@@ -185,11 +185,11 @@ namespace SLedConfigurator.FirmwareUpdate.AutoUpdater
               Log.Debug("FWAutoUpdate: Task hop count increased ({0} => {1})", lastHopCount, task.Device.Device.HopCount);
 
               OverallProgressText = AutoUpdaterRes.OverallProgress_DeepScan;
-              var elapsedWaitTime = 60000 - stopWatch.ElapsedMilliseconds;
-              if (elapsedWaitTime > 0)
+              var remainingWaitTime = 60000 - stopWatch.ElapsedMilliseconds;
+              if (remainingWaitTime > 0)
               {
-                Log.Debug("FWAutoUpdate: Wait {0} ms before triggering DeepScan...", elapsedWaitTime);
-                if (abortEvent.WaitOne((int)elapsedWaitTime))
+                Log.Debug("FWAutoUpdate: Wait {0} ms before triggering DeepScan...", remainingWaitTime);
+                if (abortEvent.WaitOne((int)remainingWaitTime))
                   break; // aborted
                 Log.Debug("FWAutoUpdate: TriggerDeepScan...");
                 KnownDevicesManager.NetScanner.TriggerScan(abortEvent, -1);
