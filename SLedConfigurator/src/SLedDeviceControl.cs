@@ -210,13 +210,13 @@ namespace SLedConfigurator
             // Only the first brightness entry is shown, so LedBrightnesses must hold at least one
             // entry. The slider is set up for 0 to 100; a value of 40 moves it to 40 and shows "40
             // %".
-            byte avgValue = this.Device.LedBrightnesses[0];
+            byte brightness = this.Device.LedBrightnesses[0];
 
             // Update trackbar
-            this.tbBrightness.Value = avgValue;
+            this.tbBrightness.Value = brightness;
 
             // Update percentage text
-            this.lblBrightnessPercentage.Text = String.Format("{0} %", avgValue);
+            this.lblBrightnessPercentage.Text = String.Format("{0} %", brightness);
         }
 
         private void RefreshMotionActivityPictures()
