@@ -180,11 +180,11 @@ namespace SLedConfigurator
             var currentCulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
 
             // For simplicity, en-GB is treated as en
-            var newInvariant = new System.Globalization.CultureInfo("en");
+            var english = new System.Globalization.CultureInfo("en");
             // Matching below is by exact culture name against neutral cultures only. Any other
             // specific UI culture (e.g. "de-DE") finds no equal item and takes the fallback.
-            if (currentCulture.Name == "en-GB") currentCulture = newInvariant;
-            LanguageItem equalItem = null, invariantItem = null;
+            if (currentCulture.Name == "en-GB") currentCulture = english;
+            LanguageItem equalItem = null, englishItem = null;
 
             var filteredList = from c in cultures
                 where c.IsNeutralCulture
@@ -217,8 +217,8 @@ namespace SLedConfigurator
                 if(c.Name == currentCulture.Name)
                     equalItem = item;
 
-                if (c.Name == newInvariant.Name)
-                    invariantItem = item;
+                if (c.Name == english.Name)
+                    englishItem = item;
             }
 
             // Sorted by NativeName, the text the combo box shows, using culture-sensitive
@@ -234,7 +234,7 @@ namespace SLedConfigurator
             }
             else
             {
-                this.cboLanguage.SelectedItem = invariantItem;
+                this.cboLanguage.SelectedItem = englishItem;
                 // The current UI language is not in the list, so the "en" item is shown and marked
                 // as changed. Apply then starts enabled, and saving stores "en".
                 this.languageChanged = true;
