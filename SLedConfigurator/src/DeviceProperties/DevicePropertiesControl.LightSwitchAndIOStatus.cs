@@ -37,9 +37,8 @@ namespace SLedConfigurator.DeviceProperties
                     // A time window of 00:00 to 23:59 means the whole day, so no time text is
                     // needed for it.
                     var isAllDayEntry = isTimeConfigValid && Device.PersistenLightSwitch.TimeConfig.SerializationStart == "00:00" && Device.PersistenLightSwitch.TimeConfig.SerializationEnd == "23:59";
-                    // Despite the name, this is true when the weekdays are a subset other than
-                    // Everyday; the branches below rely on it in that sense.
-                    var isEveryDayEntry = isTimeConfigValid && Device.PersistenLightSwitch.TimeConfig.WeekDays != WeekDays.Everyday;
+                    // True when the entry is limited to some weekdays, not Everyday.
+                    var isWeekdaySubsetEntry = isTimeConfigValid && Device.PersistenLightSwitch.TimeConfig.WeekDays != WeekDays.Everyday;
 
                     string scheduleDateString = String.Empty;
                     if (isDateConfigValid)
@@ -71,22 +70,22 @@ namespace SLedConfigurator.DeviceProperties
                     {
                         // Date config is for example:
                         // "on 10.05 (2024)", "on 10.05 (yearly)", "between 10.05 and 14.05 (2024)", "between 10.05 and 14.05 (yearly)"
-                        if (!isAllDayEntry & isEveryDayEntry)
+                        if (!isAllDayEntry & isWeekdaySubsetEntry)
                         {
                             // Date & weekday config with time values
                             lblLightSwitchStatusIsScheduledValue.Text = scheduleDateString + " " + scheduleWeekdayString + " " + scheduleTimeString; 
                         }
-                        else if (!isAllDayEntry && !isEveryDayEntry && !isSingleDayEntry)
+                        else if (!isAllDayEntry && !isWeekdaySubsetEntry && !isSingleDayEntry)
                         {
                             // Date & time config on longer duration
                             lblLightSwitchStatusIsScheduledValue.Text = scheduleDateString + ", " + Strings.DateTime_Daily + " " + scheduleTimeString;
                         }
-                        else if(!isAllDayEntry && !isEveryDayEntry && isSingleDayEntry && isTimeConfigValid)
+                        else if(!isAllDayEntry && !isWeekdaySubsetEntry && isSingleDayEntry && isTimeConfigValid)
                         {
                             // Date config on only one date, i.e. only time 
                             lblLightSwitchStatusIsScheduledValue.Text = scheduleDateString + ", " + scheduleTimeString;
                         }
-                        else if (isAllDayEntry & isEveryDayEntry)
+                        else if (isAllDayEntry & isWeekdaySubsetEntry)
                         {
                             // Date & weekday config with all day on selected weekday(s)
                             // i.e. there is no time configuration
@@ -101,17 +100,17 @@ namespace SLedConfigurator.DeviceProperties
                     else
                     {
                         // No date config
-                        if (!isAllDayEntry & isEveryDayEntry)
+                        if (!isAllDayEntry & isWeekdaySubsetEntry)
                         {
                             // Weekday & time config only, but same every day
                             lblLightSwitchStatusIsScheduledValue.Text = scheduleWeekdayString + " " + scheduleTimeString;
                         }
-                        else if (!isAllDayEntry && !isEveryDayEntry)
+                        else if (!isAllDayEntry && !isWeekdaySubsetEntry)
                         {
                             // Time config only; every day, same time
                             lblLightSwitchStatusIsScheduledValue.Text = Strings.DateTime_Daily + " " + scheduleTimeString;
                         }
-                        else if (isAllDayEntry & isEveryDayEntry)
+                        else if (isAllDayEntry & isWeekdaySubsetEntry)
                         {
                             // Only weekday config every day, all day
                             lblLightSwitchStatusIsScheduledValue.Text = scheduleWeekdayString;
