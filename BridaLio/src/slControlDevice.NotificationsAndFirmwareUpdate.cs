@@ -263,7 +263,7 @@ namespace BridaLio
                         {
                             if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand((Command)new SetLedTimeRequest()
                             {
-                                Password = TIMEOUT_FLASH_DELAY,
+                                Password = LEDTIMERESET_PASSWORD,
                                 Time = TimeSpan.Zero
                             }, 4000, 5)))
                                 return slControlDevice.FirmwareUpdateResult.ErrorNoAnswer;

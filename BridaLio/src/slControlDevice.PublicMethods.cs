@@ -708,7 +708,7 @@ namespace BridaLio
             ClearDataLoadStateFlags(DeviceProperties.Measurements);
 
             // Send request
-            if (SendCommand(new SetLedEnergyUsageRequest { Password = TIMEOUT_FLASH_DELAY, LedEnergyHours = 0.0F }) == null)
+            if (SendCommand(new SetLedEnergyUsageRequest { Password = ENERGYUSAGERESET_PASSWORD, LedEnergyHours = 0.0F }) == null)
             {
                 NotifyDeviceNotAnsweringException();
                 return false;
@@ -732,7 +732,7 @@ namespace BridaLio
             ClearDataLoadStateFlags(DeviceProperties.Measurements);
 
             // Send request
-            if (SendCommand(new ResetOperationTimeRequest { Password = TIMEOUT_FLASH_DELAY }) == null)
+            if (SendCommand(new ResetOperationTimeRequest { Password = USERCOUNTERRESET_PASSWORD }) == null)
             {
                 NotifyDeviceNotAnsweringException();
                 return false;
@@ -752,7 +752,7 @@ namespace BridaLio
             ClearDataLoadStateFlags(DeviceProperties.Measurements);
 
             // Send request
-            var req = new SetLedTimeRequest { Password = TIMEOUT_FLASH_DELAY, Time = TimeSpan.Zero };
+            var req = new SetLedTimeRequest { Password = LEDTIMERESET_PASSWORD, Time = TimeSpan.Zero };
             if (Capabilities.SupportsWeightedLedOperationTime)
                 req.WeightedOperationTime = TimeSpan.Zero;
 
@@ -781,7 +781,7 @@ namespace BridaLio
                 throw new DeviceFWPropertyNotSupportedException(this, "WeightedLedOperationTime");
 
             // Send request
-            var req = new SetLedTimeRequest { Password = TIMEOUT_FLASH_DELAY, Time = ledOperationTime, WeightedOperationTime = weightedLedOperationTime };
+            var req = new SetLedTimeRequest { Password = LEDTIMERESET_PASSWORD, Time = ledOperationTime, WeightedOperationTime = weightedLedOperationTime };
             if (SendCommand(req) == null)
             {
                 NotifyDeviceNotAnsweringException();
@@ -804,7 +804,7 @@ namespace BridaLio
             ClearDataLoadStateFlags(DeviceProperties.Measurements);
 
             // Send request
-            if (SendCommand(new SetMotionDetectionCounterRequest { Password = TIMEOUT_FLASH_DELAY, Count = 0 }) == null)
+            if (SendCommand(new SetMotionDetectionCounterRequest { Password = MOTIONDETECTONCOUNTERRESET_PASSWORD, Count = 0 }) == null)
             {
                 NotifyDeviceNotAnsweringException();
                 return false;
