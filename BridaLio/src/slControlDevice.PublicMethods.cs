@@ -361,7 +361,7 @@ namespace BridaLio
             var req = new SetDistributorPasswordRequest()
             {
                 Hash = CalcDistributorPasswordHash(password, MacAddress!.GetAddressBytes()),
-                CommandPassword = 0xff23
+                CommandPassword = DISTRIBUTORPASSWORD_SET_PASSWORD
             };
 
             var resp = SendCommand(req);
@@ -480,7 +480,7 @@ namespace BridaLio
             SLedApplicationController.Instance.USBDongle.GetWirelessChannel(out var dongleChannel);
             var sendFreshRefreshRequest = dongleChannel == WirelessChannels.Channel0;
 
-            if (IsReplyNullOrFailure(SendCommand(new FactoryResetRequest { Password = 0x90D })))
+            if (IsReplyNullOrFailure(SendCommand(new FactoryResetRequest { Password = FACTORYRESET_PASSWORD })))
             {
                 NotifyDeviceNotAnsweringException();
                 return false;
