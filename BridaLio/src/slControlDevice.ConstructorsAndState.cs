@@ -222,25 +222,24 @@ namespace BridaLio
         object dataLoadStateLock = new object();
 
         /// <summary>
-        /// Each mask groups the DeviceProperties bits behind one public "loaded" property. A mask
-        /// must stay in step with the bit values of the enum.
+        /// Each mask groups the DeviceProperties bits behind one public "loaded" property.
         /// </summary>
-        const ulong StaticDataLoadedMask = 0x8000000007FUL;
-        const ulong LedBrightnessDataLoadedMask = 0x100000000UL;
-        const ulong LedOperationModeDataLoadedMask = 0x800UL;
-        const ulong ExtSwitchOperationModeDataLoadedMask = 0x2000UL;
-        const ulong PowerProfileDataLoadedMask = 0x4000UL;
-        const ulong LFCProfileLoadedMask = 0x100000UL;
-        const ulong SensorConfigLoadedMask = 0x40000UL;
-        const ulong OutputConfigLoadedMask = 0x80000UL;
-        const ulong ManualOverrideSwitchGroupsLoadedMask = 0x100UL;
-        const ulong SensorDataLoadedMask = 0x3C000000UL;
-        const ulong GPSDataLoadedMask = 0x400UL;
-        const ulong DateTimeDataLoadedMask = 0x40000000UL;
-        const ulong DeviceStatusDataLoadedMask = 0x200000000UL;
-        const ulong NeighborDevicesDataLoadedMask = 0x8000UL;
-        const ulong MeasurementsDataLoadedMask = 0x80000000UL;
-        const ulong Dali2EvgInfoDataLoadedMask = 0x80000000000UL;
+        const ulong StaticDataLoadedMask = (ulong)DeviceProperties.StaticCombiFull;
+        const ulong LedBrightnessDataLoadedMask = (ulong)DeviceProperties.LedBrightness;
+        const ulong LedOperationModeDataLoadedMask = (ulong)DeviceProperties.LedOperationMode;
+        const ulong ExtSwitchOperationModeDataLoadedMask = (ulong)DeviceProperties.ExtSwitchOperationMode;
+        const ulong PowerProfileDataLoadedMask = (ulong)DeviceProperties.PowerProfile;
+        const ulong LFCProfileLoadedMask = (ulong)DeviceProperties.LFC;
+        const ulong SensorConfigLoadedMask = (ulong)DeviceProperties.SensorConfig;
+        const ulong OutputConfigLoadedMask = (ulong)DeviceProperties.OutputConfig;
+        const ulong ManualOverrideSwitchGroupsLoadedMask = (ulong)DeviceProperties.ManualOverrideSwitchGroups;
+        const ulong SensorDataLoadedMask = (ulong)DeviceProperties.SensorData;
+        const ulong GPSDataLoadedMask = (ulong)DeviceProperties.GPS;
+        const ulong DateTimeDataLoadedMask = (ulong)DeviceProperties.DateTime;
+        const ulong DeviceStatusDataLoadedMask = (ulong)DeviceProperties.DeviceStatus;
+        const ulong NeighborDevicesDataLoadedMask = (ulong)DeviceProperties.NeighborDevices;
+        const ulong MeasurementsDataLoadedMask = (ulong)DeviceProperties.Measurements;
+        const ulong Dali2EvgInfoDataLoadedMask = (ulong)DeviceProperties.Dali2TypeFunctionalities;
        
         bool SetOrClearDataLoadStateFlags(DeviceProperties properties, bool value)
         {
