@@ -127,11 +127,11 @@ namespace BridaLio
         {
             byte[] bytes = Encoding.UTF8.GetBytes(password);
             byte[] numArray1 = new byte[bytes.Length + macAddress.Length];
-            bytes.CopyTo((Array)numArray1, 0);
+            bytes.CopyTo(numArray1, 0);
             // This reverses the caller's macAddress array in place before it is appended after the
             // UTF-8 password bytes.
-            Array.Reverse((Array)macAddress);
-            macAddress.CopyTo((Array)numArray1, bytes.Length);
+            Array.Reverse(macAddress);
+            macAddress.CopyTo(numArray1, bytes.Length);
             byte[] numArray2 = new SHA256Managed().ComputeHash(numArray1);
             return numArray2;
         }
@@ -153,7 +153,7 @@ namespace BridaLio
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if (propertyChanged == null)
                 return;
-            propertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
 
         private void NotifyPropertySaveException(string propertyName)
@@ -161,7 +161,7 @@ namespace BridaLio
             Logging.Log.Warning("Could not save the device property \"{0}\"", propertyName);
             if (this.OnCommunicationException == null)
                 return;
-            this.OnCommunicationException(this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertySave_Error, (object)propertyName));
+            this.OnCommunicationException(this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertySave_Error, propertyName));
         }
 
         private void RaisePropertySaveException(string propertyName)
@@ -173,13 +173,13 @@ namespace BridaLio
         private void RaiseDeviceDoesNotRespondException()
         {
             Logging.Log.Warning("Communication error: Device does not answer!");
-            throw new DeviceNotRespondingException((slControlNetDeviceBase)this);
+            throw new DeviceNotRespondingException(this);
         }
 
         private void RaisePropertyNotSupportedException(string propertyName)
         {
             Logging.Log.Error("Property \"{0}\"not supported by the device or firmware version!", propertyName);
-            throw new DeviceFWPropertyNotSupportedException((slControlNetDeviceBase)this, propertyName);
+            throw new DeviceFWPropertyNotSupportedException(this, propertyName);
         }
 
         private void NotifyPropertyLoadException(string propertyName)
@@ -187,7 +187,7 @@ namespace BridaLio
             Logging.Log.Warning("Could not load device property \"{0}\"", propertyName);
             if (this.OnCommunicationException == null)
                 return;
-            this.OnCommunicationException(this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertyLoad_Error, (object)propertyName));
+            this.OnCommunicationException(this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertyLoad_Error, propertyName));
         }
 
         private void NotifyDeviceNotAnsweringException()
@@ -222,9 +222,9 @@ namespace BridaLio
             if (enableExclusiveMode)
                 IOHub.EnableExclusiveMode(this.Address);
             if (firmware is slControlDeviceFirmware)
-                Log.EnterIndentBlock(string.Format("[FW update {0:X8}]", (object)this.Address));
+                Log.EnterIndentBlock(string.Format("[FW update {0:X8}]", this.Address));
             else if (firmware is RadarFirmware)
-                Log.EnterIndentBlock(string.Format("[Radar FW update {0:X8}]", (object)this.Address));
+                Log.EnterIndentBlock(string.Format("[Radar FW update {0:X8}]", this.Address));
             else
             {
                 Log.Error("Unknown Firmware type!");
@@ -243,8 +243,8 @@ namespace BridaLio
                 {
                     Log.Warning("Device {0} not compatible with this Firmware Version {1}!", new object[2]
                     {
-            (object) this.Address,
-            (object) firmware.Version.ToString()
+            this.Address,
+            firmware.Version.ToString()
                     });
                     return slControlDevice.FirmwareUpdateResult.ErrorIncompatible;
                 }
@@ -254,14 +254,14 @@ namespace BridaLio
                     {
                         ProgressChangedEventHandler progressChangedEventHandler = progressChangeCallback;
                         if (progressChangedEventHandler != null)
-                            progressChangedEventHandler((object)this, new ProgressChangedEventArgs(0, (object)GlobalStrings.LedDevice_FWUpdate_CheckLedCounter));
-                        if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand((Command)new GetLedTimeRequest(), 4000, 5)))
+                            progressChangedEventHandler(this, new ProgressChangedEventArgs(0, GlobalStrings.LedDevice_FWUpdate_CheckLedCounter));
+                        if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand(new GetLedTimeRequest(), 4000, 5)))
                             return slControlDevice.FirmwareUpdateResult.ErrorNoAnswer;
                         // A LED time below zero or above 1,000,000 hours is reset to zero before
                         // this firmware update proceeds.
                         if ((TimeSpan)this.ledTime < TimeSpan.Zero || (TimeSpan)this.ledTime > new TimeSpan(1000000, 0, 0))
                         {
-                            if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand((Command)new SetLedTimeRequest()
+                            if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand(new SetLedTimeRequest()
                             {
                                 Password = LEDTIMERESET_PASSWORD,
                                 Time = TimeSpan.Zero
@@ -276,7 +276,7 @@ namespace BridaLio
                     case slControlDevice.FirmwareUploadCompressionPreference.Auto:
                         // In Auto mode, compression is chosen only for devices that support it and
                         // are at least one hop away.
-                        flag = this.Capabilities.SupportsCompressedFWUpload && (int)this.HopCount >= 1;
+                        flag = this.Capabilities.SupportsCompressedFWUpload && this.HopCount >= 1;
                         break;
                     case slControlDevice.FirmwareUploadCompressionPreference.Compressed:
                         flag = this.Capabilities.SupportsCompressedFWUpload;
@@ -291,7 +291,7 @@ namespace BridaLio
                     Log.Information("Uploading compressed firmware");
                     // Compression converts the stream with a cast to MemoryStream, so the firmware
                     // stream must be a MemoryStream whenever flag is set.
-                    source = (Stream)new MemoryStream(TinyCompress.Compress(((MemoryStream)source).ToArray()));
+                    source = new MemoryStream(TinyCompress.Compress(((MemoryStream)source).ToArray()));
                 }
                 // Position is reset because the firmware stream may have been read before.
                 source.Position = 0L;
@@ -305,7 +305,7 @@ namespace BridaLio
 
                 ProgressChangedEventHandler progressChangedEventHandler1 = progressChangeCallback;
                 if (progressChangedEventHandler1 != null)
-                    progressChangedEventHandler1((object)this, new ProgressChangedEventArgs(0, (object)GlobalStrings.LedDevice_FWUpdate_InitializingDevice));
+                    progressChangedEventHandler1(this, new ProgressChangedEventArgs(0, GlobalStrings.LedDevice_FWUpdate_InitializingDevice));
                 int num2 = 0;
                 // Resume only when the stored checkpoint matches this firmware's version,
                 // checksum, size and compression choice. Any difference restarts at package 0 and
@@ -317,7 +317,7 @@ namespace BridaLio
                     Size = firmware.Size,
                     IsCompressed = flag
                 }))
-                    num2 = (int)this.fwUpdateCheckpoint.LastPackageCounter + 1;
+                    num2 = this.fwUpdateCheckpoint.LastPackageCounter + 1;
                 // The checkpoint identity is stamped before the upload starts. If the upload is
                 // interrupted, the next call can then recognise the same image and resume.
                 this.fwUpdateCheckpoint.Checksum = firmware.CheckSum;
@@ -341,7 +341,7 @@ namespace BridaLio
                         Version = firmware.Version,
                         SubVersion = firmware.SubVersion
                     };
-                    if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand((Command)request, SENDTOKEN_TIMEOUT, 3)))
+                    if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand(request, SENDTOKEN_TIMEOUT, 3)))
                     {
                         Log.Warning("SetFWHeaderInfoRequest failed!");
                         return slControlDevice.FirmwareUpdateResult.ErrorInitFailed;
@@ -360,9 +360,9 @@ namespace BridaLio
                     num4 = 1;
                 Stopwatch stopwatch = Stopwatch.StartNew();
                 if (num2 == 0)
-                    Log.Debug(string.Format("Sending Data ({0} packages)...", (object)num1));
+                    Log.Debug(string.Format("Sending Data ({0} packages)...", num1));
                 else
-                    Log.Debug(string.Format("Sending remaining data ({0} / {1} packages)...", (object)(num1 - num2), (object)num1));
+                    Log.Debug(string.Format("Sending remaining data ({0} / {1} packages)...", num1 - num2, num1));
                 int num5 = 0;
                 bool restartUpload = true;
                 while (restartUpload)
@@ -372,7 +372,7 @@ namespace BridaLio
                     // The stream is repositioned on every pass so that a restart after a failed
                     // resume reads from package num2. That is 0 after a restart, or 64 × num2
                     // bytes into the stream when resuming.
-                    source.Position = (long)(num2 * numArray.Length);
+                    source.Position = num2 * numArray.Length;
 
                     // This allows at most two passes: the first attempt and one restart from
                     // scratch. A second mismatch ends the update as an init failure.
@@ -384,24 +384,24 @@ namespace BridaLio
                         {
                             ProgressChangedEventHandler progressChangedEventHandler2 = progressChangeCallback;
                             if (progressChangedEventHandler2 != null)
-                                progressChangedEventHandler2((object)this, new ProgressChangedEventArgs(index * 100 / num1, (object)str));
+                                progressChangedEventHandler2(this, new ProgressChangedEventArgs(index * 100 / num1, str));
                         }
                         int count = source.Read(numArray, 0, numArray.Length);
                         byte[] numArray1 = new byte[count];
-                        Buffer.BlockCopy((Array)numArray, 0, (Array)numArray1, 0, count);
+                        Buffer.BlockCopy(numArray, 0, numArray1, 0, count);
                         int num6 = 0;
-                        Command command = (Command)null;
+                        Command command = null;
                         // The loop makes FwUpdateFailureRetryCount + 1 attempts in total. Only
                         // failure replies are retried; a null reply leaves the loop at once.
-                        for (; num6 <= (int)slControlDevice.FwUpdateFailureRetryCount; ++num6)
+                        for (; num6 <= slControlDevice.FwUpdateFailureRetryCount; ++num6)
                         {
-                            command = !flag ? this.SendCommand((Command)new SetFWDataRequest()
+                            command = !flag ? this.SendCommand(new SetFWDataRequest()
                             {
                                 // The counter is cast to byte and keeps only the low 8 bits, so
                                 // package 300 goes out as 44.
                                 PackageCounter = (byte)index,
                                 Data = numArray1
-                            }, 10) : this.SendCommand((Command)new SetFWDataRequest()
+                            }, 10) : this.SendCommand(new SetFWDataRequest()
                             {
                                 PackageCounter = (byte)index,
                                 Data = numArray1
@@ -434,7 +434,7 @@ namespace BridaLio
                                         Version = firmware.Version,
                                         SubVersion = firmware.SubVersion
                                     };
-                                    if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand((Command)request, SENDTOKEN_TIMEOUT, 3)))
+                                    if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand(request, SENDTOKEN_TIMEOUT, 3)))
                                     {
                                         Log.Warning("SetFWHeaderInfoRequest failed!");
                                         return slControlDevice.FirmwareUpdateResult.ErrorInitFailed;
@@ -475,11 +475,11 @@ namespace BridaLio
                 stopwatch.Stop();
                 Log.Debug("Upload time={0}s  Packages/s={1}", new object[2]
                 {
-          (object) ((double) stopwatch.ElapsedMilliseconds / 1000.0),
-          (object) ((double) num1 * 1000.0 / (double) stopwatch.ElapsedMilliseconds)
+          (double) stopwatch.ElapsedMilliseconds / 1000.0,
+          (double) num1 * 1000.0 / (double) stopwatch.ElapsedMilliseconds
                 });
                 IFirmwareUpdateInfo updateInfo = firmware.GetFirmwareUpdateInfo();
-                System.Threading.ManualResetEventSlim waitFinishedEvent = (System.Threading.ManualResetEventSlim)null;
+                System.Threading.ManualResetEventSlim waitFinishedEvent = null;
                 try
                 {
                     if (progressChangeCallback != null)
@@ -488,7 +488,7 @@ namespace BridaLio
                         // The UI culture is captured here and applied on the pool thread, so that
                         // the localised progress text matches the caller's language.
                         System.Globalization.CultureInfo curCulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
-                        ThreadPool.QueueUserWorkItem((WaitCallback)(state =>
+                        ThreadPool.QueueUserWorkItem(state =>
                         {
                             System.Threading.Thread.CurrentThread.CurrentUICulture = curCulture;
                             // The flash/reboot progress advances every 500 ms. For example, a
@@ -497,17 +497,17 @@ namespace BridaLio
                             int num = updateInfo.FlashTimout / 500;
                             for (int index = 0; index < num; ++index)
                             {
-                                progressChangeCallback((object)this, new ProgressChangedEventArgs(index * 100 / num, (object)GlobalStrings.LedDevice_FWUpdate_FlashingAndReboot));
+                                progressChangeCallback(this, new ProgressChangedEventArgs(index * 100 / num, GlobalStrings.LedDevice_FWUpdate_FlashingAndReboot));
                                 if (waitFinishedEvent.Wait(500))
                                     break;
                             }
-                        }));
+                        });
                     }
                     Log.Debug("Start flashing...");
                     int commandInterval;
                     int commandTimeoutInSeconds;
                     FirmwareUpdateCommand startFlashCommand = updateInfo.GetStartFlashCommand(out commandInterval, out commandTimeoutInSeconds);
-                    FirmwareUpdateCommand response1 = this.SendCommand((Command)startFlashCommand, commandInterval, commandTimeoutInSeconds) as FirmwareUpdateCommand;
+                    FirmwareUpdateCommand response1 = this.SendCommand(startFlashCommand, commandInterval, commandTimeoutInSeconds) as FirmwareUpdateCommand;
                     slControlDevice.FirmwareUpdateResult updateResult = updateInfo.GetStartFlashCommandResult(response1);
                     // The default enum value means success. Any other result from the start-flash
                     // reply ends the update.
