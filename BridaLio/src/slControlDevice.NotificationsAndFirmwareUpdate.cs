@@ -126,13 +126,13 @@ namespace BridaLio
         private byte[] CalcDistributorPasswordHash(string password, byte[] macAddress)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(password);
-            byte[] numArray1 = new byte[bytes.Length + macAddress.Length];
-            bytes.CopyTo(numArray1, 0);
+            byte[] hashInput = new byte[bytes.Length + macAddress.Length];
+            bytes.CopyTo(hashInput, 0);
             // This reverses the caller's macAddress array in place before it is appended after the
             // UTF-8 password bytes.
             Array.Reverse(macAddress);
-            macAddress.CopyTo(numArray1, bytes.Length);
-            byte[] numArray2 = new SHA256Managed().ComputeHash(numArray1);
+            macAddress.CopyTo(hashInput, bytes.Length);
+            byte[] numArray2 = new SHA256Managed().ComputeHash(hashInput);
             return numArray2;
         }
 
@@ -270,27 +270,27 @@ namespace BridaLio
                         }
                     }
                 }
-                bool flag = false;
+                bool compressedUpload = false;
                 switch (compressionPref)
                 {
                     case slControlDevice.FirmwareUploadCompressionPreference.Auto:
                         // In Auto mode, compression is chosen only for devices that support it and
                         // are at least one hop away.
-                        flag = this.Capabilities.SupportsCompressedFWUpload && this.HopCount >= 1;
+                        compressedUpload = this.Capabilities.SupportsCompressedFWUpload && this.HopCount >= 1;
                         break;
                     case slControlDevice.FirmwareUploadCompressionPreference.Compressed:
-                        flag = this.Capabilities.SupportsCompressedFWUpload;
+                        compressedUpload = this.Capabilities.SupportsCompressedFWUpload;
                         break;
                     case slControlDevice.FirmwareUploadCompressionPreference.Uncompressed:
-                        flag = false;
+                        compressedUpload = false;
                         break;
                 }
                 Stream source = firmware.Stream;
-                if (flag)
+                if (compressedUpload)
                 {
                     Log.Information("Uploading compressed firmware");
                     // Compression converts the stream with a cast to MemoryStream, so the firmware
-                    // stream must be a MemoryStream whenever flag is set.
+                    // stream must be a MemoryStream whenever compressedUpload is set.
                     source = new MemoryStream(TinyCompress.Compress(((MemoryStream)source).ToArray()));
                 }
                 // Position is reset because the firmware stream may have been read before.
@@ -298,15 +298,15 @@ namespace BridaLio
                 // Integer division rounds down, so a partial last block adds one more package. For
                 // example, 1000 bytes gives 15 full 64-byte packages plus one 40-byte package, 16
                 // in all.
-                int num1 = (int)(source.Length / 64L);
+                int totalSegments = (int)(source.Length / 64L);
                 if (source.Length % 64L > 0L)
-                    ++num1;
+                    ++totalSegments;
                 Log.Debug("Initializing FW-Update...");
 
                 ProgressChangedEventHandler progressChangedEventHandler1 = progressChangeCallback;
                 if (progressChangedEventHandler1 != null)
                     progressChangedEventHandler1(this, new ProgressChangedEventArgs(0, GlobalStrings.LedDevice_FWUpdate_InitializingDevice));
-                int num2 = 0;
+                int lastSuccessfulPackageCounter = 0;
                 // Resume only when the stored checkpoint matches this firmware's version,
                 // checksum, size and compression choice. Any difference restarts at package 0 and
                 // re-sends the header.
@@ -315,25 +315,25 @@ namespace BridaLio
                     FwVersion = firmware.Version,
                     Checksum = firmware.CheckSum,
                     Size = firmware.Size,
-                    IsCompressed = flag
+                    IsCompressed = compressedUpload
                 }))
-                    num2 = this.fwUpdateCheckpoint.LastPackageCounter + 1;
+                    lastSuccessfulPackageCounter = this.fwUpdateCheckpoint.LastPackageCounter + 1;
                 // The checkpoint identity is stamped before the upload starts. If the upload is
                 // interrupted, the next call can then recognise the same image and resume.
                 this.fwUpdateCheckpoint.Checksum = firmware.CheckSum;
                 this.fwUpdateCheckpoint.FwVersion = firmware.Version;
                 this.fwUpdateCheckpoint.Size = firmware.Size;
-                this.fwUpdateCheckpoint.IsCompressed = flag;
+                this.fwUpdateCheckpoint.IsCompressed = compressedUpload;
                 // The header is sent only on a fresh start. A resumed upload relies on the header
                 // the device already has.
-                if (num2 == 0)
+                if (lastSuccessfulPackageCounter == 0)
                 {
                     SetFWHeaderInfoRequest request = new SetFWHeaderInfoRequest()
                     {
                         Checksum = firmware.CheckSum,
                         Size = firmware.Size,
                         Info = firmware.Info,
-                        CompressedUpload = this.Capabilities.SupportsCompressedFWUpload ? new bool?(flag) : null,
+                        CompressedUpload = this.Capabilities.SupportsCompressedFWUpload ? new bool?(compressedUpload) : null,
                         InternalFlashTargetAddress = firmware.InternalFlashTargetAddress,
                         OffsetInFileOfSourceData = firmware.OffsetInFileOfSourceData,
                         SourceBlockNumber = firmware.SourceBlockNumber,
@@ -350,61 +350,62 @@ namespace BridaLio
                 if (!this.CheckFirmwareUpdateState())
                     return slControlDevice.FirmwareUpdateResult.UserAborted;
 
-                byte[] numArray = new byte[64];
-                string str = GlobalStrings.LedDevice_FWUpdate_Uploading;
-                // A progress report is sent every num1/100 packages, with a floor of 1. For
-                // example, 250 packages report every 2, and anything under 200 reports every
+                byte[] buffer = new byte[64];
+                string uploadingStr = GlobalStrings.LedDevice_FWUpdate_Uploading;
+                // A progress report is sent every totalSegments/100 packages, with a floor of 1.
+                // For example, 250 packages report every 2, and anything under 200 reports every
                 // package.
-                int num4 = num1 / 100;
-                if (num4 == 0)
-                    num4 = 1;
+                int progressInterval = totalSegments / 100;
+                if (progressInterval == 0)
+                    progressInterval = 1;
                 Stopwatch stopwatch = Stopwatch.StartNew();
-                if (num2 == 0)
-                    Log.Debug(string.Format("Sending Data ({0} packages)...", num1));
+                if (lastSuccessfulPackageCounter == 0)
+                    Log.Debug(string.Format("Sending Data ({0} packages)...", totalSegments));
                 else
-                    Log.Debug(string.Format("Sending remaining data ({0} / {1} packages)...", num1 - num2, num1));
-                int num5 = 0;
+                    Log.Debug(string.Format("Sending remaining data ({0} / {1} packages)...", totalSegments - lastSuccessfulPackageCounter, totalSegments));
+                int errorCounter = 0;
                 bool restartUpload = true;
                 while (restartUpload)
                 {
                     restartUpload = false;
-                    ++num5;
+                    ++errorCounter;
                     // The stream is repositioned on every pass so that a restart after a failed
-                    // resume reads from package num2. That is 0 after a restart, or 64 × num2
-                    // bytes into the stream when resuming.
-                    source.Position = num2 * numArray.Length;
+                    // resume reads from package lastSuccessfulPackageCounter. That is 0 after a
+                    // restart, or 64 × lastSuccessfulPackageCounter bytes into the stream when
+                    // resuming.
+                    source.Position = lastSuccessfulPackageCounter * buffer.Length;
 
                     // This allows at most two passes: the first attempt and one restart from
                     // scratch. A second mismatch ends the update as an init failure.
-                    if (num5 > 2)
+                    if (errorCounter > 2)
                         return slControlDevice.FirmwareUpdateResult.ErrorInitFailed;
-                    for (int index = num2; index < num1; ++index)
+                    for (int index = lastSuccessfulPackageCounter; index < totalSegments; ++index)
                     {
-                        if (index % num4 == 0)
+                        if (index % progressInterval == 0)
                         {
                             ProgressChangedEventHandler progressChangedEventHandler2 = progressChangeCallback;
                             if (progressChangedEventHandler2 != null)
-                                progressChangedEventHandler2(this, new ProgressChangedEventArgs(index * 100 / num1, str));
+                                progressChangedEventHandler2(this, new ProgressChangedEventArgs(index * 100 / totalSegments, uploadingStr));
                         }
-                        int count = source.Read(numArray, 0, numArray.Length);
-                        byte[] numArray1 = new byte[count];
-                        Buffer.BlockCopy(numArray, 0, numArray1, 0, count);
-                        int num6 = 0;
+                        int count = source.Read(buffer, 0, buffer.Length);
+                        byte[] currentSegment = new byte[count];
+                        Buffer.BlockCopy(buffer, 0, currentSegment, 0, count);
+                        int loopCounter = 0;
                         Command command = null;
                         // The loop makes FwUpdateFailureRetryCount + 1 attempts in total. Only
                         // failure replies are retried; a null reply leaves the loop at once.
-                        for (; num6 <= slControlDevice.FwUpdateFailureRetryCount; ++num6)
+                        for (; loopCounter <= slControlDevice.FwUpdateFailureRetryCount; ++loopCounter)
                         {
-                            command = !flag ? this.SendCommand(new SetFWDataRequest()
+                            command = !compressedUpload ? this.SendCommand(new SetFWDataRequest()
                             {
                                 // The counter is cast to byte and keeps only the low 8 bits, so
                                 // package 300 goes out as 44.
                                 PackageCounter = (byte)index,
-                                Data = numArray1
+                                Data = currentSegment
                             }, 10) : this.SendCommand(new SetFWDataRequest()
                             {
                                 PackageCounter = (byte)index,
-                                Data = numArray1
+                                Data = currentSegment
                             }, GetDynamicPackageTimeout(true), 6);
                             if (command == null)
                                 break;
@@ -426,7 +427,7 @@ namespace BridaLio
                                         Checksum = firmware.CheckSum,
                                         Size = firmware.Size,
                                         Info = firmware.Info,
-                                        CompressedUpload = this.Capabilities.SupportsCompressedFWUpload ? new bool?(flag) : null,
+                                        CompressedUpload = this.Capabilities.SupportsCompressedFWUpload ? new bool?(compressedUpload) : null,
                                         InternalFlashTargetAddress = firmware.InternalFlashTargetAddress,
                                         OffsetInFileOfSourceData = firmware.OffsetInFileOfSourceData,
                                         SourceBlockNumber = firmware.SourceBlockNumber,
@@ -440,7 +441,7 @@ namespace BridaLio
                                         return slControlDevice.FirmwareUpdateResult.ErrorInitFailed;
                                     }
                                     Log.Debug("Resuming the previously interrupted update did not work. Starting from scratch.");
-                                    num2 = 0;
+                                    lastSuccessfulPackageCounter = 0;
                                     // ushort.MaxValue marks that no package has been acknowledged
                                     // since the restart.
                                     this.fwUpdateCheckpoint.LastPackageCounter = ushort.MaxValue;
@@ -476,7 +477,7 @@ namespace BridaLio
                 Log.Debug("Upload time={0}s  Packages/s={1}", new object[2]
                 {
           (double) stopwatch.ElapsedMilliseconds / 1000.0,
-          (double) num1 * 1000.0 / (double) stopwatch.ElapsedMilliseconds
+          (double) totalSegments * 1000.0 / (double) stopwatch.ElapsedMilliseconds
                 });
                 IFirmwareUpdateInfo updateInfo = firmware.GetFirmwareUpdateInfo();
                 System.Threading.ManualResetEventSlim waitFinishedEvent = null;
