@@ -827,39 +827,39 @@ namespace BridaLio
         {
             DeviceProperties refreshedProperties = DeviceProperties.None;
 
-            LedOperationMode obj;
-            refreshedProperties |= this.CheckHashDictionary(HashDictLedOperationMode, propertiesToLoad, out obj);
-            if (obj != null)
+            LedOperationMode cachedLedOperationMode;
+            refreshedProperties |= this.CheckHashDictionary(HashDictLedOperationMode, propertiesToLoad, out cachedLedOperationMode);
+            if (cachedLedOperationMode != null)
             {
-                this.InternalSetLedOperationMode(obj);
+                this.InternalSetLedOperationMode(cachedLedOperationMode);
             }
 
-            ExtSwitchOperationMode obj2;
-            refreshedProperties |= this.CheckHashDictionary(HashDictExtSwitchOperationMode, propertiesToLoad, out obj2);
-            if (obj2 != null)
+            ExtSwitchOperationMode cachedExtSwitchOperationMode;
+            refreshedProperties |= this.CheckHashDictionary(HashDictExtSwitchOperationMode, propertiesToLoad, out cachedExtSwitchOperationMode);
+            if (cachedExtSwitchOperationMode != null)
             {
-                this.InternalSetExtSwitchOperationMode(obj2);
+                this.InternalSetExtSwitchOperationMode(cachedExtSwitchOperationMode);
             }
 
-            PowerProfile obj3;
-            refreshedProperties |= this.CheckHashDictionary(HashDictPowerProfile, propertiesToLoad, out obj3);
-            if (obj3 != null)
+            PowerProfile cachedPowerProfile;
+            refreshedProperties |= this.CheckHashDictionary(HashDictPowerProfile, propertiesToLoad, out cachedPowerProfile);
+            if (cachedPowerProfile != null)
             {
-                this.InternalSetPowerProfile(obj3);
+                this.InternalSetPowerProfile(cachedPowerProfile);
             }
 
-            EvgTypeFunctionCollection obj4;
-            refreshedProperties |= this.CheckHashDictionary(HashDictEvgTypeFunctions, propertiesToLoad, out obj4);
-            if (obj4 != null)
+            EvgTypeFunctionCollection cachedEvgTypeFunctions;
+            refreshedProperties |= this.CheckHashDictionary(HashDictEvgTypeFunctions, propertiesToLoad, out cachedEvgTypeFunctions);
+            if (cachedEvgTypeFunctions != null)
             {
-                this.InternalSetEvgTypeFunctions(obj4);
+                this.InternalSetEvgTypeFunctions(cachedEvgTypeFunctions);
             }
 
-            ServiceConfig obj5;
-            refreshedProperties |= this.CheckHashDictionary(HashDictServiceConfig, propertiesToLoad, out obj5);
-            if (obj5 != null)
+            ServiceConfig cachedServiceConfig;
+            refreshedProperties |= this.CheckHashDictionary(HashDictServiceConfig, propertiesToLoad, out cachedServiceConfig);
+            if (cachedServiceConfig != null)
             {
-                this.InternalSetServiceConfig(obj5);
+                this.InternalSetServiceConfig(cachedServiceConfig);
             }
 
             var userConfigHash = this.configHashes[ConfigHashType.UserConfig];
