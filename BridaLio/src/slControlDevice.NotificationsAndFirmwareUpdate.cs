@@ -132,8 +132,7 @@ namespace BridaLio
             // UTF-8 password bytes.
             Array.Reverse(macAddress);
             macAddress.CopyTo(hashInput, bytes.Length);
-            byte[] numArray2 = new SHA256Managed().ComputeHash(hashInput);
-            return numArray2;
+            return new SHA256Managed().ComputeHash(hashInput);
         }
 
         private void NotifyPropertyChanged(string propertyName)
