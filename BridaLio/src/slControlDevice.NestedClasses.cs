@@ -349,9 +349,9 @@ namespace BridaLio
                 // Version while the item is being constructed, typically during static table
                 // setup.
                 MinSupportedFWVersion =
-                    minSupportedFWVersion != null ? new Version(minSupportedFWVersion) : (Version)null;
+                    minSupportedFWVersion != null ? new Version(minSupportedFWVersion) : null;
                 MaxSupportedFWVersion =
-                    maxSupportedFWVersion != null ? new Version(maxSupportedFWVersion) : (Version)null;
+                    maxSupportedFWVersion != null ? new Version(maxSupportedFWVersion) : null;
                 // An empty set here means "any class", so this item is limited by hardware type
                 // only.
                 SupportedDeviceClasses = new HashSet<HWDeviceClasses>();
@@ -379,9 +379,9 @@ namespace BridaLio
                 SupportedDeviceClasses = new HashSet<HWDeviceClasses>() { supportedDevClass };
                 SupportedHardwareTypes = null;
                 MinSupportedFWVersion =
-                    minSupportedFWVersion != null ? new Version(minSupportedFWVersion) : (Version)null;
+                    minSupportedFWVersion != null ? new Version(minSupportedFWVersion) : null;
                 MaxSupportedFWVersion =
-                    maxSupportedFWVersion != null ? new Version(maxSupportedFWVersion) : (Version)null;
+                    maxSupportedFWVersion != null ? new Version(maxSupportedFWVersion) : null;
                 ExtRefreshCall = null;
                 CallRequiredFilter = null;
                 CapabilitiesFilter = null;
@@ -434,9 +434,9 @@ namespace BridaLio
                 SupportedDeviceClasses = new HashSet<HWDeviceClasses>() { supportedDevClass };
                 SupportedHardwareTypes = null;
                 MinSupportedFWVersion =
-                    minSupportedFWVersion != null ? new Version(minSupportedFWVersion) : (Version)null;
+                    minSupportedFWVersion != null ? new Version(minSupportedFWVersion) : null;
                 MaxSupportedFWVersion =
-                    maxSupportedFWVersion != null ? new Version(maxSupportedFWVersion) : (Version)null;
+                    maxSupportedFWVersion != null ? new Version(maxSupportedFWVersion) : null;
                 ExtRefreshCall = null;
                 CallRequiredFilter = null;
                 CapabilitiesFilter = null;
@@ -463,9 +463,9 @@ namespace BridaLio
                 SupportedDeviceClasses = new HashSet<HWDeviceClasses>() { supportedDevClass };
                 SupportedHardwareTypes = null;
                 MinSupportedFWVersion =
-                    minSupportedFWVersion != null ? new Version(minSupportedFWVersion) : (Version)null;
+                    minSupportedFWVersion != null ? new Version(minSupportedFWVersion) : null;
                 MaxSupportedFWVersion =
-                    maxSupportedFWVersion != null ? new Version(maxSupportedFWVersion) : (Version)null;
+                    maxSupportedFWVersion != null ? new Version(maxSupportedFWVersion) : null;
                 ExtRefreshCall = extRefreshCall;
                 CallRequiredFilter = null;
                 CapabilitiesFilter = null;
@@ -546,12 +546,12 @@ namespace BridaLio
                         // known firmware version fails it. System.Version also compares missing
                         // parts as lower: "1.2" is less than "1.2.0", so a bound of "1.2.0"
                         // rejects a device that reports 1.2.
-                        if (MinSupportedFWVersion == (Version)null ||
-                            device.FirmwareVersion != (Version)null &&
+                        if (MinSupportedFWVersion == null ||
+                            device.FirmwareVersion != null &&
                             device.FirmwareVersion >= MinSupportedFWVersion)
                         {
-                            if (MaxSupportedFWVersion == (Version)null ||
-                                device.FirmwareVersion != (Version)null &&
+                            if (MaxSupportedFWVersion == null ||
+                                device.FirmwareVersion != null &&
                                 device.FirmwareVersion <= MaxSupportedFWVersion)
                             {
                                 // The capabilities filter gets the device's Capabilities object.

@@ -104,10 +104,10 @@ namespace BridaLio
             // The first existing brightness is kept, and the reported extra values are appended
             // after it. If no brightness is known yet, FirstOrDefault supplies 0.
             if (config.ExtraLedBrightnesses != null)
-                this.InternalSetLedBrightness(((IEnumerable<byte>)new byte[1]
+                this.InternalSetLedBrightness((new byte[1]
                 {
-          ((IEnumerable<byte>) this.LedBrightnesses).FirstOrDefault<byte>()
-                }).Concat<byte>((IEnumerable<byte>)config.ExtraLedBrightnesses).ToArray<byte>());
+          this.LedBrightnesses.FirstOrDefault<byte>()
+                }).Concat<byte>(config.ExtraLedBrightnesses).ToArray<byte>());
             if (config.ActiveLightSwitchStates != null)
                 this.ActiveLightSwitchStates = config.ActiveLightSwitchStates;
             if (config.SwitchOutputStates != null)
@@ -475,8 +475,8 @@ namespace BridaLio
                 stopwatch.Stop();
                 Log.Debug("Upload time={0}s  Packages/s={1}", new object[2]
                 {
-          (double) stopwatch.ElapsedMilliseconds / 1000.0,
-          (double) totalSegments * 1000.0 / (double) stopwatch.ElapsedMilliseconds
+          stopwatch.ElapsedMilliseconds / 1000.0,
+          totalSegments * 1000.0 / stopwatch.ElapsedMilliseconds
                 });
                 IFirmwareUpdateInfo updateInfo = firmware.GetFirmwareUpdateInfo();
                 System.Threading.ManualResetEventSlim waitFinishedEvent = null;
