@@ -85,21 +85,21 @@ namespace BridaLio
                 this.InternalReceivedGlobalConfigHash(config.GlobalConfigHash.Value);
             if (config.InRangeDevices != null)
                 this.DevicesInRange = config.InRangeDevices;
-            EnvironmentalSensorStatus sensorStatus1 = config.EnvironmentalSensorStatus;
-            if (sensorStatus1 != null)
+            EnvironmentalSensorStatus receivedSensorStatus = config.EnvironmentalSensorStatus;
+            if (receivedSensorStatus != null)
             {
-                EnvironmentalSensorType? nullable = this.EnvironmentalSensorStatus?.SensorType;
-                EnvironmentalSensorType sensorType = sensorStatus1.SensorType;
+                EnvironmentalSensorType? currentSensorType = this.EnvironmentalSensorStatus?.SensorType;
+                EnvironmentalSensorType sensorType = receivedSensorStatus.SensorType;
                 // The status is updated in place only when an existing status has the same sensor
                 // type. A missing or different type is replaced by a clone, which the property
                 // setter handles.
-                if (nullable.GetValueOrDefault() == sensorType && nullable.HasValue)
+                if (currentSensorType.GetValueOrDefault() == sensorType && currentSensorType.HasValue)
                 {
-                    this.EnvironmentalSensorStatus.Update(sensorStatus1);
+                    this.EnvironmentalSensorStatus.Update(receivedSensorStatus);
                     this.NotifyPropertyChanged("EnvironmentalSensorStatus");
                 }
                 else
-                    this.EnvironmentalSensorStatus = sensorStatus1.Clone();
+                    this.EnvironmentalSensorStatus = receivedSensorStatus.Clone();
             }
             // The first existing brightness is kept, and the reported extra values are appended
             // after it. If no brightness is known yet, FirstOrDefault supplies 0.
@@ -507,8 +507,8 @@ namespace BridaLio
                     int commandInterval;
                     int commandTimeoutInSeconds;
                     FirmwareUpdateCommand startFlashCommand = updateInfo.GetStartFlashCommand(out commandInterval, out commandTimeoutInSeconds);
-                    FirmwareUpdateCommand response1 = this.SendCommand(startFlashCommand, commandInterval, commandTimeoutInSeconds) as FirmwareUpdateCommand;
-                    slControlDevice.FirmwareUpdateResult updateResult = updateInfo.GetStartFlashCommandResult(response1);
+                    FirmwareUpdateCommand startFlashReply = this.SendCommand(startFlashCommand, commandInterval, commandTimeoutInSeconds) as FirmwareUpdateCommand;
+                    slControlDevice.FirmwareUpdateResult updateResult = updateInfo.GetStartFlashCommandResult(startFlashReply);
                     // The default enum value means success. Any other result from the start-flash
                     // reply ends the update.
                     if (updateResult != default(slControlDevice.FirmwareUpdateResult))
@@ -539,7 +539,7 @@ namespace BridaLio
                         Thread.Sleep(updateInfo.WaitTimeAfterUpdate);
                     }
                     Log.Debug("Refreshing after update properties and checking new version...");
-                    Stopwatch stopwatch1 = Stopwatch.StartNew();
+                    Stopwatch refreshStopwatch = Stopwatch.StartNew();
                     for (int index = 0; index < updateInfo.AfterUpdateRefreshPropertiesRetryCount; ++index)
                     {
                         DeviceProperties alreadyLoadedProps;
@@ -558,7 +558,7 @@ namespace BridaLio
                         // than a fixed pause. With an interval of 2000 ms, attempt n waits until
                         // (n+1) × 2000 ms have elapsed, and skips the wait if that time has
                         // already passed.
-                        int millisecondsTimeout = (index + 1) * updateInfo.AfterUpdateRefreshInterval - (int)stopwatch1.ElapsedMilliseconds;
+                        int millisecondsTimeout = (index + 1) * updateInfo.AfterUpdateRefreshInterval - (int)refreshStopwatch.ElapsedMilliseconds;
                         if (millisecondsTimeout > 0)
                             System.Threading.Thread.Sleep(millisecondsTimeout);
                     }
