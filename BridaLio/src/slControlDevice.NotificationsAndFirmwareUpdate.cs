@@ -251,9 +251,8 @@ namespace BridaLio
                 {
                     if (firmware.Version >= new Version(0, 116))
                     {
-                        ProgressChangedEventHandler progressChangedEventHandler = progressChangeCallback;
-                        if (progressChangedEventHandler != null)
-                            progressChangedEventHandler(this, new ProgressChangedEventArgs(0, GlobalStrings.LedDevice_FWUpdate_CheckLedCounter));
+                        if (progressChangeCallback != null)
+                            progressChangeCallback(this, new ProgressChangedEventArgs(0, GlobalStrings.LedDevice_FWUpdate_CheckLedCounter));
                         if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand(new GetLedTimeRequest(), 4000, 5)))
                             return slControlDevice.FirmwareUpdateResult.ErrorNoAnswer;
                         // A LED time below zero or above 1,000,000 hours is reset to zero before
@@ -302,9 +301,8 @@ namespace BridaLio
                     ++totalSegments;
                 Log.Debug("Initializing FW-Update...");
 
-                ProgressChangedEventHandler progressChangedEventHandler1 = progressChangeCallback;
-                if (progressChangedEventHandler1 != null)
-                    progressChangedEventHandler1(this, new ProgressChangedEventArgs(0, GlobalStrings.LedDevice_FWUpdate_InitializingDevice));
+                if (progressChangeCallback != null)
+                    progressChangeCallback(this, new ProgressChangedEventArgs(0, GlobalStrings.LedDevice_FWUpdate_InitializingDevice));
                 int lastSuccessfulPackageCounter = 0;
                 // Resume only when the stored checkpoint matches this firmware's version,
                 // checksum, size and compression choice. Any difference restarts at package 0 and
@@ -382,9 +380,8 @@ namespace BridaLio
                     {
                         if (index % progressInterval == 0)
                         {
-                            ProgressChangedEventHandler progressChangedEventHandler2 = progressChangeCallback;
-                            if (progressChangedEventHandler2 != null)
-                                progressChangedEventHandler2(this, new ProgressChangedEventArgs(index * 100 / totalSegments, uploadingStr));
+                            if (progressChangeCallback != null)
+                                progressChangeCallback(this, new ProgressChangedEventArgs(index * 100 / totalSegments, uploadingStr));
                         }
                         int count = source.Read(buffer, 0, buffer.Length);
                         byte[] currentSegment = new byte[count];
