@@ -85,29 +85,29 @@ namespace BridaLio
                 this.InternalReceivedGlobalConfigHash(config.GlobalConfigHash.Value);
             if (config.InRangeDevices != null)
                 this.DevicesInRange = config.InRangeDevices;
-            EnvironmentalSensorStatus sensorStatus1 = config.EnvironmentalSensorStatus;
-            if (sensorStatus1 != null)
+            EnvironmentalSensorStatus receivedSensorStatus = config.EnvironmentalSensorStatus;
+            if (receivedSensorStatus != null)
             {
-                EnvironmentalSensorType? nullable = this.EnvironmentalSensorStatus?.SensorType;
-                EnvironmentalSensorType sensorType = sensorStatus1.SensorType;
+                EnvironmentalSensorType? currentSensorType = this.EnvironmentalSensorStatus?.SensorType;
+                EnvironmentalSensorType sensorType = receivedSensorStatus.SensorType;
                 // The status is updated in place only when an existing status has the same sensor
                 // type. A missing or different type is replaced by a clone, which the property
                 // setter handles.
-                if (nullable.GetValueOrDefault() == sensorType && nullable.HasValue)
+                if (currentSensorType.GetValueOrDefault() == sensorType && currentSensorType.HasValue)
                 {
-                    this.EnvironmentalSensorStatus.Update(sensorStatus1);
+                    this.EnvironmentalSensorStatus.Update(receivedSensorStatus);
                     this.NotifyPropertyChanged("EnvironmentalSensorStatus");
                 }
                 else
-                    this.EnvironmentalSensorStatus = sensorStatus1.Clone();
+                    this.EnvironmentalSensorStatus = receivedSensorStatus.Clone();
             }
             // The first existing brightness is kept, and the reported extra values are appended
             // after it. If no brightness is known yet, FirstOrDefault supplies 0.
             if (config.ExtraLedBrightnesses != null)
-                this.InternalSetLedBrightness(((IEnumerable<byte>)new byte[1]
+                this.InternalSetLedBrightness((new byte[1]
                 {
-          ((IEnumerable<byte>) this.LedBrightnesses).FirstOrDefault<byte>()
-                }).Concat<byte>((IEnumerable<byte>)config.ExtraLedBrightnesses).ToArray<byte>());
+          this.LedBrightnesses.FirstOrDefault<byte>()
+                }).Concat<byte>(config.ExtraLedBrightnesses).ToArray<byte>());
             if (config.ActiveLightSwitchStates != null)
                 this.ActiveLightSwitchStates = config.ActiveLightSwitchStates;
             if (config.SwitchOutputStates != null)
@@ -126,14 +126,13 @@ namespace BridaLio
         private byte[] CalcDistributorPasswordHash(string password, byte[] macAddress)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(password);
-            byte[] numArray1 = new byte[bytes.Length + macAddress.Length];
-            bytes.CopyTo((Array)numArray1, 0);
+            byte[] hashInput = new byte[bytes.Length + macAddress.Length];
+            bytes.CopyTo(hashInput, 0);
             // This reverses the caller's macAddress array in place before it is appended after the
             // UTF-8 password bytes.
-            Array.Reverse((Array)macAddress);
-            macAddress.CopyTo((Array)numArray1, bytes.Length);
-            byte[] numArray2 = new SHA256Managed().ComputeHash(numArray1);
-            return numArray2;
+            Array.Reverse(macAddress);
+            macAddress.CopyTo(hashInput, bytes.Length);
+            return new SHA256Managed().ComputeHash(hashInput);
         }
 
         private void NotifyPropertyChanged(string propertyName)
@@ -153,7 +152,7 @@ namespace BridaLio
             PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if (propertyChanged == null)
                 return;
-            propertyChanged((object)this, new PropertyChangedEventArgs(propertyName));
+            propertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
 
         private void NotifyPropertySaveException(string propertyName)
@@ -161,7 +160,7 @@ namespace BridaLio
             Logging.Log.Warning("Could not save the device property \"{0}\"", propertyName);
             if (this.OnCommunicationException == null)
                 return;
-            this.OnCommunicationException(this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertySave_Error, (object)propertyName));
+            this.OnCommunicationException(this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertySave_Error, propertyName));
         }
 
         private void RaisePropertySaveException(string propertyName)
@@ -173,13 +172,13 @@ namespace BridaLio
         private void RaiseDeviceDoesNotRespondException()
         {
             Logging.Log.Warning("Communication error: Device does not answer!");
-            throw new DeviceNotRespondingException((slControlNetDeviceBase)this);
+            throw new DeviceNotRespondingException(this);
         }
 
         private void RaisePropertyNotSupportedException(string propertyName)
         {
             Logging.Log.Error("Property \"{0}\"not supported by the device or firmware version!", propertyName);
-            throw new DeviceFWPropertyNotSupportedException((slControlNetDeviceBase)this, propertyName);
+            throw new DeviceFWPropertyNotSupportedException(this, propertyName);
         }
 
         private void NotifyPropertyLoadException(string propertyName)
@@ -187,7 +186,7 @@ namespace BridaLio
             Logging.Log.Warning("Could not load device property \"{0}\"", propertyName);
             if (this.OnCommunicationException == null)
                 return;
-            this.OnCommunicationException(this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertyLoad_Error, (object)propertyName));
+            this.OnCommunicationException(this, CommunicationErrorReason.DeviceNotResponding, string.Format(GlobalStrings.PropertyLoad_Error, propertyName));
         }
 
         private void NotifyDeviceNotAnsweringException()
@@ -222,9 +221,9 @@ namespace BridaLio
             if (enableExclusiveMode)
                 IOHub.EnableExclusiveMode(this.Address);
             if (firmware is slControlDeviceFirmware)
-                Log.EnterIndentBlock(string.Format("[FW update {0:X8}]", (object)this.Address));
+                Log.EnterIndentBlock(string.Format("[FW update {0:X8}]", this.Address));
             else if (firmware is RadarFirmware)
-                Log.EnterIndentBlock(string.Format("[Radar FW update {0:X8}]", (object)this.Address));
+                Log.EnterIndentBlock(string.Format("[Radar FW update {0:X8}]", this.Address));
             else
             {
                 Log.Error("Unknown Firmware type!");
@@ -243,8 +242,8 @@ namespace BridaLio
                 {
                     Log.Warning("Device {0} not compatible with this Firmware Version {1}!", new object[2]
                     {
-            (object) this.Address,
-            (object) firmware.Version.ToString()
+            this.Address,
+            firmware.Version.ToString()
                     });
                     return slControlDevice.FirmwareUpdateResult.ErrorIncompatible;
                 }
@@ -252,61 +251,59 @@ namespace BridaLio
                 {
                     if (firmware.Version >= new Version(0, 116))
                     {
-                        ProgressChangedEventHandler progressChangedEventHandler = progressChangeCallback;
-                        if (progressChangedEventHandler != null)
-                            progressChangedEventHandler((object)this, new ProgressChangedEventArgs(0, (object)GlobalStrings.LedDevice_FWUpdate_CheckLedCounter));
-                        if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand((Command)new GetLedTimeRequest(), 4000, 5)))
+                        if (progressChangeCallback != null)
+                            progressChangeCallback(this, new ProgressChangedEventArgs(0, GlobalStrings.LedDevice_FWUpdate_CheckLedCounter));
+                        if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand(new GetLedTimeRequest(), 4000, 5)))
                             return slControlDevice.FirmwareUpdateResult.ErrorNoAnswer;
                         // A LED time below zero or above 1,000,000 hours is reset to zero before
                         // this firmware update proceeds.
                         if ((TimeSpan)this.ledTime < TimeSpan.Zero || (TimeSpan)this.ledTime > new TimeSpan(1000000, 0, 0))
                         {
-                            if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand((Command)new SetLedTimeRequest()
+                            if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand(new SetLedTimeRequest()
                             {
-                                Password = TIMEOUT_FLASH_DELAY,
+                                Password = LEDTIMERESET_PASSWORD,
                                 Time = TimeSpan.Zero
                             }, 4000, 5)))
                                 return slControlDevice.FirmwareUpdateResult.ErrorNoAnswer;
                         }
                     }
                 }
-                bool flag = false;
+                bool compressedUpload = false;
                 switch (compressionPref)
                 {
                     case slControlDevice.FirmwareUploadCompressionPreference.Auto:
                         // In Auto mode, compression is chosen only for devices that support it and
                         // are at least one hop away.
-                        flag = this.Capabilities.SupportsCompressedFWUpload && (int)this.HopCount >= 1;
+                        compressedUpload = this.Capabilities.SupportsCompressedFWUpload && this.HopCount >= 1;
                         break;
                     case slControlDevice.FirmwareUploadCompressionPreference.Compressed:
-                        flag = this.Capabilities.SupportsCompressedFWUpload;
+                        compressedUpload = this.Capabilities.SupportsCompressedFWUpload;
                         break;
                     case slControlDevice.FirmwareUploadCompressionPreference.Uncompressed:
-                        flag = false;
+                        compressedUpload = false;
                         break;
                 }
                 Stream source = firmware.Stream;
-                if (flag)
+                if (compressedUpload)
                 {
                     Log.Information("Uploading compressed firmware");
                     // Compression converts the stream with a cast to MemoryStream, so the firmware
-                    // stream must be a MemoryStream whenever flag is set.
-                    source = (Stream)new MemoryStream(TinyCompress.Compress(((MemoryStream)source).ToArray()));
+                    // stream must be a MemoryStream whenever compressedUpload is set.
+                    source = new MemoryStream(TinyCompress.Compress(((MemoryStream)source).ToArray()));
                 }
                 // Position is reset because the firmware stream may have been read before.
                 source.Position = 0L;
                 // Integer division rounds down, so a partial last block adds one more package. For
                 // example, 1000 bytes gives 15 full 64-byte packages plus one 40-byte package, 16
                 // in all.
-                int num1 = (int)(source.Length / 64L);
+                int totalSegments = (int)(source.Length / 64L);
                 if (source.Length % 64L > 0L)
-                    ++num1;
+                    ++totalSegments;
                 Log.Debug("Initializing FW-Update...");
 
-                ProgressChangedEventHandler progressChangedEventHandler1 = progressChangeCallback;
-                if (progressChangedEventHandler1 != null)
-                    progressChangedEventHandler1((object)this, new ProgressChangedEventArgs(0, (object)GlobalStrings.LedDevice_FWUpdate_InitializingDevice));
-                int num2 = 0;
+                if (progressChangeCallback != null)
+                    progressChangeCallback(this, new ProgressChangedEventArgs(0, GlobalStrings.LedDevice_FWUpdate_InitializingDevice));
+                int lastSuccessfulPackageCounter = 0;
                 // Resume only when the stored checkpoint matches this firmware's version,
                 // checksum, size and compression choice. Any difference restarts at package 0 and
                 // re-sends the header.
@@ -315,25 +312,25 @@ namespace BridaLio
                     FwVersion = firmware.Version,
                     Checksum = firmware.CheckSum,
                     Size = firmware.Size,
-                    IsCompressed = flag
+                    IsCompressed = compressedUpload
                 }))
-                    num2 = (int)this.fwUpdateCheckpoint.LastPackageCounter + 1;
+                    lastSuccessfulPackageCounter = this.fwUpdateCheckpoint.LastPackageCounter + 1;
                 // The checkpoint identity is stamped before the upload starts. If the upload is
                 // interrupted, the next call can then recognise the same image and resume.
                 this.fwUpdateCheckpoint.Checksum = firmware.CheckSum;
                 this.fwUpdateCheckpoint.FwVersion = firmware.Version;
                 this.fwUpdateCheckpoint.Size = firmware.Size;
-                this.fwUpdateCheckpoint.IsCompressed = flag;
+                this.fwUpdateCheckpoint.IsCompressed = compressedUpload;
                 // The header is sent only on a fresh start. A resumed upload relies on the header
                 // the device already has.
-                if (num2 == 0)
+                if (lastSuccessfulPackageCounter == 0)
                 {
                     SetFWHeaderInfoRequest request = new SetFWHeaderInfoRequest()
                     {
                         Checksum = firmware.CheckSum,
                         Size = firmware.Size,
                         Info = firmware.Info,
-                        CompressedUpload = this.Capabilities.SupportsCompressedFWUpload ? new bool?(flag) : null,
+                        CompressedUpload = this.Capabilities.SupportsCompressedFWUpload ? new bool?(compressedUpload) : null,
                         InternalFlashTargetAddress = firmware.InternalFlashTargetAddress,
                         OffsetInFileOfSourceData = firmware.OffsetInFileOfSourceData,
                         SourceBlockNumber = firmware.SourceBlockNumber,
@@ -341,7 +338,7 @@ namespace BridaLio
                         Version = firmware.Version,
                         SubVersion = firmware.SubVersion
                     };
-                    if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand((Command)request, SENDTOKEN_TIMEOUT, 3)))
+                    if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand(request, SENDTOKEN_TIMEOUT, 3)))
                     {
                         Log.Warning("SetFWHeaderInfoRequest failed!");
                         return slControlDevice.FirmwareUpdateResult.ErrorInitFailed;
@@ -350,61 +347,61 @@ namespace BridaLio
                 if (!this.CheckFirmwareUpdateState())
                     return slControlDevice.FirmwareUpdateResult.UserAborted;
 
-                byte[] numArray = new byte[64];
-                string str = GlobalStrings.LedDevice_FWUpdate_Uploading;
-                // A progress report is sent every num1/100 packages, with a floor of 1. For
-                // example, 250 packages report every 2, and anything under 200 reports every
+                byte[] buffer = new byte[64];
+                string uploadingStr = GlobalStrings.LedDevice_FWUpdate_Uploading;
+                // A progress report is sent every totalSegments/100 packages, with a floor of 1.
+                // For example, 250 packages report every 2, and anything under 200 reports every
                 // package.
-                int num4 = num1 / 100;
-                if (num4 == 0)
-                    num4 = 1;
+                int progressInterval = totalSegments / 100;
+                if (progressInterval == 0)
+                    progressInterval = 1;
                 Stopwatch stopwatch = Stopwatch.StartNew();
-                if (num2 == 0)
-                    Log.Debug(string.Format("Sending Data ({0} packages)...", (object)num1));
+                if (lastSuccessfulPackageCounter == 0)
+                    Log.Debug(string.Format("Sending Data ({0} packages)...", totalSegments));
                 else
-                    Log.Debug(string.Format("Sending remaining data ({0} / {1} packages)...", (object)(num1 - num2), (object)num1));
-                int num5 = 0;
+                    Log.Debug(string.Format("Sending remaining data ({0} / {1} packages)...", totalSegments - lastSuccessfulPackageCounter, totalSegments));
+                int errorCounter = 0;
                 bool restartUpload = true;
                 while (restartUpload)
                 {
                     restartUpload = false;
-                    ++num5;
+                    ++errorCounter;
                     // The stream is repositioned on every pass so that a restart after a failed
-                    // resume reads from package num2. That is 0 after a restart, or 64 × num2
-                    // bytes into the stream when resuming.
-                    source.Position = (long)(num2 * numArray.Length);
+                    // resume reads from package lastSuccessfulPackageCounter. That is 0 after a
+                    // restart, or 64 × lastSuccessfulPackageCounter bytes into the stream when
+                    // resuming.
+                    source.Position = lastSuccessfulPackageCounter * buffer.Length;
 
                     // This allows at most two passes: the first attempt and one restart from
                     // scratch. A second mismatch ends the update as an init failure.
-                    if (num5 > 2)
+                    if (errorCounter > 2)
                         return slControlDevice.FirmwareUpdateResult.ErrorInitFailed;
-                    for (int index = num2; index < num1; ++index)
+                    for (int index = lastSuccessfulPackageCounter; index < totalSegments; ++index)
                     {
-                        if (index % num4 == 0)
+                        if (index % progressInterval == 0)
                         {
-                            ProgressChangedEventHandler progressChangedEventHandler2 = progressChangeCallback;
-                            if (progressChangedEventHandler2 != null)
-                                progressChangedEventHandler2((object)this, new ProgressChangedEventArgs(index * 100 / num1, (object)str));
+                            if (progressChangeCallback != null)
+                                progressChangeCallback(this, new ProgressChangedEventArgs(index * 100 / totalSegments, uploadingStr));
                         }
-                        int count = source.Read(numArray, 0, numArray.Length);
-                        byte[] numArray1 = new byte[count];
-                        Buffer.BlockCopy((Array)numArray, 0, (Array)numArray1, 0, count);
-                        int num6 = 0;
-                        Command command = (Command)null;
+                        int count = source.Read(buffer, 0, buffer.Length);
+                        byte[] currentSegment = new byte[count];
+                        Buffer.BlockCopy(buffer, 0, currentSegment, 0, count);
+                        int loopCounter = 0;
+                        Command command = null;
                         // The loop makes FwUpdateFailureRetryCount + 1 attempts in total. Only
                         // failure replies are retried; a null reply leaves the loop at once.
-                        for (; num6 <= (int)slControlDevice.FwUpdateFailureRetryCount; ++num6)
+                        for (; loopCounter <= slControlDevice.FwUpdateFailureRetryCount; ++loopCounter)
                         {
-                            command = !flag ? this.SendCommand((Command)new SetFWDataRequest()
+                            command = !compressedUpload ? this.SendCommand(new SetFWDataRequest()
                             {
                                 // The counter is cast to byte and keeps only the low 8 bits, so
                                 // package 300 goes out as 44.
                                 PackageCounter = (byte)index,
-                                Data = numArray1
-                            }, 10) : this.SendCommand((Command)new SetFWDataRequest()
+                                Data = currentSegment
+                            }, 10) : this.SendCommand(new SetFWDataRequest()
                             {
                                 PackageCounter = (byte)index,
-                                Data = numArray1
+                                Data = currentSegment
                             }, GetDynamicPackageTimeout(true), 6);
                             if (command == null)
                                 break;
@@ -426,7 +423,7 @@ namespace BridaLio
                                         Checksum = firmware.CheckSum,
                                         Size = firmware.Size,
                                         Info = firmware.Info,
-                                        CompressedUpload = this.Capabilities.SupportsCompressedFWUpload ? new bool?(flag) : null,
+                                        CompressedUpload = this.Capabilities.SupportsCompressedFWUpload ? new bool?(compressedUpload) : null,
                                         InternalFlashTargetAddress = firmware.InternalFlashTargetAddress,
                                         OffsetInFileOfSourceData = firmware.OffsetInFileOfSourceData,
                                         SourceBlockNumber = firmware.SourceBlockNumber,
@@ -434,13 +431,13 @@ namespace BridaLio
                                         Version = firmware.Version,
                                         SubVersion = firmware.SubVersion
                                     };
-                                    if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand((Command)request, SENDTOKEN_TIMEOUT, 3)))
+                                    if (slControlNetDeviceBase.IsReplyNullOrFailure(this.SendCommand(request, SENDTOKEN_TIMEOUT, 3)))
                                     {
                                         Log.Warning("SetFWHeaderInfoRequest failed!");
                                         return slControlDevice.FirmwareUpdateResult.ErrorInitFailed;
                                     }
                                     Log.Debug("Resuming the previously interrupted update did not work. Starting from scratch.");
-                                    num2 = 0;
+                                    lastSuccessfulPackageCounter = 0;
                                     // ushort.MaxValue marks that no package has been acknowledged
                                     // since the restart.
                                     this.fwUpdateCheckpoint.LastPackageCounter = ushort.MaxValue;
@@ -475,11 +472,11 @@ namespace BridaLio
                 stopwatch.Stop();
                 Log.Debug("Upload time={0}s  Packages/s={1}", new object[2]
                 {
-          (object) ((double) stopwatch.ElapsedMilliseconds / 1000.0),
-          (object) ((double) num1 * 1000.0 / (double) stopwatch.ElapsedMilliseconds)
+          stopwatch.ElapsedMilliseconds / 1000.0,
+          totalSegments * 1000.0 / stopwatch.ElapsedMilliseconds
                 });
                 IFirmwareUpdateInfo updateInfo = firmware.GetFirmwareUpdateInfo();
-                System.Threading.ManualResetEventSlim waitFinishedEvent = (System.Threading.ManualResetEventSlim)null;
+                System.Threading.ManualResetEventSlim waitFinishedEvent = null;
                 try
                 {
                     if (progressChangeCallback != null)
@@ -488,7 +485,7 @@ namespace BridaLio
                         // The UI culture is captured here and applied on the pool thread, so that
                         // the localised progress text matches the caller's language.
                         System.Globalization.CultureInfo curCulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
-                        ThreadPool.QueueUserWorkItem((WaitCallback)(state =>
+                        ThreadPool.QueueUserWorkItem(state =>
                         {
                             System.Threading.Thread.CurrentThread.CurrentUICulture = curCulture;
                             // The flash/reboot progress advances every 500 ms. For example, a
@@ -497,18 +494,18 @@ namespace BridaLio
                             int num = updateInfo.FlashTimout / 500;
                             for (int index = 0; index < num; ++index)
                             {
-                                progressChangeCallback((object)this, new ProgressChangedEventArgs(index * 100 / num, (object)GlobalStrings.LedDevice_FWUpdate_FlashingAndReboot));
+                                progressChangeCallback(this, new ProgressChangedEventArgs(index * 100 / num, GlobalStrings.LedDevice_FWUpdate_FlashingAndReboot));
                                 if (waitFinishedEvent.Wait(500))
                                     break;
                             }
-                        }));
+                        });
                     }
                     Log.Debug("Start flashing...");
                     int commandInterval;
                     int commandTimeoutInSeconds;
                     FirmwareUpdateCommand startFlashCommand = updateInfo.GetStartFlashCommand(out commandInterval, out commandTimeoutInSeconds);
-                    FirmwareUpdateCommand response1 = this.SendCommand((Command)startFlashCommand, commandInterval, commandTimeoutInSeconds) as FirmwareUpdateCommand;
-                    slControlDevice.FirmwareUpdateResult updateResult = updateInfo.GetStartFlashCommandResult(response1);
+                    FirmwareUpdateCommand startFlashReply = this.SendCommand(startFlashCommand, commandInterval, commandTimeoutInSeconds) as FirmwareUpdateCommand;
+                    slControlDevice.FirmwareUpdateResult updateResult = updateInfo.GetStartFlashCommandResult(startFlashReply);
                     // The default enum value means success. Any other result from the start-flash
                     // reply ends the update.
                     if (updateResult != default(slControlDevice.FirmwareUpdateResult))
@@ -539,7 +536,7 @@ namespace BridaLio
                         Thread.Sleep(updateInfo.WaitTimeAfterUpdate);
                     }
                     Log.Debug("Refreshing after update properties and checking new version...");
-                    Stopwatch stopwatch1 = Stopwatch.StartNew();
+                    Stopwatch refreshStopwatch = Stopwatch.StartNew();
                     for (int index = 0; index < updateInfo.AfterUpdateRefreshPropertiesRetryCount; ++index)
                     {
                         DeviceProperties alreadyLoadedProps;
@@ -558,7 +555,7 @@ namespace BridaLio
                         // than a fixed pause. With an interval of 2000 ms, attempt n waits until
                         // (n+1) × 2000 ms have elapsed, and skips the wait if that time has
                         // already passed.
-                        int millisecondsTimeout = (index + 1) * updateInfo.AfterUpdateRefreshInterval - (int)stopwatch1.ElapsedMilliseconds;
+                        int millisecondsTimeout = (index + 1) * updateInfo.AfterUpdateRefreshInterval - (int)refreshStopwatch.ElapsedMilliseconds;
                         if (millisecondsTimeout > 0)
                             System.Threading.Thread.Sleep(millisecondsTimeout);
                     }
