@@ -134,7 +134,7 @@ namespace Logging
         /// Format for the string output. Here is the numbering of each field: 
         ///			0 -> DateTime
         ///			1 -> LogLevel
-        ///			2 -> Category + " "
+        ///			2 -> Indentation string
         ///			3 -> Message
         /// </param>
         /// <returns>

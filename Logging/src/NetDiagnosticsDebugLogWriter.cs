@@ -63,8 +63,8 @@ namespace Logging
         
 		protected override void WriteItemInternal(LogItem item)
 		{
-			// Field 1 is the level, padded to 5 characters, and field 2 already carries the
-			// category followed by a space, as described in GetItemsAsString.
+			// Field 1 is the level, padded to 5 characters, and field 2 is the indentation
+			// string, as described in LogItem.ToString.
 			var message = PrependSeverityString ? item.ToString("{1,-5} {2}{3}") : item.ToString("{2}{3}");
             // In this mode Category is ignored, and the severity picks the Trace method that is
             // called.
