@@ -806,8 +806,7 @@ namespace Logging
 		/// <exception cref="ArgumentException">The specified string was malformed.</exception>
 		public static LogRotationPolicy Parse(string value)
 		{
-			LogRotationPolicy result = new LogRotationPolicy(value);
-			return result;
+			return new LogRotationPolicy(value);
 		}
 
 		/// <summary>

@@ -80,8 +80,7 @@ namespace BridaLio.TeltaDor
         {
             lock (syncObj)
             {
-                byte retVal = nextPackageId++;
-                return retVal;
+                return nextPackageId++;
             }
         }
         #endregion
