@@ -60,8 +60,8 @@ namespace BridaLio.TeltaDor.Commands
 
             hr = reader.ReadByte();
             min = reader.ReadByte();
-            // The TimeSpan constructor throws on no input range here, so an hour byte above 23
-            // yields a span longer than a day rather than an error.
+            // The TimeSpan constructor checks no field range, so an hour byte above 23 yields a
+            // span longer than a day rather than an error.
             OnTime = new TimeSpan(hr, min, 0);
 
             hr = reader.ReadByte();

@@ -28,7 +28,7 @@ namespace BridaLio.TeltaDor.Commands
 			AssertDataSize(data, 5);
 			LedBrightness = data[0];
 
-			// A minute byte above 59 makes the TimeSpan constructor throw.
+			// A minute byte above 59 rolls into the hours; the TimeSpan constructor does not throw.
 			TurnOnTime = new System.TimeSpan(data[1], data[2], 0);
 			TurnOffTime = new System.TimeSpan(data[3], data[4], 0);
 		}

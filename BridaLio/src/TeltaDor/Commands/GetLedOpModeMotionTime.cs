@@ -64,7 +64,8 @@ namespace BridaLio.TeltaDor.Commands
 			LedBrightness = treader.ReadByte();
 			byte hh = treader.ReadByte();
 			byte mm = treader.ReadByte();
-			// A received minute above 59 makes the TimeSpan constructor throw.
+			// A received minute above 59 rolls into the hours; the TimeSpan constructor does not
+			// throw.
 			TurnOnTime = new System.TimeSpan(hh, mm, 0);
 
 			hh = treader.ReadByte();

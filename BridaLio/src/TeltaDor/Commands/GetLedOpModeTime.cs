@@ -28,8 +28,8 @@ namespace BridaLio.TeltaDor.Commands
 			AssertDataSize(data, 5);
 			LedBrightness = data[0];
 
-			// TimeSpan throws if a received minute is above 59. Hours above 23 are accepted and
-			// roll into days.
+			// TimeSpan checks neither field: a minute above 59 rolls into the hours, and hours
+			// above 23 roll into days.
 			TurnOnTime = new System.TimeSpan(data[1], data[2], 0);
 			TurnOffTime = new System.TimeSpan(data[3], data[4], 0);
 		}

@@ -79,8 +79,8 @@ namespace BridaLio.TeltaDor.Commands
 
             var reader = new BinaryReader(new MemoryStream(data, false));
             this.ExtTemperature = reader.ReadSingle();
-            // Readings of 1000 or more become NaN, so HasExtTempertureSensor reports true for them
-            // because NaN < 10000 is false? No: NaN comparisons are false, so it reports false.
+            // Readings of 1000 or more become NaN. NaN < 10000 is false, so HasExtTempertureSensor
+            // then reports false.
             if (this.ExtTemperature >= 1000f)
                 this.ExtTemperature = float.NaN;
         }
