@@ -1,7 +1,7 @@
 namespace BridaLio.TeltaDor.Commands
 {
     /// <summary>
-    /// These are the parameter IDs sent to the device. The numbers have gaps, such as 273 to 276
+    /// These are the parameter IDs sent to the device. The numbers have gaps, such as 278 to 282
     /// and 300 to 301, so a new entry needs its real ID and not the next number.
     /// </summary>
     public enum SpecificConfigSubCommands : ushort
