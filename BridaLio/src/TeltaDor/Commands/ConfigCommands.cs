@@ -335,15 +335,15 @@ namespace BridaLio.TeltaDor.Commands
 
                 if (LightSwitchTimeout == null && MotionVolumeControlValue == null)
                     return ms.ToArray();
-                writer.Write((ushort)LightSwitchTimeout.GetValueOrDefault());
+                writer.Write(LightSwitchTimeout.GetValueOrDefault());
 
                 if (MotionVolumeControlValue == null)
                     return ms.ToArray();
-                writer.Write((ushort)MotionVolumeControlValue.Value);
+                writer.Write(MotionVolumeControlValue.Value);
 
                 if (AnalogInputVoltage == null)
                     return ms.ToArray();
-                writer.Write((ushort)AnalogInputVoltage.Value);
+                writer.Write(AnalogInputVoltage.Value);
 
                 if (ConfigParams == null)
                 {

@@ -583,7 +583,7 @@ namespace BridaLio.TeltaDor.Commands
                             var colorDataLen = br.ReadByte();
                             if (data.Length - br.BaseStream.Position >= colorDataLen)
                             {
-                                var colorsData = br.ReadBytes((int)colorDataLen);
+                                var colorsData = br.ReadBytes(colorDataLen);
                                 var colorOutputs = new List<ColorOutput>();
 
                                 // sub-span MemoryStream would be better, but is not available in .NET 4.8

@@ -218,8 +218,8 @@ namespace BridaLio.TeltaDor.Commands
 						}
 					case EnvironmentalSensorType.SensirionCO2Sensor:
 						{
-							writer.Write(BitConverterBE.GetBytes((float)status.CarbonDioxid.Value));
-							writer.Write(BitConverterBE.GetBytes((float)status.Temperature.Value));
+							writer.Write(BitConverterBE.GetBytes(status.CarbonDioxid.Value));
+							writer.Write(BitConverterBE.GetBytes(status.Temperature.Value));
 							writer.Write(BitConverterBE.GetBytes((float)(status.Humidity.Value * 100f)));
 							break;
 						}

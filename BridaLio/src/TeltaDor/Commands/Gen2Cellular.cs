@@ -511,7 +511,7 @@ namespace BridaLio.TeltaDor.Commands
             // and an 82-byte frame. Otherwise only the two header bytes are present.
             if (TopicCount > TopicOffset)
             {
-                AssertDataSize(data, new int[] { 2 +(int)(System.Math.Min(TopicCount - TopicOffset, 8) * 10) });
+                AssertDataSize(data, new int[] { 2 + System.Math.Min(TopicCount - TopicOffset, 8) * 10 });
                 for (int index = 0; index < System.Math.Min(TopicCount - TopicOffset, 8); index++)
                 {
                     var topic = new Gen2Cellular.PublishTopic();

@@ -15,7 +15,7 @@ namespace BridaLio.TeltaDor.Commands
     /// All variable parameters referred and selected by this request must be inquiryed by this request.
     /// </remarks>
     [Command(CommandTypes.Request, (Byte)CommandCodes.GetConfigParams,
-                                   (Byte)0x10, typeof(GetConfigParamsResponse), "GetConfigParams")]
+                                   0x10, typeof(GetConfigParamsResponse), "GetConfigParams")]
     public class GetConfigParamsRequest : Command
     {
         /// <summary>

@@ -111,11 +111,11 @@ namespace BridaLio.TeltaDor.Commands
                     Int16 temperature = (Int16)((dali2Diagnostics.TemperatureInDegreesC.Value) + 60);
                     if (temperature > Byte.MaxValue)
                     {
-                        writer.Write((Byte)Byte.MaxValue);
+                        writer.Write(Byte.MaxValue);
                     }
                     else if (temperature < Byte.MinValue)
                     {
-                        writer.Write((Byte)Byte.MinValue);
+                        writer.Write(Byte.MinValue);
                     }
                     else
                     {

@@ -177,16 +177,16 @@ namespace BridaLio.TeltaDor.Commands
 
         internal void WriteData(BinaryWriter writer, bool extMotionDimSteps)
         {
-            writer.Write((byte)LedBrightness);
+            writer.Write(LedBrightness);
             writer.Write((byte)TurnOnTime.Hours);
             writer.Write((byte)TurnOnTime.Minutes);
             writer.Write((byte)TurnOffTime.Hours);
             writer.Write((byte)TurnOffTime.Minutes);
 			// The top bit carries DisableMotionDetection, so Days must fit in the lower 7 bits.
-			writer.Write((byte)((byte)((byte)Days | (DisableMotionDetection ? 0x80 : 0x0))));
+			writer.Write((byte)((byte)Days | (DisableMotionDetection ? 0x80 : 0x0)));
 
             if (extMotionDimSteps)
-                writer.Write((byte)MotionLedBrightness);
+                writer.Write(MotionLedBrightness);
         }
 
         internal void ReadData(BinaryReader reader, bool extMotionDimSteps)

@@ -38,8 +38,8 @@ namespace BridaLio.TeltaDor.Commands
 				(DisableDebouncing ? (byte)MotionFlags.DisableDebouncing : 0) |
 				(MotionWhileLowSignal ? (byte)MotionFlags.ReactMotionWhileLowSignal : 0)));
 			// BinaryWriter writes the ushort little-endian, low byte first.
-			data.Write((ushort)HoldTime);
-			data.Write((byte)LedBrightness);
+			data.Write(HoldTime);
+			data.Write(LedBrightness);
 			data.Write((byte)TurnOnTime.Hours);
 			data.Write((byte)TurnOnTime.Minutes);
 			data.Write((byte)TurnOffTime.Hours);

@@ -111,7 +111,7 @@ namespace BridaLio.TeltaDor.Commands
             
             // In dim items mode, the count is written as a single byte, so more than 255 items
             // would wrap around.
-            if ((byte)ProfileMode == (byte)OpModeProfileModes.DimItems)
+            if (ProfileMode == OpModeProfileModes.DimItems)
             {
                 bw.Write((byte)DimItems.Count);
                 foreach (LedOpModeDimItem dimItem in DimItems)
@@ -191,7 +191,7 @@ namespace BridaLio.TeltaDor.Commands
             MotionVolumeControlConfig = null;
             LightSwitchConfig = null;
             var itemValue = (OpModeProfileModes)br.ReadByte();
-            if ((byte)itemValue == (byte)OpModeProfileModes.DimItems)
+            if (itemValue == OpModeProfileModes.DimItems)
             {
                 int count = br.ReadByte();
 

@@ -389,7 +389,7 @@ namespace BridaLio.TeltaDor.Commands
 			MemoryStream ms = new MemoryStream(buff, true);
 			BinaryWriter bw = new BinaryWriter(ms);
 
-			bw.Write((byte)(itemCount));
+			bw.Write(itemCount);
 			for (int i = 0; i < itemCount; i++)
 			{
 				bw.Write(this.NeighborDevices[i]);
