@@ -243,7 +243,7 @@ namespace BridaLio.TeltaDor
                 package.SourceAddress = HostAddress;
                 // A TTL of 255 marks "use default" and is replaced with MaxTTL, 100 unless
                 // changed.
-                if (package.TimeToLive == 255)
+                if (package.TimeToLive == Package.DEFAULT_TTL)
                     package.TimeToLive = MaxTTL;
                 
                 currentDataLink.SendPackage(package);

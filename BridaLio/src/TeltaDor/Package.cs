@@ -267,7 +267,7 @@ namespace BridaLio.TeltaDor
             PackageId = packageId;
 
             Version = DefaultProtocolVersion;
-            TimeToLive = 0xFF;
+            TimeToLive = DEFAULT_TTL;
         }
 
         public Package(Command cmd) : this(cmd, GetNextPackageId())

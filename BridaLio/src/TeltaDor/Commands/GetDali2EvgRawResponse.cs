@@ -134,7 +134,7 @@ namespace BridaLio.TeltaDor.Commands
             // diagnostics; any other length is a failure.
             switch (data.Length)
             {
-                case 0x02:
+                case (int)GetDali2EvgMemoryBankRequest.RequestSize.MaxPower:
                     // The max power value is big-endian, as written by GetData.
                     PowerUsageAt100PercentInWh = BitConverterBE.ToUInt16(data, 0);
                     // 0 and 0xFFFF both mean the value is unavailable.
@@ -143,7 +143,7 @@ namespace BridaLio.TeltaDor.Commands
                         PowerUsageAt100PercentInWh = null;
                     }
                     break;
-                case 0x19:
+                case (int)GetDali2EvgMemoryBankRequest.RequestSize.Diagnostics:
                     byteOffset = 0;
                     dali2Diagnostics.OperatingTimeInSeconds = BitConverterBE.ToUInt32(data, byteOffset);
                     byteOffset += 0x04;

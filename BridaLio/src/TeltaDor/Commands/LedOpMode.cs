@@ -10,7 +10,7 @@ namespace BridaLio.TeltaDor.Commands
     /// Response to GetLedOpProfileMode. The profile is one of three exclusive modes: a list of dim
     /// items, a motion volume control config, or a light switch config.
     /// </summary>
-    [CommandAttribute(CommandTypes.Response, 0x02, 0x27, typeof(GetLedOpProfileModeRequest), "GetLedOpProfileMode")]
+    [CommandAttribute(CommandTypes.Response, (byte)(CommandClasses.LEDOperatingMode), (byte)(CommandsLEDOperatingMode.GetLedOpProfileMode), typeof(GetLedOpProfileModeRequest), "GetLedOpProfileMode")]
     public class GetLedOpProfileModeResponse : LedOperationModeCommand
     {
         private MotionVolumeControlConfig motionVolumeControlConfig;

@@ -38,7 +38,7 @@ namespace BridaLio.TeltaDor.Commands
 	{
     }
 
-    [Command(CommandTypes.Request, 2, 4, typeof(GetLedOpModeEnvBrightnessResponse), "GetLedModeEnvBrighness")]
+    [Command(CommandTypes.Request, (byte)(CommandClasses.LEDOperatingMode), (byte)(CommandsLEDOperatingMode.GetLedModeEnvBrighness), typeof(GetLedOpModeEnvBrightnessResponse), "GetLedModeEnvBrighness")]
     public class GetLedOpModeEnvBrightnessRequest : LedOperationModeCommand
     {
         public bool ExtendedRequest { get; set; }
