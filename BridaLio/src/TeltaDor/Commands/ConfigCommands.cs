@@ -378,8 +378,8 @@ namespace BridaLio.TeltaDor.Commands
                 MotionDetectionCount = reader.ReadUInt32();
                 // The float holds hours. Times 60 it is minutes, passed as the minutes argument
                 // with any fraction dropped: 1.5 becomes 90 minutes.
-                double seconds = reader.ReadSingle() * 60;
-                LedWeightedOperationTime = new TimeSpan(0, (int)seconds, 0);
+                double minutes = reader.ReadSingle() * 60;
+                LedWeightedOperationTime = new TimeSpan(0, (int)minutes, 0);
                 AbsEnergyUsage = reader.ReadUInt32();
                 PowerUpTime = reader.ReadUInt32();
                 LedBrightness = reader.ReadByte();

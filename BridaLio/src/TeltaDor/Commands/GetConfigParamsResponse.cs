@@ -508,8 +508,8 @@ namespace BridaLio.TeltaDor.Commands
         // Up to 24 assignments fit in one block, and the count byte always matches the number
         // serialized.
         writer.Write((byte)Math.Min(CalendarConfig.Assignments.Count, 24));
-        byte[] first12Bytes = CalendarConfig.Assignments.Take(24).SelectMany(c => c.ToBytes()).ToArray();
-        writer.Write(first12Bytes);
+        byte[] assignmentBytes = CalendarConfig.Assignments.Take(24).SelectMany(c => c.ToBytes()).ToArray();
+        writer.Write(assignmentBytes);
         LastRequestCount++;
       }
 
@@ -555,9 +555,9 @@ namespace BridaLio.TeltaDor.Commands
                   byte entryCount = reader.ReadByte();
                   // Each entry is 6 bytes: index, address, status, a two-byte type, and
                   // functionalities. For example, 5 entries need 30 bytes.
-                  int test = entryCount * (sizeof(byte) + sizeof(byte) + sizeof(byte) + sizeof(UInt16) + sizeof(byte));
+                  int dataLength = entryCount * (sizeof(byte) + sizeof(byte) + sizeof(byte) + sizeof(UInt16) + sizeof(byte));
 
-                  if ((data.Length - reader.BaseStream.Position) >= test)
+                  if ((data.Length - reader.BaseStream.Position) >= dataLength)
                   {
                     EvgTypeFunctions = Enumerable.Range(0, entryCount).Select(_ => new EvgTypeFunction()
                     {

@@ -50,8 +50,8 @@ namespace BridaLio.TeltaDor.Commands
             {
                 // The value is hours converted to minutes, then truncated to whole minutes. For
                 // example, 1.5 hours gives 90 minutes.
-                var hours = br.ReadSingle() * 60d;
-                WeightedOperationTime = new TimeSpan(0, (int)hours, 0);
+                var minutes = br.ReadSingle() * 60d;
+                WeightedOperationTime = new TimeSpan(0, (int)minutes, 0);
             }
             else
                 WeightedOperationTime = null;
@@ -93,8 +93,8 @@ namespace BridaLio.TeltaDor.Commands
             // one leaves it null.
             if (data.Length >= 10)
             {
-                var hours = br.ReadSingle() * 60d;
-                WeightedOperationTime = new TimeSpan(0, (int)hours, 0);
+                var minutes = br.ReadSingle() * 60d;
+                WeightedOperationTime = new TimeSpan(0, (int)minutes, 0);
             }
             else
                 WeightedOperationTime = null;

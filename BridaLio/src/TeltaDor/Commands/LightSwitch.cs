@@ -139,7 +139,7 @@ namespace BridaLio.TeltaDor.Commands
             // restriction unless weekdays are limited.
             bool hasTimeFullyRepeatingSetting= (hasTimeSetting && LsConfig.TimeConfig.SerializationStart == "12:00" && 
                                                                   LsConfig.TimeConfig.SerializationEnd   == "11:59");
-            bool hasTimeEveryDaySetting      = (hasTimeSetting && LsConfig.TimeConfig.WeekDays != WeekDays.Everyday);
+            bool hasTimeWeekDaysSetting      = (hasTimeSetting && LsConfig.TimeConfig.WeekDays != WeekDays.Everyday);
             var fndAlt1 = LsConfig.ModeConfigGetIndex(LightSwitchSetting.ModeSettings.Identities.Alt1);
             bool hasModeAlt1Setting          = fndAlt1.HasValue && (LsConfig.ModeConfig[fndAlt1.Value].Brightness.HasValue || LsConfig.ModeConfig[fndAlt1.Value].Factor.HasValue);
             var fndAlt2 = LsConfig.ModeConfigGetIndex(LightSwitchSetting.ModeSettings.Identities.Alt2);
@@ -157,7 +157,7 @@ namespace BridaLio.TeltaDor.Commands
                 lsSerializationSize += 14;
             else if (hasDateSetting)
                 lsSerializationSize += 11;
-            else if ((hasTimeSetting && !hasTimeFullyRepeatingSetting) || hasTimeEveryDaySetting)
+            else if ((hasTimeSetting && !hasTimeFullyRepeatingSetting) || hasTimeWeekDaysSetting)
                 lsSerializationSize += 6;
             else if (hasRequestMainModeSetting)
                 lsSerializationSize += 1;
@@ -182,7 +182,7 @@ namespace BridaLio.TeltaDor.Commands
 
             // When the size already covers the timer block, TimeConfig must be non-null here or
             // this dereference throws.
-            if ((hasTimeSetting && !hasTimeFullyRepeatingSetting) || hasTimeEveryDaySetting)
+            if ((hasTimeSetting && !hasTimeFullyRepeatingSetting) || hasTimeWeekDaysSetting)
             {
                 writer.Write((byte)LsConfig.TimeConfig.Start.Hours);
                 writer.Write((byte)LsConfig.TimeConfig.Start.Minutes);

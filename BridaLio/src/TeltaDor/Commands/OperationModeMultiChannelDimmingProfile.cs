@@ -215,13 +215,13 @@ namespace BridaLio.TeltaDor.Commands
                 // Clear only empties the list created just above. The constructor argument is
                 // capacity, not a count of items.
                 combined.Clear();
-                foreach (var length in Enumerable.Range(0, Channel0_ActualLength()))
+                foreach (var index in Enumerable.Range(0, Channel0_ActualLength()))
                 {
                     CombinedBrightnessItem item = new CombinedBrightnessItem();
-                    item.Channel0AndTime = (BrightnessItem)this.Channel0.GetValue(length);
-                    item.Channel1 = Channel1?.Length > length ? (AdditionalBrightnessItem)Channel1.GetValue(length) : new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Deactivated);
-                    item.Channel2 = Channel2?.Length > length ? (AdditionalBrightnessItem)Channel2.GetValue(length) : new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Deactivated);
-                    item.Channel3 = Channel3?.Length > length ? (AdditionalBrightnessItem)Channel3.GetValue(length) : new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Deactivated);
+                    item.Channel0AndTime = (BrightnessItem)this.Channel0.GetValue(index);
+                    item.Channel1 = Channel1?.Length > index ? (AdditionalBrightnessItem)Channel1.GetValue(index) : new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Deactivated);
+                    item.Channel2 = Channel2?.Length > index ? (AdditionalBrightnessItem)Channel2.GetValue(index) : new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Deactivated);
+                    item.Channel3 = Channel3?.Length > index ? (AdditionalBrightnessItem)Channel3.GetValue(index) : new AdditionalBrightnessItem(AdditionalBrightnessItem.SpecialValues.Deactivated);
 
                     combined.Add(item);
 
