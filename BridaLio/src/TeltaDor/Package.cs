@@ -80,8 +80,7 @@ namespace BridaLio.TeltaDor
         {
             lock (syncObj)
             {
-                byte retVal = nextPackageId++;
-                return retVal;
+                return nextPackageId++;
             }
         }
         #endregion
@@ -268,7 +267,7 @@ namespace BridaLio.TeltaDor
             PackageId = packageId;
 
             Version = DefaultProtocolVersion;
-            TimeToLive = 0xFF;
+            TimeToLive = DEFAULT_TTL;
         }
 
         public Package(Command cmd) : this(cmd, GetNextPackageId())

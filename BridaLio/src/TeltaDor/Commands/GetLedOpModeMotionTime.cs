@@ -38,8 +38,8 @@ namespace BridaLio.TeltaDor.Commands
 				(DisableDebouncing ? (byte)MotionFlags.DisableDebouncing : 0) |
 				(MotionWhileLowSignal ? (byte)MotionFlags.ReactMotionWhileLowSignal : 0)));
 			// BinaryWriter writes the ushort little-endian, low byte first.
-			data.Write((ushort)HoldTime);
-			data.Write((byte)LedBrightness);
+			data.Write(HoldTime);
+			data.Write(LedBrightness);
 			data.Write((byte)TurnOnTime.Hours);
 			data.Write((byte)TurnOnTime.Minutes);
 			data.Write((byte)TurnOffTime.Hours);
@@ -64,7 +64,8 @@ namespace BridaLio.TeltaDor.Commands
 			LedBrightness = treader.ReadByte();
 			byte hh = treader.ReadByte();
 			byte mm = treader.ReadByte();
-			// A received minute above 59 makes the TimeSpan constructor throw.
+			// A received minute above 59 rolls into the hours; the TimeSpan constructor does not
+			// throw.
 			TurnOnTime = new System.TimeSpan(hh, mm, 0);
 
 			hh = treader.ReadByte();
