@@ -440,7 +440,7 @@ namespace evneRo
                         titleRect.Y = (int)(rect.Location.Y + offset);
 
                         descRect.Height = (int)descriptionSize.Height;
-                        descRect.Y = (int)(titleRect.Y + 2 + titleRect.Height);
+                        descRect.Y = titleRect.Y + 2 + titleRect.Height;
 
                         titleFormat.LineAlignment = StringAlignment.Center;
                         descFormat.LineAlignment = StringAlignment.Center;

@@ -239,8 +239,8 @@ namespace evneRo
             }
             else
             {
-                SizeF sz = g.MeasureString(Text, Font, (int)rect.Width);
-                SizeF szDescr = g.MeasureString(descriptionText == null ? "" : descriptionText, DescriptionFont, (int)rect.Width);
+                SizeF sz = g.MeasureString(Text, Font, rect.Width);
+                SizeF szDescr = g.MeasureString(descriptionText == null ? "" : descriptionText, DescriptionFont, rect.Width);
                 Rectangle textRect = new Rectangle(rect.Location, rect.Size);
                 Rectangle descriptionRect = new Rectangle(rect.Location, rect.Size);
                 StringFormat strFormatText = new StringFormat(strFormat);
@@ -263,7 +263,7 @@ namespace evneRo
                             textRect.Height = (int)sz.Height;
                             textRect.Y = (int)(rect.Location.Y + verticalIndentation);
                             descriptionRect.Height = (int)szDescr.Height;
-                            descriptionRect.Y = (int)(textRect.Y + 2 + textRect.Height);
+                            descriptionRect.Y = textRect.Y + 2 + textRect.Height;
                             strFormatText.LineAlignment = StringAlignment.Center;
                             strFormatDescr.LineAlignment = StringAlignment.Center;
                             break;
