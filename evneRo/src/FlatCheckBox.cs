@@ -121,8 +121,8 @@ namespace evneRo
             this.InvokePaintBackground(this, new PaintEventArgs(g, pevent.ClipRectangle));
             g.SmoothingMode = SmoothingMode.HighQuality;
 
-            var r = new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
-            Rectangle r2 = new Rectangle(r.X + canvasWidth, r.Y + canvasWidth, r.Width - 2 * canvasWidth, r.Height - 2 * canvasWidth);
+            var canvas = new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
+            Rectangle textRect = new Rectangle(canvas.X + canvasWidth, canvas.Y + canvasWidth, canvas.Width - 2 * canvasWidth, canvas.Height - 2 * canvasWidth);
             Image img;
             if (Checked)
             {
@@ -132,26 +132,26 @@ namespace evneRo
             {
                 img = uncheckedImage ?? Properties.Resources.Unchecked24;
             }
-            Rectangle imgRect = new Rectangle(r.X + canvasWidth, r.Y + canvasWidth, r.Width - 2 * canvasWidth, r.Height - 2 * canvasWidth);
+            Rectangle imgRect = new Rectangle(canvas.X + canvasWidth, canvas.Y + canvasWidth, canvas.Width - 2 * canvasWidth, canvas.Height - 2 * canvasWidth);
 
             switch (TextImageRelation)
             {
                 case TextImageRelation.ImageAboveText:
                     imgRect.Height = img.Height;
-                    r2.Y += img.Height + textImageSpace;
-                    r2.Height -= (img.Height + textImageSpace);
+                    textRect.Y += img.Height + textImageSpace;
+                    textRect.Height -= (img.Height + textImageSpace);
                     break;
 
                 case TextImageRelation.ImageBeforeText:
                     imgRect.Width = img.Width;
-                    r2.X += img.Width + textImageSpace;
-                    r2.Width -= (img.Width + textImageSpace);
+                    textRect.X += img.Width + textImageSpace;
+                    textRect.Width -= (img.Width + textImageSpace);
                     break;
 
                 case TextImageRelation.TextAboveImage:
                     imgRect.Y = imgRect.Y + imgRect.Height - img.Height;
                     imgRect.Height = img.Height;
-                    r2.Height -= (img.Height + textImageSpace);
+                    textRect.Height -= (img.Height + textImageSpace);
                     break;
 
                 case TextImageRelation.Overlay:
@@ -160,12 +160,12 @@ namespace evneRo
                 case TextImageRelation.TextBeforeImage:
                     imgRect.X = imgRect.X + imgRect.Width - img.Width;
                     imgRect.Width = img.Width;
-                    r2.Width -= (img.Width + textImageSpace);
+                    textRect.Width -= (img.Width + textImageSpace);
                     break;
             }
             DrawImage(g, imgRect, img);
-            DrawText(g, r2);
-            DrawOutline(g, r);
+            DrawText(g, textRect);
+            DrawOutline(g, canvas);
         }
 
         private void DrawText(Graphics g, Rectangle rect)

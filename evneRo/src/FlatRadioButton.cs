@@ -304,10 +304,10 @@ namespace evneRo
             // One pixel is taken off width and height because GDI+ DrawRectangle covers Width+1 by
             // Height+1 pixels. Without it the right and bottom outline would fall outside the
             // client area.
-            var r = new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
-            // Text area, inset by canvasWidth on every side. For a 100x30 control, r is 99x29 and
-            // r2 is at (4,4) with size 91x21.
-            Rectangle r2 = new Rectangle(r.X + canvasWidth, r.Y + canvasWidth, r.Width - 2 * canvasWidth, r.Height - 2 * canvasWidth);
+            var canvas = new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
+            // Text area, inset by canvasWidth on every side. For a 100x30 control, canvas is 99x29
+            // and textRect is at (4,4) with size 91x21.
+            Rectangle textRect = new Rectangle(canvas.X + canvasWidth, canvas.Y + canvasWidth, canvas.Width - 2 * canvasWidth, canvas.Height - 2 * canvasWidth);
             Image img;
             if (Checked)
             {
@@ -318,23 +318,23 @@ namespace evneRo
             {
                 img = uncheckedImage ?? Properties.Resources.RadioUnchecked24;
             }
-            // imgRect starts equal to r2. The switch below narrows imgRect to the image and moves
-            // r2 past it plus textImageSpace. With ImageBeforeText and a 24 px image, imgRect is
-            // 24 wide and r2 becomes X=36, Width=59.
-            Rectangle imgRect = new Rectangle(r.X + canvasWidth, r.Y + canvasWidth, r.Width - 2 * canvasWidth, r.Height - 2 * canvasWidth);
+            // imgRect starts equal to textRect. The switch below narrows imgRect to the image and
+            // moves textRect past it plus textImageSpace. With ImageBeforeText and a 24 px image,
+            // imgRect is 24 wide and textRect becomes X=36, Width=59.
+            Rectangle imgRect = new Rectangle(canvas.X + canvasWidth, canvas.Y + canvasWidth, canvas.Width - 2 * canvasWidth, canvas.Height - 2 * canvasWidth);
   
             switch (TextImageRelation)
             {
                 case TextImageRelation.ImageAboveText:
                     imgRect.Height = img.Height;
-                    r2.Y += img.Height + textImageSpace;
-                    r2.Height -= (img.Height + textImageSpace);
+                    textRect.Y += img.Height + textImageSpace;
+                    textRect.Height -= (img.Height + textImageSpace);
                     break;
   
                 case TextImageRelation.ImageBeforeText:
                     imgRect.Width = img.Width;
-                    r2.X += img.Width + textImageSpace;
-                    r2.Width -= (img.Width + textImageSpace);
+                    textRect.X += img.Width + textImageSpace;
+                    textRect.Width -= (img.Width + textImageSpace);
                     break;
   
                 case TextImageRelation.TextAboveImage:
@@ -342,7 +342,7 @@ namespace evneRo
                     // loses the image height plus the gap.
                     imgRect.Y = imgRect.Y + imgRect.Height - img.Height;
                     imgRect.Height = img.Height;
-                    r2.Height -= (img.Height + textImageSpace);
+                    textRect.Height -= (img.Height + textImageSpace);
                     break;
   
                 case TextImageRelation.Overlay:
@@ -354,12 +354,12 @@ namespace evneRo
                     // image width plus the gap.
                     imgRect.X = imgRect.X + imgRect.Width - img.Width;
                     imgRect.Width = img.Width;
-                    r2.Width -= (img.Width + textImageSpace);
+                    textRect.Width -= (img.Width + textImageSpace);
                     break;
             }
             DrawImage(g, imgRect, img);
-            DrawText(g, r2);
-            DrawOutline(g, r);
+            DrawText(g, textRect);
+            DrawOutline(g, canvas);
         }
   
         private void DrawText(Graphics g, Rectangle rect)
