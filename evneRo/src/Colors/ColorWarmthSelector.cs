@@ -173,12 +173,12 @@ namespace evneRo.Colors
 
 		private void ProcessListChanged()
 		{
-			int hueColor = cbxColors.SelectedIndex;
-			if (hueColor == -1)
+			int selectedIndex = cbxColors.SelectedIndex;
+			if (selectedIndex == -1)
             {
 				return;
             }
-			ColorIndex = (byte)hueColor;
+			ColorIndex = (byte)selectedIndex;
 		}
 
 		private void InternalColorIndexChanged()
