@@ -135,8 +135,8 @@ namespace evneRo.Colors
 					itemRectangle.X = item.FixedX.Value;
 				}
 				// Each piece gets the row's bounds shifted to the running x.
-				DrawItemEventArgs prevE = new DrawItemEventArgs(e.Graphics, e.Font, itemRectangle, e.Index, e.State, e.ForeColor, e.BackColor);
-				int itemWidth = item.OnDraw(prevE);
+				DrawItemEventArgs itemArgs = new DrawItemEventArgs(e.Graphics, e.Font, itemRectangle, e.Index, e.State, e.ForeColor, e.BackColor);
+				int itemWidth = item.OnDraw(itemArgs);
 				itemRectangle.X += itemWidth;
 			}
 			e.DrawFocusRectangle();
