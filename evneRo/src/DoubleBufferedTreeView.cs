@@ -361,7 +361,7 @@ namespace evneRo
                         nodeRect.Width = ClientRectangle.Width;
                         nodeRect.X = ClientRectangle.X;
 
-                        DrawTreeNodeEventArgs args = new DrawTreeNodeEventArgs(e.Graphics, node, nodeRect, GetNodeStates2(node));
+                        DrawTreeNodeEventArgs args = new DrawTreeNodeEventArgs(e.Graphics, node, nodeRect, GetNodeStatesToPaint(node));
                         DrawCustomNode(args);
                     }
                     else
@@ -382,7 +382,7 @@ namespace evneRo
         #region DRAW TO BITMAP METHODS
         public Bitmap DrawNodeToBitmap(TreeNode node)
         {
-            return DrawNodeToBitmap(node, Color.Transparent, true, GetNodeStates2(node));
+            return DrawNodeToBitmap(node, Color.Transparent, true, GetNodeStatesToPaint(node));
         }
 
         public Bitmap DrawNodeToBitmap(TreeNode node, Color backColor, bool alpha, TreeNodeStates nodeState)
@@ -742,7 +742,7 @@ namespace evneRo
         /// Builds paint state from the real selection only; hot, marked or grayed states come
         /// solely from GetNodeState subscribers, which may replace the value entirely.
         /// </summary>
-        private TreeNodeStates GetNodeStates2(TreeNode node)
+        private TreeNodeStates GetNodeStatesToPaint(TreeNode node)
         {
             TreeNodeStates nodeState = 0;
 
