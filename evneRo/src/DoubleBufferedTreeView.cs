@@ -109,7 +109,8 @@ namespace evneRo
         private const int SB_HORZ = 0x0;
         private const int SB_VERT = 0x1;
         /// <summary>
-        /// The mask requests range, page, position and track position together.
+        /// The mask requests range, page and position (SIF_RANGE, SIF_PAGE, SIF_POS), with
+        /// SIF_DISABLENOSCROLL, which only setting the scroll info heeds; not the track position.
         /// </summary>
         private const uint SIF_MASK = 0x000F;
 
