@@ -35,7 +35,6 @@ namespace GMap.Net.Extensions.Markers
 
         public virtual void ReadXml(XmlReader reader)
         {
-            XmlSerializer keySerializer = new XmlSerializer(typeof(string));
             XmlSerializer valueSerializer = new XmlSerializer(typeof(iLightMarkerIconSerializeWrapper));
 
             // Capture IsEmptyElement before Read() moves past the start tag; a self-closing
@@ -68,7 +67,6 @@ namespace GMap.Net.Extensions.Markers
 
         public virtual void WriteXml(XmlWriter writer)
         {
-            XmlSerializer keySerializer = new XmlSerializer(typeof(string));
             XmlSerializer valueSerializer = new XmlSerializer(typeof(iLightMarkerIconSerializeWrapper));
 
             // Only item children are written; the caller writes the enclosing element.
