@@ -90,7 +90,7 @@ namespace evneRo.Colors {
         private byte _colorIndex;
 
         /// <summary>
-        /// Index of selected color. Has sign to represent custom colors.
+        /// Index of selected color. Its high bit (0x80) marks a custom color.
         /// </summary>
         public byte ColorIndex {
             get => _colorIndex;
