@@ -109,7 +109,8 @@ namespace evneRo
         private const int SB_HORZ = 0x0;
         private const int SB_VERT = 0x1;
         /// <summary>
-        /// The mask requests range, page, position and track position together.
+        /// The mask requests range, page and position (SIF_RANGE, SIF_PAGE, SIF_POS), with
+        /// SIF_DISABLENOSCROLL, which only setting the scroll info heeds; not the track position.
         /// </summary>
         private const uint SIF_MASK = 0x000F;
 
@@ -361,7 +362,7 @@ namespace evneRo
                         nodeRect.Width = ClientRectangle.Width;
                         nodeRect.X = ClientRectangle.X;
 
-                        DrawTreeNodeEventArgs args = new DrawTreeNodeEventArgs(e.Graphics, node, nodeRect, GetNodeStates2(node));
+                        DrawTreeNodeEventArgs args = new DrawTreeNodeEventArgs(e.Graphics, node, nodeRect, GetNodeStatesToPaint(node));
                         DrawCustomNode(args);
                     }
                     else
@@ -382,7 +383,7 @@ namespace evneRo
         #region DRAW TO BITMAP METHODS
         public Bitmap DrawNodeToBitmap(TreeNode node)
         {
-            return DrawNodeToBitmap(node, Color.Transparent, true, GetNodeStates2(node));
+            return DrawNodeToBitmap(node, Color.Transparent, true, GetNodeStatesToPaint(node));
         }
 
         public Bitmap DrawNodeToBitmap(TreeNode node, Color backColor, bool alpha, TreeNodeStates nodeState)
@@ -742,7 +743,7 @@ namespace evneRo
         /// Builds paint state from the real selection only; hot, marked or grayed states come
         /// solely from GetNodeState subscribers, which may replace the value entirely.
         /// </summary>
-        private TreeNodeStates GetNodeStates2(TreeNode node)
+        private TreeNodeStates GetNodeStatesToPaint(TreeNode node)
         {
             TreeNodeStates nodeState = 0;
 

@@ -121,8 +121,8 @@ namespace evneRo
             this.InvokePaintBackground(this, new PaintEventArgs(g, pevent.ClipRectangle));
             g.SmoothingMode = SmoothingMode.HighQuality;
 
-            var r = new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
-            Rectangle r2 = new Rectangle(r.X + canvasWidth, r.Y + canvasWidth, r.Width - 2 * canvasWidth, r.Height - 2 * canvasWidth);
+            var canvas = new Rectangle(ClientRectangle.X, ClientRectangle.Y, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
+            Rectangle textRect = new Rectangle(canvas.X + canvasWidth, canvas.Y + canvasWidth, canvas.Width - 2 * canvasWidth, canvas.Height - 2 * canvasWidth);
             Image img;
             if (Checked)
             {
@@ -132,26 +132,26 @@ namespace evneRo
             {
                 img = uncheckedImage ?? Properties.Resources.Unchecked24;
             }
-            Rectangle imgRect = new Rectangle(r.X + canvasWidth, r.Y + canvasWidth, r.Width - 2 * canvasWidth, r.Height - 2 * canvasWidth);
+            Rectangle imgRect = new Rectangle(canvas.X + canvasWidth, canvas.Y + canvasWidth, canvas.Width - 2 * canvasWidth, canvas.Height - 2 * canvasWidth);
 
             switch (TextImageRelation)
             {
                 case TextImageRelation.ImageAboveText:
                     imgRect.Height = img.Height;
-                    r2.Y += img.Height + textImageSpace;
-                    r2.Height -= (img.Height + textImageSpace);
+                    textRect.Y += img.Height + textImageSpace;
+                    textRect.Height -= (img.Height + textImageSpace);
                     break;
 
                 case TextImageRelation.ImageBeforeText:
                     imgRect.Width = img.Width;
-                    r2.X += img.Width + textImageSpace;
-                    r2.Width -= (img.Width + textImageSpace);
+                    textRect.X += img.Width + textImageSpace;
+                    textRect.Width -= (img.Width + textImageSpace);
                     break;
 
                 case TextImageRelation.TextAboveImage:
                     imgRect.Y = imgRect.Y + imgRect.Height - img.Height;
                     imgRect.Height = img.Height;
-                    r2.Height -= (img.Height + textImageSpace);
+                    textRect.Height -= (img.Height + textImageSpace);
                     break;
 
                 case TextImageRelation.Overlay:
@@ -160,12 +160,12 @@ namespace evneRo
                 case TextImageRelation.TextBeforeImage:
                     imgRect.X = imgRect.X + imgRect.Width - img.Width;
                     imgRect.Width = img.Width;
-                    r2.Width -= (img.Width + textImageSpace);
+                    textRect.Width -= (img.Width + textImageSpace);
                     break;
             }
             DrawImage(g, imgRect, img);
-            DrawText(g, r2);
-            DrawOutline(g, r);
+            DrawText(g, textRect);
+            DrawOutline(g, canvas);
         }
 
         private void DrawText(Graphics g, Rectangle rect)
@@ -239,8 +239,8 @@ namespace evneRo
             }
             else
             {
-                SizeF sz = g.MeasureString(Text, Font, (int)rect.Width);
-                SizeF szDescr = g.MeasureString(descriptionText == null ? "" : descriptionText, DescriptionFont, (int)rect.Width);
+                SizeF sz = g.MeasureString(Text, Font, rect.Width);
+                SizeF szDescr = g.MeasureString(descriptionText == null ? "" : descriptionText, DescriptionFont, rect.Width);
                 Rectangle textRect = new Rectangle(rect.Location, rect.Size);
                 Rectangle descriptionRect = new Rectangle(rect.Location, rect.Size);
                 StringFormat strFormatText = new StringFormat(strFormat);
@@ -263,7 +263,7 @@ namespace evneRo
                             textRect.Height = (int)sz.Height;
                             textRect.Y = (int)(rect.Location.Y + verticalIndentation);
                             descriptionRect.Height = (int)szDescr.Height;
-                            descriptionRect.Y = (int)(textRect.Y + 2 + textRect.Height);
+                            descriptionRect.Y = textRect.Y + 2 + textRect.Height;
                             strFormatText.LineAlignment = StringAlignment.Center;
                             strFormatDescr.LineAlignment = StringAlignment.Center;
                             break;
