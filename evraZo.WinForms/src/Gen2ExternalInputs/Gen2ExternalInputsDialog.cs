@@ -319,7 +319,7 @@ namespace evraZo.WinForms.Gen2ExternalInputs {
                 // The body reads combo boxes and relay controls, so it has to run on the UI
                 // thread. When called from another thread it is run there with Invoke, and this
                 // call waits for it to finish.
-                this.Invoke((Action)this.SaveValues_Worker);
+                this.Invoke(this.SaveValues_Worker);
                 return;
             }
 

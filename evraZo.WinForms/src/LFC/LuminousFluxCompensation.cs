@@ -293,10 +293,10 @@ namespace evraZo.WinForms.LFC
             // neutral values.
             if (Enabled)
             {
-                nudLfcLifetime.Value = (decimal)profile.LEDLifetime;
-                nudLfcEolOutput.Value = (decimal)profile.EolOutput;
+                nudLfcLifetime.Value = profile.LEDLifetime;
+                nudLfcEolOutput.Value = profile.EolOutput;
                 nudLfcCurveGamma.Value = (decimal)profile.CurveGamma;
-                nudLfcOutputReductionFactor.Value = (decimal)profile.LimitingFactor;
+                nudLfcOutputReductionFactor.Value = profile.LimitingFactor;
 
                 UpdateChart();
             }

@@ -565,7 +565,7 @@ namespace evraZo.WinForms.LedOperationMode
 		{
 			if (device?.Capabilities.SupportsExtDIO == true)
 			{
-				extDIOConfig = device.ExtDIOInitConfiguration.Clone() as ExtDIOInitConfiguration;
+				extDIOConfig = device.ExtDIOInitConfiguration.Clone();
 				if (extDIOConfig != null)
 				{
 					if (lightSwitchConfig?.LightSwitchItems[1]?.EnableLightSwitch == true
@@ -593,7 +593,7 @@ namespace evraZo.WinForms.LedOperationMode
 
 						if (extDIOConfig != device.ExtDIOInitConfiguration)
 						{
-							device.ExtDIOInitConfiguration = extDIOConfig.Clone() as ExtDIOInitConfiguration;
+							device.ExtDIOInitConfiguration = extDIOConfig.Clone();
 						}
 					}
 				}
@@ -626,8 +626,8 @@ namespace evraZo.WinForms.LedOperationMode
 				if (!dlg.IsDisposed)
 				{
 					dlg.ShowDialog();
-					lightSwitchConfig = ledO.Value.LightSwitchConfig.Clone() as LightSwitchConfig;
-					extSwitchOperationMode = exO.Value.Clone() as ExtSwitchOperationMode;
+					lightSwitchConfig = ledO.Value.LightSwitchConfig.Clone();
+					extSwitchOperationMode = exO.Value.Clone();
 					// Now it's good to save
 					SaveValues();
 				}
@@ -649,9 +649,9 @@ namespace evraZo.WinForms.LedOperationMode
 					if (!dlg.IsDisposed)
 					{
 						dlg.ShowDialog();
-						lightSwitchConfig = Device.LedOperationMode.LightSwitchConfig.Clone() as LightSwitchConfig;
+						lightSwitchConfig = Device.LedOperationMode.LightSwitchConfig.Clone();
 						extSwitchOperationMode = (Device?.Capabilities?.SupportsExtSwitch ?? false)
-												? (Device.ExtSwitchOperationMode.Clone() as ExtSwitchOperationMode)
+												? Device.ExtSwitchOperationMode.Clone()
 												: null;
 						UpdateExtDioPinSettings();
 					}

@@ -192,7 +192,7 @@ namespace evraZo.WinForms.LedOperationMode
 				extSwitchOperationMode = (device.Capabilities?.SupportsExtSwitch ?? false)
 					? (device.ExtSwitchOperationMode?.Clone() ?? ExtSwitchOperationMode.Default.Clone())
 					: null;
-				extDIOConfig = device.Capabilities.SupportsExtDIO ? device.ExtDIOInitConfiguration?.Clone() as ExtDIOInitConfiguration : null;
+				extDIOConfig = device.Capabilities.SupportsExtDIO ? device.ExtDIOInitConfiguration?.Clone() : null;
 				ShowOkCancelButton = true;
 
 				Singleton<SLedApplicationController>.Instance.KnownDevices.BeforeItemRemoved += KnownDevices_BeforeItemRemoved;

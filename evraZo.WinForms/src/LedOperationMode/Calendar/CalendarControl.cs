@@ -236,7 +236,7 @@ namespace evraZo.WinForms.LedOperationMode.Calendar
             {
                 // Null equals null, and null differs from any value, so clearing the selection
                 // still notifies.
-                if ((int?)value == (int?)_id)
+                if (value == _id)
                 {
                     return;
                 }

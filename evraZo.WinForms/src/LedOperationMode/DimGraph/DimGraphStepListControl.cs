@@ -303,10 +303,10 @@ namespace evraZo.WinForms.LedOperationMode.DimGraph {
 
             switch (propertyName) {
                 case "LedBrightness":
-                    tbStepLedPower.Value = (byte)item.LedBrightness;
+                    tbStepLedPower.Value = item.LedBrightness;
                     break;
                 case "MotionLedBrightness":
-                    tbStepMotionPower.Value = (byte)item.MotionLedBrightness;
+                    tbStepMotionPower.Value = item.MotionLedBrightness;
                     break;
                 case "StartTime":
                     dtpStepStartTime.Value = dtpStepStartTime.MinDate.Add(item.StartTime.TimeOfDay);

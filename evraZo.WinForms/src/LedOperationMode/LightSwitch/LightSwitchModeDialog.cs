@@ -345,7 +345,7 @@ namespace evraZo.WinForms.LedOperationMode.LightSwitch
 			// The worker reads the picker, so it must run on the UI thread.
 			if (InvokeRequired)
 			{
-				Invoke((Action)(() => { SaveValues_Worker(); }));
+				Invoke(() => { SaveValues_Worker(); });
 				return;
 			}
 

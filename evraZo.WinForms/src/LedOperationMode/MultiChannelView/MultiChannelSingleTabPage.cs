@@ -523,13 +523,13 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
                                                                                           {
                                                                                               case ViewChannelMode.Brightness:
                                                                                                   msBaseBrightness.Value =
-                                                                                                      (int)m_baseValue
+                                                                                                      m_baseValue
                                                                                                           .Brightness;
 
                                                                                                   if (ShowMotionSteps)
                                                                                                       msBaseMotionBrightness
                                                                                                               .Value =
-                                                                                                          (int)m_baseMotionValue
+                                                                                                          m_baseMotionValue
                                                                                                               .Brightness;
 
                                                                                                   break;
@@ -706,7 +706,7 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
                                                                                           // FadingTime is a step from 0 to 15, the range of
                                                                                           // msColorFading.
                                                                                           msColorFading.Value =
-                                                                                              (int)ChannelColors
+                                                                                              ChannelColors
                                                                                                   .FadingTime;
                                                                                       }
                                                                                   },
@@ -819,10 +819,10 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
                                                                                           // it.
                                                                                           bool visible = ProfileMode == OpModeProfileModes.LightSwitchMode && IsColorVisible;
 
-                                                                                          if (tableLayoutPanel.Contains((Control)coloringMotionVolumeControl))
+                                                                                          if (tableLayoutPanel.Contains(coloringMotionVolumeControl))
                                                                                           {
                                                                                               if (!visible)
-                                                                                                  tableLayoutPanel.Controls.Remove((Control)coloringMotionVolumeControl);
+                                                                                                  tableLayoutPanel.Controls.Remove(coloringMotionVolumeControl);
 
                                                                                               return;
                                                                                           }
@@ -832,8 +832,8 @@ namespace evraZo.WinForms.LedOperationMode.MultiChannelView
                                                                                           if (!visible)
                                                                                               return;
 
-                                                                                          tableLayoutPanel.Controls.Add((Control)coloringMotionVolumeControl, 0, 12);
-                                                                                          tableLayoutPanel.SetColumnSpan((Control)coloringMotionVolumeControl, 3);
+                                                                                          tableLayoutPanel.Controls.Add(coloringMotionVolumeControl, 0, 12);
+                                                                                          tableLayoutPanel.SetColumnSpan(coloringMotionVolumeControl, 3);
                                                                                       }
                                                                                   },
                                                                                   {

@@ -111,7 +111,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
         /// Selects the bits of a state byte that get plotted; the default 15 keeps the low four.
         /// Setting it does not redraw; it takes effect at the next refresh.
         /// </summary>
-        public byte RelayMask { get; set; } = (byte)15;
+        public byte RelayMask { get; set; } = 15;
 
         private bool showMotionGraph;
         /// <summary>
@@ -442,7 +442,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
                 this.MotionYValues = motionYValues; //do not use 'motionYValues' - the propertyset method limits the annotation values
                 this.start = start;
                 // The step has zero width until SetItems assigns End.
-                this.end = (double)start;
+                this.end = start;
             }
 
             public byte YValues
@@ -464,7 +464,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
                 set
                 {
                     start = value;
-                    if (P1 != null) P1.XValue = (double)start;
+                    if (P1 != null) P1.XValue = start;
 
                     // Writes the start back to the entry. Any StartTime notification the entry
                     // raises makes the owner rebuild every step, which disposes this one.
@@ -481,7 +481,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
                 set
                 {
                     end = value;
-                    if (P2 != null) P2.XValue = (double)end;
+                    if (P2 != null) P2.XValue = end;
 
                     // As with Start, a write to the entry's EndTime can rebuild all steps.
                     if (IsRelayItemEndPoint && (relayItem != null))
@@ -577,7 +577,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
 
                 // P1 exists once RefreshGraph has run; SetItems always refreshes right after
                 // storing the steps.
-                this.P1.YValues[0] = (double)this.YValues;
+                this.P1.YValues[0] = this.YValues;
                 owner.chart.Invalidate();
 
                 owner.ReloadRelayStepsList();
@@ -592,7 +592,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
             {
                 this.MotionYValues = newMotionYValues;
 
-                this.PM1.YValues[0] = MotionDisabled ? 0 : (double)this.MotionYValues;
+                this.PM1.YValues[0] = MotionDisabled ? 0 : this.MotionYValues;
                 owner.chart.Invalidate();
                 
                 owner.ReloadRelayStepsList();

@@ -229,13 +229,13 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
             if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
             {
                 // add some tab pages for the designer
-                this.AddTabPage((WeekDays)(WeekDays.Tuesday | WeekDays.Wednesday | WeekDays.Thursday | WeekDays.Friday | WeekDays.Monday));
-                this.AddTabPage((WeekDays)(WeekDays.Saturday | WeekDays.Sunday));
+                this.AddTabPage(WeekDays.Tuesday | WeekDays.Wednesday | WeekDays.Thursday | WeekDays.Friday | WeekDays.Monday);
+                this.AddTabPage(WeekDays.Saturday | WeekDays.Sunday);
             }
             else
             {
                 // add one tab page that accepts all days by default
-                this.AddTabPage((WeekDays)WeekDays.Everyday);
+                this.AddTabPage(WeekDays.Everyday);
             }
         }
 
