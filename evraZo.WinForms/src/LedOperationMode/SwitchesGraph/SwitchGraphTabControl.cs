@@ -257,7 +257,7 @@ namespace evraZo.WinForms.LedOperationMode.SwitchesGraph
             if (page != null)
             {
                 // handle page with no remaining days
-                if (this.tabPages.Count > 1 && page.Days == (WeekDays)0)
+                if (this.tabPages.Count > 1 && page.Days == WeekDays.None)
                 {
                     this.DeletePage(page);
                 }
