@@ -215,27 +215,27 @@ namespace evraZo.WinForms.ExtDIO
         private void UpdateVisibility()
         {
             var hasGps = Device != null && Device.Capabilities.HasGPSModule;
-            var isISpPr = Device != null && SlmHelper.IsIntegratedSolutionPrimary(Device);
+            var isIntegratedSolutionPrimary = Device != null && SlmHelper.IsIntegratedSolutionPrimary(Device);
             // The auto-config checkbox is hidden on an integrated primary, so its state is ignored
             // there.
-            var autoConfigureUsed = cbkAutoConfigureDIOs.Checked && !isISpPr;
+            var autoConfigureUsed = cbkAutoConfigureDIOs.Checked && !isIntegratedSolutionPrimary;
             // When light switch item 1 is enabled, the DIO0 function cannot be changed.
             var lightswitchUsed = Device?.LedOperationMode?.LightSwitchConfig?.LightSwitchItems[1]?.EnableLightSwitch == true;
             cboFunctionDIO0.Enabled = !lightswitchUsed;
-            cbkAutoConfigureDIOs.Visible = !isISpPr;
-            cboFunctionDIO0.Visible = !(hasGps || isISpPr);
-            cboFunctionDIO1.Visible = !(autoConfigureUsed || isISpPr);
-            cboFunctionDIO2.Visible = !(autoConfigureUsed || isISpPr);
+            cbkAutoConfigureDIOs.Visible = !isIntegratedSolutionPrimary;
+            cboFunctionDIO0.Visible = !(hasGps || isIntegratedSolutionPrimary);
+            cboFunctionDIO1.Visible = !(autoConfigureUsed || isIntegratedSolutionPrimary);
+            cboFunctionDIO2.Visible = !(autoConfigureUsed || isIntegratedSolutionPrimary);
             cboFunctionDIO3.Visible = !autoConfigureUsed;
 
             var singleRowHeight = 24;
             // Zero row height collapses the whole row, which also clips the pin label and radio
             // panels sharing it; hiding the combo box alone would leave the row's space. Rows are
             // looked up with GetRow, so the row index follows the designer layout.
-            doubleBufferedTableLayoutPanel1.RowStyles[doubleBufferedTableLayoutPanel1.GetRow(cbkAutoConfigureDIOs)].Height = isISpPr ? 0 : singleRowHeight;
-            doubleBufferedTableLayoutPanel1.RowStyles[doubleBufferedTableLayoutPanel1.GetRow(cboFunctionDIO0)].Height = (hasGps || isISpPr) ? 0 : singleRowHeight;
-            doubleBufferedTableLayoutPanel1.RowStyles[doubleBufferedTableLayoutPanel1.GetRow(cboFunctionDIO1)].Height = (autoConfigureUsed || isISpPr) ? 0 : singleRowHeight;
-            doubleBufferedTableLayoutPanel1.RowStyles[doubleBufferedTableLayoutPanel1.GetRow(cboFunctionDIO2)].Height = (autoConfigureUsed || isISpPr) ? 0 : singleRowHeight;
+            doubleBufferedTableLayoutPanel1.RowStyles[doubleBufferedTableLayoutPanel1.GetRow(cbkAutoConfigureDIOs)].Height = isIntegratedSolutionPrimary ? 0 : singleRowHeight;
+            doubleBufferedTableLayoutPanel1.RowStyles[doubleBufferedTableLayoutPanel1.GetRow(cboFunctionDIO0)].Height = (hasGps || isIntegratedSolutionPrimary) ? 0 : singleRowHeight;
+            doubleBufferedTableLayoutPanel1.RowStyles[doubleBufferedTableLayoutPanel1.GetRow(cboFunctionDIO1)].Height = (autoConfigureUsed || isIntegratedSolutionPrimary) ? 0 : singleRowHeight;
+            doubleBufferedTableLayoutPanel1.RowStyles[doubleBufferedTableLayoutPanel1.GetRow(cboFunctionDIO2)].Height = (autoConfigureUsed || isIntegratedSolutionPrimary) ? 0 : singleRowHeight;
             doubleBufferedTableLayoutPanel1.RowStyles[doubleBufferedTableLayoutPanel1.GetRow(cboFunctionDIO3)].Height = autoConfigureUsed ? 0 : singleRowHeight;
 
             // Base height 180 drops 24 per collapsed row. Integrated primary without GPS: 180 - 24
@@ -243,15 +243,15 @@ namespace evraZo.WinForms.ExtDIO
             // without GPS: 180 - 48 - 24 (DIO3) = 108. autoConfigureUsed is already false on a
             // primary, so its DIO3 row is never subtracted there.
             var height = 180;
-            if (isISpPr)
+            if (isIntegratedSolutionPrimary)
             {
                 height -= singleRowHeight;
             }
-            if (hasGps || isISpPr)
+            if (hasGps || isIntegratedSolutionPrimary)
             {
                 height -= singleRowHeight;
             }
-            if (autoConfigureUsed || isISpPr)
+            if (autoConfigureUsed || isIntegratedSolutionPrimary)
             {
                 height -= 2 * singleRowHeight;
             }
