@@ -72,15 +72,7 @@ namespace evneRo.Tests
             {
                 picker.ColorIndex = 0x80;
                 // Answers the question whether to remove the colour with Yes.
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault();
-                    if (box == null) return;
-                    timer.Stop();
-                    box.DialogResult = DialogResult.Yes;
-                };
-                timer.Start();
+                AnswerOnceShown<Form>(box => box.DialogResult = DialogResult.Yes);
 
                 typeof(RGBWAFPicker).GetMethod("BtnRemove_Click", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(picker, new object[] { null, EventArgs.Empty });
@@ -141,21 +133,32 @@ namespace evneRo.Tests
         public void InputBox_ReturnsTheValueTypedWhenOkIsPressed()
         {
             string value = "old";
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            AnswerOnceShown<InputBox>(box =>
             {
-                var box = Application.OpenForms.OfType<InputBox>().FirstOrDefault();
-                if (box == null) return;
-                timer.Stop();
                 box.Value = "new name";
                 ((Button)box.AcceptButton).PerformClick();
-            };
-            timer.Start();
+            });
 
             DialogResult result = InputBox.ShowDialog("Rename", "Name:", ref value);
 
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal("new name", value);
+        }
+
+        /// <summary>
+        /// Answers the first open window of the type once it shows (a modal dialog about to be opened).
+        /// </summary>
+        static void AnswerOnceShown<TForm>(Action<TForm> answer) where TForm : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.OfType<TForm>().FirstOrDefault();
+                if (box == null) return;
+                timer.Stop();
+                answer(box);
+            };
+            timer.Start();
         }
     }
 }
