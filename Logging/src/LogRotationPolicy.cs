@@ -293,19 +293,24 @@ namespace Logging
 						int nowDayOfWeek = (int)baseDateTime.DayOfWeek;
 						int scheduleDayOfWeek = (int)RotationDayOfWeek;
 
-						// The same weekday always moves a full week ahead, even when the rotation
-						// time later that day has not yet passed. For example, Sunday 03:00 with a
-						// Sunday 05:00 policy gives the following Sunday at 05:00.
-						if (scheduleDayOfWeek <= nowDayOfWeek)
+						// An earlier weekday moves to next week. The same weekday stays today while
+						// the rotation time is still ahead; once it has passed, or matches the base
+						// exactly, it moves a full week ahead. For example, Sunday 03:00 with a
+						// Sunday 05:00 policy gives the same Sunday at 05:00.
+						if (scheduleDayOfWeek < nowDayOfWeek)
 						{
 							scheduleDayOfWeek += 7;
 						}
 
-						// The day offset is always between 1 and 7. For example, base Wednesday
+						// The day offset is between 0 and 6 here. For example, base Wednesday
 						// (3) with rotation Monday (1) gives 1 + 7 - 3 = 5 days ahead.
 						scheduleTime = baseDateTime.Date.AddDays(
 							scheduleDayOfWeek - nowDayOfWeek)
 							+ new TimeSpan(RotationHour, RotationMinute, 0);
+						if (scheduleTime <= baseDateTime)
+						{
+							scheduleTime = scheduleTime.AddDays(7);
+						}
 
 						break;
 					}

@@ -72,12 +72,12 @@ namespace Logging
 			{
                 switch (item.Level)
 				{
+					// Trace has no critical method, so Critical items are sent through
+					// TraceError, the most severe one.
+					case LogLevel.Critical:
 					case LogLevel.Error:
 						Trace.TraceError(message);
 						break;
-					// Trace has no critical method, so Critical items are sent through
-					// TraceWarning instead.
-					case LogLevel.Critical:
 					case LogLevel.Warning:
 						Trace.TraceWarning(message);
 						break;

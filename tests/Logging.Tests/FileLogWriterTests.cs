@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using Logging;
 using Xunit;
@@ -83,6 +85,48 @@ namespace Logging.Tests
 
             Assert.EndsWith("second", Assert.Single(File.ReadAllLines(file + ".1")));
             Assert.EndsWith("third", Assert.Single(File.ReadAllLines(file)));
+        }
+
+        [Fact]
+        public void WeeklyPolicyRotatesLaterOnItsOwnWeekdayAndOtherwiseNextWeek()
+        {
+            var policy = new LogRotationPolicy(DayOfWeek.Sunday, 5, 0);
+            var sunday = new DateTime(2026, 12, 13);
+
+            Assert.Equal(sunday.AddHours(5), policy.GetNextSchedule(sunday.AddHours(3)));
+            Assert.Equal(sunday.AddDays(7).AddHours(5), policy.GetNextSchedule(sunday.AddHours(6)));
+        }
+
+        [Fact]
+        public void TraceWriterSendsCriticalItemsAsErrors()
+        {
+            var listener = new EventTypeListener();
+            var writer = new NetDiagnosticsDebugLogWriter(LogLevel.Debug) { UseSeverityAsCategory = true };
+            Trace.Listeners.Add(listener);
+            Log.AddLogWriter(writer);
+            try
+            {
+                Log.Critical("lost");
+            }
+            finally
+            {
+                Log.RemoveLogWriter(writer);
+                Trace.Listeners.Remove(listener);
+            }
+
+            Assert.Equal(TraceEventType.Error, Assert.Single(listener.EventTypes));
+        }
+
+        class EventTypeListener : TraceListener
+        {
+            public readonly List<TraceEventType> EventTypes = new List<TraceEventType>();
+
+            public override void TraceEvent(TraceEventCache eventCache, string source, TraceEventType eventType, int id, string message)
+                => EventTypes.Add(eventType);
+
+            public override void Write(string message) { }
+
+            public override void WriteLine(string message) { }
         }
     }
 }
