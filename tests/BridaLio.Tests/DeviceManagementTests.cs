@@ -4,6 +4,7 @@ using System.Threading;
 using BridaLio.DeviceList;
 using BridaLio.DeviceManagement;
 using BridaLio.TeltaDor;
+using BridaLio.Utils.Threading;
 using Xunit;
 using Priority = BridaLio.DeviceManagement.DeviceRefreshScheduler.TaskPriority;
 using Quota = BridaLio.DeviceManagement.DeviceRefreshScheduler.TaskQuotaGroups;
@@ -89,6 +90,59 @@ namespace BridaLio.Tests
             {
                 Assert.True(scanner.TriggerScan(null, 5000));
             }
+        }
+    }
+
+    public class ThreadTimerTests
+    {
+        int running, mostAtOnce, finished;
+        readonly ManualResetEventSlim entered = new ManualResetEventSlim();
+
+        void Callback()
+        {
+            int now = Interlocked.Increment(ref running);
+            lock (entered)
+                mostAtOnce = Math.Max(mostAtOnce, now);
+            entered.Set();
+            Thread.Sleep(300);
+            Interlocked.Decrement(ref running);
+            Interlocked.Increment(ref finished);
+        }
+
+        [Fact]
+        public void IntervalOfZeroIsRefused()
+        {
+            var timer = new ThreadTimer(() => { });
+            Assert.Throws<ArgumentOutOfRangeException>(() => timer.Interval = 0);
+        }
+
+        /// <summary>A timer stopped while its worker runs the callback.</summary>
+        ThreadTimer StoppedInTheCallback()
+        {
+            var timer = new ThreadTimer(Callback, 50);
+            timer.Start();
+            Assert.True(entered.Wait(5000));
+            timer.Stop();
+            return timer;
+        }
+
+        [Fact]
+        public void RestartWhileTheStoppedWorkerRunsItsCallbackKeepsOneWorker()
+        {
+            var timer = StoppedInTheCallback();
+            timer.Start();
+            Thread.Sleep(1500);
+            timer.Dispose();
+
+            Assert.Equal(1, mostAtOnce);
+        }
+
+        [Fact]
+        public void DisposeRightAfterStopLetsTheRunningCallbackFinish()
+        {
+            StoppedInTheCallback().Dispose();
+
+            Assert.Equal(1, finished);
         }
     }
 

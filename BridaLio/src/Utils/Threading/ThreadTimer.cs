@@ -26,7 +26,7 @@ public class ThreadTimer : ISimpleTimer
         {
             if (interval != value)
             {
-                if (interval <= 0) throw new ArgumentOutOfRangeException("interval", interval, "The timer interval has to be bigger than 0.");
+                if (value <= 0) throw new ArgumentOutOfRangeException("interval", value, "The timer interval has to be bigger than 0.");
                 interval = value;
                 // Wakes the worker so it starts a new period with the new value; the callback is
                 // not run.
@@ -131,8 +131,9 @@ public class ThreadTimer : ISimpleTimer
                         if (ex is ThreadAbortException) throw;
                     }
                 }
-                // prevent CPU from 100% usage
-                Thread.Sleep(500);
+                // prevent CPU from 100% usage; a Stop ends the pause, so a Start waiting for this
+                // worker is not held up by it
+                terminateEvent.WaitOne(500);
             }
         } while (true);
     }
@@ -140,8 +141,12 @@ public class ThreadTimer : ISimpleTimer
     public void Start()
     {
         if (Enabled) return;
+        // A stopped worker that has not ended yet is waited for, so two workers never run the
+        // callback. Started again from its own callback, that worker simply goes on.
+        if (workerThread != null && workerThread != Thread.CurrentThread) workerThread.Join();
         // Cleared so the new worker does not quit on its first wait.
         terminateEvent.Reset();
+        if (workerThread != null && workerThread.IsAlive) return;
         workerThread = new Thread(ThreadWorkerMethod);
         workerThread.Priority = ThreadPriority;
         if (threadName != null)
@@ -161,7 +166,8 @@ public class ThreadTimer : ISimpleTimer
     }
     public bool Stop(int waitMs, bool abort)
     {
-        if (!Enabled) return true;
+        // A worker that was stopped before but is still finishing is waited for too.
+        if (workerThread == null || !workerThread.IsAlive) return true;
 
         terminateEvent.Set();
         // Called from the callback: the worker cannot join itself, so it exits after the callback
