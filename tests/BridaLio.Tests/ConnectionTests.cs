@@ -3,6 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using BridaLio.TeltaDor.Commands;
+using BridaLio.TeltaDor.DataLink;
 using BridaLio.Utils;
 using DeviceStandIn;
 using Xunit;
@@ -96,6 +97,33 @@ namespace BridaLio.Tests
                 {
                     controller.Disconnect();
                 }
+            }
+        }
+    }
+
+    public class NetworkDataLinkServerTests
+    {
+        [Fact]
+        public void ClientsThatDisconnectLeaveTheServer()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var server = new NetworkDataLinkServer(IPAddress.Loopback, port);
+            server.Open();
+            try
+            {
+                for (int i = 0; i < 3; i++)
+                    new TcpClient("127.0.0.1", port).Close();
+                System.Threading.Thread.Sleep(1000);
+
+                var clients = (System.Collections.ICollection)typeof(NetworkDataLinkServer).GetField("clients", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(server);
+                Assert.Empty(clients);
+            }
+            finally
+            {
+                server.Close();
             }
         }
     }

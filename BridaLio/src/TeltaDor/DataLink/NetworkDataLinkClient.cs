@@ -78,6 +78,8 @@ namespace BridaLio.TeltaDor.DataLink
         public override void Close()
         {
             isClosing = true;
+            // A server-side connection leaves its server's lists, so sends no longer target it.
+            parentServer?.RemoveClient(this, tcpClient);
             tcpClient.Close();
             base.Close();
         }

@@ -42,7 +42,7 @@ namespace BridaLio.TeltaDor.DataLink
             try
             {
                 // Keeps only the most recently accepted client in tcpClient; all accepted clients
-                // are kept in clients.
+                // are kept in clients until they close.
                 tcpClient = tcpListener.EndAcceptTcpClient(ar);
 
                 if (isClosing) return;
@@ -106,6 +106,15 @@ namespace BridaLio.TeltaDor.DataLink
         internal void ClientEnqueueReceivedPackage(Package package)
         {
             EnqueueReceivedPackage(package);
+        }
+
+        internal void RemoveClient(NetworkDataLinkClient client, TcpClient clientTcpClient)
+        {
+            lock (clients)
+            {
+                clients.Remove(client);
+                tcpClients.Remove(clientTcpClient);
+            }
         }
 
 
