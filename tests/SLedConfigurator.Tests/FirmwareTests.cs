@@ -160,6 +160,26 @@ namespace SLedConfigurator.Tests
         }
 
         [Fact]
+        public void SecondGenerationGalvitorImageIsComparedWithTheVersionOfTheRunningSensor()
+        {
+            // a Galvitor One that runs its application, firmware 1.0
+            var light = new StandInDevice { Address = "00A50001", HWType = HWDeviceTypes.iLight_MSX, Firmware = "0.175", Name = "Radar", Sensor = ExternalDeviceType.GalvitorOne };
+            StartStandIn(light);
+            var device = OnlineDevice(light.AddressValue, true);
+            var image = new BridaLio.Sensors.Galvitor2Firmware { VersionString = "2.0" };
+            try
+            {
+                Assert.True(image.IsNewerFirmware(device));
+                Assert.False(image.IsOlderFirmware(device));
+            }
+            finally
+            {
+                // the auto updater of another test would take it for a light of its own
+                controller.KnownDevices.Remove(device);
+            }
+        }
+
+        [Fact]
         public void WizardGoesToTheErrorPageForAFileOfAnotherDeviceType()
         {
             var light = Light("00A10001", "0.111");

@@ -208,13 +208,13 @@ namespace BridaLio.Sensors
                 return false;
             }
             Galvitor.GalvitorMotionSensor? galvitor = (device.ExternalDevice as Galvitor.GalvitorMotionSensor);
-            // Only in bootloader mode is the version compared; a running application never reports
-            // the image as newer.
+            // In bootloader mode and in a running application alike, the image's version is
+            // compared with the sensor's.
             if (galvitor!.IsInBootloaderMode)
             {
                 return Version > galvitor?.FirmwareVersion;
             }
-            return false;
+            return Version > galvitor?.FirmwareVersion;
         }
         public override Boolean IsOlderFirmware(slControlDevice device)
         {
@@ -227,9 +227,7 @@ namespace BridaLio.Sensors
             {
                 return Version < galvitor?.FirmwareVersion;
             }
-            // Outside bootloader mode the image is always treated as older, the inverse of the
-            // newer check.
-            return true;
+            return Version < galvitor?.FirmwareVersion;
         }
         #endregion
 
