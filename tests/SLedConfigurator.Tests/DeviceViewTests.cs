@@ -208,6 +208,20 @@ namespace SLedConfigurator.Tests
         }
 
         [Fact]
+        public void EvgPowerUsageComesBackWhenAReadingArrivesAfterBothWereEmpty()
+        {
+            InView(OnlineDevice(Hub), view =>
+            {
+                Find<Label>(view, "lblEVGSecVoltageCurrent").Text = "-";
+                Find<Label>(view, "lblEVGPowerUsage").Text = "-";
+                Assert.False(Find<TableLayoutPanel>(view, "tblEvgPowerUsage").Visible);
+
+                Find<Label>(view, "lblEVGPowerUsage").Text = "12 W";
+                Assert.True(Find<TableLayoutPanel>(view, "tblEvgPowerUsage").Visible);
+            });
+        }
+
+        [Fact]
         public void DeviceViewShowsTheDali2BallastOfTheLight()
         {
             InView(OnlineDevice(Hub), view =>
@@ -483,12 +497,35 @@ namespace SLedConfigurator.Tests
             var mode = new LedOperationMode { BaseLedBrightness = 50, XtraChannels = new ExtraChannelAdditions { BaseLedBrightness = new byte[] { 50, 50, 50 } } };
             new LedOperationModeConfiguration(mode, ExtSwitchOperationMode.Default.Clone(), false).Save(file);
             var remoteLight = OnlineDevice(Remote, true);
+            LoadAll(remoteLight, file);
+
+            Assert.Equal(new byte[] { 1, 1, 1 }, remoteLight.LedOperationMode.XtraChannels.BaseLedBrightness);
+        }
+
+        [Fact]
+        public void FileOfFourChannelsWithASmartWireChannelLoadsIntoASingleChannelLight()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".iLightConfig");
+            // the third channel in a smart-wire mode, which the light does not support
+            var mode = new LedOperationMode { Mode = OperationModes.Time, XtraChannels = new ExtraChannelAdditions { Mode = new[] { OperationModes.Off, OperationModes.JaldetiaSmartWire, OperationModes.Off } } };
+            new iLightDeviceConfiguration { OperationMode = mode, ChannelCount = 4 }.Save(file);
+            var pureLight = OnlineDevice(Pure, true);
+            LoadAll(pureLight, file);
+
+            Assert.Null(pureLight.LedOperationMode.XtraChannels);
+        }
+
+        /// <summary>
+        /// Loads every part of the file into the light through the load dialog, and deletes the file.
+        /// </summary>
+        static void LoadAll(slControlDevice device, string file)
+        {
             try
             {
                 using (var owner = new Form())
                 {
                     owner.Show();
-                    Answering(owner, () => Assert.Equal(DialogResult.OK, ShowAndDo(new LoadDeviceConfigurationDialog(remoteLight), d =>
+                    Answering(owner, () => Assert.Equal(DialogResult.OK, ShowAndDo(new LoadDeviceConfigurationDialog(device), d =>
                     {
                         Find<Button>(d, "btnSelectAll").PerformClick();
                         Find<Button>(d, "btnLoad").PerformClick();
@@ -501,8 +538,6 @@ namespace SLedConfigurator.Tests
             {
                 File.Delete(file);
             }
-
-            Assert.Equal(new byte[] { 1, 1, 1 }, remoteLight.LedOperationMode.XtraChannels.BaseLedBrightness);
         }
 
         [Fact]

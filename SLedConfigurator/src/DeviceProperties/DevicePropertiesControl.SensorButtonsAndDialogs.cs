@@ -279,9 +279,13 @@ namespace SLedConfigurator.DeviceProperties
 			}
 			// The group stays visible while either the primary or the secondary reading is shown.
 			// The label handler below applies the same rule, so the result does not depend on
-			// which label changed last.
-			grpEvgPowerUsage.Visible = lblEVGPowerUsage.Visible || lblEVGSecVoltageCurrent.Visible;
+			// which label changed last. The texts decide, as a label reads as hidden while the
+			// group hides its table.
+			grpEvgPowerUsage.Visible = HasEvgReading(lblEVGPowerUsage) || HasEvgReading(lblEVGSecVoltageCurrent);
 		}
+
+		private static bool HasEvgReading(Label label)
+			=> !(label.Text == string.Empty || label.Text == "-");
 
 		private void lblEVGPowerUsage_TextChanged(object sender, EventArgs e)
 		{
@@ -295,7 +299,7 @@ namespace SLedConfigurator.DeviceProperties
 				lblEVGPowerUsage.Visible = true;
 				lblCurrentPowerUsage.Visible = true;
 			}
-			grpEvgPowerUsage.Visible = lblEVGPowerUsage.Visible || lblEVGSecVoltageCurrent.Visible;
+			grpEvgPowerUsage.Visible = HasEvgReading(lblEVGPowerUsage) || HasEvgReading(lblEVGSecVoltageCurrent);
 		}
 
 		private void BtnConfigureDaliMotionSensor_Click(object sender, EventArgs e)

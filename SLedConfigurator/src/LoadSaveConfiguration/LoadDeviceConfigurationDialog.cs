@@ -450,7 +450,7 @@ namespace SLedConfigurator.LoadSaveConfiguration
                                         operationMode.MotionLedBrightness = 1;
                                     }
                                 }
-                                else
+                                else if (operationMode.XtraChannels != null)
                                 {
                                     if (operationMode.XtraChannels.BaseLedBrightness[i - 1] > 1 && operationMode.XtraChannels.BaseLedBrightness[i - 1] <= 100)
                                     {
@@ -467,7 +467,8 @@ namespace SLedConfigurator.LoadSaveConfiguration
                     }
 
                     // The indexes come from the file's opModes, not from the clone. Index 0 maps
-                    // to Mode and index i maps to XtraChannels.Mode[i - 1].
+                    // to Mode and index i maps to XtraChannels.Mode[i - 1]; a single-channel
+                    // device has no XtraChannels, and its extra channels are not written.
                     if (!supportsSmartWire)
                     {
                         foreach (var i in Enumerable.Range(0, opModes.Length).Where(i => opModes[i].IsSmartWireMode()))
@@ -476,7 +477,7 @@ namespace SLedConfigurator.LoadSaveConfiguration
                             {
                                 operationMode.Mode = OperationModes.Off;
                             }
-                            else
+                            else if (operationMode.XtraChannels != null)
                             {
                                 operationMode.XtraChannels.Mode[i - 1] = OperationModes.Off;
                             }
@@ -491,7 +492,7 @@ namespace SLedConfigurator.LoadSaveConfiguration
                             {
                                 operationMode.Mode = OperationModes.Off;
                             }
-                            else
+                            else if (operationMode.XtraChannels != null)
                             {
                                 operationMode.XtraChannels.Mode[i - 1] = OperationModes.Off;
                             }
@@ -529,8 +530,9 @@ namespace SLedConfigurator.LoadSaveConfiguration
             if ((props & Properties.NeighborDevices) > 0)
             {
                 // The device's own address is removed from the list, so a file saved from or
-                // shared by several devices never makes a device its own neighbour.
-                if (this.Configuration.NeighborDevices.Contains(device.Address))
+                // shared by several devices never makes a device its own neighbour. A file that
+                // flags an empty list holds none, and clears the device's neighbours.
+                if (this.Configuration.NeighborDevices?.Contains(device.Address) == true)
                 {
                     var neighbors = this.Configuration.NeighborDevices.ToList();
                     neighbors.Remove(device.Address);
@@ -538,7 +540,7 @@ namespace SLedConfigurator.LoadSaveConfiguration
                 }
                 else
                 {
-                    device.NeighborDevices = this.Configuration.NeighborDevices.ToArray();
+                    device.NeighborDevices = this.Configuration.NeighborDevices?.ToArray() ?? new uint[0];
                 }
             }
 
