@@ -210,10 +210,6 @@ namespace BridaLio.Sensors
             Galvitor.GalvitorMotionSensor? galvitor = (device.ExternalDevice as Galvitor.GalvitorMotionSensor);
             // In bootloader mode and in a running application alike, the image's version is
             // compared with the sensor's.
-            if (galvitor!.IsInBootloaderMode)
-            {
-                return Version > galvitor?.FirmwareVersion;
-            }
             return Version > galvitor?.FirmwareVersion;
         }
         public override Boolean IsOlderFirmware(slControlDevice device)
@@ -223,10 +219,6 @@ namespace BridaLio.Sensors
                 return false;
             }
             Galvitor.GalvitorMotionSensor? galvitor = (device.ExternalDevice as Galvitor.GalvitorMotionSensor);
-            if (galvitor!.IsInBootloaderMode)
-            {
-                return Version < galvitor?.FirmwareVersion;
-            }
             return Version < galvitor?.FirmwareVersion;
         }
         #endregion
