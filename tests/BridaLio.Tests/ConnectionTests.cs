@@ -19,12 +19,19 @@ namespace BridaLio.Tests
     {
         readonly SLedApplicationController controller = Singleton<SLedApplicationController>.Instance;
 
-        StandInServer StandIn(byte stickStatus, out int port, params StandInDevice[] lights)
+        /// <summary>A port on 127.0.0.1 that nothing listens on.</summary>
+        internal static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
+            return port;
+        }
+
+        StandInServer StandIn(byte stickStatus, out int port, params StandInDevice[] lights)
+        {
+            port = FreePort();
             var stick = new StandInDevice { Address = "F0000001", HWType = HWDeviceTypes.USB_Stick, Firmware = "0.139", Status = stickStatus };
             var standIn = new StandInServer(port, new[] { stick }.Concat(lights));
             standIn.Start();
@@ -106,10 +113,7 @@ namespace BridaLio.Tests
         [Fact]
         public void ClientsThatDisconnectLeaveTheServer()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = ConnectionTests.FreePort();
             var server = new NetworkDataLinkServer(IPAddress.Loopback, port);
             server.Open();
             try
